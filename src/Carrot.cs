@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	public class Carrot 
+		: MonoBehaviour
+	{
+	}
+}

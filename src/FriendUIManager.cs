@@ -1,0 +1,57 @@
+using UnityEngine;	
+
+namespace RALNEZO
+{
+	/// <summary>
+	/// Host panel of the friend screen; it closes itself when a FriendEvent with ClosePanel
+	/// arrives.
+	/// </summary>
+	public class FriendUIManager : DCPanel
+	{
+		protected override void _Awake ()
+		{
+			DCEvent.FriendEvent.Register(this);
+		}
+		protected override void _Start ()
+		{
+			DCEvent.FriendEvent evt = DCEvent.FriendEvent.Instance();
+			switch(ExtraData)
+			{
+			case 1:
+				evt.action = Define.FriendAction.SuggestUser;
+				break;
+			case 2:
+				evt.action = Define.FriendAction.AcceptFriend;
+				break;
+			case 3:
+				evt.action = Define.FriendAction.Recommander;
+				break;
+			case 4:															
+				evt.action = Define.FriendAction.InviteFriend;
+				break;
+			default:
+				evt.action = Define.FriendAction.FriendList;
+				break;
+			}
+			evt.action = Define.FriendAction.FriendList;
+			// Broadcasting the event tells the sub panels which view to open; with the assignment
+			// above it is always FriendList.
+			evt.Execute();
+		}
+		protected override void _OnDestroy ()
+		{
+			DCEvent.FriendEvent.Unregister(this);
+		}
+
+		public override void OnEvent(DCEvent.IEvent iEvent)
+		{
+			base.OnEvent(iEvent);
+			if(iEvent is DCEvent.FriendEvent)
+			{
+				DCEvent.FriendEvent evt = iEvent as DCEvent.FriendEvent;
+				if(evt.action == Define.FriendAction.ClosePanel)
+					Close();
+			}
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+	/// <summary>
+	/// Invite tier row that claims its reward through GetFacebookInviteReward.
+	/// </summary>
+	public class InviteFriendReward : IFriendReward, DCEvent.EventManager.IHandler
+	{
+		protected override void TryGetReward(long count)
+		{
+			Network.ReqPacket.GetFacebookInviteRewardReq req = Network.ReqPacket.GetFacebookInviteRewardReq.Instance();
+			req.id_cnt = count;
+			Network.Proxy.Send(req, false);
+		}
+		public override void Open(long _targetCount, long _curCount, bool _rewarded, Gift _gift)
+		{
+			base.Open (_targetCount, _curCount, _rewarded, _gift);
+
+			// Registration happens on Open rather than Awake; it is removed in OnDestroy.
+			Network.ResPacket.GetFacebookInviteRewardRes.Register(this);
+		}
+		protected override void OnDestroy ()
+		{
+			base.OnDestroy ();
+			Network.ResPacket.GetFacebookInviteRewardRes.Unregister(this);
+		}
+		public void OnEvent(DCEvent.IEvent iEvent)
+		{
+			if(iEvent is Network.ResPacket.GetFacebookInviteRewardRes)
+			{
+				Network.ResPacket.GetFacebookInviteRewardRes res = iEvent as Network.ResPacket.GetFacebookInviteRewardRes;
+				if(0 != res.errorcode)
+					return;
+
+				Network.ReqPacket.GetFacebookInviteRewardReq req = res.trigger as Network.ReqPacket.GetFacebookInviteRewardReq;
+				if(null == req)
+					return;
+
+				// Every tier row hears each response; only the one whose target matches the
+				// request hides its button.
+				if(targetCount == req.id_cnt)
+				{
+					btnGetButton.SetActive(false);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+	/// <summary>
+	/// Recommendation tier row that claims its reward through GetRecommendedReward.
+	/// </summary>
+	public class RecommandReward : IFriendReward, DCEvent.EventManager.IHandler
+	{
+		protected override void TryGetReward(long count)
+		{
+			Network.ReqPacket.GetRecommendedRewardReq req = Network.ReqPacket.GetRecommendedRewardReq.Instance();
+			req.id_cnt = count;
+			Network.Proxy.Send(req, false);
+		}
+		public override void Open(long _targetCount, long _curCount, bool _rewarded, Gift _gift)
+		{
+			base.Open (_targetCount, _curCount, _rewarded, _gift);
+			
+			// Registration happens on Open rather than Awake; it is removed in OnDestroy.
+			Network.ResPacket.GetRecommendedRewardRes.Register(this);
+		}
+		protected override void OnDestroy ()
+		{
+			base.OnDestroy ();
+			Network.ResPacket.GetRecommendedRewardRes.Unregister(this);
+		}
+		public void OnEvent(DCEvent.IEvent iEvent)
+		{
+			if(iEvent is Network.ResPacket.GetRecommendedRewardRes)
+			{
+				Network.ResPacket.GetRecommendedRewardRes res = iEvent as Network.ResPacket.GetRecommendedRewardRes;
+				if(0 != res.errorcode)
+					return;
+				
+				Network.ReqPacket.GetRecommendedRewardReq req = res.trigger as Network.ReqPacket.GetRecommendedRewardReq;
+				if(null == req)
+					return;
+				
+				// Every tier row hears each response; only the one whose target matches the
+				// request hides its button.
+				if(targetCount == req.id_cnt)
+				{
+					btnGetButton.SetActive(false);
+				}
+			}
+		}
+	}
+}
