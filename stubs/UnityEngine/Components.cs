@@ -1,0 +1,247 @@
+// Part of the stand-in for the Unity engine: rendering, camera, light, audio, particle and animation components; plain objects that keep what is set.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class Renderer : Component
+    {
+        Material[] mats = new Material[0];
+        public bool enabled = true, castShadows, receiveShadows, isVisible = true;
+        public int sortingOrder, lightmapIndex = -1;
+        public string sortingLayerName = "Default";
+        public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
+        public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
+        /// <summary>Gives this renderer its own copy of its first material, as Unity does.</summary>
+        public Material material
+        {
+            get { Material m = sharedMaterial; if (m != null && !m.instanced) { m = new Material(m) { instanced = true }; sharedMaterial = m; } return m; }
+            set { sharedMaterial = value; }
+        }
+        public Material[] materials { get { for (int i = 0; i < mats.Length; i++) if (mats[i] != null && !mats[i].instanced) mats[i] = new Material(mats[i]) { instanced = true }; return (Material[])mats.Clone(); } set { sharedMaterials = value; } }
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+    public partial class Material { internal bool instanced; }
+    public partial class MeshRenderer : Renderer { }
+    public partial class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones = new Transform[0]; public Transform rootBone; }
+    public partial class LineRenderer : Renderer
+    {
+        public bool useWorldSpace = true;
+        public void SetVertexCount(int count) { }
+        public void SetPosition(int index, Vector3 position) { }
+        public void SetWidth(float start, float end) { }
+        public void SetColors(Color start, Color end) { }
+    }
+    public partial class TrailRenderer : Renderer { public float time, startWidth, endWidth; }
+    public partial class MeshFilter : Component
+    {
+        public Mesh sharedMesh;
+        public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
+    }
+
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public partial class Camera : Behaviour
+    {
+        public static Camera main { get { foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera")) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; } return null; } }
+        public static Camera current { get { return main; } }
+        public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
+        public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth, aspect = 16f / 9f;
+        public bool orthographic;
+        public int cullingMask = -1;
+        public Color backgroundColor = Color.black;
+        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+        public RenderTexture targetTexture;
+        public Rect rect = new Rect(0, 0, 1, 1);
+        public Rect pixelRect { get { return new Rect(0, 0, pixelWidth, pixelHeight); } }
+        public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
+        public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
+        public void Render() { }
+        /// <summary>A pinhole projection of the camera's transform (orthographic when set).</summary>
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 v = transform.InverseTransformPoint(p);
+            float hh = orthographic ? orthographicSize : v.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float a = (float)pixelWidth / pixelHeight;
+            if (hh == 0) return new Vector3(0, 0, v.z);
+            return new Vector3((v.x / (hh * a) + 1) * 0.5f * pixelWidth, (v.y / hh + 1) * 0.5f * pixelHeight, v.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 s)
+        {
+            float hh = orthographic ? orthographicSize : s.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float a = (float)pixelWidth / pixelHeight;
+            return transform.TransformPoint(new Vector3((s.x / pixelWidth * 2 - 1) * hh * a, (s.y / pixelHeight * 2 - 1) * hh, s.z));
+        }
+        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
+        public Vector3 ViewportToWorldPoint(Vector3 v) { return ScreenToWorldPoint(new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z)); }
+        public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
+        public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z); }
+        public Ray ScreenPointToRay(Vector3 s) { Vector3 o = transform.position; return new Ray(o, ScreenToWorldPoint(new Vector3(s.x, s.y, 1)) - o); }
+        public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
+    }
+
+    public enum LightType { Spot, Directional, Point, Area }
+    public enum LightShadows { None, Hard, Soft }
+    public partial class Light : Behaviour
+    {
+        public LightType type = LightType.Point;
+        public Color color = Color.white;
+        public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
+        public LightShadows shadows;
+        public int cullingMask = -1;
+        public Texture cookie;
+        public Flare flare;
+    }
+    public partial class Flare : Object { }
+    public partial class LensFlare : Behaviour { public float brightness = 1, fadeSpeed = 3; public Color color = Color.white; public Flare flare; }
+    public partial class Projector : Behaviour
+    {
+        public Material material;
+        public float nearClipPlane = 0.1f, farClipPlane = 100, fieldOfView = 60, aspectRatio = 1, orthographicSize = 10;
+        public bool orthographic;
+        public int ignoreLayers;
+    }
+    public partial class Skybox : Behaviour { public Material material; }
+
+    public partial class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel = 1, pan, spatialBlend;
+        public bool loop, mute, playOnAwake = true, ignoreListenerVolume, ignoreListenerPause, bypassEffects;
+        public int priority = 128;
+        public AudioRolloffMode rolloffMode;
+        bool playing;
+        public bool isPlaying { get { return playing && clip != null; } }
+        public void Play() { playing = true; time = 0; }
+        public void Play(ulong delay) { Play(); }
+        public void PlayDelayed(float delay) { Play(); }
+        public void PlayOneShot(AudioClip c) { }
+        public void PlayOneShot(AudioClip c, float volumeScale) { }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
+    }
+
+    public partial class ParticleSystem : Component
+    {
+        bool playing, paused;
+        public bool loop = true, playOnAwake = true;
+        public float duration = 5, startDelay, startLifetime = 5, startSpeed = 5, startSize = 1, startRotation, playbackSpeed = 1, emissionRate = 10, gravityModifier, time;
+        public Color startColor = Color.white;
+        public bool enableEmission = true;
+        public int maxParticles = 1000, particleCount;
+        public bool isPlaying { get { return playing; } }
+        public bool isPaused { get { return paused; } }
+        public bool isStopped { get { return !playing && !paused; } }
+        public bool isAlive { get { return playing; } }
+        public bool IsAlive() { return playing; }
+        public bool IsAlive(bool withChildren) { return playing; }
+        IEnumerable<ParticleSystem> All(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }; }
+        public void Play() { Play(true); }
+        public void Play(bool withChildren) { foreach (var p in All(withChildren)) { p.playing = true; p.paused = false; } }
+        public void Stop() { Stop(true); }
+        public void Stop(bool withChildren) { foreach (var p in All(withChildren)) { p.playing = false; p.paused = false; } }
+        public void Pause() { Pause(true); }
+        public void Pause(bool withChildren) { foreach (var p in All(withChildren)) { p.playing = false; p.paused = true; } }
+        public void Clear() { particleCount = 0; }
+        public void Clear(bool withChildren) { particleCount = 0; }
+        public void Emit(int count) { particleCount += count; }
+        public void Simulate(float t) { }
+    }
+
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers, PlayNow }
+    public partial class AnimationClip : Object { public float length, frameRate = 30; public WrapMode wrapMode; }
+    public partial class AnimationState
+    {
+        public string name;
+        public AnimationClip clip;
+        public bool enabled;
+        public float time, normalizedTime, speed = 1, weight, length;
+        public WrapMode wrapMode;
+        public int layer;
+    }
+    public partial class Animation : Behaviour, IEnumerable
+    {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public AnimationClip clip;
+        public bool playAutomatically = true, animatePhysics;
+        public WrapMode wrapMode;
+        public AnimationState this[string name] { get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; } }
+        public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
+        public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
+        public bool Play() { return clip != null && Play(clip.name); }
+        public bool Play(string name) { foreach (var s in states.Values) s.enabled = false; this[name].enabled = true; this[name].time = 0; return true; }
+        public bool Play(string name, PlayMode mode) { return Play(name); }
+        public bool Play(PlayMode mode) { return Play(); }
+        public void CrossFade(string name) { Play(name); }
+        public void CrossFade(string name, float fadeLength) { Play(name); }
+        public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
+        public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
+        public AnimationState PlayQueued(string name, QueueMode q) { return PlayQueued(name); }
+        public void Blend(string name) { this[name].enabled = true; }
+        public void Blend(string name, float targetWeight) { this[name].enabled = true; this[name].weight = targetWeight; }
+        public void Blend(string name, float targetWeight, float fadeLength) { Blend(name, targetWeight); }
+        public void Stop() { foreach (var s in states.Values) s.enabled = false; }
+        public void Stop(string name) { this[name].enabled = false; }
+        public void Rewind() { foreach (var s in states.Values) s.time = 0; }
+        public void Rewind(string name) { this[name].time = 0; }
+        public void Sample() { }
+        public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
+        public void RemoveClip(string name) { states.Remove(name); }
+        public AnimationClip GetClip(string name) { AnimationState s; return states.TryGetValue(name, out s) ? s.clip : null; }
+        public int GetClipCount() { return states.Count; }
+        public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+    }
+    public partial class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1;
+        public bool applyRootMotion;
+        public void SetBool(string n, bool v) { parameters[n] = v; }
+        public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && (bool)v; }
+        public void SetFloat(string n, float v) { parameters[n] = v; }
+        public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) ? (float)v : 0; }
+        public void SetInteger(string n, int v) { parameters[n] = v; }
+        public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) ? (int)v : 0; }
+        public void SetTrigger(string n) { parameters[n] = true; }
+        public void ResetTrigger(string n) { parameters.Remove(n); }
+        public void Play(string state) { }
+        public void Play(string state, int layer) { }
+        public void Play(string state, int layer, float normalizedTime) { }
+        public void CrossFade(string state, float t) { }
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAlignment { Left, Center, Right }
+    public partial class GUIElement : Behaviour { }
+    public partial class GUIText : GUIElement
+    {
+        public string text = "";
+        public Font font;
+        public Material material;
+        public int fontSize;
+        public FontStyle fontStyle;
+        public Color color = Color.white;
+        public Vector2 pixelOffset;
+        public TextAnchor anchor;
+        public TextAlignment alignment;
+    }
+    public partial class GUITexture : GUIElement
+    {
+        public Texture texture;
+        public Color color = Color.gray;
+        public Rect pixelInset;
+    }
+    public partial class TextMesh : Component
+    {
+        public string text = "";
+        public Font font;
+        public int fontSize;
+        public float characterSize = 1;
+        public Color color = Color.white;
+        public TextAnchor anchor;
+        public TextAlignment alignment;
+    }
+}

@@ -1,0 +1,268 @@
+// Part of the stand-in for the Unity engine: Time, Debug, Application, PlayerPrefs, Screen, Input and the other engine statics.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static partial class Time
+    {
+        /// <summary>The fixed length of one frame in seconds of unscaled time.</summary>
+        public static float step = 1f / 30f;
+        public static float timeScale = 1f;
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float deltaTime { get { return step * timeScale; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static float unscaledDeltaTime { get { return step; } }
+        public static float fixedDeltaTime { get { return step * timeScale; } set { } }
+        public static float fixedTime { get { return time; } }
+        public static float timeSinceLevelLoad { get { return time; } }
+        public static float maximumDeltaTime = 1f / 3f;
+        internal static void Advance() { frameCount++; time += deltaTime; unscaledTime += step; realtimeSinceStartup += step; }
+        internal static void Reset() { frameCount = 0; time = unscaledTime = realtimeSinceStartup = 0; timeScale = 1; }
+    }
+
+    public static partial class Debug
+    {
+        public static bool isDebugBuild { get { return false; } }
+        static void Write(string kind, object message) { Console.WriteLine(kind + (message == null ? "Null" : message.ToString())); }
+        public static void Log(object message) { Write("", message); }
+        public static void Log(object message, Object context) { Write("", message); }
+        public static void LogWarning(object message) { Write("Warning: ", message); }
+        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+        public static void LogError(object message) { Write("Error: ", message); }
+        public static void LogError(object message, Object context) { Write("Error: ", message); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception e) { EngineLoop.Exceptions.Add(e); Write("Exception: ", e); }
+        public static void LogException(Exception e, Object context) { LogException(e); }
+        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
+        public static void Break() { }
+        public static void ClearDeveloperConsole() { }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+
+    public static partial class Application
+    {
+        /// <summary>The folder for saved data (env UNITY_DATA_PATH; default: a folder under the temp dir).</summary>
+        public static string DataFolder
+        {
+            get
+            {
+                string p = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "unity-data");
+                Directory.CreateDirectory(p);
+                return p;
+            }
+        }
+        static string Sub(string name) { string p = Path.Combine(DataFolder, name); Directory.CreateDirectory(p); return p; }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return true; } }
+        public static string persistentDataPath { get { return Sub("persistent"); } }
+        public static string temporaryCachePath { get { return Sub("cache"); } }
+        public static string dataPath { get { return Sub("data"); } }
+        public static string streamingAssetsPath { get { return Sub("streaming"); } }
+        public static string version = "1.0";
+        public static string bundleIdentifier = "com.game.app";
+        public static string unityVersion { get { return "4.6.0f3"; } }
+        public static string loadedLevelName = "";
+        public static int loadedLevel { get { return 0; } }
+        public static bool isLoadingLevel { get { return false; } }
+        public static int targetFrameRate = 30;
+        public static bool runInBackground;
+        public static SystemLanguage systemLanguage = SystemLanguage.Korean;
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static void Quit() { EngineLoop.QuitRequested = true; }
+        public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
+        public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }
+        public static void LoadLevelAdditive(string name) { EngineLoop.QueueScene(name, true); }
+        public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.QueueScene(name, false); }
+        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineLoop.QueueScene(name, true); }
+        public static void CaptureScreenshot(string filename) { }
+    }
+
+    /// <summary>Kept in prefs.json in the data folder.</summary>
+    public static partial class PlayerPrefs
+    {
+        static Dictionary<string, object> prefs;
+        static string FilePath { get { return Path.Combine(Application.DataFolder, "prefs.json"); } }
+        internal static void Load()
+        {
+            prefs = File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath)) : new Dictionary<string, object>();
+        }
+        static Dictionary<string, object> P { get { if (prefs == null) Load(); return prefs; } }
+        static object Get(string key) { object v; return P.TryGetValue(key, out v) ? v : null; }
+        public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(P, Formatting.Indented)); }
+        public static bool HasKey(string key) { return P.ContainsKey(key); }
+        public static void DeleteKey(string key) { P.Remove(key); }
+        public static void DeleteAll() { P.Clear(); }
+        public static void SetInt(string key, int value) { P[key] = (long)value; }
+        public static void SetFloat(string key, float value) { P[key] = (double)value; }
+        public static void SetString(string key, string value) { P[key] = value; }
+        public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is long l ? (int)l : defaultValue; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is double d ? (float)d : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0); }
+        public static string GetString(string key, string defaultValue) { return Get(key) as string ?? defaultValue; }
+        public static string GetString(string key) { return GetString(key, ""); }
+    }
+
+    public static partial class Screen
+    {
+        public static int width = 1280, height = 720;
+        public static float dpi = 320;
+        public static bool fullScreen = true;
+        public static int sleepTimeout;
+        public static ScreenOrientation orientation = ScreenOrientation.Landscape;
+        public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
+    public static partial class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+
+    public static partial class SystemInfo
+    {
+        public static string deviceUniqueIdentifier = "0123456789abcdef0123456789abcdef";
+        public static string deviceModel = "Android Device";
+        public static string deviceName = "Android";
+        public static string operatingSystem = "Android OS 4.4.2 / API-19";
+        public static int systemMemorySize = 2048, graphicsMemorySize = 512, processorCount = 4;
+        public static string graphicsDeviceName = "Adreno", processorType = "ARMv7";
+        public static bool supportsRenderTextures = true, supportsImageEffects = true;
+        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public partial struct Touch
+    {
+        public int fingerId;
+        public Vector2 position, deltaPosition, rawPosition;
+        public float deltaTime;
+        public int tapCount;
+        public TouchPhase phase;
+    }
+
+    /// <summary>No device input: no touches, keys or buttons unless a test sets them.</summary>
+    public static partial class Input
+    {
+        public static Touch[] touches = new Touch[0];
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int i) { return touches[i]; }
+        public static Vector3 mousePosition;
+        public static Vector3 acceleration;
+        public static bool multiTouchEnabled = true, anyKey, anyKeyDown;
+        public static string inputString = "";
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKey(string key) { return false; }
+        public static bool GetKeyDown(string key) { return false; }
+        public static bool GetKeyUp(string key) { return false; }
+        public static bool GetMouseButton(int b) { return false; }
+        public static bool GetMouseButtonDown(int b) { return false; }
+        public static bool GetMouseButtonUp(int b) { return false; }
+        public static bool GetButton(string b) { return false; }
+        public static bool GetButtonDown(string b) { return false; }
+        public static bool GetButtonUp(string b) { return false; }
+        public static float GetAxis(string a) { return 0; }
+        public static float GetAxisRaw(string a) { return 0; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Menu = 319,
+        Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public static partial class Handheld
+    {
+        public static bool activityIndicatorShown { get; private set; }
+        public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
+        public static void StartActivityIndicator() { activityIndicatorShown = true; }
+        public static void StopActivityIndicator() { activityIndicatorShown = false; }
+        public static void Vibrate() { }
+    }
+
+    public static partial class QualitySettings
+    {
+        static int level = 2;
+        public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+        public static int antiAliasing, vSyncCount, pixelLightCount = 1;
+        public static int GetQualityLevel() { return level; }
+        public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
+        public static void IncreaseLevel() { SetQualityLevel(level + 1); }
+        public static void IncreaseLevel(bool applyExpensiveChanges) { IncreaseLevel(); }
+        public static void DecreaseLevel() { SetQualityLevel(level - 1); }
+        public static void DecreaseLevel(bool applyExpensiveChanges) { DecreaseLevel(); }
+    }
+
+    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
+    public static partial class RenderSettings
+    {
+        public static bool fog;
+        public static FogMode fogMode = FogMode.ExponentialSquared;
+        public static Color fogColor = Color.gray, ambientLight = Color.gray;
+        public static float fogDensity = 0.01f, fogStartDistance, fogEndDistance = 300;
+        public static Material skybox;
+    }
+
+    public partial struct LayerMask
+    {
+        static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI" };
+        public int value;
+        public static implicit operator int(LayerMask m) { return m.value; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+        public static int NameToLayer(string name) { return Array.IndexOf(layers, name); }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Length ? layers[layer] : ""; }
+        public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
+    }
+
+    public static partial class Caching
+    {
+        public static bool ready { get { return true; } }
+        public static bool CleanCache() { return true; }
+        public static bool IsVersionCached(string url, int version) { return false; }
+    }
+
+    public static partial class AudioListener
+    {
+        public static float volume = 1;
+        public static bool pause;
+    }
+
+    public static partial class Gizmos
+    {
+        public static Color color;
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+        public static void DrawLine(Vector3 a, Vector3 b) { }
+        public static void DrawRay(Vector3 a, Vector3 d) { }
+        public static void DrawWireCube(Vector3 c, Vector3 s) { }
+        public static void DrawCube(Vector3 c, Vector3 s) { }
+        public static void DrawWireSphere(Vector3 c, float r) { }
+        public static void DrawSphere(Vector3 c, float r) { }
+        public static void DrawIcon(Vector3 c, string name) { }
+    }
+}

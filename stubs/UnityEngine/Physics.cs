@@ -1,0 +1,197 @@
+// Part of the stand-in for the Unity engine: rigidbodies and colliders; overlaps of collider bounds give the trigger and collision messages once a frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
+    }
+
+    public partial class Rigidbody : Component
+    {
+        public Vector3 velocity, angularVelocity, centerOfMass;
+        public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
+        public bool useGravity = true, isKinematic, detectCollisions = true, freezeRotation;
+        public RigidbodyConstraints constraints;
+        public RigidbodyInterpolation interpolation;
+        public CollisionDetectionMode collisionDetectionMode;
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void MoveRotation(Quaternion r) { transform.rotation = r; }
+        public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+        public void AddForce(Vector3 f, ForceMode mode) { velocity += mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : f * Time.fixedDeltaTime / (mode == ForceMode.Force ? mass : 1); }
+        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+        public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
+        public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
+        public void AddTorque(Vector3 t) { }
+        public void AddTorque(Vector3 t, ForceMode mode) { }
+        public void AddRelativeTorque(Vector3 t) { }
+        public void AddForceAtPosition(Vector3 f, Vector3 p) { AddForce(f); }
+        public void AddExplosionForce(float force, Vector3 position, float radius) { }
+        public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { }
+        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+        public void WakeUp() { }
+        public bool IsSleeping() { return velocity == Vector3.zero; }
+    }
+
+    public partial class PhysicMaterial : Object { public float dynamicFriction = 0.6f, staticFriction = 0.6f, bounciness; }
+
+    public partial class Collider : Component
+    {
+        public bool enabled = true, isTrigger;
+        public PhysicMaterial material, sharedMaterial;
+        public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { var r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; } }
+        /// <summary>World-space bounds; a collider with no shape has none.</summary>
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        internal virtual bool HasShape { get { return false; } }
+        protected Bounds Box(Vector3 center, Vector3 size)
+        {
+            var b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+            for (int i = 0; i < 8; i++)
+                b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
+            return b;
+        }
+        public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
+        public bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
+    }
+    public partial class BoxCollider : Collider
+    {
+        public Vector3 center, size = Vector3.one;
+        public override Bounds bounds { get { return Box(center, size); } }
+        internal override bool HasShape { get { return true; } }
+    }
+    public partial class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
+        public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.one * (2 * WorldRadius)); } }
+        internal override bool HasShape { get { return true; } }
+    }
+    public partial class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2;
+        public int direction = 1;
+        public override Bounds bounds { get { Vector3 s = Vector3.one * (2 * radius); s[direction] = Mathf.Max(height, 2 * radius); return Box(center, s); } }
+        internal override bool HasShape { get { return true; } }
+    }
+    public partial class MeshCollider : Collider
+    {
+        public Mesh sharedMesh;
+        public bool convex, smoothSphereCollisions;
+        public override Bounds bounds { get { return sharedMesh != null ? Box(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.bounds; } }
+        internal override bool HasShape { get { return sharedMesh != null && sharedMesh.vertexCount > 0; } }
+    }
+
+    public partial struct ContactPoint
+    {
+        public Vector3 point, normal;
+        public Collider thisCollider, otherCollider;
+    }
+    public partial class Collision
+    {
+        public Collider collider;
+        public Vector3 relativeVelocity;
+        public ContactPoint[] contacts = new ContactPoint[0];
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public static partial class Physics
+    {
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public const int DefaultRaycastLayers = -5, AllLayers = -1, IgnoreRaycastLayer = 4;
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        static List<Collider> Colliders()
+        {
+            var list = new List<Collider>();
+            foreach (GameObject g in EngineLoop.objects.ToArray())
+                if (g.live) foreach (Component c in g.components) if (c is Collider col && col.enabled && !col.destroyed && col.HasShape) list.Add(col);
+            return list;
+        }
+        static bool Overlap(Collider a, Collider b)
+        {
+            if (a is SphereCollider sa && b is SphereCollider sb)
+                return Vector3.Distance(sa.bounds.center, sb.bounds.center) <= sa.WorldRadius + sb.WorldRadius;
+            return a.bounds.Intersects(b.bounds);
+        }
+
+        /// <summary>Once a frame: sends the Enter/Stay/Exit messages for pairs of colliders whose bounds overlap and of which one has a rigidbody.</summary>
+        internal static void Step()
+        {
+            List<Collider> all = Colliders();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if ((ra == null && rb == null) || ra == rb || !Overlap(a, b)) continue;
+                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                }
+            foreach (var p in now) Send(p, touching.Contains(p) ? "Stay" : "Enter");
+            foreach (var p in touching) if (!now.Contains(p)) Send(p, "Exit");
+            touching = now;
+        }
+        static void Send((Collider, Collider) p, string phase)
+        {
+            Collider a = p.Item1, b = p.Item2;
+            if (a.destroyed || b.destroyed) return;
+            bool trigger = a.isTrigger || b.isTrigger;
+            Tell(a, b, trigger, phase);
+            Tell(b, a, trigger, phase);
+        }
+        static void Tell(Collider self, Collider other, bool trigger, string phase)
+        {
+            object arg = other;
+            if (!trigger)
+            {
+                Vector3 point = (self.bounds.center + other.bounds.center) * 0.5f;
+                Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
+                arg = new Collision
+                {
+                    collider = other,
+                    relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero),
+                    contacts = new[] { new ContactPoint { point = point, normal = (self.bounds.center - other.bounds.center).normalized, thisCollider = self, otherCollider = other } }
+                };
+            }
+            self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, arg, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance) { return new RaycastHit[0]; }
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance, int layerMask) { return new RaycastHit[0]; }
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask) { return new RaycastHit[0]; }
+        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+        {
+            return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Vector3.Distance(c.ClosestPointOnBounds(position), position) <= radius).ToArray();
+        }
+        public static void IgnoreCollision(Collider a, Collider b) { }
+        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
+        public static void IgnoreLayerCollision(int a, int b) { }
+        public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
+    }
+}

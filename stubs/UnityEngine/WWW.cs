@@ -1,0 +1,136 @@
+// Part of the stand-in for the Unity engine: WWW (real HTTP on loopback), WWWForm and AssetBundle.
+// Env UNITY_WWW_HOSTMAP = "host1=127.0.0.1:8000,host2=127.0.0.1:8001" sends a named host's requests to a
+// server on this machine; the URL stays as the code wrote it. Other hosts that are not loopback fail at once.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public partial class WWW : IDisposable
+    {
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        volatile bool done;
+        byte[] data = new byte[0];
+        string err;
+        Texture2D tex;
+        AssetBundle bundle;
+        readonly bool wantBundle;
+        public readonly string url;
+        public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
+
+        public WWW(string url) : this(url, null, null, false) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers, false) { }
+        public WWW(string url, byte[] postData) : this(url, postData, null, false) { }
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, false) { }
+        public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, headers?.Cast<DictionaryEntry>().ToDictionary(e => e.Key.ToString(), e => e.Value.ToString()), false) { }
+        WWW(string url, byte[] post, Dictionary<string, string> headers, bool bundle)
+        {
+            this.url = url;
+            wantBundle = bundle;
+            Task.Run(() => Fetch(post, headers));
+        }
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, true); }
+        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return LoadFromCacheOrDownload(url, version); }
+
+        static Dictionary<string, string> HostMap()
+        {
+            var map = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string pair in (Environment.GetEnvironmentVariable("UNITY_WWW_HOSTMAP") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = pair.Split('=');
+                if (kv.Length == 2) map[kv[0].Trim()] = kv[1].Trim();
+            }
+            return map;
+        }
+
+        async Task Fetch(byte[] post, Dictionary<string, string> headers)
+        {
+            try
+            {
+                var uri = new Uri(url);
+                if (uri.IsFile) data = File.ReadAllBytes(uri.LocalPath);
+                else
+                {
+                    string target;
+                    var b = new UriBuilder(uri);
+                    if (HostMap().TryGetValue(uri.Host, out target))
+                    {
+                        string[] hp = target.Split(':');
+                        b.Host = hp[0];
+                        if (hp.Length > 1) b.Port = int.Parse(hp[1]);
+                    }
+                    else if (!uri.IsLoopback) throw new HttpRequestException("Could not resolve host: " + uri.Host);
+                    var req = new HttpRequestMessage(post != null ? HttpMethod.Post : HttpMethod.Get, b.Uri);
+                    req.Headers.Host = uri.IsDefaultPort ? uri.Host : uri.Host + ":" + uri.Port;
+                    if (post != null) req.Content = new ByteArrayContent(post);
+                    if (headers != null)
+                        foreach (var h in headers)
+                            if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null) { req.Content.Headers.Remove(h.Key); req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
+                    using (HttpResponseMessage res = await http.SendAsync(req))
+                    {
+                        data = await res.Content.ReadAsByteArrayAsync();
+                        foreach (var h in res.Headers.Concat(res.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                        if (!res.IsSuccessStatusCode) err = (int)res.StatusCode + " " + res.ReasonPhrase;
+                    }
+                }
+                if (wantBundle && err == null) bundle = new AssetBundle { name = url };
+            }
+            catch (Exception e) { err = e is TaskCanceledException ? "Request timeout" : e.Message; }
+            done = true;
+        }
+
+        public bool isDone { get { return done; } }
+        public float progress { get { return done ? 1 : 0; } }
+        public float uploadProgress { get { return done ? 1 : 0; } }
+        public int bytesDownloaded { get { return done ? data.Length : 0; } }
+        public string error { get { return done ? err : null; } }
+        public byte[] bytes { get { return done ? data : new byte[0]; } }
+        public string text { get { string s = Encoding.UTF8.GetString(bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
+        /// <summary>A blank texture, sized from the PNG header when there is one.</summary>
+        public Texture2D texture { get { if (tex == null) { tex = new Texture2D(2, 2); tex.LoadImage(bytes); } return tex; } }
+        public Texture2D textureNonReadable { get { return texture; } }
+        public AssetBundle assetBundle { get { return done ? bundle : null; } }
+        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
+        public void Dispose() { }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
+        public static string EscapeURL(string s, Encoding e) { return EscapeURL(s); }
+        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
+        public static string UnEscapeURL(string s, Encoding e) { return UnEscapeURL(s); }
+    }
+
+    public partial class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
+        public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); } }
+        public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
+        public void AddField(string name, string value, Encoding e) { AddField(name, value); }
+        public void AddField(string name, int value) { AddField(name, value.ToString()); }
+        public void AddBinaryData(string name, byte[] contents) { AddField(name, Convert.ToBase64String(contents)); }
+        public void AddBinaryData(string name, byte[] contents, string fileName, string mimeType) { AddBinaryData(name, contents); }
+    }
+
+    /// <summary>A bundle holds no assets here; art asked of it by type comes back blank, as from Resources.</summary>
+    public partial class AssetBundle : Object
+    {
+        public Object mainAsset { get { return null; } }
+        public bool Contains(string name) { return false; }
+        public Object Load(string name) { return null; }
+        public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
+        public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
+        public Object LoadAsset(string name, Type type) { return Load(name, type); }
+        public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type) }; }
+        public Object[] LoadAll() { return new Object[0]; }
+        public Object[] LoadAll(Type type) { return new Object[0]; }
+        public void Unload(bool unloadAllLoadedObjects) { }
+        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
+        public static AssetBundle CreateFromFile(string path) { return new AssetBundle { name = path }; }
+    }
+    public partial class AssetBundleRequest : AsyncOperation { public Object asset; }
+}
