@@ -124,7 +124,7 @@ namespace UnityEngine
         public int depth;
         public RenderTextureFormat format;
         public int antiAliasing = 1;
-        public bool useMipMap, isPowerOfTwo;
+        public bool useMipMap, isPowerOfTwo, generateMips = true;
         bool created;
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { w = width; h = height; this.depth = depth; this.format = format; }

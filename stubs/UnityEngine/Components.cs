@@ -20,7 +20,19 @@ namespace UnityEngine
             set { sharedMaterial = value; }
         }
         public Material[] materials { get { for (int i = 0; i < mats.Length; i++) if (mats[i] != null && !mats[i].instanced) mats[i] = new Material(mats[i]) { instanced = true }; return (Material[])mats.Clone(); } set { sharedMaterials = value; } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        /// <summary>The world bounds of the mesh of this object's MeshFilter (a point at the position without one).</summary>
+        public Bounds bounds
+        {
+            get
+            {
+                MeshFilter mf = GetComponent<MeshFilter>();
+                Mesh m = mf != null ? mf.sharedMesh : (this as SkinnedMeshRenderer)?.sharedMesh;
+                if (m == null) return new Bounds(transform.position, Vector3.zero);
+                var b = new Bounds(transform.TransformPoint(m.bounds.min), Vector3.zero);
+                for (int i = 0; i < 8; i++) b.Encapsulate(transform.TransformPoint(new Vector3((i & 1) == 0 ? m.bounds.min.x : m.bounds.max.x, (i & 2) == 0 ? m.bounds.min.y : m.bounds.max.y, (i & 4) == 0 ? m.bounds.min.z : m.bounds.max.z)));
+                return b;
+            }
+        }
     }
     public partial class Material { internal bool instanced; }
     public partial class MeshRenderer : Renderer { }
@@ -47,7 +59,8 @@ namespace UnityEngine
         public static Camera current { get { return main; } }
         public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth, aspect = 16f / 9f;
-        public bool orthographic;
+        public bool orthographic, layerCullSpherical;
+        public float[] layerCullDistances = new float[32];
         public int cullingMask = -1;
         public Color backgroundColor = Color.black;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;

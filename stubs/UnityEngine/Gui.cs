@@ -1,0 +1,62 @@
+// Part of the stand-in for the Unity engine: the immediate-mode GUI (draws nothing) and GeometryUtility.
+namespace UnityEngine
+{
+    public partial class GUIStyle
+    {
+        public FontStyle fontStyle;
+        public int fontSize;
+        public Font font;
+        public TextAnchor alignment;
+        public bool wordWrap;
+    }
+    public partial class GUISkin : ScriptableObject
+    {
+        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle(), window = new GUIStyle();
+        public Font font;
+    }
+    /// <summary>Nothing is drawn and no button is ever pressed.</summary>
+    public static partial class GUI
+    {
+        public static GUISkin skin = new GUISkin();
+        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+        public static bool enabled = true;
+        public static int depth;
+        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static void Label(Rect position, Texture image) { }
+        public static void Box(Rect position, string text) { }
+        public static bool Button(Rect position, string text) { return false; }
+        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+        public static bool Button(Rect position, Texture image) { return false; }
+        public static void DrawTexture(Rect position, Texture image) { }
+        public static string TextField(Rect position, string text) { return text; }
+    }
+
+    public static partial class GeometryUtility
+    {
+        /// <summary>The six planes (left, right, bottom, top, near, far) of the camera's view, normals inward.</summary>
+        public static Plane[] CalculateFrustumPlanes(Camera camera)
+        {
+            Transform t = camera.transform;
+            Vector3 p = t.position, f = t.forward;
+            float v = camera.fieldOfView * 0.5f * Mathf.Deg2Rad, h = Mathf.Atan(Mathf.Tan(v) * camera.pixelWidth / Mathf.Max(1, camera.pixelHeight));
+            Quaternion r = t.rotation;
+            return new[]
+            {
+                new Plane(r * new Vector3(Mathf.Cos(h), 0, Mathf.Sin(h)), p), new Plane(r * new Vector3(-Mathf.Cos(h), 0, Mathf.Sin(h)), p),
+                new Plane(r * new Vector3(0, Mathf.Cos(v), Mathf.Sin(v)), p), new Plane(r * new Vector3(0, -Mathf.Cos(v), Mathf.Sin(v)), p),
+                new Plane(f, p + f * camera.nearClipPlane), new Plane(-f, p + f * camera.farClipPlane),
+            };
+        }
+        public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
+        {
+            foreach (Plane pl in planes)
+            {
+                Vector3 e = bounds.extents, n = pl.normal;
+                Vector3 far = bounds.center + new Vector3(n.x >= 0 ? e.x : -e.x, n.y >= 0 ? e.y : -e.y, n.z >= 0 ? e.z : -e.z);
+                if (pl.GetDistanceToPoint(far) < 0) return false;
+            }
+            return true;
+        }
+    }
+}
