@@ -71,6 +71,7 @@ namespace UnityEngine
             Coroutines(true);
             foreach (var d in doomed.ToArray())
                 if (d.Value <= Time.time) { doomed.Remove(d); Object.DestroyImmediate(d.Key); }
+            WWW.WaitPending();
             foreach (var l in loads.ToArray()) { loads.Remove(l); LoadScene(l.Key, l.Value); }
         }
         public static void Step(int frames) { for (int i = 0; i < frames && !QuitRequested; i++) Step(); }

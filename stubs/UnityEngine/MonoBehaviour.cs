@@ -133,7 +133,9 @@ namespace UnityEngine
                 if (wait is Coroutine c && c.done) continue;
                 break;
             }
-            if (done) EngineLoop.coroutines.Remove(this);
+            if (!done) return;
+            EngineLoop.coroutines.Remove(this);
+            foreach (Coroutine c in EngineLoop.coroutines.ToArray()) if (c.wait == this && !c.done) c.Resume();
         }
     }
 

@@ -51,7 +51,7 @@ namespace UnityEngine
             GameObject go = original as GameObject ?? (original as Component)?.gameObject;
             if (ReferenceEquals(go, null))
             {
-                Object copy = (Object)original.MemberwiseClone();
+                Object copy = original is Material m ? new Material(m) : (Object)original.MemberwiseClone();
                 copy.id = ++nextId;
                 copy.objName = original.name + "(Clone)";
                 return copy;
@@ -74,7 +74,7 @@ namespace UnityEngine
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
             }
             return found.ToArray();
         }

@@ -40,11 +40,15 @@ namespace UnityEngine
         /// <summary>Loads the asset at path (no extension) as the given type; type Object means whatever is there.</summary>
         public static Object Load(string path, Type type)
         {
+            return Load(path, type, true);
+        }
+        static Object Load(string path, Type type, bool blank)
+        {
             string key = type.FullName + ":" + path;
             Object o;
             if (cache.TryGetValue(key, out o) && o) return o;
             o = LoadFile(FileFor(path), type);
-            if (o == null && IsArt(type)) o = Placeholder(type, path);
+            if (o == null && blank && IsArt(type)) o = Placeholder(type, path);
             if (o != null) cache[key] = o;
             return o;
         }
@@ -82,7 +86,7 @@ namespace UnityEngine
             {
                 if (!textExts.Contains(Path.GetExtension(f))) continue;
                 string rel = Path.GetRelativePath(Folder, f).Replace('\\', '/');
-                Object o = Load(rel.Substring(0, rel.Length - Path.GetExtension(f).Length), type);
+                Object o = Load(rel.Substring(0, rel.Length - Path.GetExtension(f).Length), type, false);
                 if (o != null && type.IsInstanceOfType(o)) list.Add(o);
             }
             return list.ToArray();

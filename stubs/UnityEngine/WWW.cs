@@ -14,7 +14,15 @@ namespace UnityEngine
 {
     public partial class WWW : IDisposable
     {
-        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        static readonly List<Task> pending = new List<Task>();
+        /// <summary>The loop waits at each frame's end for the requests made so far, so a request is done by the next frame and runs repeat.</summary>
+        internal static void WaitPending()
+        {
+            Task[] all;
+            lock (pending) { all = pending.ToArray(); pending.Clear(); }
+            Task.WaitAll(all);
+        }
         volatile bool done;
         byte[] data = new byte[0];
         string err;
@@ -33,7 +41,8 @@ namespace UnityEngine
         {
             this.url = url;
             wantBundle = bundle;
-            Task.Run(() => Fetch(post, headers));
+            Task t = Task.Run(() => Fetch(post, headers));
+            lock (pending) pending.Add(t);
         }
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, true); }
         public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return LoadFromCacheOrDownload(url, version); }
