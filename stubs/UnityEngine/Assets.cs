@@ -106,9 +106,10 @@ namespace UnityEngine
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[w * h]; return true; }
         public bool Resize(int width, int height, TextureFormat format, bool mipmap) { this.format = format; return Resize(width, height); }
-        /// <summary>Reads the size from a PNG header; the pixels stay blank (no image decoding here).</summary>
+        /// <summary>Takes a PNG (its size from the header) or a JPEG; the pixels stay blank (no image decoding here).</summary>
         public bool LoadImage(byte[] data)
         {
+            if (data != null && data.Length > 2 && data[0] == 0xFF && data[1] == 0xD8) return true;
             if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
             Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
             return true;

@@ -126,6 +126,8 @@ namespace UnityEngine
             QuitRequested = false;
             Application.loadedLevelName = "";
             Time.Reset();
+            Physics.touching.Clear();
+            Resources.Clear();
             PlayerPrefs.Load();
         }
     }
