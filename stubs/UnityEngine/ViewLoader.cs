@@ -123,7 +123,9 @@ namespace UnityEngine
                 Transform t = ((string)ro["ref"]).Length == 0 ? root.transform : root.transform.Find((string)ro["ref"]);
                 if (t == null) throw new ArgumentException("View ref not found: " + ro["ref"]);
                 if (type == typeof(GameObject)) return t.gameObject;
-                return t.gameObject.GetComponent(ro["component"] != null ? FindType((string)ro["component"]) : type == typeof(Object) ? typeof(Transform) : type);
+                Component c = t.gameObject.GetComponent(ro["component"] != null ? FindType((string)ro["component"]) : type == typeof(Object) ? typeof(Transform) : type);
+                if (c == null) throw new ArgumentException("View ref " + ro["ref"] + " has no " + (ro["component"] ?? type.FullName));
+                return c;
             }
             if (type.IsEnum) return v.Type == JTokenType.String ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (long)v);
             if (typeof(Object).IsAssignableFrom(type) && v.Type == JTokenType.String) return Resources.Load((string)v, type);
