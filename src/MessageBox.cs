@@ -230,7 +230,7 @@ namespace RALNEZO
         #endregion
         #region event callback
 
-        public void OnEvent(EventManager.IEvent iEvent)
+        public void OnEvent(IEvent iEvent)
         {
 
             if (iEvent is CommonEvent)

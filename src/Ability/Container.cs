@@ -64,7 +64,7 @@ namespace RALNEZO.Ability
         /// Dispatch order is dynamic abilities by type index, then vehicle, then character; the
         /// first ability that returns true consumes the event and the rest never see it.
         /// </summary>
-        public void OnEvent(EventManager.IEvent iEvent)
+        public void OnEvent(IEvent iEvent)
         {
             System.Collections.IEnumerator iter = null;
             IAbility ability;

@@ -21,7 +21,7 @@ namespace RALNEZO.Ability
         /// On engine start, spends one use to fire a 100 percent booster charge; returning false
         /// lets other abilities also see the event.
         /// </summary>
-        public override bool ProcessEvent(EventManager.IEvent iEvent)
+        public override bool ProcessEvent(IEvent iEvent)
         {
             if (this.usableCount < 1)
             {

@@ -114,7 +114,7 @@ namespace RALNEZO.Ability
         /// but always returns false so the event still reaches later abilities. Collisions while
         /// drifting are ignored.
         /// </summary>
-        public override bool ProcessEvent(EventManager.IEvent iEvent)
+        public override bool ProcessEvent(IEvent iEvent)
         {
             if (this.usableCount < 1)
             {
