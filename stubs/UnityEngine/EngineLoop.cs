@@ -73,7 +73,9 @@ namespace UnityEngine
                 if (d.Value <= Time.time) { doomed.Remove(d); Object.DestroyImmediate(d.Key); }
             WWW.WaitPending();
             foreach (var l in loads.ToArray()) { loads.Remove(l); LoadScene(l.Key, l.Value); }
+            if (QuitRequested && !quitSent) Quit();
         }
+        static bool quitSent;
         public static void Step(int frames) { for (int i = 0; i < frames && !QuitRequested; i++) Step(); }
         /// <summary>Steps frames until done() is true (checked before each frame) or maxFrames have run; returns done().</summary>
         public static bool RunUntil(Func<bool> done, int maxFrames)
@@ -91,8 +93,8 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationPause(paused) to every live behaviour.</summary>
         public static void Pause(bool paused) { foreach (MonoBehaviour m in Behaviours().ToArray()) m.Message("OnApplicationPause", paused, true); }
 
-        /// <summary>Sends OnApplicationQuit to every live behaviour.</summary>
-        public static void Quit() { foreach (MonoBehaviour m in Behaviours().ToArray()) m.Call("OnApplicationQuit"); }
+        /// <summary>Sends OnApplicationQuit to every live behaviour (once; the frame after Application.Quit does it too).</summary>
+        public static void Quit() { if (quitSent) return; quitSent = true; foreach (MonoBehaviour m in Behaviours().ToArray()) m.Call("OnApplicationQuit"); }
 
         static readonly List<KeyValuePair<string, bool>> loads = new List<KeyValuePair<string, bool>>();
         /// <summary>Loads a scene at the end of the frame, as Unity does.</summary>
@@ -115,7 +117,8 @@ namespace UnityEngine
         /// <summary>For tests: destroys every object, clears scenes and timers, puts time back to 0 and reloads PlayerPrefs.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) Object.DestroyImmediate(g);
+            for (int round = 0; round < 3 && objects.Count > 0; round++)
+                foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) Object.DestroyImmediate(g);
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -123,7 +126,7 @@ namespace UnityEngine
             loads.Clear();
             OpenedUrls.Clear();
             Exceptions.Clear();
-            QuitRequested = false;
+            QuitRequested = quitSent = false;
             Application.loadedLevelName = "";
             Time.Reset();
             Physics.touching.Clear();

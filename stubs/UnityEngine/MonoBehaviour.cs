@@ -31,7 +31,7 @@ namespace UnityEngine
             object[] args = ps.Length == 0 ? null : new[] { withArg && arg != null ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
             object r;
             try { r = m.Invoke(this, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException ? e.InnerException : e); return true; }
             if (r is IEnumerator e2) StartCoroutine(e2);
             return true;
         }

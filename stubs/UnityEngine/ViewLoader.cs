@@ -93,8 +93,9 @@ namespace UnityEngine
             if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == typeof(Object).Assembly && t.IsValueType
-                || (t.IsSerializable || t.IsDefined(typeof(SerializableAttribute), false)) && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract;
+                || t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !Sys(t);
         }
+        static bool Sys(Type t) { return t.Namespace != null && t.Namespace.StartsWith("System"); }
 
         static void Set(object target, string name, JToken v, GameObject root)
         {
@@ -152,7 +153,7 @@ namespace UnityEngine
                 list.CopyTo(result, 0);
                 return result;
             }
-            if (v is JObject obj && !type.IsPrimitive && type != typeof(string) && !typeof(Object).IsAssignableFrom(type) && !type.Namespace?.StartsWith("System") == true)
+            if (v is JObject obj && !type.IsPrimitive && type != typeof(string) && !typeof(Object).IsAssignableFrom(type) && !Sys(type))
             {
                 object o = New(type);
                 foreach (var p in obj.Properties()) Set(o, p.Name, p.Value, root);
