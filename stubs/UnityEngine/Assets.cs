@@ -131,6 +131,7 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { w = width; h = height; this.depth = depth; this.format = format; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
+        internal RenderTexture() : this(2, 2, 0) { }
         public bool Create() { return created = true; }
         public bool IsCreated() { return created; }
         public void Release() { created = false; }

@@ -56,8 +56,7 @@ namespace UnityEngine
         {
             Time.Advance();
             Starts();
-            Pass("FixedUpdate");
-            Physics.Step();
+            if (Time.timeScale > 0) { Pass("FixedUpdate"); Physics.Step(); }
             Starts();
             Pass("Update");
             foreach (Invocation i in invokes.ToArray())
