@@ -246,3 +246,11 @@ namespace RALNEZO
         }
     }
 }
+
+// Files that write `using Dev;` reach the log helpers by their short name.
+namespace Dev
+{
+    public class Log : RALNEZO.Dev.Log
+    {
+    }
+}
