@@ -1,0 +1,74 @@
+// Stand-in for the Unity player: it does the player's part and no more. It puts up the root objects
+// of each scene that the game's code expects and no code creates, then steps frames until
+// Application.Quit or the frame limit given on the command line. Scenes themselves are not written.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        /// <summary>Scene name → its root objects: the object's name, then the components on it (full type names).</summary>
+        public static readonly Dictionary<string, string[][]> Roots = new Dictionary<string, string[][]>
+        {
+            ["Launcher"] = new[]
+            {
+                new[] { "Launcher", "RALNEZO.Launcher" },
+                new[] { "GoogleLicenseChecker", "RALNEZO.GoogleLicenseChecker" },
+                new[] { "PacketSchemaParser", "RALNEZO.Network.PacketSchema.Parser" },
+                new[] { "FSM", "RALNEZO.FSM.LoadABScene", "RALNEZO.FSM.TableLoad", "RALNEZO.FSM.StartNet",
+                    "RALNEZO.FSM.UCB.GetUCBSession", "RALNEZO.FSM.UCB.ConnectToServer", "RALNEZO.FSM.UCB.SendUCBLoginPacket",
+                    "RALNEZO.FSM.UCB.OpenLoginUI", "RALNEZO.FSM.UCB.WaitNickname", "RALNEZO.FSM.UCB.SendUCBNicknamePacket",
+                    "RALNEZO.FSM.SendUserInfoPacket", "RALNEZO.FSM.BeginnerSetting", "RALNEZO.FSM.OpenFirstGameScene",
+                    "RALNEZO.FSM.IdleState", "RALNEZO.FSM.Disconnected" },
+            },
+        };
+
+        static bool hooked;
+
+        /// <summary>Puts up the named scene's root objects, and from then on those of each scene the code loads.</summary>
+        public static void PutUp(string scene)
+        {
+            if (!hooked)
+            {
+                hooked = true;
+                EngineLoop.SceneLoading += name => PutUp(name);
+            }
+            string[][] roots;
+            if (!Roots.TryGetValue(scene, out roots))
+            {
+                return;
+            }
+            foreach (string[] root in roots)
+            {
+                GameObject go = new GameObject(root[0]);
+                for (int i = 1; i < root.Length; i++)
+                {
+                    Type type = Type.GetType(root[i] + ", Assembly-CSharp");
+                    if (null == type)
+                    {
+                        Debug.LogWarning("[Player] " + root[i] + " is not in the build");
+                        continue;
+                    }
+                    go.AddComponent(type);
+                }
+            }
+        }
+    }
+
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
+            Application.loadedLevelName = "Launcher";
+            Scenes.PutUp("Launcher");
+            for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
+            {
+                EngineLoop.Step();
+            }
+            return 0;
+        }
+    }
+}
