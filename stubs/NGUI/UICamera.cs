@@ -1,0 +1,115 @@
+// Part of the NGUI stand-in (the user-interface kit): the event dispatcher. Nothing is drawn or
+// hit-tested; Click and Press are the stand-in's entries for a touch on a given object, and send
+// the messages NGUI sends to it (which reach UIEventListener, UIButton and the scripts).
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class UICamera : MonoBehaviour
+{
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 lastPos;
+		public Vector2 delta;
+		public Vector2 totalDelta;
+		public Camera pressedCam;
+		public GameObject last;
+		public GameObject current;
+		public GameObject pressed;
+		public GameObject dragged;
+		public float clickTime;
+		public bool touchBegan = true;
+		public bool pressStarted;
+		public bool dragStarted;
+	}
+
+	public static List<UICamera> list = new List<UICamera>();
+	public static UICamera current;
+	public static Camera currentCamera;
+	public static MouseOrTouch currentTouch;
+	public static int currentTouchID = -1;
+	public static GameObject hoveredObject;
+	public static GameObject selectedObject;
+	public static RaycastHit lastHit;
+	public static Vector3 lastTouchPosition;
+	public static bool isDragging;
+
+	public bool useMouse = true;
+	public bool useTouch = true;
+	public float dragThreshold = 4f;
+
+	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+
+	/// <summary>The camera of the first event camera, as NGUI gives it.</summary>
+	public static Camera mainCamera
+	{
+		get { return list.Count > 0 && list[0] != null ? list[0].cachedCamera : null; }
+	}
+
+	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
+	protected virtual void OnDisable() { list.Remove(this); }
+
+	/// <summary>Nothing is drawn, so a ray from the screen hits no widget.</summary>
+	public static bool Raycast(Vector3 inPos, out RaycastHit hit)
+	{
+		hit = default(RaycastHit);
+		return false;
+	}
+
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
+		else go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	static bool BeginTouch(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return false;
+		// A touch only lands on an object whose collider is on.
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled) return false;
+		current = list.Count > 0 ? list[0] : null;
+		currentCamera = current != null ? current.cachedCamera : null;
+		currentTouchID = -1;
+		if (currentTouch == null) currentTouch = new MouseOrTouch();
+		currentTouch.current = go;
+		currentTouch.last = go;
+		currentTouch.pressedCam = currentCamera;
+		hoveredObject = go;
+		return true;
+	}
+
+	/// <summary>
+	/// A tap on the object: it becomes the selected object and gets the "OnClick" message, as a
+	/// press and release on its collider would give. False when the object could not be touched.
+	/// </summary>
+	public static bool Click(GameObject go)
+	{
+		if (!BeginTouch(go)) return false;
+		currentTouch.pressed = go;
+		currentTouch.delta = Vector2.zero;
+		currentTouch.totalDelta = Vector2.zero;
+		currentTouch.clickTime = Time.time;
+		selectedObject = go;
+		Notify(go, "OnClick", null);
+		currentTouch.pressed = null;
+		return true;
+	}
+
+	/// <summary>A press (true) or release (false) on the object: the "OnPress" message.</summary>
+	public static bool Press(GameObject go, bool pressed)
+	{
+		if (!BeginTouch(go)) return false;
+		currentTouch.pressed = pressed ? go : null;
+		currentTouch.pressStarted = pressed;
+		if (pressed)
+		{
+			currentTouch.delta = Vector2.zero;
+			currentTouch.totalDelta = Vector2.zero;
+			selectedObject = go;
+		}
+		Notify(go, "OnPress", pressed);
+		return true;
+	}
+}
