@@ -161,30 +161,25 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    /// <summary>No device input: no touches, keys or buttons unless a test sets them.</summary>
+    /// <summary>
+    /// No device here: a test or run sets the touches, the mouse position, and the keys held, pressed and
+    /// released (mouse buttons are KeyCode.Mouse0..2); pressed and released are cleared after each frame.
+    /// </summary>
     public static partial class Input
     {
         public static Touch[] touches = new Touch[0];
+        public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int i) { return touches[i]; }
-        public static Vector3 mousePosition;
-        public static Vector3 acceleration;
-        public static bool multiTouchEnabled = true, anyKey, anyKeyDown;
-        public static string inputString = "";
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(string key) { return false; }
-        public static bool GetKeyDown(string key) { return false; }
-        public static bool GetKeyUp(string key) { return false; }
-        public static bool GetMouseButton(int b) { return false; }
-        public static bool GetMouseButtonDown(int b) { return false; }
-        public static bool GetMouseButtonUp(int b) { return false; }
-        public static bool GetButton(string b) { return false; }
-        public static bool GetButtonDown(string b) { return false; }
-        public static bool GetButtonUp(string b) { return false; }
-        public static float GetAxis(string a) { return 0; }
-        public static float GetAxisRaw(string a) { return 0; }
+        public static Vector3 mousePosition, acceleration;
+        public static bool multiTouchEnabled = true;
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
+        public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonDown(int b) { return pressed.Contains(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonUp(int b) { return released.Contains(KeyCode.Mouse0 + b); }
+        internal static void EndFrame() { pressed.Clear(); released.Clear(); }
     }
 
     public enum KeyCode

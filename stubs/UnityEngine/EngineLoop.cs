@@ -70,6 +70,7 @@ namespace UnityEngine
             Coroutines(true);
             foreach (var d in doomed.ToArray())
                 if (d.Value <= Time.time) { doomed.Remove(d); Object.DestroyImmediate(d.Key); }
+            Input.EndFrame();
             WWW.WaitPending();
             foreach (var l in loads.ToArray()) { loads.Remove(l); LoadScene(l.Key, l.Value); }
             if (QuitRequested && !quitSent) Quit();
@@ -128,6 +129,9 @@ namespace UnityEngine
             QuitRequested = quitSent = false;
             Application.loadedLevelName = "";
             Time.Reset();
+            Input.touches = new Touch[0];
+            Input.held.Clear();
+            Input.EndFrame();
             Physics.touching.Clear();
             Resources.Clear();
             PlayerPrefs.Load();
