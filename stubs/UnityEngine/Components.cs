@@ -26,7 +26,7 @@ namespace UnityEngine
             get
             {
                 MeshFilter mf = GetComponent<MeshFilter>();
-                Mesh m = mf != null ? mf.sharedMesh : (this as SkinnedMeshRenderer)?.sharedMesh;
+                Mesh m = mf != null ? mf.sharedMesh : null;
                 if (m == null) return new Bounds(transform.position, Vector3.zero);
                 var b = new Bounds(transform.TransformPoint(m.bounds.min), Vector3.zero);
                 for (int i = 0; i < 8; i++) b.Encapsulate(transform.TransformPoint(new Vector3((i & 1) == 0 ? m.bounds.min.x : m.bounds.max.x, (i & 2) == 0 ? m.bounds.min.y : m.bounds.max.y, (i & 4) == 0 ? m.bounds.min.z : m.bounds.max.z)));
@@ -36,7 +36,6 @@ namespace UnityEngine
     }
     public partial class Material { internal bool instanced; }
     public partial class MeshRenderer : Renderer { }
-    public partial class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones = new Transform[0]; public Transform rootBone; }
     public partial class LineRenderer : Renderer
     {
         public bool useWorldSpace = true;
@@ -45,14 +44,12 @@ namespace UnityEngine
         public void SetWidth(float start, float end) { }
         public void SetColors(Color start, Color end) { }
     }
-    public partial class TrailRenderer : Renderer { public float time, startWidth, endWidth; }
     public partial class MeshFilter : Component
     {
         public Mesh sharedMesh;
         public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public partial class Camera : Behaviour
     {
         public static Camera main { get { foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera")) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; } return null; } }
@@ -63,7 +60,6 @@ namespace UnityEngine
         public float[] layerCullDistances = new float[32];
         public int cullingMask = -1;
         public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0, 0, 1, 1);
         public Rect pixelRect { get { return new Rect(0, 0, pixelWidth, pixelHeight); } }
@@ -93,20 +89,14 @@ namespace UnityEngine
         public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
     }
 
-    public enum LightType { Spot, Directional, Point, Area }
-    public enum LightShadows { None, Hard, Soft }
     public partial class Light : Behaviour
     {
-        public LightType type = LightType.Point;
         public Color color = Color.white;
         public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
-        public LightShadows shadows;
         public int cullingMask = -1;
         public Texture cookie;
-        public Flare flare;
     }
-    public partial class Flare : Object { }
-    public partial class LensFlare : Behaviour { public float brightness = 1, fadeSpeed = 3; public Color color = Color.white; public Flare flare; }
+    public partial class LensFlare : Behaviour { public float brightness = 1, fadeSpeed = 3; public Color color = Color.white; }
     public partial class Projector : Behaviour
     {
         public Material material;
@@ -114,7 +104,6 @@ namespace UnityEngine
         public bool orthographic;
         public int ignoreLayers;
     }
-    public partial class Skybox : Behaviour { public Material material; }
 
     public partial class AudioSource : Behaviour
     {
@@ -122,7 +111,6 @@ namespace UnityEngine
         public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel = 1, pan, spatialBlend;
         public bool loop, mute, playOnAwake = true, ignoreListenerVolume, ignoreListenerPause, bypassEffects;
         public int priority = 128;
-        public AudioRolloffMode rolloffMode;
         bool playing;
         public bool isPlaying { get { return playing && clip != null; } }
         public void Play() { playing = true; time = 0; }
@@ -163,73 +151,8 @@ namespace UnityEngine
         public void Simulate(float t) { }
     }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers, PlayNow }
-    public partial class AnimationClip : Object { public float length, frameRate = 30; public WrapMode wrapMode; }
-    public partial class AnimationState
-    {
-        public string name;
-        public AnimationClip clip;
-        public bool enabled;
-        public float time, normalizedTime, speed = 1, weight, length;
-        public WrapMode wrapMode;
-        public int layer;
-    }
-    public partial class Animation : Behaviour, IEnumerable
-    {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public AnimationClip clip;
-        public bool playAutomatically = true, animatePhysics;
-        public WrapMode wrapMode;
-        public AnimationState this[string name] { get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; } }
-        public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
-        public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
-        public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string name) { foreach (var s in states.Values) s.enabled = false; this[name].enabled = true; this[name].time = 0; return true; }
-        public bool Play(string name, PlayMode mode) { return Play(name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fadeLength) { Play(name); }
-        public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
-        public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
-        public AnimationState PlayQueued(string name, QueueMode q) { return PlayQueued(name); }
-        public void Blend(string name) { this[name].enabled = true; }
-        public void Blend(string name, float targetWeight) { this[name].enabled = true; this[name].weight = targetWeight; }
-        public void Blend(string name, float targetWeight, float fadeLength) { Blend(name, targetWeight); }
-        public void Stop() { foreach (var s in states.Values) s.enabled = false; }
-        public void Stop(string name) { this[name].enabled = false; }
-        public void Rewind() { foreach (var s in states.Values) s.time = 0; }
-        public void Rewind(string name) { this[name].time = 0; }
-        public void Sample() { }
-        public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
-        public void RemoveClip(string name) { states.Remove(name); }
-        public AnimationClip GetClip(string name) { AnimationState s; return states.TryGetValue(name, out s) ? s.clip : null; }
-        public int GetClipCount() { return states.Count; }
-        public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
-    }
-    public partial class Animator : Behaviour
-    {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public float speed = 1;
-        public bool applyRootMotion;
-        public void SetBool(string n, bool v) { parameters[n] = v; }
-        public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && (bool)v; }
-        public void SetFloat(string n, float v) { parameters[n] = v; }
-        public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) ? (float)v : 0; }
-        public void SetInteger(string n, int v) { parameters[n] = v; }
-        public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) ? (int)v : 0; }
-        public void SetTrigger(string n) { parameters[n] = true; }
-        public void ResetTrigger(string n) { parameters.Remove(n); }
-        public void Play(string state) { }
-        public void Play(string state, int layer) { }
-        public void Play(string state, int layer, float normalizedTime) { }
-        public void CrossFade(string state, float t) { }
-    }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextAlignment { Left, Center, Right }
-    public partial class GUIElement : Behaviour { }
-    public partial class GUIText : GUIElement
+    public partial class GUIText : Behaviour
     {
         public string text = "";
         public Font font;
@@ -238,23 +161,5 @@ namespace UnityEngine
         public FontStyle fontStyle;
         public Color color = Color.white;
         public Vector2 pixelOffset;
-        public TextAnchor anchor;
-        public TextAlignment alignment;
-    }
-    public partial class GUITexture : GUIElement
-    {
-        public Texture texture;
-        public Color color = Color.gray;
-        public Rect pixelInset;
-    }
-    public partial class TextMesh : Component
-    {
-        public string text = "";
-        public Font font;
-        public int fontSize;
-        public float characterSize = 1;
-        public Color color = Color.white;
-        public TextAnchor anchor;
-        public TextAlignment alignment;
     }
 }

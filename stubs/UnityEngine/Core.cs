@@ -56,7 +56,6 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
 
     public static partial class Application
@@ -90,7 +89,6 @@ namespace UnityEngine
         public static int targetFrameRate = 30;
         public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.Korean;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
         public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }
@@ -132,24 +130,10 @@ namespace UnityEngine
         public static float dpi = 320;
         public static bool fullScreen = true;
         public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.Landscape;
         public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public static partial class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
-    public static partial class SystemInfo
-    {
-        public static string deviceUniqueIdentifier = "0123456789abcdef0123456789abcdef";
-        public static string deviceModel = "Android Device";
-        public static string deviceName = "Android";
-        public static string operatingSystem = "Android OS 4.4.2 / API-19";
-        public static int systemMemorySize = 2048, graphicsMemorySize = 512, processorCount = 4;
-        public static string graphicsDeviceName = "Adreno", processorType = "ARMv7";
-        public static bool supportsRenderTextures = true, supportsImageEffects = true;
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
-    }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public partial struct Touch
@@ -250,16 +234,4 @@ namespace UnityEngine
         public static bool pause;
     }
 
-    public static partial class Gizmos
-    {
-        public static Color color;
-        public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawWireCube(Vector3 c, Vector3 s) { }
-        public static void DrawCube(Vector3 c, Vector3 s) { }
-        public static void DrawWireSphere(Vector3 c, float r) { }
-        public static void DrawSphere(Vector3 c, float r) { }
-        public static void DrawIcon(Vector3 c, string name) { }
-    }
 }

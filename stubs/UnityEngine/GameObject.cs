@@ -167,7 +167,6 @@ namespace UnityEngine
             g.AddComponent<MeshRenderer>();
             if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>();
             else if (type == PrimitiveType.Cube) g.AddComponent<BoxCollider>();
-            else g.AddComponent<MeshCollider>();
             return g;
         }
 
@@ -189,7 +188,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Light light { get { return GetComponent<Light>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
 
@@ -251,7 +249,6 @@ namespace UnityEngine
         public AudioSource audio { get { return go.audio; } }
         public Camera camera { get { return go.camera; } }
         public Light light { get { return go.light; } }
-        public Animation animation { get { return go.animation; } }
         public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 

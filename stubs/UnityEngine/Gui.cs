@@ -6,7 +6,6 @@ namespace UnityEngine
         public FontStyle fontStyle;
         public int fontSize;
         public Font font;
-        public TextAnchor alignment;
         public bool wordWrap;
     }
     public partial class GUISkin : ScriptableObject

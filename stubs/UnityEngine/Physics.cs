@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
     public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
     public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
     [Flags]
@@ -28,15 +27,9 @@ namespace UnityEngine
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-        public void AddForce(Vector3 f, ForceMode mode) { velocity += mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : f * Time.fixedDeltaTime / (mode == ForceMode.Force ? mass : 1); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
-        public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
         public void AddTorque(Vector3 t) { }
-        public void AddTorque(Vector3 t, ForceMode mode) { }
         public void AddRelativeTorque(Vector3 t) { }
-        public void AddForceAtPosition(Vector3 f, Vector3 p) { AddForce(f); }
+        
         public void AddExplosionForce(float force, Vector3 position, float radius) { }
         public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { }
         public void Sleep() { velocity = angularVelocity = Vector3.zero; }
@@ -44,12 +37,10 @@ namespace UnityEngine
         public bool IsSleeping() { return velocity == Vector3.zero; }
     }
 
-    public partial class PhysicMaterial : Object { public float dynamicFriction = 0.6f, staticFriction = 0.6f, bounciness; }
 
     public partial class Collider : Component
     {
         public bool enabled = true, isTrigger;
-        public PhysicMaterial material, sharedMaterial;
         public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { var r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; } }
         /// <summary>World-space bounds; a collider with no shape has none.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -77,21 +68,6 @@ namespace UnityEngine
         internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
         public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.one * (2 * WorldRadius)); } }
         internal override bool HasShape { get { return true; } }
-    }
-    public partial class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2;
-        public int direction = 1;
-        public override Bounds bounds { get { Vector3 s = Vector3.one * (2 * radius); s[direction] = Mathf.Max(height, 2 * radius); return Box(center, s); } }
-        internal override bool HasShape { get { return true; } }
-    }
-    public partial class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-        public bool convex, smoothSphereCollisions;
-        public override Bounds bounds { get { return sharedMesh != null ? Box(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.bounds; } }
-        internal override bool HasShape { get { return sharedMesh != null && sharedMesh.vertexCount > 0; } }
     }
 
     public partial struct ContactPoint

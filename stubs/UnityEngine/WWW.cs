@@ -135,12 +135,10 @@ namespace UnityEngine
         public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
         public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type) { return Load(name, type); }
-        public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type) }; }
         public Object[] LoadAll() { return new Object[0]; }
         public Object[] LoadAll(Type type) { return new Object[0]; }
         public void Unload(bool unloadAllLoadedObjects) { }
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
         public static AssetBundle CreateFromFile(string path) { return new AssetBundle { name = path }; }
     }
-    public partial class AssetBundleRequest : AsyncOperation { public Object asset; }
 }
