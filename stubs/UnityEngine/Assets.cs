@@ -20,8 +20,6 @@ namespace UnityEngine
     public partial class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public bool isSupported { get { return true; } }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public partial class Material : Object
@@ -36,8 +34,6 @@ namespace UnityEngine
         T Get<T>(string n, T d) { object v; return props.TryGetValue(n, out v) ? (T)v : d; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return Get("_MainTex_ST", Vector2.zero); } set { props["_MainTex_ST"] = value; } }
-        public Vector2 mainTextureScale { get { return Get("_MainTex_Scale", Vector2.one); } set { props["_MainTex_Scale"] = value; } }
         public bool HasProperty(string n) { return props.ContainsKey(n); }
         public void SetColor(string n, Color c) { props[n] = c; }
         public Color GetColor(string n) { return Get(n, Color.white); }
@@ -45,15 +41,8 @@ namespace UnityEngine
         public float GetFloat(string n) { return Get(n, 0f); }
         public void SetInt(string n, int i) { props[n] = (float)i; }
         public int GetInt(string n) { return (int)Get(n, 0f); }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
         public void SetTexture(string n, Texture t) { props[n] = t; }
         public Texture GetTexture(string n) { return Get<Texture>(n, null); }
-        public void SetTextureOffset(string n, Vector2 o) { props[n + "_ST"] = o; }
-        public Vector2 GetTextureOffset(string n) { return Get(n + "_ST", Vector2.zero); }
-        public void SetTextureScale(string n, Vector2 s) { props[n + "_Scale"] = s; }
-        public Vector2 GetTextureScale(string n) { return Get(n + "_Scale", Vector2.one); }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var p in m.props) props[p.Key] = p.Value; }
     }
 
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ATC_RGB4 = 35, ATC_RGBA8 = 36 }
@@ -69,37 +58,19 @@ namespace UnityEngine
         public TextureWrapMode wrapMode;
         public FilterMode filterMode = FilterMode.Bilinear;
         public int anisoLevel = 1;
-        public float mipMapBias;
     }
 
     public partial class Texture2D : Texture
     {
         Color[] pixels;
         public TextureFormat format = TextureFormat.RGBA32;
-        public int mipmapCount = 1;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; this.format = format; pixels = new Color[width * height]; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height, format, mipmap) { }
         internal Texture2D() : this(2, 2) { }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.white)); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.black)); return t; } }
         static Color[] Fill(int n, Color c) { var a = new Color[n]; for (int i = 0; i < n; i++) a[i] = c; return a; }
         public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1); return pixels[y * w + x]; }
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * w), (int)(v * h)); }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-        public Color[] GetPixels(int mip) { return GetPixels(); }
-        public Color[] GetPixels(int x, int y, int bw, int bh)
-        {
-            var a = new Color[bw * bh];
-            for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) a[j * bw + i] = GetPixel(x + i, y + j);
-            return a;
-        }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-        public void SetPixels(Color[] colors, int mip) { SetPixels(colors); }
-        public void SetPixels(int x, int y, int bw, int bh, Color[] colors) { for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) SetPixel(x + i, y + j, colors[j * bw + i]); }
-        public Color32[] GetPixels32() { return Array.ConvertAll(pixels, c => (Color32)c); }
-        public void SetPixels32(Color32[] colors) { SetPixels(Array.ConvertAll(colors, c => (Color)c)); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -116,7 +87,6 @@ namespace UnityEngine
         public byte[] EncodeToPNG() { return new byte[0]; }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-        public void Compress(bool highQuality) { }
     }
 
     public partial class RenderTexture : Texture
@@ -124,29 +94,21 @@ namespace UnityEngine
         public int depth;
         public RenderTextureFormat format;
         public int antiAliasing = 1;
-        public bool useMipMap, isPowerOfTwo, generateMips = true;
+        public bool useMipMap, generateMips = true;
         bool created;
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { w = width; h = height; this.depth = depth; this.format = format; }
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
         internal RenderTexture() : this(2, 2, 0) { }
         public bool Create() { return created = true; }
-        public bool IsCreated() { return created; }
         public void Release() { created = false; }
         public void DiscardContents() { }
-        public static RenderTexture GetTemporary(int width, int height, int depth, RenderTextureFormat format) { return new RenderTexture(width, height, depth, format); }
-        public static RenderTexture GetTemporary(int width, int height, int depth) { return new RenderTexture(width, height, depth); }
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static void ReleaseTemporary(RenderTexture t) { }
     }
 
     public partial class Font : Object
     {
         public Material material;
         public bool dynamic = true;
-        public void RequestCharactersInTexture(string characters) { }
-        public void RequestCharactersInTexture(string characters, int size) { }
-        public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
     }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
@@ -156,11 +118,9 @@ namespace UnityEngine
         public Vector2[] uv = new Vector2[0], uv2 = new Vector2[0];
         public Vector4[] tangents = new Vector4[0];
         public Color[] colors = new Color[0];
-        public Color32[] colors32 = new Color32[0];
         public int[] triangles = new int[0];
         public Bounds bounds;
         public int vertexCount { get { return vertices.Length; } }
-        public int subMeshCount = 1;
         public void Clear() { vertices = normals = new Vector3[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
         public void Clear(bool keepVertexLayout) { Clear(); }
         public void RecalculateBounds()
@@ -172,9 +132,6 @@ namespace UnityEngine
         }
         public void RecalculateNormals() { }
         public void Optimize() { }
-        public void MarkDynamic() { }
-        public int[] GetTriangles(int submesh) { return triangles; }
-        public void SetTriangles(int[] t, int submesh) { triangles = t; }
     }
 
     public partial class AnimationCurve
@@ -184,16 +141,6 @@ namespace UnityEngine
         public AnimationCurve() : this(new Keyframe[0]) { }
         public int length { get { return keys.Length; } }
         public Keyframe this[int i] { get { return keys[i]; } }
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe k)
-        {
-            var l = new List<Keyframe>(keys);
-            int i = l.FindIndex(x => x.time > k.time);
-            if (i < 0) i = l.Count;
-            l.Insert(i, k);
-            keys = l.ToArray();
-            return i;
-        }
         /// <summary>Hermite interpolation between keys with their tangents; clamped outside.</summary>
         public float Evaluate(float t)
         {
@@ -224,7 +171,6 @@ namespace UnityEngine
     public partial class AudioClip : Object
     {
         public float length;
-        public int samples, channels = 1, frequency = 44100;
-        public bool isReadyToPlay = true;
+        public int samples, channels = 1;
     }
 }

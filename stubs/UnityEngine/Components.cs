@@ -9,8 +9,7 @@ namespace UnityEngine
     {
         Material[] mats = new Material[0];
         public bool enabled = true, castShadows, receiveShadows, isVisible = true;
-        public int sortingOrder, lightmapIndex = -1;
-        public string sortingLayerName = "Default";
+        public int sortingOrder;
         public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
         public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
         /// <summary>Gives this renderer its own copy of its first material, as Unity does.</summary>
@@ -54,15 +53,12 @@ namespace UnityEngine
     {
         public static Camera main { get { foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera")) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; } return null; } }
         public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth, aspect = 16f / 9f;
         public bool orthographic, layerCullSpherical;
         public float[] layerCullDistances = new float[32];
         public int cullingMask = -1;
-        public Color backgroundColor = Color.black;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public Rect pixelRect { get { return new Rect(0, 0, pixelWidth, pixelHeight); } }
         public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
         public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
         public void Render() { }
@@ -83,18 +79,13 @@ namespace UnityEngine
         }
         public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
         public Vector3 ViewportToWorldPoint(Vector3 v) { return ScreenToWorldPoint(new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z)); }
-        public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z); }
-        public Ray ScreenPointToRay(Vector3 s) { Vector3 o = transform.position; return new Ray(o, ScreenToWorldPoint(new Vector3(s.x, s.y, 1)) - o); }
-        public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
     }
 
     public partial class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
+        public float intensity = 1, range = 10, spotAngle = 30;
         public int cullingMask = -1;
-        public Texture cookie;
     }
     public partial class LensFlare : Behaviour { public float brightness = 1, fadeSpeed = 3; public Color color = Color.white; }
     public partial class Projector : Behaviour
@@ -102,40 +93,31 @@ namespace UnityEngine
         public Material material;
         public float nearClipPlane = 0.1f, farClipPlane = 100, fieldOfView = 60, aspectRatio = 1, orthographicSize = 10;
         public bool orthographic;
-        public int ignoreLayers;
     }
 
     public partial class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel = 1, pan, spatialBlend;
-        public bool loop, mute, playOnAwake = true, ignoreListenerVolume, ignoreListenerPause, bypassEffects;
+        public float volume = 1, pitch = 1, time;
+        public bool loop;
         public int priority = 128;
         bool playing;
         public bool isPlaying { get { return playing && clip != null; } }
         public void Play() { playing = true; time = 0; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
     }
 
     public partial class ParticleSystem : Component
     {
         bool playing, paused;
-        public bool loop = true, playOnAwake = true;
-        public float duration = 5, startDelay, startLifetime = 5, startSpeed = 5, startSize = 1, startRotation, playbackSpeed = 1, emissionRate = 10, gravityModifier, time;
-        public Color startColor = Color.white;
-        public bool enableEmission = true;
-        public int maxParticles = 1000, particleCount;
+        public bool loop = true;
+        public float duration = 5, startDelay, playbackSpeed = 1, time;
+        public int particleCount;
         public bool isPlaying { get { return playing; } }
-        public bool isPaused { get { return paused; } }
-        public bool isStopped { get { return !playing && !paused; } }
-        public bool isAlive { get { return playing; } }
         public bool IsAlive() { return playing; }
         public bool IsAlive(bool withChildren) { return playing; }
         IEnumerable<ParticleSystem> All(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }; }
@@ -147,8 +129,6 @@ namespace UnityEngine
         public void Pause(bool withChildren) { foreach (var p in All(withChildren)) { p.playing = false; p.paused = true; } }
         public void Clear() { particleCount = 0; }
         public void Clear(bool withChildren) { particleCount = 0; }
-        public void Emit(int count) { particleCount += count; }
-        public void Simulate(float t) { }
     }
 
 
@@ -160,6 +140,5 @@ namespace UnityEngine
         public int fontSize;
         public FontStyle fontStyle;
         public Color color = Color.white;
-        public Vector2 pixelOffset;
     }
 }

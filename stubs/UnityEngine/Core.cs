@@ -16,19 +16,14 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return step * timeScale; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return step; } }
         public static float fixedDeltaTime { get { return step * timeScale; } set { } }
-        public static float fixedTime { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float maximumDeltaTime = 1f / 3f;
         internal static void Advance() { frameCount++; time += deltaTime; unscaledTime += step; realtimeSinceStartup += step; }
         internal static void Reset() { frameCount = 0; time = unscaledTime = realtimeSinceStartup = 0; timeScale = 1; }
     }
 
     public static partial class Debug
     {
-        public static bool isDebugBuild { get { return false; } }
         static void Write(string kind, object message) { Console.WriteLine(kind + (message == null ? "Null" : message.ToString())); }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
@@ -36,9 +31,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { EngineLoop.Exceptions.Add(e); Write("Exception: ", e); }
         public static void LogException(Exception e, Object context) { LogException(e); }
         public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
@@ -73,29 +65,16 @@ namespace UnityEngine
         }
         static string Sub(string name) { string p = Path.Combine(DataFolder, name); Directory.CreateDirectory(p); return p; }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static string persistentDataPath { get { return Sub("persistent"); } }
-        public static string temporaryCachePath { get { return Sub("cache"); } }
         public static string dataPath { get { return Sub("data"); } }
-        public static string streamingAssetsPath { get { return Sub("streaming"); } }
         public static string version = "1.0";
-        public static string bundleIdentifier = "com.game.app";
-        public static string unityVersion { get { return "4.6.0f3"; } }
         public static string loadedLevelName = "";
-        public static int loadedLevel { get { return 0; } }
-        public static bool isLoadingLevel { get { return false; } }
-        public static int targetFrameRate = 30;
-        public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.Korean;
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
         public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }
         public static void LoadLevelAdditive(string name) { EngineLoop.QueueScene(name, true); }
-        public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.QueueScene(name, false); }
-        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineLoop.QueueScene(name, true); }
-        public static void CaptureScreenshot(string filename) { }
     }
 
     /// <summary>Kept in prefs.json in the data folder.</summary>
@@ -127,11 +106,6 @@ namespace UnityEngine
     public static partial class Screen
     {
         public static int width = 1280, height = 720;
-        public static float dpi = 320;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
 
@@ -139,9 +113,8 @@ namespace UnityEngine
     public partial struct Touch
     {
         public int fingerId;
-        public Vector2 position, deltaPosition, rawPosition;
+        public Vector2 position, deltaPosition;
         public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -155,12 +128,8 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int i) { return touches[i]; }
-        public static Vector3 mousePosition, acceleration;
-        public static bool multiTouchEnabled = true;
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
+        public static Vector3 mousePosition;
         public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
-        public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonDown(int b) { return pressed.Contains(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonUp(int b) { return released.Contains(KeyCode.Mouse0 + b); }
         internal static void EndFrame() { pressed.Clear(); released.Clear(); }
@@ -183,14 +152,13 @@ namespace UnityEngine
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
         public static void StartActivityIndicator() { activityIndicatorShown = true; }
         public static void StopActivityIndicator() { activityIndicatorShown = false; }
-        public static void Vibrate() { }
     }
 
     public static partial class QualitySettings
     {
         static int level = 2;
         public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-        public static int antiAliasing, vSyncCount, pixelLightCount = 1;
+        public static int antiAliasing;
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
@@ -207,7 +175,6 @@ namespace UnityEngine
         public static FogMode fogMode = FogMode.ExponentialSquared;
         public static Color fogColor = Color.gray, ambientLight = Color.gray;
         public static float fogDensity = 0.01f, fogStartDistance, fogEndDistance = 300;
-        public static Material skybox;
     }
 
     public partial struct LayerMask
@@ -217,14 +184,11 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string name) { return Array.IndexOf(layers, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Length ? layers[layer] : ""; }
-        public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public static partial class Caching
     {
         public static bool ready { get { return true; } }
-        public static bool CleanCache() { return true; }
         public static bool IsVersionCached(string url, int version) { return false; }
     }
 

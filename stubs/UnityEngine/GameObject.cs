@@ -37,8 +37,6 @@ namespace UnityEngine
         internal bool activeChain { get { return self && (tr.parent == null || tr.parent.gameObject.activeChain); } }
         internal void SetActiveRaw(bool value) { self = value; }
         public void SetActive(bool value) { if (self == value) return; self = value; Refresh(); }
-        public void SetActiveRecursively(bool value) { foreach (Transform t in tr.GetComponentsInChildren<Transform>(true)) t.gameObject.self = value; Refresh(); }
-        public bool CompareTag(string t) { return tag == t; }
 
         /// <summary>Brings the subtree's OnEnable/OnDisable/Awake state in line with activeInHierarchy.</summary>
         internal void Refresh()
@@ -127,20 +125,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            foreach (Transform t in tr.GetComponentsInChildren<Transform>()) t.gameObject.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            for (Transform t = tr; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 
         static IEnumerable<GameObject> Active() { return EngineLoop.objects.ToArray().Where(g => g.activeInHierarchy); }
         public static GameObject Find(string name)
@@ -188,7 +172,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Light light { get { return GetComponent<Light>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
 
     public partial class Component : Object
@@ -198,7 +181,6 @@ namespace UnityEngine
         public Transform transform { get { return go?.transform; } }
         public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
 
         internal override void DestroyNow()
         {
@@ -234,14 +216,6 @@ namespace UnityEngine
         public void SendMessage(string m, object v) { go.SendMessage(m, v); }
         public void SendMessage(string m) { go.SendMessage(m); }
         public void SendMessage(string m, SendMessageOptions o) { go.SendMessage(m, o); }
-        public void BroadcastMessage(string m, object v, SendMessageOptions o) { go.BroadcastMessage(m, v, o); }
-        public void BroadcastMessage(string m, object v) { go.BroadcastMessage(m, v); }
-        public void BroadcastMessage(string m) { go.BroadcastMessage(m); }
-        public void BroadcastMessage(string m, SendMessageOptions o) { go.BroadcastMessage(m, o); }
-        public void SendMessageUpwards(string m, object v, SendMessageOptions o) { go.SendMessageUpwards(m, v, o); }
-        public void SendMessageUpwards(string m, object v) { go.SendMessageUpwards(m, v); }
-        public void SendMessageUpwards(string m) { go.SendMessageUpwards(m); }
-        public void SendMessageUpwards(string m, SendMessageOptions o) { go.SendMessageUpwards(m, o); }
 
         public Renderer renderer { get { return go.renderer; } }
         public Collider collider { get { return go.collider; } }
@@ -249,14 +223,12 @@ namespace UnityEngine
         public AudioSource audio { get { return go.audio; } }
         public Camera camera { get { return go.camera; } }
         public Light light { get { return go.light; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 
     public partial class Behaviour : Component
     {
         bool on = true;
         public bool enabled { get { return on; } set { if (on == value) return; on = value; Sync(); } }
-        public bool isActiveAndEnabled { get { return on && go != null && go.activeInHierarchy; } }
         internal bool enabledRaw { set { on = value; } }
         internal virtual void Sync() { }
     }

@@ -6,18 +6,17 @@ namespace UnityEngine
         public FontStyle fontStyle;
         public int fontSize;
         public Font font;
-        public bool wordWrap;
     }
     public partial class GUISkin : ScriptableObject
     {
-        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle(), window = new GUIStyle();
+        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), window = new GUIStyle();
         public Font font;
     }
     /// <summary>Nothing is drawn and no button is ever pressed.</summary>
     public static partial class GUI
     {
         public static GUISkin skin = new GUISkin();
-        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+        public static Color color = Color.white;
         public static bool enabled = true;
         public static int depth;
         public static void Label(Rect position, string text) { }
@@ -27,8 +26,6 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
         public static bool Button(Rect position, Texture image) { return false; }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static string TextField(Rect position, string text) { return text; }
     }
 
     public static partial class GeometryUtility

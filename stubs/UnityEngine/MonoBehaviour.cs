@@ -9,7 +9,6 @@ namespace UnityEngine
     public partial class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, on;
-        public bool useGUILayout = true;
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo Method(Type type, string name)
@@ -73,7 +72,6 @@ namespace UnityEngine
             return c;
         }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(c => c.owner == this && c.Has(routine)); }
         public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(c => c == routine); }
         public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
@@ -83,8 +81,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.time + time, rate = repeatRate }); }
         public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return EngineLoop.invokes.Exists(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -151,6 +147,5 @@ namespace UnityEngine
         public virtual bool isDone { get { return true; } }
         public float progress { get { return isDone ? 1 : 0; } }
         public int priority;
-        public bool allowSceneActivation = true;
     }
 }

@@ -17,8 +17,8 @@ namespace UnityEngine
     public partial class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
-        public bool useGravity = true, isKinematic, detectCollisions = true, freezeRotation;
+        public float mass = 1, drag, angularDrag = 0.05f;
+        public bool useGravity = true, isKinematic;
         public RigidbodyConstraints constraints;
         public RigidbodyInterpolation interpolation;
         public CollisionDetectionMode collisionDetectionMode;
@@ -27,14 +27,10 @@ namespace UnityEngine
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void AddTorque(Vector3 t) { }
-        public void AddRelativeTorque(Vector3 t) { }
         
         public void AddExplosionForce(float force, Vector3 position, float radius) { }
         public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { }
         public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
-        public bool IsSleeping() { return velocity == Vector3.zero; }
     }
 
 
@@ -88,7 +84,7 @@ namespace UnityEngine
     public static partial class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public const int DefaultRaycastLayers = -5, AllLayers = -1, IgnoreRaycastLayer = 4;
+        public const int AllLayers = -1, IgnoreRaycastLayer = 4;
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         static List<Collider> Colliders()
@@ -156,8 +152,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance) { return new RaycastHit[0]; }
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance, int layerMask) { return new RaycastHit[0]; }
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask) { return new RaycastHit[0]; }
@@ -166,9 +160,5 @@ namespace UnityEngine
         {
             return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Vector3.Distance(c.ClosestPointOnBounds(position), position) <= radius).ToArray();
         }
-        public static void IgnoreCollision(Collider a, Collider b) { }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
-        public static void IgnoreLayerCollision(int a, int b) { }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
     }
 }

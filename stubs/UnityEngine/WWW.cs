@@ -96,21 +96,16 @@ namespace UnityEngine
 
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1 : 0; } }
-        public float uploadProgress { get { return done ? 1 : 0; } }
-        public int bytesDownloaded { get { return done ? data.Length : 0; } }
         public string error { get { return done ? err : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
         public string text { get { string s = Encoding.UTF8.GetString(bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
         /// <summary>A blank texture, sized from the PNG header when there is one.</summary>
         public Texture2D texture { get { if (tex == null) { tex = new Texture2D(2, 2); tex.LoadImage(bytes); } return tex; } }
-        public Texture2D textureNonReadable { get { return texture; } }
         public AssetBundle assetBundle { get { return done ? bundle : null; } }
         public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
         public void Dispose() { }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
         public static string EscapeURL(string s, Encoding e) { return EscapeURL(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
-        public static string UnEscapeURL(string s, Encoding e) { return UnEscapeURL(s); }
     }
 
     public partial class WWWForm
@@ -129,7 +124,6 @@ namespace UnityEngine
     /// <summary>A bundle holds no assets here; art asked of it by type comes back blank, as from Resources.</summary>
     public partial class AssetBundle : Object
     {
-        public Object mainAsset { get { return null; } }
         public bool Contains(string name) { return false; }
         public Object Load(string name) { return null; }
         public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
@@ -138,7 +132,5 @@ namespace UnityEngine
         public Object[] LoadAll() { return new Object[0]; }
         public Object[] LoadAll(Type type) { return new Object[0]; }
         public void Unload(bool unloadAllLoadedObjects) { }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
-        public static AssetBundle CreateFromFile(string path) { return new AssetBundle { name = path }; }
     }
 }
