@@ -99,7 +99,7 @@ namespace UnityEngine
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { w = width; h = height; this.depth = depth; this.format = format; }
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
-        internal RenderTexture() : this(2, 2, 0) { }
+        internal RenderTexture() : this(2, 2, 0, RenderTextureFormat.Default) { }
         public bool Create() { return created = true; }
         public void Release() { created = false; }
         public void DiscardContents() { }

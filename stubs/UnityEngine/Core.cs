@@ -163,9 +163,9 @@ namespace UnityEngine
         public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
         public static void IncreaseLevel() { SetQualityLevel(level + 1); }
-        public static void IncreaseLevel(bool applyExpensiveChanges) { IncreaseLevel(); }
+        public static void IncreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level + 1); }
         public static void DecreaseLevel() { SetQualityLevel(level - 1); }
-        public static void DecreaseLevel(bool applyExpensiveChanges) { DecreaseLevel(); }
+        public static void DecreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level - 1); }
     }
 
     public enum FogMode { Linear = 1, Exponential, ExponentialSquared }

@@ -117,7 +117,7 @@ namespace UnityEngine
         public void AddField(string name, string value, Encoding e) { AddField(name, value); }
         public void AddField(string name, int value) { AddField(name, value.ToString()); }
         public void AddBinaryData(string name, byte[] contents) { AddField(name, Convert.ToBase64String(contents)); }
-        public void AddBinaryData(string name, byte[] contents, string fileName) { AddBinaryData(name, contents); }
+        public void AddBinaryData(string name, byte[] contents, string fileName) { AddField(name, Convert.ToBase64String(contents)); }
         public void AddBinaryData(string name, byte[] contents, string fileName, string mimeType) { AddBinaryData(name, contents); }
     }
 
