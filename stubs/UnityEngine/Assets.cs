@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public partial class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
     }
 
     public partial class TextAsset : Object
@@ -45,10 +43,10 @@ namespace UnityEngine
         public Texture GetTexture(string n) { return Get<Texture>(n, null); }
     }
 
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ATC_RGB4 = 35, ATC_RGBA8 = 36 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16 }
+    public enum TextureFormat { Alpha8 = 1, RGBA32 = 4, ARGB32 = 5 }
+    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
     public enum TextureWrapMode { Repeat, Clamp }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Bilinear }
 
     public partial class Texture : Object
     {
@@ -72,8 +70,6 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1); return pixels[y * w + x]; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[w * h]; return true; }
         public bool Resize(int width, int height, TextureFormat format, bool mipmap) { this.format = format; return Resize(width, height); }
         /// <summary>Takes a PNG (its size from the header) or a JPEG; the pixels stay blank (no image decoding here).</summary>
@@ -86,7 +82,6 @@ namespace UnityEngine
         }
         public byte[] EncodeToPNG() { return new byte[0]; }
         public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
     }
 
     public partial class RenderTexture : Texture
@@ -98,7 +93,6 @@ namespace UnityEngine
         bool created;
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { w = width; h = height; this.depth = depth; this.format = format; }
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
         internal RenderTexture() : this(2, 2, 0, RenderTextureFormat.Default) { }
         public bool Create() { return created = true; }
         public void Release() { created = false; }
@@ -110,7 +104,7 @@ namespace UnityEngine
         public Material material;
         public bool dynamic = true;
     }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Bold }
 
     public partial class Mesh : Object
     {
@@ -122,7 +116,6 @@ namespace UnityEngine
         public Bounds bounds;
         public int vertexCount { get { return vertices.Length; } }
         public void Clear() { vertices = normals = new Vector3[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-        public void Clear(bool keepVertexLayout) { Clear(); }
         public void RecalculateBounds()
         {
             if (vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -157,8 +150,6 @@ namespace UnityEngine
             }
             return keys[keys.Length - 1].value;
         }
-        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float k = (v1 - v0) / (t1 - t0); return new AnimationCurve(new Keyframe(t0, v0, 0, k), new Keyframe(t1, v1, k, 0)); }
-        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) { return new AnimationCurve(new Keyframe(t0, v0, 0, 0), new Keyframe(t1, v1, 0, 0)); }
     }
     public partial struct Keyframe
     {

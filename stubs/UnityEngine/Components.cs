@@ -52,7 +52,6 @@ namespace UnityEngine
     public partial class Camera : Behaviour
     {
         public static Camera main { get { foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera")) { var c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; } return null; } }
-        public static Camera current { get { return main; } }
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth, aspect = 16f / 9f;
         public bool orthographic, layerCullSpherical;
         public float[] layerCullDistances = new float[32];
@@ -105,7 +104,6 @@ namespace UnityEngine
         public bool isPlaying { get { return playing && clip != null; } }
         public void Play() { playing = true; time = 0; }
         public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
@@ -128,7 +126,6 @@ namespace UnityEngine
         public void Pause() { Pause(true); }
         public void Pause(bool withChildren) { foreach (var p in All(withChildren)) { p.playing = false; p.paused = true; } }
         public void Clear() { particleCount = 0; }
-        public void Clear(bool withChildren) { particleCount = 0; }
     }
 
 

@@ -33,22 +33,14 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception e) { EngineLoop.Exceptions.Add(e); Write("Exception: ", e); }
         public static void LogException(Exception e, Object context) { LogException(e); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
         public static void Break() { }
         public static void ClearDeveloperConsole() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+    public enum SystemLanguage { Chinese, English, Korean }
 
     public static partial class Application
     {
@@ -68,7 +60,6 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static string persistentDataPath { get { return Sub("persistent"); } }
         public static string dataPath { get { return Sub("data"); } }
-        public static string version = "1.0";
         public static string loadedLevelName = "";
         public static SystemLanguage systemLanguage = SystemLanguage.Korean;
         public static void Quit() { EngineLoop.QuitRequested = true; }
@@ -93,12 +84,10 @@ namespace UnityEngine
         public static void DeleteKey(string key) { P.Remove(key); }
         public static void DeleteAll() { P.Clear(); }
         public static void SetInt(string key, int value) { P[key] = (long)value; }
-        public static void SetFloat(string key, float value) { P[key] = (double)value; }
         public static void SetString(string key, string value) { P[key] = value; }
         public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is long l ? (int)l : defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is double d ? (float)d : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static string GetString(string key, string defaultValue) { return Get(key) as string ?? defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
     }
@@ -135,17 +124,9 @@ namespace UnityEngine
         internal static void EndFrame() { pressed.Clear(); released.Clear(); }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Menu = 319,
-        Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Escape = 27, Mouse0 = 323, Mouse1, Mouse2 }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large = 0 }
     public static partial class Handheld
     {
         public static bool activityIndicatorShown { get; private set; }
@@ -161,14 +142,11 @@ namespace UnityEngine
         public static int antiAliasing;
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
-        public static void IncreaseLevel() { SetQualityLevel(level + 1); }
         public static void IncreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level + 1); }
-        public static void DecreaseLevel() { SetQualityLevel(level - 1); }
         public static void DecreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level - 1); }
     }
 
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
+    public enum FogMode { Exponential, ExponentialSquared }
     public static partial class RenderSettings
     {
         public static bool fog;
@@ -195,7 +173,6 @@ namespace UnityEngine
     public static partial class AudioListener
     {
         public static float volume = 1;
-        public static bool pause;
     }
 
 }

@@ -3,6 +3,5 @@ namespace UnityEditor
 {
     public static partial class EditorApplication
     {
-        public static bool isPlaying { get { return true; } }
     }
 }

@@ -16,16 +16,8 @@ namespace UnityEngine
     public static partial class GUI
     {
         public static GUISkin skin = new GUISkin();
-        public static Color color = Color.white;
-        public static bool enabled = true;
-        public static int depth;
         public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static bool Button(Rect position, Texture image) { return false; }
     }
 
     public static partial class GeometryUtility

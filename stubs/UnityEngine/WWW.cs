@@ -33,10 +33,6 @@ namespace UnityEngine
         public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null, false) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers, false) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null, false) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, false) { }
-        public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, headers?.Cast<DictionaryEntry>().ToDictionary(e => e.Key.ToString(), e => e.Value.ToString()), false) { }
         WWW(string url, byte[] post, Dictionary<string, string> headers, bool bundle)
         {
             this.url = url;
@@ -45,7 +41,6 @@ namespace UnityEngine
             lock (pending) pending.Add(t);
         }
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, true); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return LoadFromCacheOrDownload(url, version); }
 
         static Dictionary<string, string> HostMap()
         {
@@ -114,11 +109,7 @@ namespace UnityEngine
         public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
         public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); } }
         public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
-        public void AddField(string name, string value, Encoding e) { AddField(name, value); }
-        public void AddField(string name, int value) { AddField(name, value.ToString()); }
-        public void AddBinaryData(string name, byte[] contents) { AddField(name, Convert.ToBase64String(contents)); }
         public void AddBinaryData(string name, byte[] contents, string fileName) { AddField(name, Convert.ToBase64String(contents)); }
-        public void AddBinaryData(string name, byte[] contents, string fileName, string mimeType) { AddBinaryData(name, contents); }
     }
 
     /// <summary>A bundle holds no assets here; art asked of it by type comes back blank, as from Resources.</summary>
@@ -127,7 +118,6 @@ namespace UnityEngine
         public bool Contains(string name) { return false; }
         public Object Load(string name) { return null; }
         public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
-        public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type) { return Load(name, type); }
         public Object[] LoadAll() { return new Object[0]; }
         public Object[] LoadAll(Type type) { return new Object[0]; }
