@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal byte[] data = new byte[0];
         public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
-        public byte[] bytes { get { return data; } }
     }
 
     public partial class Shader : Object
@@ -24,21 +23,17 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Shader shader;
-        public int renderQueue = 2000;
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); renderQueue = source.renderQueue; }
+        public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); }
         public Material(string contents) { name = contents; }
         internal Material() { }
         T Get<T>(string n, T d) { object v; return props.TryGetValue(n, out v) ? (T)v : d; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Color color { get { return Get("_Color", Color.white); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public bool HasProperty(string n) { return props.ContainsKey(n); }
         public void SetColor(string n, Color c) { props[n] = c; }
-        public Color GetColor(string n) { return Get(n, Color.white); }
         public void SetFloat(string n, float f) { props[n] = f; }
         public float GetFloat(string n) { return Get(n, 0f); }
-        public void SetInt(string n, int i) { props[n] = (float)i; }
-        public int GetInt(string n) { return (int)Get(n, 0f); }
         public void SetTexture(string n, Texture t) { props[n] = t; }
         public Texture GetTexture(string n) { return Get<Texture>(n, null); }
     }
@@ -71,7 +66,6 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
         public void Apply() { }
         public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[w * h]; return true; }
-        public bool Resize(int width, int height, TextureFormat format, bool mipmap) { this.format = format; return Resize(width, height); }
         /// <summary>Takes a PNG (its size from the header) or a JPEG; the pixels stay blank (no image decoding here).</summary>
         public bool LoadImage(byte[] data)
         {
@@ -88,7 +82,6 @@ namespace UnityEngine
     {
         public int depth;
         public RenderTextureFormat format;
-        public int antiAliasing = 1;
         public bool useMipMap, generateMips = true;
         bool created;
         public static RenderTexture active;
@@ -102,20 +95,18 @@ namespace UnityEngine
     public partial class Font : Object
     {
         public Material material;
-        public bool dynamic = true;
     }
     public enum FontStyle { Bold }
 
     public partial class Mesh : Object
     {
-        public Vector3[] vertices = new Vector3[0], normals = new Vector3[0];
+        public Vector3[] vertices = new Vector3[0];
         public Vector2[] uv = new Vector2[0], uv2 = new Vector2[0];
         public Vector4[] tangents = new Vector4[0];
-        public Color[] colors = new Color[0];
         public int[] triangles = new int[0];
         public Bounds bounds;
         public int vertexCount { get { return vertices.Length; } }
-        public void Clear() { vertices = normals = new Vector3[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
+        public void Clear() { vertices = new Vector3[0]; uv = uv2 = new Vector2[0]; triangles = new int[0]; }
         public void RecalculateBounds()
         {
             if (vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -133,7 +124,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
         public AnimationCurve() : this(new Keyframe[0]) { }
         public int length { get { return keys.Length; } }
-        public Keyframe this[int i] { get { return keys[i]; } }
         /// <summary>Hermite interpolation between keys with their tangents; clamped outside.</summary>
         public float Evaluate(float t)
         {
@@ -155,13 +145,9 @@ namespace UnityEngine
     {
         public float time, value, inTangent, outTangent;
         public int tangentMode;
-        public Keyframe(float time, float value) : this(time, value, 0, 0) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; tangentMode = 0; }
     }
 
     public partial class AudioClip : Object
     {
-        public float length;
-        public int samples, channels = 1;
     }
 }

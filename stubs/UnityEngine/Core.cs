@@ -129,10 +129,9 @@ namespace UnityEngine
     public enum AndroidActivityIndicatorStyle { Large = 0 }
     public static partial class Handheld
     {
-        public static bool activityIndicatorShown { get; private set; }
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
-        public static void StartActivityIndicator() { activityIndicatorShown = true; }
-        public static void StopActivityIndicator() { activityIndicatorShown = false; }
+        public static void StartActivityIndicator() { }
+        public static void StopActivityIndicator() { }
     }
 
     public static partial class QualitySettings

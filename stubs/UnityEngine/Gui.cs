@@ -5,12 +5,10 @@ namespace UnityEngine
     {
         public FontStyle fontStyle;
         public int fontSize;
-        public Font font;
     }
     public partial class GUISkin : ScriptableObject
     {
-        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), window = new GUIStyle();
-        public Font font;
+        public GUIStyle button = new GUIStyle(), label = new GUIStyle();
     }
     /// <summary>Nothing is drawn and no button is ever pressed.</summary>
     public static partial class GUI
@@ -27,7 +25,7 @@ namespace UnityEngine
         {
             Transform t = camera.transform;
             Vector3 p = t.position, f = t.forward;
-            float v = camera.fieldOfView * 0.5f * Mathf.Deg2Rad, h = Mathf.Atan(Mathf.Tan(v) * camera.pixelWidth / Mathf.Max(1, camera.pixelHeight));
+            float v = camera.fieldOfView * 0.5f * Mathf.Deg2Rad, h = Mathf.Atan(Mathf.Tan(v) * Screen.width / Screen.height);
             Quaternion r = t.rotation;
             return new[]
             {

@@ -145,7 +145,5 @@ namespace UnityEngine
     public partial class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get { return true; } }
-        public float progress { get { return isDone ? 1 : 0; } }
-        public int priority;
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public partial class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
+        public Vector3 centerOfMass;
         public float mass = 1, drag, angularDrag = 0.05f;
         public bool useGravity = true, isKinematic;
         public RigidbodyConstraints constraints;
@@ -29,7 +29,6 @@ namespace UnityEngine
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
         
         public void AddExplosionForce(float force, Vector3 position, float radius) { }
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
     }
 
 
@@ -48,7 +47,6 @@ namespace UnityEngine
             return b;
         }
         public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
-        public bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
     }
     public partial class BoxCollider : Collider
     {
@@ -67,17 +65,13 @@ namespace UnityEngine
 
     public partial struct ContactPoint
     {
-        public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
+        public Vector3 point;
     }
     public partial class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity;
         public ContactPoint[] contacts = new ContactPoint[0];
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static partial class Physics
@@ -129,13 +123,7 @@ namespace UnityEngine
             if (!trigger)
             {
                 Vector3 point = (self.bounds.center + other.bounds.center) * 0.5f;
-                Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
-                arg = new Collision
-                {
-                    collider = other,
-                    relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero),
-                    contacts = new[] { new ContactPoint { point = point, normal = (self.bounds.center - other.bounds.center).normalized, thisCollider = self, otherCollider = other } }
-                };
+                arg = new Collision { collider = other, contacts = new[] { new ContactPoint { point = point } } };
             }
             self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, arg, SendMessageOptions.DontRequireReceiver);
         }

@@ -91,7 +91,6 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }

@@ -189,7 +189,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(src.name, true) { tag = src.tag, layer = src.layer, isStatic = src.isStatic };
+            var go = new GameObject(src.name, true) { tag = src.tag, layer = src.layer };
             go.transform.Attach(parent);
             go.SetActiveRaw(src.activeSelf);
             map[src] = go;

@@ -30,7 +30,6 @@ namespace UnityEngine
         AssetBundle bundle;
         readonly bool wantBundle;
         public readonly string url;
-        public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null, false) { }
         WWW(string url, byte[] post, Dictionary<string, string> headers, bool bundle)
@@ -79,7 +78,6 @@ namespace UnityEngine
                     using (HttpResponseMessage res = await http.SendAsync(req))
                     {
                         data = await res.Content.ReadAsByteArrayAsync();
-                        foreach (var h in res.Headers.Concat(res.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                         if (!res.IsSuccessStatusCode) err = (int)res.StatusCode + " " + res.ReasonPhrase;
                     }
                 }
@@ -99,15 +97,11 @@ namespace UnityEngine
         public AssetBundle assetBundle { get { return done ? bundle : null; } }
         public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
         public void Dispose() { }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
-        public static string EscapeURL(string s, Encoding e) { return EscapeURL(s); }
     }
 
     public partial class WWWForm
     {
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
-        public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); } }
         public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
         public void AddBinaryData(string name, byte[] contents, string fileName) { AddField(name, Convert.ToBase64String(contents)); }
     }
@@ -115,10 +109,8 @@ namespace UnityEngine
     /// <summary>A bundle holds no assets here; art asked of it by type comes back blank, as from Resources.</summary>
     public partial class AssetBundle : Object
     {
-        public bool Contains(string name) { return false; }
         public Object Load(string name) { return null; }
         public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
         public Object[] LoadAll() { return new Object[0]; }
         public Object[] LoadAll(Type type) { return new Object[0]; }
         public void Unload(bool unloadAllLoadedObjects) { }
