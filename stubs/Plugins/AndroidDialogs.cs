@@ -1,0 +1,31 @@
+// Stand-in for the Android native plugin's dialogs (AndroidMessage, AndroidRateUsPopUp): no screen here, so
+// a dialog is written to the log and stays open; nobody answers it.
+using System;
+using UnityEngine;
+
+public enum AndroidDialogResult
+{
+	RATED,
+	REMIND,
+	DECLINED,
+}
+
+public class AndroidMessage
+{
+	public static AndroidMessage Create(string title, string message)
+	{
+		Debug.Log("[AndroidMessage] " + title + ": " + message);
+		return new AndroidMessage();
+	}
+}
+
+public class AndroidRateUsPopUp
+{
+	public event Action<AndroidDialogResult> OnComplete;
+
+	public static AndroidRateUsPopUp Create(string title, string message, string url)
+	{
+		Debug.Log("[AndroidRateUsPopUp] " + title + ": " + message + " (" + url + ")");
+		return new AndroidRateUsPopUp();
+	}
+}
