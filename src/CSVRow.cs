@@ -18,11 +18,6 @@ namespace RALNEZO
             cells = _cells;
         }
 
-        public bool Has(string column)
-        {
-            return columns.ContainsKey(column);
-        }
-
         public bool Get(string column, out string value)
         {
             value = string.Empty;
