@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using RALNEZO;
 
-using IContent = RALNEZO.Content.IContent;
-
 namespace RALNEZO {
     /// <summary>
     /// Shows one car at a time in the lobby and garage view. It reacts to event-bus messages to
