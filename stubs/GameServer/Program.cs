@@ -1,0 +1,225 @@
+// Stand-in for the game server, which cannot be had: a plain console program on loopback only
+// (127.0.0.1) that lets the client run. It is no rebuild of the real server.
+//
+// It speaks the wire format of the client's own network manager (Zenbeto.Network.Manager): one
+// JSON packet to a line, UTF-8. Each request is answered with its response packet (type id + 1,
+// errorcode 0, context echoed). The answer's fields start at the defaults of the client's packet
+// schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
+// from one small in-memory account, then from the request, then from what the request changed
+// (a registered nickname, a car bought or selected, a character, an item equipped, a message read).
+//
+// Usage: dotnet GameServer.dll <port> [nickname]
+//   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
+//   With a nickname the account starts registered under it, else without one.
+// Lines on standard input:
+//   push <PacketName> [json]   sends a packet nobody asked for (NotifyEventRes, ...) to every client
+//   drop                       closes every client connection
+//   quit                       ends the program
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+static class Program
+{
+    static readonly Dictionary<long, JObject> byType = new Dictionary<long, JObject>();
+    static readonly Dictionary<string, JObject> byName = new Dictionary<string, JObject>();
+    static readonly List<TcpClient> clients = new List<TcpClient>();
+    static readonly object gate = new object();
+    static JObject account;
+    static long nextGid = 1000;
+
+    static void Main(string[] args)
+    {
+        foreach (JObject p in JArray.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PacketSchema.json"))))
+        {
+            byType[(long)p["type"]] = p;
+            byName[(string)p["name"]] = p;
+        }
+
+        // Who the player is, what UserInfoRes.info tells, and the lists that the List*Res answers carry.
+        account = new JObject {
+            ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1L,
+            ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
+            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
+            ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
+            ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
+        };
+
+        var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
+        listener.Start();
+        Console.WriteLine("listening 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        new Thread(() => {
+            while (true)
+            {
+                TcpClient c = listener.AcceptTcpClient();
+                lock (gate) clients.Add(c);
+                new Thread(() => Serve(c)) { IsBackground = true }.Start();
+            }
+        }) { IsBackground = true }.Start();
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', 3);
+            if (words[0] == "quit")
+                return;
+            if (words[0] == "drop")
+            {
+                lock (gate) { foreach (TcpClient c in clients) c.Close(); clients.Clear(); }
+                Console.WriteLine("dropped");
+            }
+            else if (words[0] == "push" && words.Length > 1 && byName.TryGetValue(words[1], out JObject packet))
+            {
+                JObject res = (JObject)Default(packet["schema"]);
+                if (words.Length > 2)
+                    Fill(res, packet["schema"], JObject.Parse(words[2]));
+                res["type"] = packet["type"];
+                lock (gate) foreach (TcpClient c in clients.ToList()) Send(c, res);
+                Console.WriteLine("pushed " + words[1]);
+            }
+            else if (words[0].Length > 0)
+                Console.WriteLine("unknown command: " + line);
+        }
+        Thread.Sleep(Timeout.Infinite); // standard input closed: go on serving
+    }
+
+    static void Serve(TcpClient c)
+    {
+        try
+        {
+            var reader = new StreamReader(c.GetStream(), new UTF8Encoding(false));
+            string line;
+            while ((line = reader.ReadLine()) != null)
+            {
+                if (line.Length == 0) continue;
+                JObject res;
+                lock (gate) res = Answer(JObject.Parse(line));
+                if (res != null) lock (gate) Send(c, res);
+            }
+        }
+        catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
+        lock (gate) clients.Remove(c);
+        c.Close();
+    }
+
+    static void Send(TcpClient c, JObject packet)
+    {
+        byte[] bytes = Encoding.UTF8.GetBytes(packet.ToString(Formatting.None) + "\n");
+        try { c.GetStream().Write(bytes, 0, bytes.Length); }
+        catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
+    }
+
+    static JObject Answer(JObject req)
+    {
+        long type = (long)req["type"];
+        if (!byType.TryGetValue(type, out JObject reqPacket) || !byType.TryGetValue(type + 1, out JObject resPacket))
+        {
+            Console.WriteLine("no answer for packet type " + type);
+            return null;
+        }
+        JObject changed = Apply((string)reqPacket["name"], req);
+        JToken schema = resPacket["schema"];
+        var res = (JObject)Default(schema);
+        Fill(res, schema, account);
+        Fill(res, schema, req);
+        if (changed != null)
+            Fill(res, schema, changed);
+        res["type"] = type + 1;
+        res["errorcode"] = 0L;
+        res["context"] = req["context"] ?? 0L;
+        Console.WriteLine(reqPacket["name"] + " -> " + resPacket["name"]);
+        return res;
+    }
+
+    // What a request changes in the account; returns what the answer is about, if anything.
+    static JObject Apply(string name, JObject req)
+    {
+        switch (name)
+        {
+            case "RegisterReq":
+            case "FenveviaRegisterNicknameReq":
+                account["nickname"] = req["nickname"];
+                return null;
+            case "BuyCarReq":
+                return Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = req["id"], ["level"] = 1L });
+            case "SelectCarReq":
+                account["info"]["curcar"] = req["gid"];
+                return Find("car", "gid", req["gid"]);
+            case "BuyCharacterReq":
+                return Add("character", new JObject { ["id"] = req["id"], ["level"] = 1L });
+            case "SelectCharacterReq":
+                account["info"]["curcharacter"] = req["id"];
+                return Find("character", "id", req["id"]);
+            case "EquipItemReq":
+                JObject item = Find("item", "gid", req["gid"]);
+                if (item == null) return null;
+                item["cargid"] = req["cargid"];
+                item["carslot"] = req["carslot"];
+                return new JObject { ["item"] = new JArray(item) };
+            case "ModifyMessageboxReq":
+                JObject msg = Find("msg", "gid", req["gid"]);
+                if (msg != null) msg["msgstate"] = req["msgstate"];
+                return msg;
+        }
+        return null;
+    }
+
+    static JObject Add(string list, JObject entry)
+    {
+        ((JArray)account[list]).Add(entry);
+        return entry;
+    }
+
+    static JObject Find(string list, string key, JToken value)
+    {
+        return account[list].Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e[key], value));
+    }
+
+    // The value a schema gives when nothing fills it: 0, "", false, [] or an object of defaults.
+    static JToken Default(JToken schema)
+    {
+        switch ((string)schema["type"])
+        {
+            case "object":
+                var o = new JObject();
+                if (schema["properties"] is JObject props)
+                    foreach (JProperty p in props.Properties()) o[p.Name] = Default(p.Value);
+                return o;
+            case "array": return new JArray();
+            case "integer": return 0L;
+            case "number": return 0.0;
+            case "boolean": return false;
+            default: return "";
+        }
+    }
+
+    // Copies into target each field of the same name and kind that source has; an object is filled
+    // field by field, a list is rebuilt element by element on the schema's defaults.
+    static void Fill(JObject target, JToken schema, JObject source)
+    {
+        foreach (JProperty p in target.Properties().ToList())
+        {
+            JToken s = schema["properties"]?[p.Name];
+            JToken v = source[p.Name];
+            if (s == null) continue;
+            if (p.Value is JObject o && v is JObject vobj)
+                Fill(o, s, vobj);
+            else if (p.Value is JArray && v is JArray list)
+                p.Value = new JArray(list.Select(e => {
+                    JToken d = Default(s["items"] ?? new JObject());
+                    if (d is JObject dobj && e is JObject eobj) Fill(dobj, s["items"], eobj);
+                    else if (e.Type == d.Type) d = e.DeepClone();
+                    return d;
+                }));
+            else if (v != null && (v.Type == p.Value.Type || p.Value.Type == JTokenType.Float && v.Type == JTokenType.Integer))
+                p.Value = v.DeepClone();
+        }
+    }
+}
