@@ -4,6 +4,14 @@ namespace RALNEZO
 {
     public class Define:UnityEngine.MonoBehaviour
     {
+        /// <summary>
+        /// Result code of a server answer (errorcode); 0 is success, as Proxy reads it.
+        /// </summary>
+        public enum RES_CODE
+        {
+            SUCCEEDED = 0,
+        }
+
         public enum Scene
         {
             None = 0,

@@ -32,7 +32,7 @@ namespace RALNEZO
 			UIEventListener.Get(mitronButton).onClick += ClickMitronButton;
 
 			// event
-			Network.ResPacket.SendMessageboxRes.Register(this);
+			SendMessageboxRes.Register(this);
 		}
 		protected override void _OnDestroy ()
 		{
@@ -42,7 +42,7 @@ namespace RALNEZO
 			mitronButton = null;
 
 			// event
-			Network.ResPacket.SendMessageboxRes.Unregister(this);
+			SendMessageboxRes.Unregister(this);
 		}
 		public override void Open(RALNEZO.Content.Instance.IContent _iContent, DateTime now)
 		{
@@ -75,15 +75,15 @@ namespace RALNEZO
 		{
 			base.OnEvent (iEvent);
 
-			if(iEvent is RALNEZO.Network.ResPacket.SendMessageboxRes)
+			if(iEvent is SendMessageboxRes)
 			{
-				Network.ResPacket.SendMessageboxRes res = (iEvent as Network.ResPacket.SendMessageboxRes);
+				SendMessageboxRes res = (iEvent as SendMessageboxRes);
 				// Every node receives every SendMessagebox response, so only a successful one
 				// whose request names this row's GID is applied.
 				if(0 != res.errorcode)
 					return;
 
-				Network.ReqPacket.SendMessageboxReq req = res.trigger as Network.ReqPacket.SendMessageboxReq;
+				SendMessageboxReq req = res.trigger as SendMessageboxReq;
 				if(null == req)
 					return;
 			
@@ -118,7 +118,7 @@ namespace RALNEZO
 		{
 			RALNEZO.Content.Instance.OtherAccount other = (iContent as RALNEZO.Content.Instance.OtherAccount);
 
-			RALNEZO.Network.ReqPacket.SendMessageboxReq req = RALNEZO.Network.ReqPacket.SendMessageboxReq.Instance();
+			SendMessageboxReq req = SendMessageboxReq.Instance();
 			req.FriendUserNo = other.stock.GID;
 			// Message type 0 is the one this row uses for the stamina gift.
 			req.msgtype = 0;
@@ -140,7 +140,7 @@ namespace RALNEZO
 			if(null == other)
 				return ;
 
-			RALNEZO.Network.ReqPacket.ModifyFriendReq req = RALNEZO.Network.ReqPacket.ModifyFriendReq.Instance();
+			ModifyFriendReq req = ModifyFriendReq.Instance();
 			req.userno = other.stock.GID;
 			// Operation 5 is the code this row sends to remove the friend.
 			req.operation = 5;

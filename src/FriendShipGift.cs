@@ -25,7 +25,7 @@ namespace RALNEZO
 			DCEvent.ContentChanged.Register(this);
 
 			// gift box을 위해 추가
-			Network.ResPacket.BuyFriendPointItemRes.Register(this);
+			BuyFriendPointItemRes.Register(this);
 			
 			ShopButtonEvent.Register(this);
 			LobbyButtonEvent.Register(this);
@@ -41,7 +41,7 @@ namespace RALNEZO
 		private void OnDestroy()
 		{
 			DCEvent.ContentChanged.Unregister(this);
-			Network.ResPacket.BuyFriendPointItemRes.Unregister(this);
+			BuyFriendPointItemRes.Unregister(this);
 			
 			ShopButtonEvent.Unregister(this);
 			LobbyButtonEvent.Unregister(this);
@@ -62,9 +62,9 @@ namespace RALNEZO
 
 				PointChecker();
 			}
-			else if(iEvent.GetType() == typeof(Network.ResPacket.BuyFriendPointItemRes))
+			else if(iEvent.GetType() == typeof(BuyFriendPointItemRes))
 			{
-				ResPacket(iEvent as Network.ResPacket.BuyFriendPointItemRes);
+				ResPacket(iEvent as BuyFriendPointItemRes);
 			}
 			else if(iEvent is ShopButtonEvent)
 			{
@@ -99,10 +99,10 @@ namespace RALNEZO
 
 		private void OpenGiftBox()
 		{
-			RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.BuyFriendPointItemReq.Instance(), false);
+			RALNEZO.Network.Proxy.Send(BuyFriendPointItemReq.Instance(), false);
 		}
 
-		void ResPacket(Network.ResPacket.BuyFriendPointItemRes packet)
+		void ResPacket(BuyFriendPointItemRes packet)
 		{
 			if(packet.errorcode != 0)
 				return;
@@ -139,7 +139,7 @@ namespace RALNEZO
 				amount = System.Convert.ToInt32(items["stack"]);
 				// Item and vehicle rewards refetch the owned lists so the new reward shows up
 				// elsewhere.
-				RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.UserItemReq.Instance(), false);
+				RALNEZO.Network.Proxy.Send(UserItemReq.Instance(), false);
 			}
 			else if(rewardType == 2) // vehicle
 			{

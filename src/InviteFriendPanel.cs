@@ -19,7 +19,7 @@ namespace RALNEZO
 		protected override void _Awake()
 		{
 			DCEvent.FriendEvent.Register(this);
-			Network.ResPacket.FacebookInviteCountRes.Register(this);
+			FacebookInviteCountRes.Register(this);
 			DCEvent.FacebookInviteFinished.Register(this);
 
 			Evaluation.ASSERT(invitedCount);
@@ -33,12 +33,12 @@ namespace RALNEZO
 		}
 		protected override void _Start()
 		{
-			RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.FacebookInviteCountReq.Instance(), false);
+			RALNEZO.Network.Proxy.Send(FacebookInviteCountReq.Instance(), false);
 		}
 		protected override void _OnDestroy()
 		{
 			DCEvent.FriendEvent.Unregister(this);
-			Network.ResPacket.FacebookInviteCountRes.Unregister(this);
+			FacebookInviteCountRes.Unregister(this);
 			DCEvent.FacebookInviteFinished.Unregister(this);
 		}
 		public void OnEvent(DCEvent.IEvent iEvent)
@@ -54,9 +54,9 @@ namespace RALNEZO
 					break;
 				}
 			}
-			else if(iEvent is RALNEZO.Network.ResPacket.FacebookInviteCountRes)
+			else if(iEvent is FacebookInviteCountRes)
 			{
-				Network.ResPacket.FacebookInviteCountRes res = iEvent as Network.ResPacket.FacebookInviteCountRes;
+				FacebookInviteCountRes res = iEvent as FacebookInviteCountRes;
 
 				invitedCount.text = res.cnt.ToString();
 				invitedCount.gameObject.SetActive(true);
@@ -80,11 +80,11 @@ namespace RALNEZO
 			{
 				// After an invite finishes the count is requested again so tiers can become
 				// claimable.
-				Network.Proxy.Send(RALNEZO.Network.ReqPacket.FacebookInviteCountReq.Instance(),false);
+				Network.Proxy.Send(FacebookInviteCountReq.Instance(),false);
 			}
 		}
 
-		private void UpdateWidget(InviteFriendReward widget, long curCount, RALNEZO.Network.ResPacket.FacebookInviteCountRes.Rewarded info)
+		private void UpdateWidget(InviteFriendReward widget, long curCount, FacebookInviteCountRes.Rewarded info)
 		{
 			// A state of 1 marks the tier as already claimed.
 			widget.Open(info.id_cnt, curCount, info.state == 1, Gift.Create(info.rewardstr));

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using RALNEZO.Network.Packets;
+using RALNEZO;
 using RALNEZO.Network.PacketSchema;
 
 namespace RALNEZO

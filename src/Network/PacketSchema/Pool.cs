@@ -32,9 +32,9 @@ namespace RALNEZO.Network.PacketSchema
                 Debug.LogError(e.ToString());
                 return;
             }
-            // The type is looked up by name under the "DC." namespace; if no such type exists,
+            // The type is looked up by name under the "RALNEZO." namespace; if no such type exists,
             // null is stored and later deserialization of that id has no target type.
-            System.Type type = System.Type.GetType("DC." + name);
+            System.Type type = System.Type.GetType("RALNEZO." + name);
             types.Add(id, type);    
         }
 

@@ -4,6 +4,7 @@ using RALNEZO.Content.Flyweight;
 using System;
 
 namespace RALNEZO.Network.Receiver {
+    using Network = RALNEZO;
     /// <summary>
     /// Applies account-related responses to MyAccount and notifies listeners. Every handler ignores
     /// responses whose errorcode is nonzero.

@@ -3,6 +3,7 @@ using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
 
 namespace RALNEZO.Network.Receiver {
+    using Network = RALNEZO;
     /// <summary>
     /// Applies character list, selection and purchase responses to the character bag and to
     /// MyAccount.

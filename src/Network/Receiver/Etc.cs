@@ -38,7 +38,7 @@ namespace RALNEZO.Network.Receiver
             NoticeEvent.Unregister(this);
         }
 
-        public void OnEvent(SimpleRPC.IEvent iEvent)
+        public void OnEvent(IEvent iEvent)
         {
             // Every achievement or notice reply comes here and is split by eventtype; an unknown
             // value is only logged.

@@ -4,6 +4,7 @@ using RALNEZO.Content;
 
 namespace RALNEZO.Network.Receiver
 {
+    using Network = RALNEZO;
     /// <summary>
     /// Receives inventory, shop, sale, upgrade, equip, mailbox, mission reward and gacha replies
     /// and applies them to the local bags and account, then notifies the interface. Registration

@@ -2,6 +2,7 @@ using RALNEZO.Content;
 
 namespace RALNEZO.Network.Receiver
 {
+    using Network = RALNEZO;
     /// <summary>
     /// Keeps the local mailbox list in step with list replies.
     /// </summary>

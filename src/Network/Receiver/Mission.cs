@@ -3,6 +3,7 @@ using String = System.String;
 
 namespace RALNEZO.Network.Receiver
 {
+    using Network = RALNEZO;
     /// <summary>
     /// Applies mission list, reward and daily progress replies to the mission bag.
     /// </summary>

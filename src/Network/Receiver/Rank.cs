@@ -1,6 +1,6 @@
 using RALNEZO.Content;
 using RALNEZO.Content.Instance.Bag;
-using RALNEZO.Network.Define;
+using static RALNEZO.Define;
 using UnityEngine;
 
 namespace RALNEZO.Network.Receiver

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using MiniJSON;
 using RALNEZO;
 using RALNEZO.Network.Receiver;
-using RALNEZO.GameMode.Multiplay;
+using RALNEZO.GameMode;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Helper;
