@@ -44,7 +44,7 @@ namespace RALNEZO
 			// event
 			SendMessageboxRes.Unregister(this);
 		}
-		public override void Open(RALNEZO.Content.Instance.IContent _iContent, DateTime now)
+		public override void Open(IContent _iContent, DateTime now)
 		{
 			base.Open (_iContent, now);
 
