@@ -180,7 +180,7 @@ namespace RALNEZO
 			/////////////////////////
 			// 테이블 로더 플라이 웨이트
 			// Need to live MyAccount
-			Android.AndroidManager.CREATE();
+			DC.Android.AndroidManager.CREATE();
 
 			// Each table pool is created once here, before any state that loads tables opens.
 			Content.Flyweight.TableLoaderSingle<Content.Flyweight.VehicleStatPool>.CREATE();
