@@ -55,7 +55,7 @@ namespace RALNEZO
 		{
 			if(iEvent.GetType() == typeof(DCEvent.ContentChanged))
 			{
-				RALNEZO.DCEvent.ContentChanged evt = iEvent as RALNEZO.DCEvent.ContentChanged;
+				DCEvent.ContentChanged evt = iEvent as DCEvent.ContentChanged;
 				// Only account changes move friendpoint, so other content changes are ignored.
 				if(evt.contents != Define.Contents.MyAccount)
 					return;	

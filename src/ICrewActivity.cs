@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEZO;
 
 /// <summary>
 /// Base for crew activity screens; Init stores the type before calling the subclass hook.
