@@ -9,7 +9,7 @@ namespace RALNEZO
 	/// Shows both-way friends and sent requests in one recycled scroll list, with the total shown
 	/// against capacity.
 	/// </summary>
-	public class FriendListPanel : SubPanel, DCEvent.EventManager.IHandler
+	public class FriendListPanel : SubPanel, EventManager.IHandler
 	{
 		public UIScrollView scroll;
 		public UILabel	friendCountLabel;
@@ -26,8 +26,8 @@ namespace RALNEZO
 			// time it moves to a new index.
 			circular.onChangeItemPos = OnChangeContents;
 
-			DCEvent.FriendEvent.Register(this);
-			DCEvent.ContentChanged.Register(this);
+			FriendEvent.Register(this);
+			ContentChanged.Register(this);
 		}
 		protected override void _Start()
 		{
@@ -35,16 +35,16 @@ namespace RALNEZO
 		}
 		protected override void _OnDestroy()
 		{
-			DCEvent.FriendEvent.Unregister(this);
-			DCEvent.ContentChanged.Unregister(this);
+			FriendEvent.Unregister(this);
+			ContentChanged.Unregister(this);
 			scroll = null;
 			friendCountLabel = null;
 		}
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
-			if(iEvent.GetType() == typeof(DCEvent.FriendEvent))
+			if(iEvent.GetType() == typeof(FriendEvent))
 			{
-				DCEvent.FriendEvent evt = iEvent as DCEvent.FriendEvent;
+				FriendEvent evt = iEvent as FriendEvent;
 				switch(evt.action)
 				{
 				case Define.FriendAction.FriendList:
@@ -53,9 +53,9 @@ namespace RALNEZO
 					break;
 				}
 			}
-			else if(iEvent.GetType() == typeof(DCEvent.ContentChanged))
+			else if(iEvent.GetType() == typeof(ContentChanged))
 			{
-				DCEvent.ContentChanged evt = iEvent as DCEvent.ContentChanged;
+				ContentChanged evt = iEvent as ContentChanged;
 				switch(evt.contents)
 				{
 				case Define.Contents.Friend:

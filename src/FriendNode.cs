@@ -71,7 +71,7 @@ namespace RALNEZO
 			}
 			sprite.color = c;
 		}
-		public override void OnEvent(DCEvent.IEvent iEvent)
+		public override void OnEvent(IEvent iEvent)
 		{
 			base.OnEvent (iEvent);
 

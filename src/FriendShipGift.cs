@@ -8,7 +8,7 @@ namespace RALNEZO
 	/// Friendship point meter that turns into a clickable gift box at 100 points and shows the
 	/// reward once opened.
 	/// </summary>
-	public class FriendShipGift : MonoBehaviour, DCEvent.EventManager.IHandler
+	public class FriendShipGift : MonoBehaviour, EventManager.IHandler
 	{
 		public UISprite sliderSprite;
 		public UILabel label;
@@ -22,7 +22,7 @@ namespace RALNEZO
 			Evaluation.ASSERT(label);
 			Evaluation.ASSERT(sliderSprite);
 
-			DCEvent.ContentChanged.Register(this);
+			ContentChanged.Register(this);
 
 			// gift box을 위해 추가
 			BuyFriendPointItemRes.Register(this);
@@ -40,7 +40,7 @@ namespace RALNEZO
 
 		private void OnDestroy()
 		{
-			DCEvent.ContentChanged.Unregister(this);
+			ContentChanged.Unregister(this);
 			BuyFriendPointItemRes.Unregister(this);
 			
 			ShopButtonEvent.Unregister(this);
@@ -51,11 +51,11 @@ namespace RALNEZO
 			sliderSprite = null;
 		}
 
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
-			if(iEvent.GetType() == typeof(DCEvent.ContentChanged))
+			if(iEvent.GetType() == typeof(ContentChanged))
 			{
-				DCEvent.ContentChanged evt = iEvent as DCEvent.ContentChanged;
+				ContentChanged evt = iEvent as ContentChanged;
 				// Only account changes move friendpoint, so other content changes are ignored.
 				if(evt.contents != Define.Contents.MyAccount)
 					return;	

@@ -10,11 +10,11 @@ namespace RALNEZO
 	{
 		protected override void _Awake ()
 		{
-			DCEvent.FriendEvent.Register(this);
+			FriendEvent.Register(this);
 		}
 		protected override void _Start ()
 		{
-			DCEvent.FriendEvent evt = DCEvent.FriendEvent.Instance();
+			FriendEvent evt = FriendEvent.Instance();
 			switch(ExtraData)
 			{
 			case 1:
@@ -40,15 +40,15 @@ namespace RALNEZO
 		}
 		protected override void _OnDestroy ()
 		{
-			DCEvent.FriendEvent.Unregister(this);
+			FriendEvent.Unregister(this);
 		}
 
-		public override void OnEvent(DCEvent.IEvent iEvent)
+		public override void OnEvent(IEvent iEvent)
 		{
 			base.OnEvent(iEvent);
-			if(iEvent is DCEvent.FriendEvent)
+			if(iEvent is FriendEvent)
 			{
-				DCEvent.FriendEvent evt = iEvent as DCEvent.FriendEvent;
+				FriendEvent evt = iEvent as FriendEvent;
 				if(evt.action == Define.FriendAction.ClosePanel)
 					Close();
 			}

@@ -7,7 +7,7 @@ namespace RALNEZO
 	/// Shows how many people were invited and the five invite reward tiers, filled from the server
 	/// response.
 	/// </summary>
-	public class InviteFriendPanel : SubPanel, DCEvent.EventManager.IHandler
+	public class InviteFriendPanel : SubPanel, EventManager.IHandler
 	{
 		public UILabel invitedCount;
 		public InviteFriendReward reward1;
@@ -18,9 +18,9 @@ namespace RALNEZO
 
 		protected override void _Awake()
 		{
-			DCEvent.FriendEvent.Register(this);
+			FriendEvent.Register(this);
 			FacebookInviteCountRes.Register(this);
-			DCEvent.FacebookInviteFinished.Register(this);
+			FacebookInviteFinished.Register(this);
 
 			Evaluation.ASSERT(invitedCount);
 			Evaluation.ASSERT(reward1);
@@ -37,15 +37,15 @@ namespace RALNEZO
 		}
 		protected override void _OnDestroy()
 		{
-			DCEvent.FriendEvent.Unregister(this);
+			FriendEvent.Unregister(this);
 			FacebookInviteCountRes.Unregister(this);
-			DCEvent.FacebookInviteFinished.Unregister(this);
+			FacebookInviteFinished.Unregister(this);
 		}
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
-			if (iEvent.GetType() == typeof(DCEvent.FriendEvent))
+			if (iEvent.GetType() == typeof(FriendEvent))
 			{
-				DCEvent.FriendEvent evt = iEvent as DCEvent.FriendEvent;
+				FriendEvent evt = iEvent as FriendEvent;
 				switch (evt.action)
 				{
 				case Define.FriendAction.InviteFriend:
@@ -76,7 +76,7 @@ namespace RALNEZO
 					Dev.Log.Error(e.ToString());
 				}
 			}
-			else if(iEvent is DCEvent.FacebookInviteFinished)
+			else if(iEvent is FacebookInviteFinished)
 			{
 				// After an invite finishes the count is requested again so tiers can become
 				// claimable.

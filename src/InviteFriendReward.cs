@@ -5,7 +5,7 @@ namespace RALNEZO
 	/// <summary>
 	/// Invite tier row that claims its reward through GetFacebookInviteReward.
 	/// </summary>
-	public class InviteFriendReward : IFriendReward, DCEvent.EventManager.IHandler
+	public class InviteFriendReward : IFriendReward, EventManager.IHandler
 	{
 		protected override void TryGetReward(long count)
 		{
@@ -25,7 +25,7 @@ namespace RALNEZO
 			base.OnDestroy ();
 			Network.ResPacket.GetFacebookInviteRewardRes.Unregister(this);
 		}
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
 			if(iEvent is Network.ResPacket.GetFacebookInviteRewardRes)
 			{

@@ -5,7 +5,7 @@ namespace RALNEZO
 	/// <summary>
 	/// Recommendation tier row that claims its reward through GetRecommendedReward.
 	/// </summary>
-	public class RecommandReward : IFriendReward, DCEvent.EventManager.IHandler
+	public class RecommandReward : IFriendReward, EventManager.IHandler
 	{
 		protected override void TryGetReward(long count)
 		{
@@ -25,7 +25,7 @@ namespace RALNEZO
 			base.OnDestroy ();
 			Network.ResPacket.GetRecommendedRewardRes.Unregister(this);
 		}
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
 			if(iEvent is Network.ResPacket.GetRecommendedRewardRes)
 			{

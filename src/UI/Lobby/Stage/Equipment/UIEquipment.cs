@@ -80,7 +80,7 @@ namespace RALNEZO.UI.Lobby.Stage.Equipment
 			StageButtonEvent.Unregister(this);
 		}
 
-		public void OnEvent(GameMessage.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
 			if (iEvent is StageButtonEvent)
 			{

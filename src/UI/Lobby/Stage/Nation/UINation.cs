@@ -64,7 +64,7 @@ namespace RALNEZO.UI.Lobby.Stage.Nation
 			ContentChanged.Unregister(this);
 		}
 
-		public void OnEvent(GameMessage.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
 			if (iEvent is StageButtonEvent)
 			{
