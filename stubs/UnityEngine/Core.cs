@@ -56,7 +56,6 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
 
     public static partial class Application
@@ -90,7 +89,6 @@ namespace UnityEngine
         public static int targetFrameRate = 30;
         public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.Korean;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
         public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }
@@ -132,24 +130,10 @@ namespace UnityEngine
         public static float dpi = 320;
         public static bool fullScreen = true;
         public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.Landscape;
         public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public static partial class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
-    public static partial class SystemInfo
-    {
-        public static string deviceUniqueIdentifier = "0123456789abcdef0123456789abcdef";
-        public static string deviceModel = "Android Device";
-        public static string deviceName = "Android";
-        public static string operatingSystem = "Android OS 4.4.2 / API-19";
-        public static int systemMemorySize = 2048, graphicsMemorySize = 512, processorCount = 4;
-        public static string graphicsDeviceName = "Adreno", processorType = "ARMv7";
-        public static bool supportsRenderTextures = true, supportsImageEffects = true;
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
-    }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public partial struct Touch
@@ -161,30 +145,25 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    /// <summary>No device input: no touches, keys or buttons unless a test sets them.</summary>
+    /// <summary>
+    /// No device here: a test or run sets the touches, the mouse position, and the keys held, pressed and
+    /// released (mouse buttons are KeyCode.Mouse0..2); pressed and released are cleared after each frame.
+    /// </summary>
     public static partial class Input
     {
         public static Touch[] touches = new Touch[0];
+        public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int i) { return touches[i]; }
-        public static Vector3 mousePosition;
-        public static Vector3 acceleration;
-        public static bool multiTouchEnabled = true, anyKey, anyKeyDown;
-        public static string inputString = "";
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(string key) { return false; }
-        public static bool GetKeyDown(string key) { return false; }
-        public static bool GetKeyUp(string key) { return false; }
-        public static bool GetMouseButton(int b) { return false; }
-        public static bool GetMouseButtonDown(int b) { return false; }
-        public static bool GetMouseButtonUp(int b) { return false; }
-        public static bool GetButton(string b) { return false; }
-        public static bool GetButtonDown(string b) { return false; }
-        public static bool GetButtonUp(string b) { return false; }
-        public static float GetAxis(string a) { return 0; }
-        public static float GetAxisRaw(string a) { return 0; }
+        public static Vector3 mousePosition, acceleration;
+        public static bool multiTouchEnabled = true;
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
+        public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonDown(int b) { return pressed.Contains(KeyCode.Mouse0 + b); }
+        public static bool GetMouseButtonUp(int b) { return released.Contains(KeyCode.Mouse0 + b); }
+        internal static void EndFrame() { pressed.Clear(); released.Clear(); }
     }
 
     public enum KeyCode
@@ -255,16 +234,4 @@ namespace UnityEngine
         public static bool pause;
     }
 
-    public static partial class Gizmos
-    {
-        public static Color color;
-        public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawWireCube(Vector3 c, Vector3 s) { }
-        public static void DrawCube(Vector3 c, Vector3 s) { }
-        public static void DrawWireSphere(Vector3 c, float r) { }
-        public static void DrawSphere(Vector3 c, float r) { }
-        public static void DrawIcon(Vector3 c, string name) { }
-    }
 }
