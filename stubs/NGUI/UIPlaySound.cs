@@ -36,8 +36,21 @@ public partial class UIPlaySound : MonoBehaviour
 		if (trigger == Trigger.OnClick && canPlay) Play();
 	}
 
+	bool mLooping;
+
 	public void Play()
 	{
 		NGUITools.PlaySound(audioClip, volume, pitch);
+	}
+
+	/// <summary>Plays the clip over and over until Stop (nothing is heard).</summary>
+	public void PlayLoop()
+	{
+		mLooping = audioClip != null;
+	}
+
+	public void Stop()
+	{
+		mLooping = false;
 	}
 }
