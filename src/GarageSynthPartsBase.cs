@@ -58,7 +58,7 @@ namespace RALNEZO
                 flyweight.type == RALNEZO.Content.Flyweight.Item.Type.Crash ||
                 flyweight.type == RALNEZO.Content.Flyweight.Item.Type.Boost)
             {
-                RALNEZO.Content.Flyweight.Item.Status stat = flyweight.Stat;
+                RALNEZO.Ability.Status stat = flyweight.Stat;
                 // Each ternary gives the same value as reading the field directly, since it keeps
                 // the field when nonzero and uses 0 when it is 0.
                 int speed = stat.speedAbstract == 0 ? 0 : flyweight.Stat.speedAbstract;
