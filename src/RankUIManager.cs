@@ -2,10 +2,9 @@ namespace RALNEZO
 {
   using UnityEngine;
   
-  using EventManager;
-  using Define;
+  using static EventManager;
+  using static Define;
   using Network;
-  using Ext.Unity;
 
   public class RankUIManager : DCPanel
   {
