@@ -5,6 +5,7 @@ namespace RALNEZO
   using static EventManager;
   using static Define;
   using Network;
+  using Ext.Unity;
 
   public class RankUIManager : DCPanel
   {

@@ -1,0 +1,2 @@
+// RankUIManager.cs imports this namespace but uses no type from it; it holds no types.
+namespace Ext.Unity { }
