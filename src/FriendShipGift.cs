@@ -8,7 +8,7 @@ namespace RALNEZO
 	/// Friendship point meter that turns into a clickable gift box at 100 points and shows the
 	/// reward once opened.
 	/// </summary>
-	public class FriendShipGift : MonoBehaviour, DCEvent.EventManager.IHandler
+	public class FriendShipGift : MonoBehaviour, EventManager.IHandler
 	{
 		public UISprite sliderSprite;
 		public UILabel label;
@@ -22,10 +22,10 @@ namespace RALNEZO
 			Evaluation.ASSERT(label);
 			Evaluation.ASSERT(sliderSprite);
 
-			DCEvent.ContentChanged.Register(this);
+			ContentChanged.Register(this);
 
 			// gift box을 위해 추가
-			Network.ResPacket.BuyFriendPointItemRes.Register(this);
+			BuyFriendPointItemRes.Register(this);
 			
 			ShopButtonEvent.Register(this);
 			LobbyButtonEvent.Register(this);
@@ -40,8 +40,8 @@ namespace RALNEZO
 
 		private void OnDestroy()
 		{
-			DCEvent.ContentChanged.Unregister(this);
-			Network.ResPacket.BuyFriendPointItemRes.Unregister(this);
+			ContentChanged.Unregister(this);
+			BuyFriendPointItemRes.Unregister(this);
 			
 			ShopButtonEvent.Unregister(this);
 			LobbyButtonEvent.Unregister(this);
@@ -51,20 +51,20 @@ namespace RALNEZO
 			sliderSprite = null;
 		}
 
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
-			if(iEvent.GetType() == typeof(DCEvent.ContentChanged))
+			if(iEvent.GetType() == typeof(ContentChanged))
 			{
-				RALNEZO.DCEvent.ContentChanged evt = iEvent as RALNEZO.DCEvent.ContentChanged;
+				ContentChanged evt = iEvent as ContentChanged;
 				// Only account changes move friendpoint, so other content changes are ignored.
 				if(evt.contents != Define.Contents.MyAccount)
 					return;	
 
 				PointChecker();
 			}
-			else if(iEvent.GetType() == typeof(Network.ResPacket.BuyFriendPointItemRes))
+			else if(iEvent.GetType() == typeof(BuyFriendPointItemRes))
 			{
-				ResPacket(iEvent as Network.ResPacket.BuyFriendPointItemRes);
+				ResPacket(iEvent as BuyFriendPointItemRes);
 			}
 			else if(iEvent is ShopButtonEvent)
 			{
@@ -99,10 +99,10 @@ namespace RALNEZO
 
 		private void OpenGiftBox()
 		{
-			RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.BuyFriendPointItemReq.Instance(), false);
+			RALNEZO.Network.Proxy.Send(BuyFriendPointItemReq.Instance(), false);
 		}
 
-		void ResPacket(Network.ResPacket.BuyFriendPointItemRes packet)
+		void ResPacket(BuyFriendPointItemRes packet)
 		{
 			if(packet.errorcode != 0)
 				return;
@@ -139,7 +139,7 @@ namespace RALNEZO
 				amount = System.Convert.ToInt32(items["stack"]);
 				// Item and vehicle rewards refetch the owned lists so the new reward shows up
 				// elsewhere.
-				RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.UserItemReq.Instance(), false);
+				RALNEZO.Network.Proxy.Send(UserItemReq.Instance(), false);
 			}
 			else if(rewardType == 2) // vehicle
 			{

@@ -7,7 +7,7 @@ namespace RALNEZO
 	/// Shows how many people were invited and the five invite reward tiers, filled from the server
 	/// response.
 	/// </summary>
-	public class InviteFriendPanel : SubPanel, DCEvent.EventManager.IHandler
+	public class InviteFriendPanel : SubPanel, EventManager.IHandler
 	{
 		public UILabel invitedCount;
 		public InviteFriendReward reward1;
@@ -18,9 +18,9 @@ namespace RALNEZO
 
 		protected override void _Awake()
 		{
-			DCEvent.FriendEvent.Register(this);
-			Network.ResPacket.FacebookInviteCountRes.Register(this);
-			DCEvent.FacebookInviteFinished.Register(this);
+			FriendEvent.Register(this);
+			FacebookInviteCountRes.Register(this);
+			FacebookInviteFinished.Register(this);
 
 			Evaluation.ASSERT(invitedCount);
 			Evaluation.ASSERT(reward1);
@@ -33,19 +33,19 @@ namespace RALNEZO
 		}
 		protected override void _Start()
 		{
-			RALNEZO.Network.Proxy.Send(RALNEZO.Network.ReqPacket.FacebookInviteCountReq.Instance(), false);
+			RALNEZO.Network.Proxy.Send(FacebookInviteCountReq.Instance(), false);
 		}
 		protected override void _OnDestroy()
 		{
-			DCEvent.FriendEvent.Unregister(this);
-			Network.ResPacket.FacebookInviteCountRes.Unregister(this);
-			DCEvent.FacebookInviteFinished.Unregister(this);
+			FriendEvent.Unregister(this);
+			FacebookInviteCountRes.Unregister(this);
+			FacebookInviteFinished.Unregister(this);
 		}
-		public void OnEvent(DCEvent.IEvent iEvent)
+		public void OnEvent(IEvent iEvent)
 		{
-			if (iEvent.GetType() == typeof(DCEvent.FriendEvent))
+			if (iEvent.GetType() == typeof(FriendEvent))
 			{
-				DCEvent.FriendEvent evt = iEvent as DCEvent.FriendEvent;
+				FriendEvent evt = iEvent as FriendEvent;
 				switch (evt.action)
 				{
 				case Define.FriendAction.InviteFriend:
@@ -54,9 +54,9 @@ namespace RALNEZO
 					break;
 				}
 			}
-			else if(iEvent is RALNEZO.Network.ResPacket.FacebookInviteCountRes)
+			else if(iEvent is FacebookInviteCountRes)
 			{
-				Network.ResPacket.FacebookInviteCountRes res = iEvent as Network.ResPacket.FacebookInviteCountRes;
+				FacebookInviteCountRes res = iEvent as FacebookInviteCountRes;
 
 				invitedCount.text = res.cnt.ToString();
 				invitedCount.gameObject.SetActive(true);
@@ -76,15 +76,15 @@ namespace RALNEZO
 					Dev.Log.Error(e.ToString());
 				}
 			}
-			else if(iEvent is DCEvent.FacebookInviteFinished)
+			else if(iEvent is FacebookInviteFinished)
 			{
 				// After an invite finishes the count is requested again so tiers can become
 				// claimable.
-				Network.Proxy.Send(RALNEZO.Network.ReqPacket.FacebookInviteCountReq.Instance(),false);
+				Network.Proxy.Send(FacebookInviteCountReq.Instance(),false);
 			}
 		}
 
-		private void UpdateWidget(InviteFriendReward widget, long curCount, RALNEZO.Network.ResPacket.FacebookInviteCountRes.Rewarded info)
+		private void UpdateWidget(InviteFriendReward widget, long curCount, FacebookInviteCountRes.Rewarded info)
 		{
 			// A state of 1 marks the tier as already claimed.
 			widget.Open(info.id_cnt, curCount, info.state == 1, Gift.Create(info.rewardstr));
