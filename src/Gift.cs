@@ -31,13 +31,13 @@ namespace RALNEZO
 			case Define.Contents.Random:
 				break;
 			case Define.Contents.Item:
-				iContent = Item.POOL.Get(id);
+				iContent = Content.Flyweight.Item.POOL.Get(id);
 				break;
 			case Define.Contents.Character:
-				iContent = Character.POOL.Get(id);
+				iContent = Content.Flyweight.Character.POOL.Get(id);
 				break;
 			case Define.Contents.Vehicle:
-				iContent = Vehicle.POOL.Get(id);
+				iContent = Content.Flyweight.Vehicle.POOL.Get(id);
 				break;
 			default:
 				Evaluation.ASSERT("[DC] not yet implemented.");
@@ -49,7 +49,7 @@ namespace RALNEZO
 		/// Only the first entry of the box is used. An empty box, a zero count or a null box gives
 		/// null.
 		/// </summary>
-		public static Gift Create(RandomBox randomBoxFly)
+		public static Gift Create(Content.Flyweight.RandomBox randomBoxFly)
 		{
 			if (randomBoxFly == null)
 			{
