@@ -3,6 +3,7 @@ using System;
 using DC.Android;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using Localize = RALNEZO.Content.Instance.Localize;
 
 namespace RALNEZO
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using Localize = RALNEZO.Content.Instance.Localize;
 
 /// <summary>
 /// Each label's text is a localize key on start and is replaced by its translation, with

@@ -2,6 +2,7 @@ using UnityEngine;
 using RALNEZO;
 using RALNEZO.Content.Flyweight.Venders;
 using RALNEZO.Content.Flyweight;
+using Localize = RALNEZO.Content.Instance.Localize;
 using RALNEZO.Content.Instance;
 
 namespace RALNEZO
