@@ -3,6 +3,7 @@ using DC.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using Vehicle = RALNEZO.Content.Instance.Vehicle;
 
 namespace RALNEZO
 {

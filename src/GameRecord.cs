@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using IStage = RALNEZO.Content.Instance.IStage;
 using RALNEZO.Content.Helper;
 
 namespace RALNEZO
