@@ -7,6 +7,7 @@ namespace RALNEZO
   using Content.Flyweight;
   using Content.Helper;
   using Content.Instance;
+  using Item = RALNEZO.Content.Flyweight.Item;
 
   /// <summary>
   /// Shows one reward entry. The entry is a vehicle, a fixed currency, an item or a shop entry,

@@ -3,6 +3,7 @@ using RALNEZO;
 using RALNEZO.Content.Flyweight;
 using RALNEZO.Content.Helper;
 using RALNEZO.Content.Instance;
+using EventStage = RALNEZO.Content.Instance.EventStage;
 
 namespace RALNEZO.UI.Lobby.Stage.Nation
 {
