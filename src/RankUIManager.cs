@@ -2,8 +2,8 @@ namespace RALNEZO
 {
   using UnityEngine;
   
-  using EventManager;
-  using Define;
+  using static EventManager;
+  using static Define;
   using Network;
   using Ext.Unity;
 
