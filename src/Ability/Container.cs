@@ -199,7 +199,7 @@ namespace RALNEZO.Ability
         public void SetVehicle(RALNEZO.Content.Instance.Vehicle vehicleInst)
         {
             this.vehicleAbilities.Clear();
-            RALNEZO.Ability.IAbility.Create(vehicleInst, ref this.vehicleAbilities);
+            IAbility.Create(vehicleInst, ref this.vehicleAbilities);
 
             for (int abilityI = 0; abilityI < this.vehicleAbilities.Count; ++abilityI)
             {
@@ -210,7 +210,7 @@ namespace RALNEZO.Ability
         public void SetCharacter(RALNEZO.Content.Instance.Character characterInst)
         {
             this.characterAbilities.Clear();
-            RALNEZO.Ability.IAbility.Create(characterInst, ref this.characterAbilities);
+            IAbility.Create(characterInst, ref this.characterAbilities);
 
             for (int abilityI = 0; abilityI < this.characterAbilities.Count; ++abilityI)
             {
@@ -225,7 +225,7 @@ namespace RALNEZO.Ability
         public void Add(Item itemInst, UnityEngine.GameObject owner)
         {
             List<IAbility> abilities = new List<IAbility>();
-            RALNEZO.Ability.IAbility.Create(itemInst, ref abilities);
+            IAbility.Create(itemInst, ref abilities);
 
             if (abilities.Count == 0)
             {
@@ -243,7 +243,7 @@ namespace RALNEZO.Ability
         public void Add(RALNEZO.Content.Flyweight.Item itemFly, UnityEngine.GameObject owner)
         {
             List<IAbility> abilities = new List<IAbility>();
-            RALNEZO.Ability.IAbility.Create(itemFly, ref abilities);
+            IAbility.Create(itemFly, ref abilities);
 
             if (abilities.Count == 0)
             {
