@@ -7,7 +7,7 @@ namespace RALNEZO
     /// Routes each event to the handlers registered for the event's type, in the order they
     /// registered. A handler may register or unregister while an event is being notified.
     /// </summary>
-    public class EventManager
+    public class EventManager : Singleton<EventManager>
     {
         public interface IHandler
         {
