@@ -32,11 +32,23 @@ namespace UnityEngine
         {
             Type t;
             if (types.TryGetValue(name, out t)) return t;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                if ((t = a.GetType(name)) != null) break;
-            if (t == null) t = Type.GetType(name);
+            for (int pass = 0; pass < 2 && t == null; pass++)
+            {
+                if (pass == 1) LoadReferenced();
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    if ((t = a.GetType(name)) != null) break;
+            }
             if (t == null) throw new TypeLoadException("View names a type that is not loaded: " + name);
             return types[name] = t;
+        }
+
+        /// <summary>Loads the assemblies beside the program that are not loaded yet (NGUI, say, before any of its types ran).</summary>
+        static void LoadReferenced()
+        {
+            var seen = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+            foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                if (!seen.Contains(Path.GetFileNameWithoutExtension(dll)))
+                    try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception e) when (e is IOException || e is BadImageFormatException) { }
         }
 
         internal static bool IsView(string file)
