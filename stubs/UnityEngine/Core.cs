@@ -97,7 +97,6 @@ namespace UnityEngine
         public static int width = 1280, height = 720;
     }
 
-
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public partial struct Touch
     {
@@ -156,7 +155,9 @@ namespace UnityEngine
 
     public partial struct LayerMask
     {
-        static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI" };
+        /// <summary>Unity's built-in layers, then the project's own (user layers 8 and up), by the names the code asks for.</summary>
+        static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI", "Cell", "DangerousArea", "DefaultLarge",
+            "DefaultMiddle", "DefaultSmall", "DriftNoticeZone", "Friend", "Garage3D", "Gate", "GuardRail", "HUV", "Player", "Rival", "Shadow", "Traffic" };
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
@@ -173,5 +174,4 @@ namespace UnityEngine
     {
         public static float volume = 1;
     }
-
 }
