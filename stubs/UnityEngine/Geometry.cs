@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: colours, rectangles, bounds, planes, rays, matrices, random numbers.
+// Part of the stand-in for the Unity engine: colours, rectangles, bounds, planes, raycast hits and random numbers.
 using System;
 
 namespace UnityEngine
@@ -78,19 +78,10 @@ namespace UnityEngine
         public float GetDistanceToPoint(Vector3 p) { return Vector3.Dot(normal, p) + distance; }
     }
 
-    public partial struct Ray
-    {
-        Vector3 dir;
-        public Vector3 origin;
-        public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-    }
-
     public partial struct RaycastHit
     {
         public Collider collider;
     }
-
 
     public static partial class Random
     {

@@ -31,7 +31,6 @@ namespace UnityEngine
         public void AddExplosionForce(float force, Vector3 position, float radius) { }
     }
 
-
     public partial class Collider : Component
     {
         public bool enabled = true, isTrigger;
