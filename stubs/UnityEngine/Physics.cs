@@ -27,7 +27,6 @@ namespace UnityEngine
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        
         public void AddExplosionForce(float force, Vector3 position, float radius) { }
     }
 
