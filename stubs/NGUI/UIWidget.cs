@@ -193,4 +193,12 @@ public partial class UITexture : UIWidget
 		get { return mRect; }
 		set { mRect = value; }
 	}
+
+	/// <summary>Sizes the widget to the texture's own size (its part shown by uvRect).</summary>
+	public override void MakePixelPerfect()
+	{
+		Texture tex = mainTexture;
+		if (tex == null) return;
+		SetDimensions(Mathf.RoundToInt(tex.width * mRect.width), Mathf.RoundToInt(tex.height * mRect.height));
+	}
 }
