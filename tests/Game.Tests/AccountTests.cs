@@ -9,8 +9,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The server's answers at login, handed to the program's own receivers as Proxy hands them
-    /// (Execute on the parsed packet, its request as trigger), with the receivers registered as the
-    /// program registers them (the network proxy creates them, their Start registers them).
+    /// (Execute on the packet, its request as trigger), with the receivers registered as the
+    /// program registers them (created as the network proxy creates them, their Start registers
+    /// them).
     /// </summary>
     [Collection("Engine")]
     public class AccountTests
@@ -29,12 +30,17 @@ namespace Game.Tests
         {
             TableTests.LoadTables();
 
-            // As Launcher.CreateSingletones: the account, then (StartNet) the network proxy, whose
-            // Awake creates the receivers and the network manager.
+            // As Launcher.CreateSingletones: the analytics manager and the account; then as the
+            // network proxy's Awake: the receivers these answers go to, and the network manager.
             MonoSingletonUndyingPassive<GPManager>.CREATE();
             if (null == MyAccount.Inst)
                 new MyAccount();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Account>.CREATE();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Character>.CREATE();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Item>.CREATE();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Vehicle>.CREATE();
+            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.CREATE();
+            // Their Start registers them for their packets.
             EngineLoop.Step();
         }
 
