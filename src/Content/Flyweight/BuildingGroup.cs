@@ -1,0 +1,10 @@
+namespace RALNEZO.Content.Flyweight
+{
+    /// <summary>
+    /// A group of roadside buildings a stage places.
+    /// </summary>
+    public class BuildingGroup : IFlyweight
+    {
+        public static BuildingGroupPool POOL { get { return TableLoaderSingle<BuildingGroupPool>.INST; } }
+    }
+}

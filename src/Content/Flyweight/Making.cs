@@ -1,0 +1,19 @@
+namespace RALNEZO.Content.Flyweight
+{
+    /// <summary>
+    /// The manufacture table (Table/Server/Making): one recipe a row.
+    /// </summary>
+    public class Making : FlyweightPool<Making, Making.Recipe>
+    {
+        public class Recipe : IFlyweight
+        {
+        }
+
+        void Awake()
+        {
+            paths.Add(Consts.TablePath.making);
+
+            DoLoad(Load, Link, null);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RALNEZO.Content.Flyweight
+{
+    /// <summary>
+    /// A traffic car on the road.
+    /// </summary>
+    public class Traffic : IFlyweight
+    {
+        public static TrafficPool POOL { get { return TableLoaderSingle<TrafficPool>.INST; } }
+    }
+}

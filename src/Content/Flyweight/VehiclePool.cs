@@ -1,0 +1,12 @@
+namespace RALNEZO.Content.Flyweight
+{
+    public class VehiclePool : FlyweightPool<VehiclePool, Vehicle>
+    {
+        void Awake()
+        {
+            paths.Add(Consts.TablePath.vehicle);
+
+            DoLoad(Load, Link, null);
+        }
+    }
+}
