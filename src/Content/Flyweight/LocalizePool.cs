@@ -1,6 +1,6 @@
 namespace RALNEZO.Content.Flyweight
 {
-    public class LocalizePool : FlyweightPool<LocalizePool, Localize.Text>
+    public class LocalizePool : FlyweightPool<LocalizePool, Localize>
     {
         void Awake()
         {

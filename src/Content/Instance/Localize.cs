@@ -12,7 +12,7 @@ namespace RALNEZO.Content.Instance
 
         public Localize(string key)
         {
-            Flyweight.Localize.Text row;
+            Flyweight.Localize row;
             if (null != key && null != POOL && POOL.Get(key, out row))
             {
                 text = row.ToString();

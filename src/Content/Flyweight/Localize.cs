@@ -1,11 +1,13 @@
-namespace RALNEZO.Content.Flyweight.Localize
+namespace RALNEZO.Content.Flyweight
 {
     /// <summary>
     /// One row of the localize tables (Table/Localize/Local_*): a key and its text in each
-    /// language.
+    /// language. Localize.POOL.Create(key) gives the text to show (Instance.Localize).
     /// </summary>
-    public class Text : IFlyweight
+    public class Localize : IFlyweight
     {
+        public static LocalizePool POOL { get { return TableLoaderSingle<LocalizePool>.INST; } }
+
         public string Eng { get; private set; }
         public string Kor { get; private set; }
         public string Chi { get; private set; }
