@@ -30,7 +30,7 @@ namespace RALNEZO.Content.Flyweight
         public NormalNation NationFly { get; private set; }
         public Track TrackFly { get; private set; }
         public HUVGroup HuvGroupFly { get; private set; }
-        public List<Quest> QuestFlys { get; private set; }
+        public Quest[] QuestFlys { get; private set; }
         public string[] Landmarks { get; private set; }
         public int Stamina { get; private set; }
         public int PriceMito { get; private set; }
@@ -101,13 +101,14 @@ namespace RALNEZO.Content.Flyweight
             TrackFly = Track.POOL.Get(trackID);
             HuvGroupFly = string.IsNullOrEmpty(huvGroupID) ? null : HUVGroup.POOL.Get(huvGroupID);
 
-            QuestFlys = new List<Quest>();
+            List<Quest> quests = new List<Quest>();
             foreach (string id in questIDs.Split(','))
             {
                 Quest quest;
                 if (Quest.POOL.Get(id.Trim(), out quest))
-                    QuestFlys.Add(quest);
+                    quests.Add(quest);
             }
+            QuestFlys = quests.ToArray();
         }
     }
 }
