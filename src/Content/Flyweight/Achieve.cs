@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// An achievement.
     /// </summary>
-    public class Achieve : IFlyweight
+    public class Achieve : Entity
     {
         public static AchievePool POOL { get { return TableLoaderSingle<AchievePool>.INST; } }
     }

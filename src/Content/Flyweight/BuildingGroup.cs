@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A group of roadside buildings a stage places.
     /// </summary>
-    public class BuildingGroup : IFlyweight
+    public class BuildingGroup : Entity
     {
         public static BuildingGroupPool POOL { get { return TableLoaderSingle<BuildingGroupPool>.INST; } }
     }

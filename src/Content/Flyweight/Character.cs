@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A driver of the character table (Table/Server/UserCharacterList). name and profile are
     /// localize keys.
     /// </summary>
-    public class Character : IFlyweight
+    public class Character : Entity
     {
         public static CharacterPool POOL { get { return TableLoaderSingle<CharacterPool>.INST; } }
 

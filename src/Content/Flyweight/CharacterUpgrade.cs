@@ -6,7 +6,7 @@ namespace RALNEZO.Content.Flyweight
     /// A driver's level line, one table per driver: one row per level step, all under one id. A
     /// level reads the row of the highest step not above it.
     /// </summary>
-    public class CharacterUpgrade : IFlyweight
+    public class CharacterUpgrade : Entity
     {
         public static CharacterUpgradePool POOL { get { return TableLoaderSingle<CharacterUpgradePool>.INST; } }
 

@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A level and the total exp it takes.
     /// </summary>
-    public class CrewExp : IFlyweight
+    public class CrewExp : Entity
     {
         public static CrewExpPool POOL { get { return TableLoaderSingle<CrewExpPool>.INST; } }
 

@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// Maps an id of the decal table to its name.
     /// </summary>
-    public class DecalCarIDHelper : IFlyweight
+    public class DecalCarIDHelper : Entity
     {
         public static DecalCarIDHelperPool POOL { get { return TableLoaderSingle<DecalCarIDHelperPool>.INST; } }
 

@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// Maps an id of the decal table to its name.
     /// </summary>
-    public class DecalIDHelper : IFlyweight
+    public class DecalIDHelper : Entity
     {
         public static DecalIDHelperPool POOL { get { return TableLoaderSingle<DecalIDHelperPool>.INST; } }
 

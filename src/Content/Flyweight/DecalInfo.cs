@@ -7,7 +7,7 @@ namespace RALNEZO.Content.Flyweight
     /// The decal stickers of one car: by decal, the position of each of its stickers. A row of the
     /// decal table is one sticker (DecalPosInfo); the pool gathers them into DecalList.
     /// </summary>
-    public class DecalInfo : IFlyweight
+    public class DecalInfo : Entity
     {
         public struct DecalPos
         {

@@ -9,7 +9,7 @@ namespace RALNEZO.Content.Flyweight
     /// </summary>
     public abstract class FlyweightPool<T, F> : TableLoaderSingle<T>
         where T : FlyweightPool<T, F>
-        where F : IFlyweight, new()
+        where F : Entity, new()
     {
         protected SortedDictionary<string, F> list = new SortedDictionary<string, F>();
 

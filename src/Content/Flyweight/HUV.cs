@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A chased car (HUV): its model, hit points, the exp it gives and the HUV group it is in.
     /// </summary>
-    public class HUV : IFlyweight
+    public class HUV : Entity
     {
         public static HUVPool POOL { get { return TableLoaderSingle<HUVPool>.INST; } }
 

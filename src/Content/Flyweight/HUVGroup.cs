@@ -5,7 +5,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// The HUVs a stage may send: every HUV whose huv_group is this id.
     /// </summary>
-    public class HUVGroup : IFlyweight
+    public class HUVGroup : Entity
     {
         public static HUVGroupPool POOL { get { return TableLoaderSingle<HUVGroupPool>.INST; } }
 

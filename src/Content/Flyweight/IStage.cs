@@ -7,7 +7,7 @@ namespace RALNEZO.Content.Flyweight
     /// is, the road, the HUVs and quests, what it costs and what it gives. name, desc and the
     /// stage tips are localize keys; quest_id and landmark list ids separated by ','.
     /// </summary>
-    public abstract class IStage : IFlyweight
+    public abstract class IStage : Entity
     {
         /// <summary>
         /// The three reward items shown before a race (item or vehicle ids, the vehicles at

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// An item of the item table (Table/Server/Item): parts, decorations and in-race items. name
     /// and desc are localize keys.
     /// </summary>
-    public class Item : IFlyweight
+    public class Item : Entity
     {
         public static ItemPool POOL { get { return TableLoaderSingle<ItemPool>.INST; } }
 
@@ -32,7 +32,7 @@ namespace RALNEZO.Content.Flyweight
         /// <summary>
         /// The decoration attributes of an item (ItemAttrib.Paint, Decal, Light, Booster).
         /// </summary>
-        public abstract class AttributeEx : IFlyweight
+        public abstract class AttributeEx : Entity
         {
             /// <summary>
             /// Reads the color column, written "r,g,b" with 0 to 255 each; anything else is white.

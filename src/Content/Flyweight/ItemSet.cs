@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A parts set: a row of four parts of one set gives its option.
     /// </summary>
-    public class ItemSet : IFlyweight
+    public class ItemSet : Entity
     {
         public static ItemSetPool POOL { get { return TableLoaderSingle<ItemSetPool>.INST; } }
 

@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A level and the total exp it takes.
     /// </summary>
-    public class LevelCap : IFlyweight
+    public class LevelCap : Entity
     {
         public static LevelCapPool POOL { get { return TableLoaderSingle<LevelCapPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A tip shown while loading: desc is its localize key; clear marks the tips for after a
     /// cleared stage.
     /// </summary>
-    public class LoadingTip : IFlyweight
+    public class LoadingTip : Entity
     {
         public static LoadingTipPool POOL { get { return TableLoaderSingle<LoadingTipPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// One row of the localize tables (Table/Localize/Local_*): a key and its text in each
     /// language. Localize.POOL.Create(key) gives the text to show (Instance.Localize).
     /// </summary>
-    public class Localize : IFlyweight
+    public class Localize : Entity
     {
         public static LocalizePool POOL { get { return TableLoaderSingle<LocalizePool>.INST; } }
 

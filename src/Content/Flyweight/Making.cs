@@ -5,7 +5,7 @@ namespace RALNEZO.Content.Flyweight
     /// </summary>
     public class Making : FlyweightPool<Making, Making.Recipe>
     {
-        public class Recipe : IFlyweight
+        public class Recipe : Entity
         {
         }
 

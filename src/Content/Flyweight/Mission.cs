@@ -6,7 +6,7 @@ namespace RALNEZO.Content.Flyweight
     /// A main (Table/Server/Mission) or daily (Table/Server/DailyMission) mission: its type, the
     /// value to reach and its rewards. name is a localize key.
     /// </summary>
-    public class Mission : IFlyweight
+    public class Mission : Entity
     {
         public static MainMissionPool MAIN_POOL { get { return TableLoaderSingle<MainMissionPool>.INST; } }
         public static DailyMissionPool DAILY_POOL { get { return TableLoaderSingle<DailyMissionPool>.INST; } }

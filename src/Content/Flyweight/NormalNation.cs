@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A nation of the world map (Table/Server/WorldList rows of type normal). name is a localize
     /// key.
     /// </summary>
-    public class NormalNation : IFlyweight
+    public class NormalNation : Entity
     {
         public static NormalNationPool POOL { get { return TableLoaderSingle<NormalNationPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// One ability option: its type names the RALNEZO.Ability.Type, desc is the localize key of its
     /// text ("&lt;Etc&gt;" takes the value).
     /// </summary>
-    public class Option : IFlyweight
+    public class Option : Entity
     {
         public static OptionPool POOL { get { return TableLoaderSingle<OptionPool>.INST; } }
 

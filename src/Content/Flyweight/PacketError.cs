@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A server error code and the key of its text in the packet result table.
     /// </summary>
-    public class PacketError : IFlyweight
+    public class PacketError : Entity
     {
         public static PacketErrorPool POOL { get { return TableLoaderSingle<PacketErrorPool>.INST; } }
 

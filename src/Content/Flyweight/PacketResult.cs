@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// The text of a server result (Table/Localize/Local_PacketResult) in each language.
     /// </summary>
-    public class PacketResult : IFlyweight
+    public class PacketResult : Entity
     {
         public static PacketResultPool POOL { get { return TableLoaderSingle<PacketResultPool>.INST; } }
 

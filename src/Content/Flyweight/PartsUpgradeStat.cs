@@ -5,7 +5,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// The enchant steps of one part: by upgrade level, what the step costs and the stat it adds.
     /// </summary>
-    public class PartsUpgradeStat : IFlyweight
+    public class PartsUpgradeStat : Entity
     {
         public static PartsUpgradeStatPool POOL { get { return TableLoaderSingle<PartsUpgradeStatPool>.INST; } }
 

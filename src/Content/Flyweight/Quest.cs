@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A stage quest: its type (a Define.Quest name) and the value to reach. desc is a localize
     /// key; the type's name is the key of its label.
     /// </summary>
-    public class Quest : IFlyweight
+    public class Quest : Entity
     {
         public static QuestPool POOL { get { return TableLoaderSingle<QuestPool>.INST; } }
 

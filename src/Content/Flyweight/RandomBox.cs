@@ -7,7 +7,7 @@ namespace RALNEZO.Content.Flyweight
     /// mito, cash, random); each entry names its rewardtype (item, vehicle, character, mito,
     /// cash), target, count and chance.
     /// </summary>
-    public class RandomBox : IFlyweight
+    public class RandomBox : Entity
     {
         public static RandomBoxPool POOL { get { return TableLoaderSingle<RandomBoxPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// The talk shown before a stage is first played, by the stage's id: who talks and what
     /// (contents, a localize key).
     /// </summary>
-    public class Scenario : IFlyweight
+    public class Scenario : Entity
     {
         public static ScenarioPool POOL { get { return TableLoaderSingle<ScenarioPool>.INST; } }
 

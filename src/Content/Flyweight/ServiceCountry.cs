@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A country the game is served in, by its code: name and flag image.
     /// </summary>
-    public class ServiceCountry : IFlyweight
+    public class ServiceCountry : Entity
     {
         public static ServiceCountryPool Pool { get { return TableLoaderSingle<ServiceCountryPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A good of the shop table (Table/Server/Shop): shop_type is parts, additive, Expand, mito,
     /// cash, Paint, Decal, Light or Booster; shop_name and shop_desc are localize keys.
     /// </summary>
-    public class Shop : IFlyweight
+    public class Shop : Entity
     {
         public static ShopPool POOL { get { return TableLoaderSingle<ShopPool>.INST; } }
 

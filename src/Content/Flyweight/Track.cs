@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// How a stage's road is built: lanes, widths, textures and how many straight and curved
     /// cells follow each other.
     /// </summary>
-    public class Track : IFlyweight
+    public class Track : Entity
     {
         public static TrackPool POOL { get { return TableLoaderSingle<TrackPool>.INST; } }
 

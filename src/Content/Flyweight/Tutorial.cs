@@ -5,7 +5,7 @@ namespace RALNEZO.Content.Flyweight
     /// what (contents, a localize key), and the step after it. check_point marks a step the
     /// tutorial can resume from.
     /// </summary>
-    public class Tutorial : IFlyweight
+    public class Tutorial : Entity
     {
         public static TutorialPool POOL { get { return TableLoaderSingle<TutorialPool>.INST; } }
 

@@ -4,7 +4,7 @@ namespace RALNEZO.Content.Flyweight
     /// A VIP level: its id is the localize key of its name, next_level_to_cash the cash bought to
     /// reach the next level. The effects of a level are its column of the VIPEffect table.
     /// </summary>
-    public class VIP : IFlyweight
+    public class VIP : Entity
     {
         public static VIPPool Pool { get { return TableLoaderSingle<VIPPool>.INST; } }
 

@@ -5,7 +5,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A car of the car table (Table/Server/UserCarList). name is a localize key.
     /// </summary>
-    public class Vehicle : IFlyweight
+    public class Vehicle : Entity
     {
         public static VehiclePool POOL { get { return TableLoaderSingle<VehiclePool>.INST; } }
 

@@ -3,7 +3,7 @@ namespace RALNEZO.Content.Flyweight
     /// <summary>
     /// A car's raw stats; the upgrade rows name one per level.
     /// </summary>
-    public class VehicleStat : IFlyweight
+    public class VehicleStat : Entity
     {
         public static VehicleStatPool POOL { get { return TableLoaderSingle<VehicleStatPool>.INST; } }
 

@@ -6,7 +6,7 @@ namespace RALNEZO.Content.Flyweight
     /// A car's upgrade line: one row per level step, all rows under one id. A level reads the row
     /// of the highest step not above it, so rows at levels 1, 20 and 40 cover levels 1 to MaxLevel.
     /// </summary>
-    public class VehicleUpgrade : IFlyweight
+    public class VehicleUpgrade : Entity
     {
         public static VehicleUpgradePool POOL { get { return TableLoaderSingle<VehicleUpgradePool>.INST; } }
 
