@@ -6,8 +6,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The table pools as Launcher.CreateSingletones creates them, loaded the way the TableLoad
-    /// state starts them (Loading DoStart, category Table) over the shipped data in src/Resources.
+    /// The table pools as Launcher.CreateSingletones creates them (each registers its load with
+    /// LoadingCon), loaded the way the TableLoad state starts them (Loading DoStart, category
+    /// Table) over the shipped data in src/Resources.
     /// </summary>
     [Collection("Engine")]
     public class TableTests
@@ -16,10 +17,8 @@ namespace Game.Tests
 
         static void LoadTables()
         {
-            if (loaded)
+            if (loaded && null != TableLoaderSingle<VehiclePool>.INST)
                 return;
-
-            LoadingCon.CREATE();
 
             TableLoaderSingle<VehicleStatPool>.CREATE();
             TableLoaderSingle<MainMissionPool>.CREATE();
