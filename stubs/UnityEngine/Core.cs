@@ -16,19 +16,14 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return step * timeScale; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return step; } }
         public static float fixedDeltaTime { get { return step * timeScale; } set { } }
-        public static float fixedTime { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float maximumDeltaTime = 1f / 3f;
         internal static void Advance() { frameCount++; time += deltaTime; unscaledTime += step; realtimeSinceStartup += step; }
         internal static void Reset() { frameCount = 0; time = unscaledTime = realtimeSinceStartup = 0; timeScale = 1; }
     }
 
     public static partial class Debug
     {
-        public static bool isDebugBuild { get { return false; } }
         static void Write(string kind, object message) { Console.WriteLine(kind + (message == null ? "Null" : message.ToString())); }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
@@ -36,27 +31,16 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { EngineLoop.Exceptions.Add(e); Write("Exception: ", e); }
         public static void LogException(Exception e, Object context) { LogException(e); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
         public static void Break() { }
         public static void ClearDeveloperConsole() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+    public enum SystemLanguage { Chinese, English, Korean }
 
     public static partial class Application
     {
@@ -73,29 +57,15 @@ namespace UnityEngine
         }
         static string Sub(string name) { string p = Path.Combine(DataFolder, name); Directory.CreateDirectory(p); return p; }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static string persistentDataPath { get { return Sub("persistent"); } }
-        public static string temporaryCachePath { get { return Sub("cache"); } }
         public static string dataPath { get { return Sub("data"); } }
-        public static string streamingAssetsPath { get { return Sub("streaming"); } }
-        public static string version = "1.0";
-        public static string bundleIdentifier = "com.game.app";
-        public static string unityVersion { get { return "4.6.0f3"; } }
         public static string loadedLevelName = "";
-        public static int loadedLevel { get { return 0; } }
-        public static bool isLoadingLevel { get { return false; } }
-        public static int targetFrameRate = 30;
-        public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.Korean;
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
         public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }
         public static void LoadLevelAdditive(string name) { EngineLoop.QueueScene(name, true); }
-        public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.QueueScene(name, false); }
-        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineLoop.QueueScene(name, true); }
-        public static void CaptureScreenshot(string filename) { }
     }
 
     /// <summary>Kept in prefs.json in the data folder.</summary>
@@ -114,12 +84,10 @@ namespace UnityEngine
         public static void DeleteKey(string key) { P.Remove(key); }
         public static void DeleteAll() { P.Clear(); }
         public static void SetInt(string key, int value) { P[key] = (long)value; }
-        public static void SetFloat(string key, float value) { P[key] = (double)value; }
         public static void SetString(string key, string value) { P[key] = value; }
         public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is long l ? (int)l : defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is double d ? (float)d : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static string GetString(string key, string defaultValue) { return Get(key) as string ?? defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
     }
@@ -127,21 +95,14 @@ namespace UnityEngine
     public static partial class Screen
     {
         public static int width = 1280, height = 720;
-        public static float dpi = 320;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public partial struct Touch
     {
         public int fingerId;
-        public Vector2 position, deltaPosition, rawPosition;
+        public Vector2 position, deltaPosition;
         public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -155,83 +116,62 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int i) { return touches[i]; }
-        public static Vector3 mousePosition, acceleration;
-        public static bool multiTouchEnabled = true;
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
+        public static Vector3 mousePosition;
         public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
-        public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonDown(int b) { return pressed.Contains(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonUp(int b) { return released.Contains(KeyCode.Mouse0 + b); }
         internal static void EndFrame() { pressed.Clear(); released.Clear(); }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Menu = 319,
-        Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Escape = 27, Mouse0 = 323, Mouse1, Mouse2 }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large = 0 }
     public static partial class Handheld
     {
-        public static bool activityIndicatorShown { get; private set; }
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
-        public static void StartActivityIndicator() { activityIndicatorShown = true; }
-        public static void StopActivityIndicator() { activityIndicatorShown = false; }
-        public static void Vibrate() { }
+        public static void StartActivityIndicator() { }
+        public static void StopActivityIndicator() { }
     }
 
     public static partial class QualitySettings
     {
         static int level = 2;
         public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-        public static int antiAliasing, vSyncCount, pixelLightCount = 1;
+        public static int antiAliasing;
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
-        public static void IncreaseLevel() { SetQualityLevel(level + 1); }
-        public static void IncreaseLevel(bool applyExpensiveChanges) { IncreaseLevel(); }
-        public static void DecreaseLevel() { SetQualityLevel(level - 1); }
-        public static void DecreaseLevel(bool applyExpensiveChanges) { DecreaseLevel(); }
+        public static void IncreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level + 1); }
+        public static void DecreaseLevel(bool applyExpensiveChanges) { SetQualityLevel(level - 1); }
     }
 
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
+    public enum FogMode { Exponential, ExponentialSquared }
     public static partial class RenderSettings
     {
         public static bool fog;
         public static FogMode fogMode = FogMode.ExponentialSquared;
         public static Color fogColor = Color.gray, ambientLight = Color.gray;
         public static float fogDensity = 0.01f, fogStartDistance, fogEndDistance = 300;
-        public static Material skybox;
     }
 
     public partial struct LayerMask
     {
-        static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI" };
+        /// <summary>Unity's built-in layers, then the project's own (user layers 8 and up), by the names the code asks for.</summary>
+        static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI", "Cell", "DangerousArea", "DefaultLarge",
+            "DefaultMiddle", "DefaultSmall", "DriftNoticeZone", "Friend", "Garage3D", "Gate", "GuardRail", "HUV", "Player", "Rival", "Shadow", "Traffic" };
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string name) { return Array.IndexOf(layers, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Length ? layers[layer] : ""; }
-        public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public static partial class Caching
     {
         public static bool ready { get { return true; } }
-        public static bool CleanCache() { return true; }
         public static bool IsVersionCached(string url, int version) { return false; }
     }
 
     public static partial class AudioListener
     {
         public static float volume = 1;
-        public static bool pause;
     }
-
 }

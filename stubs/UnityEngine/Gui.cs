@@ -5,30 +5,17 @@ namespace UnityEngine
     {
         public FontStyle fontStyle;
         public int fontSize;
-        public Font font;
-        public bool wordWrap;
     }
     public partial class GUISkin : ScriptableObject
     {
-        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle(), window = new GUIStyle();
-        public Font font;
+        public GUIStyle button = new GUIStyle(), label = new GUIStyle();
     }
     /// <summary>Nothing is drawn and no button is ever pressed.</summary>
     public static partial class GUI
     {
         public static GUISkin skin = new GUISkin();
-        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-        public static bool enabled = true;
-        public static int depth;
         public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static bool Button(Rect position, Texture image) { return false; }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static string TextField(Rect position, string text) { return text; }
     }
 
     public static partial class GeometryUtility
@@ -38,7 +25,7 @@ namespace UnityEngine
         {
             Transform t = camera.transform;
             Vector3 p = t.position, f = t.forward;
-            float v = camera.fieldOfView * 0.5f * Mathf.Deg2Rad, h = Mathf.Atan(Mathf.Tan(v) * camera.pixelWidth / Mathf.Max(1, camera.pixelHeight));
+            float v = camera.fieldOfView * 0.5f * Mathf.Deg2Rad, h = Mathf.Atan(Mathf.Tan(v) * Screen.width / Screen.height);
             Quaternion r = t.rotation;
             return new[]
             {
