@@ -15,7 +15,7 @@ namespace Game.Tests
     {
         static bool loaded = false;
 
-        static void LoadTables()
+        internal static void LoadTables()
         {
             if (loaded && null != TableLoaderSingle<VehiclePool>.INST)
                 return;
