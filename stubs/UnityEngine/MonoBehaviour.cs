@@ -105,7 +105,7 @@ namespace UnityEngine
         {
             if (wait is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame) return false;
-            if (wait is WaitForSeconds) return Time.time >= until;
+            if (wait is WaitForSeconds) return Time.frameCount > frame && Time.time >= until;
             if (wait is Coroutine c) return c.done;
             if (wait is WWW www) return www.isDone;
             if (wait is AsyncOperation op) return op.isDone;
