@@ -11,7 +11,8 @@ namespace UnityEngine
     public partial class TextAsset : Object
     {
         internal byte[] data = new byte[0];
-        public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
+        /// <summary>The file's text, read as UTF-8 unless a byte-order mark says otherwise (the mark itself is dropped).</summary>
+        public string text { get { using (var r = new System.IO.StreamReader(new System.IO.MemoryStream(data), System.Text.Encoding.UTF8, true)) return r.ReadToEnd(); } }
     }
 
     public partial class Shader : Object
