@@ -6,8 +6,12 @@ using System.Linq;
 namespace UnityEngine
 {
     /// <summary>
-    /// Steps frames as the Unity player does: Start for new behaviours, FixedUpdate, Update, Invokes and
-    /// coroutines, LateUpdate, end-of-frame coroutines, then the destroys that came due.
+    /// Steps frames as the Unity player does: Start for new behaviours, FixedUpdate and the trigger and
+    /// collision messages, Update, Invokes and coroutines, LateUpdate, end-of-frame coroutines, the destroys
+    /// that came due, the WWW requests made in the frame, then a scene load that the code asked for.
+    /// Each frame is Time.step (1/30 s) of game time. Folders come from the environment: UNITY_DATA_PATH
+    /// (PlayerPrefs, persistentDataPath), UNITY_RESOURCES (default: src/Resources above the program);
+    /// UNITY_WWW_HOSTMAP maps hosts for WWW (see WWW.cs).
     /// </summary>
     public static partial class EngineLoop
     {
