@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: rendering, camera, light, audio, particle and animation components; plain objects that keep what is set.
+// Part of the stand-in for the Unity engine: renderer, camera, light, projector, audio, particle and GUIText components; plain objects that keep what is set.
 using System;
 using System.Collections;
 using System.Collections.Generic;
