@@ -58,7 +58,7 @@ namespace UnityEngine
         static Object LoadFile(string file, Type type)
         {
             if (file == null) return null;
-            bool view = file.EndsWith(".json") && ViewLoader.IsView(file);
+            bool view = type != typeof(TextAsset) && file.EndsWith(".json") && ViewLoader.IsView(file);
             if (view && (type == typeof(Object) || type == typeof(GameObject))) return ViewLoader.Load(file);
             if (view && typeof(Component).IsAssignableFrom(type)) return ViewLoader.Load(file).GetComponent(type);
             if (type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset { name = Path.GetFileNameWithoutExtension(file), data = File.ReadAllBytes(file) };
