@@ -24,14 +24,25 @@ namespace UnityEngine
 
     public static partial class Debug
     {
-        static void Write(string kind, object message) { Console.WriteLine(kind + (message == null ? "Null" : message.ToString())); }
-        public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception e) { EngineLoop.Exceptions.Add(e); Write("Exception: ", e); }
+        /// <summary>Prints the message and hands it to the handler that Application.RegisterLogCallback set, as Unity does.</summary>
+        static void Write(LogType type, object message, string stackTrace)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            Console.WriteLine((type == LogType.Log ? "" : type + ": ") + text);
+            Application.logCallback?.Invoke(text, stackTrace, type);
+        }
+        public static void Log(object message) { Write(LogType.Log, message, ""); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message, ""); }
+        public static void LogWarning(object message, Object context) { LogWarning(message); }
+        public static void LogError(object message) { Write(LogType.Error, message, ""); }
+        public static void LogError(object message, Object context) { LogError(message); }
+        public static void LogException(Exception e)
+        {
+            EngineLoop.Exceptions.Add(e);
+            Console.WriteLine("Exception: " + e);
+            Application.logCallback?.Invoke(e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", LogType.Exception);
+        }
         public static void LogException(Exception e, Object context) { LogException(e); }
         public static void Break() { }
         public static void ClearDeveloperConsole() { }
