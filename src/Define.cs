@@ -170,6 +170,11 @@ namespace RALNEZO
             /// Cleared.
             /// </summary>
             Cleared = 2,// 클리어
+            /// <summary>
+            /// Played and the quest failed; set on the client after a run, the server keeps it as
+            /// played.
+            /// </summary>
+            Failed = 3,
         }
 
         /// <summary>
@@ -430,6 +435,23 @@ namespace RALNEZO
         /// The values are not in declaration order: Distance_NotUse is 1 and Score_NotUse is 2.
         /// None is -1, so 0 is not a named value.
         /// </summary>
+        /// <summary>
+        /// The ranking types of RankingRes.ranktype that are not a RankType: the crew ranking by
+        /// level is the crew tab's board (RankType.CrewScore).
+        /// </summary>
+        public enum RANKINGTYPE
+        {
+            CREWLEVEL = 7,
+        }
+
+        /// <summary>
+        /// NotifyEventRes.eventtype values that receivers compare with the packet's number.
+        /// </summary>
+        public static class EventType
+        {
+            public const long DAILY = (long)NotifyEventType.DailyMission;
+        }
+
         public enum RankType
         {
             None = -1,

@@ -1,5 +1,5 @@
 using RALNEZO.Content.Instance;
-using RALNEZO.Content.Instance.Rank;
+using static RALNEZO.Content.Instance.Rank;
 #region using
 
 using System.Collections.Generic;

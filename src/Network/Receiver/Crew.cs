@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using DC.Define;
+using static RALNEZO.Define;
 using DC.SimpleRPC;
 using RALNEZO.GameMode;
 using RALNEZO.Content.Event;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-using DC.Define;
+using static RALNEZO.Define;
 using DC.SimpleRPC;
 using RALNEZO.Content.Event;
 using RALNEZO.Content.Quest;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using DC.Define;
+using static RALNEZO.Define;
 using DC.SimpleRPC;
 using RALNEZO.GameMode;
 using RALNEZO.Content.Event;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using DC.Define;
+using static RALNEZO.Define;
 using DC.SimpleRPC;
 using RALNEZO.GameMode;
 using RALNEZO.Content.Event;

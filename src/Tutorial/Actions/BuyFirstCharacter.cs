@@ -4,6 +4,7 @@ using Dev;
 using WWUtils.Audio;
 using RALNEZO;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO.Tutorial.Actions{
 	/// <summary>
