@@ -171,10 +171,10 @@ namespace RALNEZO
             /// </summary>
             Cleared = 2,// 클리어
             /// <summary>
-            /// Played and the quest failed; set on the client after a run, the server keeps it as
-            /// played.
+            /// Played and not cleared. Failed and NonClear share the value, so they are equal.
             /// </summary>
             Failed = 3,
+            NonClear = 3,
         }
 
         /// <summary>
