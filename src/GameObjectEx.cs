@@ -27,7 +27,7 @@ namespace RALNEZO
 		/// Mounts go under parent with an identity local transform, so it sits exactly at the
 		/// mount point.
 		/// </summary>
-		public static void SetParent( GameObject go, Transform parent )
+		public static void SetParent( this GameObject go, Transform parent )
 		{
 			Transform t		= go.transform;
 			t.parent		= parent;
@@ -36,7 +36,7 @@ namespace RALNEZO
 			t.localScale	= Vector3.one;
 		}
 
-		public static void SetParent( GameObject go, GameObject parent )
+		public static void SetParent( this GameObject go, GameObject parent )
 		{
 			SetParent( go, ( null == parent ) ? null : parent.transform );
 		}
