@@ -135,7 +135,7 @@ namespace RALNEZO.Network
         private void send(IEvent iEvent) {
             Zenbeto.Network.Manager netMgr = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
 
-            string jsonData = JsonWrapper.Serialize(iEvent);
+            string jsonData = JsonWrapper.Serialize(iEvent, false);
             JObject json = JObject.Parse(jsonData);
             // Every outgoing packet carries the manager's context, including the login request.
             json["context"] = netMgr.Context;

@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Schema;
+using RALNEZO;
+using RALNEZO.Network.PacketSchema;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Engine")]
+    public class NetworkTests
+    {
+        // The game-server stand-in, as built beside this test (same configuration).
+        static string ServerDll()
+        {
+            string dir = AppContext.BaseDirectory;                       // tests/Game.Tests/bin/<cfg>/net10.0/
+            string config = new DirectoryInfo(dir).Parent.Name;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll");
+        }
+
+        /// <summary>Starts the stand-in on a free port; its first line tells which.</summary>
+        static Process StartServer(string nickname, out int port)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(ServerDll());
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add(nickname);
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();             // "listening 127.0.0.1:<port>"
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());   // keeps the pipe drained
+            return server;
+        }
+
+        /// <summary>Fills Pool from the schema resource, as the Parser's callback does.</summary>
+        static void RegisterSchemas()
+        {
+            if (!Pool.Inst.IsEmpty) return;
+            TextAsset text = Resources.Load<TextAsset>("PacketSchema");
+            foreach (JObject packet in JArray.Parse(text.text))
+                Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
+        }
+
+        /// <summary>
+        /// One request on the manager's wire format, serialized as Proxy does; the answer is turned
+        /// into its packet class through Pool and JsonWrapper.Deserialize2, as Proxy does.
+        /// </summary>
+        static IEvent Ask(StreamReader reader, Stream stream, IEvent request, long context)
+        {
+            JObject json = JObject.Parse(JsonWrapper.Serialize(request, false));
+            json["context"] = context;
+            byte[] bytes = Encoding.UTF8.GetBytes(json.ToString(Newtonsoft.Json.Formatting.None) + "\n");
+            stream.Write(bytes, 0, bytes.Length);
+
+            JObject answer = JObject.Parse(reader.ReadLine());
+            Assert.Equal(context, (long)answer["context"]);
+            Assert.Equal(0, (int)answer["errorcode"]);
+            Type type = Pool.Inst.GetType((int)answer["type"]);
+            MethodInfo deserialize = typeof(JsonWrapper).GetMethod("Deserialize2").MakeGenericMethod(type);
+            return (IEvent)deserialize.Invoke(null, new object[] { answer.ToString() });
+        }
+
+        [Fact]
+        public void SchemaResourceMapsPacketIdsToTheirClasses()
+        {
+            EngineLoop.Reset();
+            RegisterSchemas();
+
+            Assert.Equal(typeof(FenveviaLoginReq), Pool.Inst.GetType(113));
+            Assert.Equal(typeof(FenveviaLoginRes), Pool.Inst.GetType(114));
+            Assert.Equal(typeof(UserInfoRes), Pool.Inst.GetType(132));
+            Assert.Equal(typeof(NotifyEventRes), Pool.Inst.GetType(402));
+            Assert.NotNull(Pool.Inst.Get(132).Properties["info"].Properties["curcar"]);
+        }
+
+        [Fact]
+        public void StandInAnswersLoginAndUserInfoAndKeepsWhatRequestsChange()
+        {
+            EngineLoop.Reset();
+            RegisterSchemas();
+            int port;
+            using (Process server = StartServer("Tester", out port))
+            using (var client = new TcpClient("127.0.0.1", port))
+            {
+                try
+                {
+                    NetworkStream stream = client.GetStream();
+                    var reader = new StreamReader(stream, new UTF8Encoding(false));
+
+                    var login = (FenveviaLoginRes)Ask(reader, stream, FenveviaLoginReq.Instance(), 1);
+                    Assert.Equal(1001, login.sessionid);
+                    Assert.Equal("Tester", login.nickname);
+
+                    var info = (UserInfoRes)Ask(reader, stream, UserInfoReq.Instance(), 2);
+                    Assert.Equal(0, info.info.curcar);
+                    Assert.Equal("", info.info.curcharacter);
+
+                    BuyCarReq buy = BuyCarReq.Instance();
+                    buy.id = "car_01";
+                    var bought = (BuyCarRes)Ask(reader, stream, buy, 3);
+                    Assert.Equal("car_01", bought.id);
+
+                    SelectCarReq select = SelectCarReq.Instance();
+                    select.gid = bought.gid;
+                    Ask(reader, stream, select, 4);
+
+                    info = (UserInfoRes)Ask(reader, stream, UserInfoReq.Instance(), 5);
+                    Assert.Equal(bought.gid, info.info.curcar);
+                    var cars = (ListCarRes)Ask(reader, stream, ListCarReq.Instance(), 6);
+                    Assert.Equal("car_01", Assert.Single(cars.car).id);
+
+                    // A packet nobody asked for, when told on the stand-in's standard input.
+                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":3,\"title\":\"Hi\"}");
+                    JObject pushed = JObject.Parse(reader.ReadLine());
+                    Assert.Equal(402, (int)pushed["type"]);
+                    Assert.Equal("Hi", (string)pushed["title"]);
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+    }
+}
