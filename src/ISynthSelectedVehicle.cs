@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DC.Define;
+using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 

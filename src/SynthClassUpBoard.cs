@@ -1,5 +1,5 @@
 using UnityEngine;
-using DC.Define;
+using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
