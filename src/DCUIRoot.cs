@@ -35,7 +35,7 @@ namespace RALNEZO
 
 
 
-        protected void AppendSimplePanel(string bundleName, string path, string name, bool onRoot)
+        protected void AppendSimplePanel(string bundleName, string path, string name, bool onRoot = false)
         {
             var it = new Scene();
             it.bundleName = bundleName;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using RALNEZO.Content;
 using Dev;
+using static RALNEZO.Define;
 using Item = RALNEZO.Content.Instance.Item;
 
 
