@@ -164,7 +164,7 @@ namespace RALNEZO
 				icon.enabled = true;
 				// castContent comes from an "as" cast and iconColor is not checked here, so a
 				// texture icon needs an Item content and an IconMask.
-				iconColor.SetIcon(castContent.stock.optionVal, castContent.stock.carSlot, castContent.stock.ID); 
+				iconColor.SetIcon((int)castContent.stock.optionVal, castContent.stock.carSlot, castContent.stock.ID); 
 			}
 		}
 

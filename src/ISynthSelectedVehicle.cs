@@ -4,6 +4,7 @@ using UnityEngine;
 using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {
