@@ -1,7 +1,7 @@
 using UnityEngine;
 using RALNEZO;
 using RALNEZO.Content.Flyweight;
-using Define;
+using static RALNEZO.Define;
 
 namespace RALNEZO
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using RALNEZO;
-using Define;
+using static RALNEZO.Define;
 
 namespace RALNEZO
 {

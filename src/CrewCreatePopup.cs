@@ -1,6 +1,6 @@
 using UnityEngine;
 using RALNEZO;
-using Define;
+using static RALNEZO.Define;
 using RALNEZO.Content.Flyweight;
 
 namespace RALNEZO

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using RALNEZO;
 using RALNEZO.Content.Flyweight;
-using Define;
+using static RALNEZO.Define;
 
 
 namespace RALNEZO

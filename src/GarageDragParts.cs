@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using EventManager;
-using Define;
+using static RALNEZO.Define;
 using Dev;
 using RALNEZO;
 using Content = RALNEZO.Content.Instance;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 using Dev;
 using EventManager;
-using Define;
+using static RALNEZO.Define;
 using Content = RALNEZO.Content.Instance;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
 using Flyweight = RALNEZO.Content.Flyweight.Item;
