@@ -4,6 +4,7 @@ using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {

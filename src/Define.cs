@@ -799,6 +799,19 @@ namespace RALNEZO
             RegisterCrew = 10001,
         }
 
+        /// <summary>
+        /// A crew member's permission as the server gives it: below Pending the player is in no
+        /// crew, Pending has applied, and Driver and up are members.
+        /// </summary>
+        public enum CrewGrade
+        {
+            Guest = 1,
+            Pending = 2,
+            Driver = 3,
+            Manager = 4,
+            Master = 5,
+        }
+
         public enum CrewAction
         {
             None = 0,

@@ -6,6 +6,7 @@ using L = DataBinder.LO.Q;
 
 using RALNEZO.Content.Flyweight;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {

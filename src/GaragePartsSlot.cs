@@ -243,7 +243,7 @@ namespace RALNEZO
 					// Refreshes the vehicle stat bars because the equipped part changed its
 					// totals.
 					var updateAbility = UpdateAbilityBar.Instance();
-					updateAbility.page = AbilityPage.GarageVehicle;
+					updateAbility.page = Define.AbilityPage.GarageVehicle;
 					updateAbility.contents = Contents.Vehicle;
 					updateAbility.iContent = vehicle;
 					updateAbility.Execute();

@@ -18,7 +18,7 @@ namespace RALNEZO
         public UITexture uiTexture;
         public GameObject carDisplay;
         public GameObject questionMark;
-        protected AbilityPage myPage;
+        protected Define.AbilityPage myPage;
 
         protected virtual void _Awake()
         {
@@ -202,7 +202,7 @@ namespace RALNEZO
             GarageInfoEvent evt2 = GarageInfoEvent.Instance();
             // The page is always ManufactureBaseVehicle here, even when a subclass sets myPage
             // differently.
-            evt2.page = AbilityPage.ManufactureBaseVehicle;
+            evt2.page = Define.AbilityPage.ManufactureBaseVehicle;
             evt2.action = Define.GarageInfoEvent.CreateVehicle;
             evt2.content = target;
             evt2.Execute();

@@ -9,7 +9,7 @@ namespace RALNEZO
 	{
 		protected override void TryGetReward(long count)
 		{
-			Network.ReqPacket.GetFacebookInviteRewardReq req = Network.ReqPacket.GetFacebookInviteRewardReq.Instance();
+			GetFacebookInviteRewardReq req = GetFacebookInviteRewardReq.Instance();
 			req.id_cnt = count;
 			Network.Proxy.Send(req, false);
 		}
@@ -18,22 +18,22 @@ namespace RALNEZO
 			base.Open (_targetCount, _curCount, _rewarded, _gift);
 
 			// Registration happens on Open rather than Awake; it is removed in OnDestroy.
-			Network.ResPacket.GetFacebookInviteRewardRes.Register(this);
+			GetFacebookInviteRewardRes.Register(this);
 		}
 		protected override void OnDestroy ()
 		{
 			base.OnDestroy ();
-			Network.ResPacket.GetFacebookInviteRewardRes.Unregister(this);
+			GetFacebookInviteRewardRes.Unregister(this);
 		}
 		public void OnEvent(IEvent iEvent)
 		{
-			if(iEvent is Network.ResPacket.GetFacebookInviteRewardRes)
+			if(iEvent is GetFacebookInviteRewardRes)
 			{
-				Network.ResPacket.GetFacebookInviteRewardRes res = iEvent as Network.ResPacket.GetFacebookInviteRewardRes;
+				GetFacebookInviteRewardRes res = iEvent as GetFacebookInviteRewardRes;
 				if(0 != res.errorcode)
 					return;
 
-				Network.ReqPacket.GetFacebookInviteRewardReq req = res.trigger as Network.ReqPacket.GetFacebookInviteRewardReq;
+				GetFacebookInviteRewardReq req = res.trigger as GetFacebookInviteRewardReq;
 				if(null == req)
 					return;
 

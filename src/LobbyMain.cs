@@ -52,7 +52,7 @@ namespace RALNEZO
         //메세지 박스는 여러 분기에서 필요하므로 로비에 들어온 시점에서 요청하는 것으로 결정함 
         if (evt.step == Loading.Step.Finished1)
         {
-          Network.Proxy.Send(RALNEZO.Packet.ListMessageboxReq.Instance(), false);
+          Network.Proxy.Send(ListMessageboxReq.Instance(), false);
         }
       }
       else if (typeof(ContentChanged) == iEvent.GetType())

@@ -93,7 +93,7 @@ namespace RALNEZO
           {
             UpdateAbilityBar updateAb = UpdateAbilityBar.Instance();
             updateAb.contents = Define.Contents.MyAccount;
-            updateAb.page = AbilityPage.RankMyAccount;
+            updateAb.page = Define.AbilityPage.RankMyAccount;
             updateAb.iContent = Content.Instance.MyAccount.Inst;
             updateAb.Execute();
           }

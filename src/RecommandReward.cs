@@ -9,7 +9,7 @@ namespace RALNEZO
 	{
 		protected override void TryGetReward(long count)
 		{
-			Network.ReqPacket.GetRecommendedRewardReq req = Network.ReqPacket.GetRecommendedRewardReq.Instance();
+			GetRecommendedRewardReq req = GetRecommendedRewardReq.Instance();
 			req.id_cnt = count;
 			Network.Proxy.Send(req, false);
 		}
@@ -18,22 +18,22 @@ namespace RALNEZO
 			base.Open (_targetCount, _curCount, _rewarded, _gift);
 			
 			// Registration happens on Open rather than Awake; it is removed in OnDestroy.
-			Network.ResPacket.GetRecommendedRewardRes.Register(this);
+			GetRecommendedRewardRes.Register(this);
 		}
 		protected override void OnDestroy ()
 		{
 			base.OnDestroy ();
-			Network.ResPacket.GetRecommendedRewardRes.Unregister(this);
+			GetRecommendedRewardRes.Unregister(this);
 		}
 		public void OnEvent(IEvent iEvent)
 		{
-			if(iEvent is Network.ResPacket.GetRecommendedRewardRes)
+			if(iEvent is GetRecommendedRewardRes)
 			{
-				Network.ResPacket.GetRecommendedRewardRes res = iEvent as Network.ResPacket.GetRecommendedRewardRes;
+				GetRecommendedRewardRes res = iEvent as GetRecommendedRewardRes;
 				if(0 != res.errorcode)
 					return;
 				
-				Network.ReqPacket.GetRecommendedRewardReq req = res.trigger as Network.ReqPacket.GetRecommendedRewardReq;
+				GetRecommendedRewardReq req = res.trigger as GetRecommendedRewardReq;
 				if(null == req)
 					return;
 				

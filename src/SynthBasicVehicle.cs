@@ -16,7 +16,7 @@ namespace RALNEZO
         protected override void _Awake()
         {
             Inst = this;
-            myPage = AbilityPage.ManufactureBaseVehicle;
+            myPage = Define.AbilityPage.ManufactureBaseVehicle;
         }
 
         protected override void _Start()
