@@ -2,7 +2,7 @@ using UnityEngine;
 
 using Dev;
 using EventManager;
-using Define;
+using static RALNEZO.Define;
 using Content = RALNEZO.Content.Instance;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
 using Flyweight = RALNEZO.Content.Flyweight.Item;
@@ -243,7 +243,7 @@ namespace RALNEZO
 					// Refreshes the vehicle stat bars because the equipped part changed its
 					// totals.
 					var updateAbility = UpdateAbilityBar.Instance();
-					updateAbility.page = AbilityPage.GarageVehicle;
+					updateAbility.page = Define.AbilityPage.GarageVehicle;
 					updateAbility.contents = Contents.Vehicle;
 					updateAbility.iContent = vehicle;
 					updateAbility.Execute();

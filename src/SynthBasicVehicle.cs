@@ -1,5 +1,5 @@
 using UnityEngine;
-using DC.Define;
+using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
@@ -16,7 +16,7 @@ namespace RALNEZO
         protected override void _Awake()
         {
             Inst = this;
-            myPage = AbilityPage.ManufactureBaseVehicle;
+            myPage = Define.AbilityPage.ManufactureBaseVehicle;
         }
 
         protected override void _Start()
