@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace RALNEZO.Content.Instance
 {
     //************************************************************ Character
@@ -36,15 +33,18 @@ namespace RALNEZO.Content.Instance
         /// </summary>
         public Status GetStatWithSkill()
         {
-            List<IAbility> list = new List<IAbility>();
-            IAbility.Create(this, ref list);
+            return GetStatWithSkill(mStock.level);
+        }
 
-            Status stat = new Status();
-            for (int i = 0; i < list.Count; ++i)
-            {
-                list[i].GetStat(ref stat);
-            }
-            return stat;
+        /// <summary>
+        /// The stats of this driver at a level, as its table entry gives them.
+        /// </summary>
+        public Status GetStatWithSkill(int level)
+        {
+            if (null == mStock.flyweight)
+                return new Status();
+
+            return mStock.flyweight.GetStatWithSkill(level);
         }
 
         /// <summary>
