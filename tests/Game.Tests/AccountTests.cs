@@ -112,8 +112,11 @@ namespace Game.Tests
                 ContentChanged.Unregister(watcher);
             }
 
+            // The nickname came with the login answer, the user number through the network
+            // manager, the money with the user info.
             MyAccount my = MyAccount.Inst;
             Assert.Equal("Drifter", my.nickName);
+            Assert.Equal(1001, my.GID);
             Assert.Equal(12000, my.stock.mito);
             Assert.Equal(35, my.stock.cash);
             Assert.Equal(new[] { Define.Contents.MainCharacter, Define.Contents.MainVehicle, Define.Contents.MyAccount }, watcher.seen);
