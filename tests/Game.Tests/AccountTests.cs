@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RALNEZO;
-using RALNEZO.Content.Flyweight;
 using RALNEZO.Content.Instance;
 using UnityEngine;
 using Xunit;
