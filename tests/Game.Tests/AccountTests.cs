@@ -135,9 +135,11 @@ namespace Game.Tests
             Assert.Equal(35, RALNEZO.Content.Instance.Bag.Item.Inst.Capacity);
             Assert.Equal(34, RALNEZO.Content.Instance.Bag.Item.Inst.CalcEmptySpace);
 
-            // The driver in use, with its exp within its level.
+            // The driver in use, with its exp within its level (level 2 runs from 100 to 400).
             Assert.Equal("Miki", my.character.stock.ID);
             Assert.Equal(2, my.character.stock.level);
+            Assert.Equal(50, my.character.stock.localExp);
+            Assert.Equal(300, my.character.stock.localExpCap);
         }
 
         [Fact]
@@ -147,7 +149,7 @@ namespace Game.Tests
             LogIn("Drifter");
             Answer(UserInfo(0), UserInfoReq.Instance());
 
-            MyAccount.Stock before = MyAccount.Inst.stock;
+            long mitoBefore = MyAccount.Inst.stock.mito;
             RALNEZO.Content.Instance.Vehicle vehicleBefore = MyAccount.Inst.vehicle;
 
             UserInfoRes failed = UserInfo(-1);
@@ -169,7 +171,7 @@ namespace Game.Tests
             // The receiver drops an answer with an error code: no change and nothing announced
             // (the error dialog is Proxy's, before it hands the packet on).
             Assert.Empty(watcher.seen);
-            Assert.Equal(before.mito, MyAccount.Inst.stock.mito);
+            Assert.Equal(mitoBefore, MyAccount.Inst.stock.mito);
             Assert.Same(vehicleBefore, MyAccount.Inst.vehicle);
             Assert.Equal(35, RALNEZO.Content.Instance.Bag.Item.Inst.Capacity);
         }
