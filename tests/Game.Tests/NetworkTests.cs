@@ -74,6 +74,9 @@ namespace Game.Tests
             EngineLoop.Reset();
             RegisterSchemas();
 
+            // Every packet of the resource has its class (Pool looks them up under RALNEZO).
+            foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
+                Assert.Equal("RALNEZO." + (string)packet["name"], Pool.Inst.GetType((int)packet["type"]).FullName);
             Assert.Equal(typeof(FenveviaLoginReq), Pool.Inst.GetType(113));
             Assert.Equal(typeof(FenveviaLoginRes), Pool.Inst.GetType(114));
             Assert.Equal(typeof(UserInfoRes), Pool.Inst.GetType(132));
