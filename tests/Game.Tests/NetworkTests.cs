@@ -132,5 +132,127 @@ namespace Game.Tests
                 }
             }
         }
+
+        /// <summary>Takes each RecvPacketEvent as Proxy does: notes it, then runs its packet with the trigger.</summary>
+        class Catcher : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                var recv = (RecvPacketEvent)iEvent;
+                seen.Add(recv.type + ":" + recv.trigger?.GetType().Name + ":" + (string)recv.json["nickname"]);
+                if (999 == recv.type) return;
+                Type type = Pool.Inst.GetType(recv.type);
+                MethodInfo deserialize = typeof(JsonWrapper).GetMethod("Deserialize2").MakeGenericMethod(type);
+                IEvent packet = (IEvent)deserialize.Invoke(null, new object[] { recv.json.ToString() });
+                packet.trigger = recv.trigger;
+                packet.Execute();
+            }
+        }
+
+        /// <summary>A request handed to the manager as Proxy.send hands it (context, session, SendPacketEvent).</summary>
+        static void Send(IEvent request)
+        {
+            Zenbeto.Network.Manager manager = Zenbeto.Network.Manager.INST;
+            JObject json = JObject.Parse(JsonWrapper.Serialize(request, false));
+            json["context"] = manager.Context;
+            if (manager.sessionID != -1)
+                json["sessionid"] = manager.sessionID;
+            SendPacketEvent send = SendPacketEvent.Instance();
+            send.json = json;
+            send.type = (int)json["type"];
+            send.trigger = request;
+            send.Execute();
+        }
+
+        // Frames at a pace a player keeps, so that the server's answers arrive between them.
+        static bool Run(Func<bool> done, int frames)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void ManagerConnectsSendsAndHandsEachAnswerTheRequestItAnswers()
+        {
+            EngineLoop.Reset();
+            RegisterSchemas();
+            var catcher = new Catcher();
+            RecvPacketEvent.Register(catcher);
+            int port;
+            using (Process server = StartServer("Tester", out port))
+            {
+                try
+                {
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.CREATE();
+                    Assert.Equal(-1, manager.sessionID);
+
+                    Send(FenveviaLoginReq.Instance());                          // kept until the connection stands
+                    Assert.False(manager.isQueueEmpty);
+                    manager.KeepConnection = true;
+                    Assert.True(Run(() => 1 <= catcher.seen.Count, 300));
+                    Assert.True(manager.isConnected);
+                    Assert.True(manager.isQueueEmpty);
+                    Assert.Equal("114:FenveviaLoginReq:Tester", catcher.seen[0]);
+                    Assert.Equal(1001, manager.sessionID);                      // from the login answer
+                    Assert.Equal("user1", manager.userID);
+                    manager.KeepConnection = false;                             // as ConnectToServer does once connected
+
+                    Send(UserInfoReq.Instance());
+                    Assert.True(Run(() => 2 <= catcher.seen.Count, 300));
+                    Assert.Equal("132:UserInfoReq:", catcher.seen[1]);
+
+                    server.StandardInput.WriteLine("drop");                    // the server goes away
+                    Assert.True(Run(() => 3 <= catcher.seen.Count, 300));
+                    Assert.Equal("999::", catcher.seen[2]);
+                    Assert.False(manager.isConnected);
+                    Assert.Equal(Zenbeto.Network.ConnectionError.Type.ConnectionLost, manager.LastConnectionError.reason);
+                }
+                finally
+                {
+                    RecvPacketEvent.Unregister(catcher);
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void ManagerWithoutServerFailsAndReportsTheConnectionTimeout()
+        {
+            EngineLoop.Reset();
+            var catcher = new Catcher();
+            RecvPacketEvent.Register(catcher);
+            var probe = new TcpListener(System.Net.IPAddress.Loopback, 0);   // a port that nothing listens on
+            probe.Start();
+            BinaryProperty.gameServer = "127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            try
+            {
+                Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.CREATE();
+                manager.KeepConnection = true;
+                Run(() => false, 30);
+                Assert.False(manager.isConnected);
+                Assert.Equal(Zenbeto.Network.ConnectionError.Type.ConnectFailed, manager.LastConnectionError.reason);
+                Assert.Empty(catcher.seen);
+
+                // What ConnectToServer does once BinaryProperty.connectionTimeout has passed.
+                manager.Disconnect(Zenbeto.Network.ConnectionError.Type.TryConnectionTimeout);
+                manager.Disconnect(Zenbeto.Network.ConnectionError.Type.TryConnectionTimeout);
+                EngineLoop.Step();
+                Assert.Equal(new[] { "999::" }, catcher.seen);
+                Assert.Equal(Zenbeto.Network.ConnectionError.Type.TryConnectionTimeout, manager.LastConnectionError.reason);
+            }
+            finally
+            {
+                RecvPacketEvent.Unregister(catcher);
+                EngineLoop.Reset();
+            }
+        }
     }
 }
