@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using RALNEZO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The settings step of the start (BinaryProperty downloading and parsing its file through WWW)
+    /// against a CDN stand-in on 127.0.0.1 that serves a folder.
+    /// </summary>
+    [Collection("Engine")]
+    public class SettingsTests
+    {
+        static string CdnFolder()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (Directory.Exists(Path.Combine(d.FullName, "stubs", "cdn"))) return Path.Combine(d.FullName, "stubs", "cdn");
+            throw new DirectoryNotFoundException("stubs/cdn");
+        }
+
+        /// <summary>Serves the files of root over HTTP on a free loopback port until disposed.</summary>
+        sealed class Cdn : IDisposable
+        {
+            readonly HttpListener listener = new HttpListener();
+            public readonly int port;
+
+            public Cdn(string root)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                Task.Run(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext c;
+                        try { c = listener.GetContext(); } catch { return; }
+                        string file = Path.Combine(root, c.Request.Url.AbsolutePath.TrimStart('/'));
+                        if (File.Exists(file)) { byte[] b = File.ReadAllBytes(file); c.Response.OutputStream.Write(b, 0, b.Length); }
+                        else c.Response.StatusCode = 404;
+                        c.Response.Close();
+                    }
+                });
+            }
+
+            public void Dispose() { listener.Close(); }
+        }
+
+        /// <summary>Runs the program's own settings step, stepping frames until it is ready or has failed.</summary>
+        static void RunSettingsStep(int port)
+        {
+            Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
+            EngineLoop.Reset();
+            BinaryProperty.isReady = false;
+            BinaryProperty.gameServer = string.Empty;
+            BinaryProperty.gameServerRelease = string.Empty;
+            BinaryProperty.debugVars.Clear();
+            GameStartingInfo.useAssetBundle = true;
+
+            MonoSingletonUndyingPassive<BinaryProperty>.CREATE();
+            MonoSingletonUndyingPassive<BinaryProperty>.INST.Initialize();
+            MonoSingletonUndyingPassive<BinaryProperty>.INST.DownloadBinaryProperty();
+
+            for (int i = 0; i < 2000 && !BinaryProperty.isReady && EngineLoop.Exceptions.Count == 0; i++)
+            {
+                EngineLoop.Step();
+                Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void SettingsFileFromTheCdnSetsTheGameServer()
+        {
+            using (var cdn = new Cdn(CdnFolder()))
+            {
+                RunSettingsStep(cdn.port);
+
+                Assert.Empty(EngineLoop.Exceptions);
+                Assert.True(BinaryProperty.isReady);
+                Assert.Equal(BinaryProperty.ServerType.Release, BinaryProperty.currentServer);
+                Assert.Equal("127.0.0.1:9101", BinaryProperty.gameServer);
+                Assert.Equal("1", BinaryProperty.assetBundleVersion);
+            }
+        }
+
+        [Fact]
+        public void SettingsFileWithAWrongHeadLineStopsTheStart()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "cdn-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(root, "Binary", "1.0.0", "Android", "BinaryProperty.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, Cryptography.AESEncrypt256("HEAD:SOMETHINGELSE\nGameServer.Release 127.0.0.1:1\n"));
+            try
+            {
+                using (var cdn = new Cdn(root))
+                {
+                    RunSettingsStep(cdn.port);
+
+                    // Parse opened its error box and threw; the settings never became ready.
+                    Assert.Contains(EngineLoop.Exceptions, e => e.Message == "[DC] BinaryProperty. invalid head");
+                    Assert.False(BinaryProperty.isReady);
+                    Assert.Equal(string.Empty, BinaryProperty.gameServer);
+                }
+            }
+            finally { Directory.Delete(root, true); }
+        }
+    }
+}
