@@ -10,7 +10,7 @@ namespace RALNEZO
 	/// Plain helpers shared by every scene: platform and path names, hierarchy walks, colour and
 	/// direction math, and the quit/store actions that the message boxes bind.
 	/// </summary>
-	public static class Utility
+	public static partial class Utility
 	{
 		//-------------------------------------------------------------------------------------
 		//	application
@@ -188,7 +188,7 @@ namespace RALNEZO
 		/// <summary>
 		/// Hue, saturation and value, each 0..1, in r, g and b; alpha is kept.
 		/// </summary>
-		public static Color RGBtoHSV( Color rgb )
+		public static Color RGBtoHSV( this Color rgb )
 		{
 			float max	= Mathf.Max( rgb.r, Mathf.Max( rgb.g, rgb.b ) );
 			float min	= Mathf.Min( rgb.r, Mathf.Min( rgb.g, rgb.b ) );
@@ -214,7 +214,7 @@ namespace RALNEZO
 		/// </summary>
 		public static Color HSVtoRGB( float h, float s, float v )
 		{
-			h = Mathf.Repeat( h, 1f ) * 6f;
+			h = ( h - Mathf.Floor( h ) ) * 6f;
 			int		i = Mathf.FloorToInt( h ) % 6;
 			float	f = h - Mathf.Floor( h );
 			float	p = v * ( 1f - s );
@@ -230,6 +230,30 @@ namespace RALNEZO
 			case 4:		return new Color( t, p, v, 1f );
 			default:	return new Color( v, p, q, 1f );
 			}
+		}
+
+		/// <summary>
+		/// The colour of a decoration part. optionVal holds the player's own colour as 0xRRGGBB;
+		/// 0 (none chosen) gives the part's own colour from its table ("Decal", "Paint", "Light"
+		/// or "Booster", by the item's id).
+		/// </summary>
+		public static Color StringColorToColor( long rgb, string decoType, string id )
+		{
+			if( 0 != rgb )
+			{
+				return new Color( ( ( rgb >> 16 ) & 0xFF ) / 255f, ( ( rgb >> 8 ) & 0xFF ) / 255f, ( rgb & 0xFF ) / 255f, 1f );
+			}
+
+			switch( decoType )
+			{
+			case "Decal":	return Content.Flyweight.ItemAttrib.Decal.POOL.Get( id ).color;
+			case "Paint":	return Content.Flyweight.ItemAttrib.Paint.POOL.Get( id ).color;
+			case "Light":	return Content.Flyweight.ItemAttrib.Light.POOL.Get( id ).color;
+			case "Booster":	return Content.Flyweight.ItemAttrib.Booster.POOL.Get( id ).color;
+			}
+
+			Dev.Log.Error( "[RALNEZO] unknown decoration type : " + decoType );
+			return Color.white;
 		}
 
 		//-------------------------------------------------------------------------------------
@@ -419,6 +443,101 @@ namespace RALNEZO
 		public static bool IsDriftable( Define.Track type )
 		{
 			return 0 != ( type & ( Define.Track.Arc | Define.Track.LineArc ) );
+		}
+
+		//-------------------------------------------------------------------------------------
+		//	vehicle icon
+
+		/// <summary>
+		/// Takes a vehicle's icon as it arrives and shows it in the widget, tinted by color. With a
+		/// material the icon goes on that material, which the widget then draws with.
+		/// </summary>
+		public class VehicleIconWrapper
+		{
+			public Color		color		= Color.white;
+			public UITexture	vehicleTex;
+			public Material		material;
+
+			public void OnVehicleBasicIconLoaded( ref AssetRequest request )
+			{
+				if( null == vehicleTex ) return;
+
+				Texture icon = request.Asset as Texture;
+				if( null != material )
+				{
+					material.mainTexture	= icon;
+					vehicleTex.material		= material;
+				}
+				else
+				{
+					vehicleTex.mainTexture	= icon;
+				}
+				vehicleTex.color = color;
+			}
+		}
+
+		/// <summary>
+		/// Loads the vehicle's icon (Vehicle/Player/&lt;model&gt;/Raw/Textures/&lt;id&gt;.png, in the
+		/// model's bundle) into the widget. An id that the vehicle table does not hold is logged.
+		/// </summary>
+		public static void VehicleIconAssetLoadAsync( string vehicleID, UITexture tex, Color color, Material material = null )
+		{
+			Content.Flyweight.Vehicle vehicle;
+			if( false == Content.Flyweight.Vehicle.POOL.Get( vehicleID, out vehicle ) )
+			{
+				Dev.Log.Error( "[RALNEZO] no vehicle : " + vehicleID );
+				return;
+			}
+
+			VehicleIconWrapper wrapper	= new VehicleIconWrapper();
+			wrapper.color				= color;
+			wrapper.vehicleTex			= tex;
+			wrapper.material			= material;
+
+			string iconPath = string.Format( "Vehicle/Player/{0}/Raw/Textures/{1}.png", vehicle.Model, vehicle.ID );
+			AssetRequest.Create().AsyncLoadAsset( vehicle.Model, iconPath, wrapper.OnVehicleBasicIconLoaded );
+		}
+
+		public static void VehicleIconAssetLoadAsync( string vehicleID, UITexture tex )
+		{
+			VehicleIconAssetLoadAsync( vehicleID, tex, Color.white );
+		}
+
+		//-------------------------------------------------------------------------------------
+		//	content
+
+		public static string GetFacebookID( Content.Instance.Account account )
+		{
+			return ( null == account ) ? string.Empty : account.FacebookID;
+		}
+
+		/// <summary>
+		/// A normal stage picked at random from the stage table (crew battles and PVP race on one);
+		/// null when the table holds none.
+		/// </summary>
+		public static Content.Instance.IStage GetRandomNormalStage()
+		{
+			List<Content.Flyweight.NormalStage> stages = Content.Flyweight.NormalStage.POOL.GetValueList();
+			if( 0 == stages.Count ) return null;
+
+			Content.Flyweight.NormalStage stage = stages[ UnityEngine.Random.Range( 0, stages.Count ) ];
+			return new Content.Instance.NormalStage( stage.ID );
+		}
+
+		/// <summary>
+		/// Keeps the stage's best score (isScore) or best distance on this device and tells
+		/// whether value beat it; the first record of a stage always does.
+		/// </summary>
+		public static bool SaveStageRecord( Content.Flyweight.IStage stage, long value, bool isScore )
+		{
+			string key	= stage.ID + ( isScore ? ".BestScore" : ".BestDistance" );
+			string prev	= PlayerPrefs.GetString( key, string.Empty );
+
+			long best;
+			if( long.TryParse( prev, out best ) && value <= best ) return false;
+
+			PlayerPrefs.SetString( key, value.ToString() );
+			return true;
 		}
 	}
 }
