@@ -10,7 +10,7 @@ public class AssetBundleDownloadState : IEvent
     /// What happens; totalCount bundles in all, curCount the zero-based index of the current one,
     /// curProgress its 0..1 progress and curBytes the bytes it has so far.
     /// </summary>
-    public ABManager.State action;
+    public BundleDownloader.State action;
     public int totalCount;
     public int curCount;
     public float curProgress;
@@ -22,14 +22,14 @@ public class AssetBundleDownloadState : IEvent
 
     public override void Init()
     {
-        action = ABManager.State.None;
+        action = BundleDownloader.State.None;
         totalCount = curCount = curBytes = 0;
         curProgress = 0.0f;
     }
 
     public override void Dispose()
     {
-        action = ABManager.State.None;
+        action = BundleDownloader.State.None;
         totalCount = curCount = curBytes = 0;
         curProgress = 0.0f;
     }

@@ -11,9 +11,11 @@ namespace RALNEZO
 	/// Progress and the question go out as AssetBundleDownloadState; the progress screen answers
 	/// Start.
 	/// </summary>
-	public class BundleDownloader : ABManager, EventManager.IHandler
+	public class BundleDownloader : MonoBehaviour, EventManager.IHandler
 	{
-		public static new BundleDownloader INST = null;
+		public enum State { None, NeedDownload, Start, Downloading, };
+
+		public static BundleDownloader INST = null;
 
 		public bool PatchDone = false;
 		bool canStart = false;
@@ -30,7 +32,7 @@ namespace RALNEZO
 			if( this == INST ) INST = null;
 		}
 
-		public new void OnEvent( IEvent iEvent )
+		public void OnEvent( IEvent iEvent )
 		{
 			AssetBundleDownloadState es = iEvent as AssetBundleDownloadState;
 			if( null != es && State.Start == es.action )

@@ -106,8 +106,11 @@ namespace Game.Tests
                 {
                     RunSettingsStep(cdn.port);
 
-                    // Parse opened its error box and threw; the settings never became ready.
+                    // Parse opened its error box (Quit only) and threw; the settings never became ready.
                     Assert.Contains(EngineLoop.Exceptions, e => e.Message == "[DC] BinaryProperty. invalid head");
+                    var box = (MessageBox)UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)).Single();
+                    Assert.Equal("SYS_ERR", box.lblTitle.text);
+                    Assert.StartsWith("Invalid binary property format. (02)", box.lblContent.text);
                     Assert.False(BinaryProperty.isReady);
                     Assert.Equal(string.Empty, BinaryProperty.gameServer);
                 }
