@@ -4,9 +4,8 @@ using RALNEZO;
 namespace RALNEZO
 {
 	/// <summary>
-	/// The lobby scene's UI root: the parent of the lobby's panels and popups, and the sign that
-	/// the lobby is up (the UI bundle folder is "UILobby" while it is). The lobby's panels and the
-	/// (event, action) views that its buttons open are set up here when the root comes up.
+	/// The lobby scene's UI root: Inst while the lobby is up. The lobby's panels and popups hang
+	/// under it, and the UI views load from the "UILobby" folder while it is there.
 	/// </summary>
 	public class LobbyUIRoot : DCUIRoot
 	{
