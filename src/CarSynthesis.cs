@@ -1,9 +1,10 @@
 using UnityEngine;
-using DC.Define;
+using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {
