@@ -1,10 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 using RALNEZO;
 using UnityEngine;
 using Xunit;
@@ -25,10 +25,10 @@ namespace Game.Tests
             throw new DirectoryNotFoundException("stubs/cdn");
         }
 
-        /// <summary>Serves the files of root over HTTP on a free loopback port until disposed.</summary>
+        /// <summary>The CDN stand-in as the start serves it: python3's http.server on a free loopback port, until disposed.</summary>
         sealed class Cdn : IDisposable
         {
-            readonly HttpListener listener = new HttpListener();
+            readonly Process server;
             public readonly int port;
 
             public Cdn(string root)
@@ -37,23 +37,20 @@ namespace Game.Tests
                 probe.Start();
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
-                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                listener.Start();
-                Task.Run(() =>
+                server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port + " --directory " + root)
                 {
-                    while (listener.IsListening)
-                    {
-                        HttpListenerContext c;
-                        try { c = listener.GetContext(); } catch { return; }
-                        string file = Path.Combine(root, c.Request.Url.AbsolutePath.TrimStart('/'));
-                        if (File.Exists(file)) { byte[] b = File.ReadAllBytes(file); c.Response.OutputStream.Write(b, 0, b.Length); }
-                        else c.Response.StatusCode = 404;
-                        c.Response.Close();
-                    }
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
                 });
+                for (int i = 0; i < 100; i++)
+                {
+                    try { using (new TcpClient("127.0.0.1", port)) return; }
+                    catch (SocketException) { Thread.Sleep(50); }
+                }
+                throw new TimeoutException("CDN stand-in did not start");
             }
 
-            public void Dispose() { listener.Close(); }
+            public void Dispose() { server.Kill(); server.WaitForExit(); server.Dispose(); }
         }
 
         /// <summary>Runs the program's own settings step, stepping frames until it is ready or has failed.</summary>
