@@ -8,33 +8,6 @@ namespace RALNEZO
     /// </summary>
     public static partial class Utility
     {
-        public static Vector3 DirToVector(float degree)
-        {
-            float rad = degree * Mathf.Deg2Rad;
-            return new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad));
-        }
-
-        public static float DirToDegree(Vector3 dir)
-        {
-            return Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
-        }
-
-        public static Quaternion DirToQuaternion(Vector3 dir)
-        {
-            return dir == Vector3.zero ? Quaternion.identity : Quaternion.LookRotation(dir, Vector3.up);
-        }
-
-        public static float KMH2MSec(float kmh)
-        {
-            return kmh * 1000f / 3600f;
-        }
-
-        /// <summary>Curves can be drifted; straights can't.</summary>
-        public static bool IsDriftable(Define.Track type)
-        {
-            return 0 != (type & (Define.Track.Arc | Define.Track.LineArc));
-        }
-
         /// <summary>The foot of point on the line through origin along heading (a unit vector).</summary>
         public static Vector3 Nearest(Vector3 point, Vector3 origin, Vector3 heading)
         {
