@@ -2,20 +2,24 @@ namespace RALNEZO
 {
 
 /// <summary>
-/// A booster has started: the car runs at boost speed until BoostEnd.
+/// A booster of the given kind has started: the car runs at boost speed until BoostEnd.
 /// </summary>
 public class BoostStart : IEvent
 {
+    public Define.BoosterType type;
+
     public BoostStart() : base()
     {
     }
 
     public override void Init()
     {
+        type = Define.BoosterType.None;
     }
 
     public override void Dispose()
     {
+        type = Define.BoosterType.None;
     }
 
     public override void Execute()

@@ -1,0 +1,120 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+    /// <summary>
+    /// The player's car state on top of CarStock: steering, booster gauge and boost speed, combo,
+    /// fuel and the next checkpoint. While the car moves its fuel burns, sub fuel first, one unit a
+    /// second; passing the next checkpoint's distance raises PlayerPassCheckPoint, and running dry
+    /// raises RunOutFuel once.
+    /// </summary>
+    public class PlayerStock : CarStock
+    {
+        public static PlayerStock Inst = null;
+
+        public int CurComboCount;
+        public bool IsInBooster;
+        public float AddBoostSpeed;
+        public float AddBoostAccel;
+
+        /// <summary>Steering, in degrees a second: negative to the left.</summary>
+        public float LocalWheelDir;
+        public float braking;
+        public float distFromCenterLineOnImpact;
+
+        public double nextCheckPontPos;
+        public int nextCheckPontIndex;
+
+        public float MaxMainFuel;
+        public float CurMainFuel;
+        public float MaxSubFuel;
+        public float CurSubFuel;
+
+        private float curBooster;
+        private bool ranOutOfFuel;
+
+        /// <summary>The booster gauge, kept between 0 and PlayerPref.booster.maxBooster.</summary>
+        public float CurBooster
+        {
+            get { return curBooster; }
+            set { curBooster = Mathf.Clamp(value, 0f, MonoSingletonUndying<Pref>.Inst.player.booster.maxBooster); }
+        }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            Inst = this;
+            mType = Define.Car.Player;
+
+            var pref = MonoSingletonUndying<Pref>.Inst;
+            MaxMainFuel = CurMainFuel = pref.player.fuel.startingCapacity;
+            nextCheckPontPos = pref.checkPoint.distance;
+        }
+
+        protected override void OnDestroy()
+        {
+            if (this == Inst)
+            {
+                Inst = null;
+            }
+            base.OnDestroy();
+        }
+
+        public void OnUserInput(Define.UserInput userInput)
+        {
+            float angularSpeed = MonoSingletonUndying<Pref>.Inst.player.drive.angularSpeed;
+            switch (userInput)
+            {
+            case Define.UserInput.LeftTurn:
+                LocalWheelDir = -angularSpeed;
+                break;
+            case Define.UserInput.RightTurn:
+                LocalWheelDir = angularSpeed;
+                break;
+            case Define.UserInput.Straight:
+                LocalWheelDir = 0f;
+                break;
+            }
+        }
+
+        /// <summary>The pedal's share of the top speed (no more than forcedMaxSpeed), plus the boost speed.</summary>
+        public override void UpdateSpeed()
+        {
+            float top = Mathf.Min(maxSpeed * speedModifyFactor, forcedMaxSpeed);
+            curSpeed = top * accelPedal + Utility.KMH2MSec(AddBoostSpeed);
+            SpeedFactor = 0f < maxSpeed ? curSpeed / maxSpeed : 0f;
+        }
+
+        private void FixedUpdate()
+        {
+            if (curSpeed <= float.Epsilon || null == cell || ranOutOfFuel)
+            {
+                return;
+            }
+
+            if (nextCheckPontPos <= TotalMoved)
+            {
+                PlayerPassCheckPoint.EXECUTE();
+            }
+
+            float burn = Time.deltaTime;
+            float fromSub = Mathf.Min(CurSubFuel, burn);
+            CurSubFuel -= fromSub;
+            CurMainFuel = Mathf.Max(0f, CurMainFuel - (burn - fromSub));
+
+            FuelChanged fuelChanged = FuelChanged.Instance();
+            fuelChanged.mainMax = MaxMainFuel;
+            fuelChanged.mainCurrent = CurMainFuel;
+            fuelChanged.subMax = MaxSubFuel;
+            fuelChanged.subCurrent = CurSubFuel;
+            fuelChanged.warning = CurMainFuel + CurSubFuel < MaxMainFuel * 0.2f;
+            fuelChanged.Execute();
+
+            if (CurMainFuel + CurSubFuel <= 0f)
+            {
+                ranOutOfFuel = true;
+                RunOutFuel.Instance().Execute();
+            }
+        }
+    }
+}

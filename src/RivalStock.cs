@@ -1,0 +1,33 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+    /// <summary>
+    /// A PvP rival's car state on top of CarStock: its account's car and ability stat, opened on the
+    /// player's cell when the rival joins the race.
+    /// </summary>
+    public class RivalStock : CarStock
+    {
+        public Ability.Status stat;
+        public bool engineStarted;
+        public bool missionFinished;
+        public bool dead;
+
+        public void Open(Content.Instance.OtherAccount account, Define.Car carType, Cell startCell)
+        {
+            mType = carType;
+            iFlyweight = Content.Flyweight.Vehicle.Extract(account);
+            posInfo.Open();
+            posInfo.cell = startCell;
+            engineStarted = false;
+            missionFinished = false;
+            dead = false;
+        }
+
+        public void Close()
+        {
+            engineStarted = false;
+            posInfo.Close();
+        }
+    }
+}
