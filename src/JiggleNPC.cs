@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEZO;
 
 /// <summary>
 /// Rolls an NPC car body around Z from its sideways speed, measured in the car's previous

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEZO;
 using System;
 
 /// <summary>

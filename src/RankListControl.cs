@@ -2,9 +2,9 @@ namespace RALNEZO
 {
   using UnityEngine;
 
-  using EventManager;
+  using static EventManager;
   using Network;
-  using Define;
+  using static Define;
   using Content.Flyweight;
   using Content.Helper;
   using Content.Instance;

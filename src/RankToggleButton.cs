@@ -2,8 +2,8 @@ namespace RALNEZO
 {
   using UnityEngine;
 
-  using EventManager;
-  using Define;
+  using static EventManager;
+  using static Define;
 
   /// <summary>
   /// Keeps the toggle states in step with RankButtonEvent, including events the buttons did not
