@@ -1,4 +1,12 @@
-
+// Part of the stand-in for the Unity engine: the Mathf members that the track geometry calls.
+namespace UnityEngine
+{
+    public static partial class Mathf
+    {
+        public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
+        public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
+    }
+}
 namespace UnityEngine
 {
     public partial class AudioSource
