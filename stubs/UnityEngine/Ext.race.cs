@@ -5,6 +5,7 @@ namespace UnityEngine
     {
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
         public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
+        public static float Asin(float f) { return (float)System.Math.Asin(f); }
     }
 }
 namespace UnityEngine
