@@ -170,6 +170,11 @@ namespace RALNEZO
             /// Cleared.
             /// </summary>
             Cleared = 2,// 클리어
+            /// <summary>
+            /// Played and not cleared. Failed and NonClear share the value, so they are equal.
+            /// </summary>
+            Failed = 3,
+            NonClear = 3,
         }
 
         /// <summary>

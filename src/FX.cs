@@ -9,7 +9,7 @@ namespace RALNEZO
   public class FX : MonoBehaviour
   {
     public string effectType = Define.FxType.None.ToString();
-    public Define.Scene exclusiveScene = Define.Scene.NONE;
+    public Define.Scene exclusiveScene = Define.Scene.None;
     public bool aliveOnlyInCamera = true;
 
     protected AudioSource[] audios = null;

@@ -238,7 +238,7 @@ namespace RALNEZO
         }
           
         // Effects limited to another scene are not loaded in this one.
-        if (Define.Scene.NONE != fx.exclusiveScene && fx.exclusiveScene != LoadingCon.currentScene)
+        if (Define.Scene.None != fx.exclusiveScene && fx.exclusiveScene != LoadingCon.currentScene)
         {
           continue;
         }

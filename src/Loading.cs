@@ -25,6 +25,10 @@ namespace RALNEZO
             Lobby,
             StageList,
             Common,
+            /// <summary>
+            /// Loading of a scene other than the in-game one.
+            /// </summary>
+            NonIngame,
         }
 
         public string name;
