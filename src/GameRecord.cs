@@ -234,7 +234,7 @@ namespace RALNEZO
 				HUVDestroyed destroyed = iEvent as HUVDestroyed;
 				// Kills of flyweights that are not HUV still raise huvkillcnt, but give no
 				// experience, score or mito.
-				HUV fly = destroyed.iFlyweight as HUV;
+				Content.Flyweight.HUV fly = destroyed.iFlyweight as Content.Flyweight.HUV;
 				if (fly != null)
 				{
 					experience = experience + fly.Exp;
