@@ -10,13 +10,14 @@ namespace RALNEZO
     public class AppearBody : MonoBehaviour
     {
         public GameObject owner;
+        public Transform root;
         public string vehicleID;
         public bool inLobby;
 
         public static AppearBody Add(GameObject body, GameObject owner, Transform parent, string vehicleID, bool inLobby)
         {
-            body.transform.parent = parent;
             AppearBody appear = body.AddComponent<AppearBody>();
+            appear.root = parent;
             appear.owner = owner;
             appear.vehicleID = vehicleID;
             appear.inLobby = inLobby;
