@@ -170,11 +170,6 @@ namespace RALNEZO
             /// Cleared.
             /// </summary>
             Cleared = 2,// 클리어
-            /// <summary>
-            /// Played and not cleared. Failed and NonClear share the value, so they are equal.
-            /// </summary>
-            Failed = 3,
-            NonClear = 3,
         }
 
         /// <summary>
@@ -802,6 +797,19 @@ namespace RALNEZO
             /// Set apart from the sequential 1..12 range; values in between are unused.
             /// </summary>
             RegisterCrew = 10001,
+        }
+
+        /// <summary>
+        /// A crew member's permission as the server gives it: below Pending the player is in no
+        /// crew, Pending has applied, and Driver and up are members.
+        /// </summary>
+        public enum CrewGrade
+        {
+            Guest = 1,
+            Pending = 2,
+            Driver = 3,
+            Manager = 4,
+            Master = 5,
         }
 
         public enum CrewAction
