@@ -2,6 +2,7 @@ namespace RALNEZO
 {
 	using Device;
 	using UnityEngine;
+	using Content.Helper;
 
 	/// <summary>
 	/// A row in the add-friend list that confirms, then sends a friend request for the shown

@@ -264,7 +264,7 @@ namespace RALNEZO
 
                 bool skip = false;
 
-                if (GameStartingInfo.quality == GameStartingInfo.Quality.Low)
+                if (GameStartingInfo.quality == Define.Quality.Low)
                 {
                     if( Define.ObjectPositionLayer.OnNear == layer )
                         skip = true;

@@ -106,7 +106,7 @@ namespace RALNEZO
 				float checkPointInterval	= moved.checkPointInterval;
 				// Remaining distance to the next checkpoint; with an interval of 100 and 30 left,
 				// the slider shows 0.7.
-				float gaugeInterval			= moved.nextCheckPointPos - moved.totalMoved;
+				float gaugeInterval			= (float)(moved.nextCheckPointPos - moved.totalMoved);
 
 				float moveAmount			= checkPointInterval - gaugeInterval;
 

@@ -26,7 +26,7 @@ namespace RALNEZO
     /// <param name="autoPlay">생성과 동시에 플레이 할 것인지</param>
     /// <param name="autoDestroy">플레이가 끝났을 때 메모리에서 해제할 것인지</param>
     /// <returns>This method may occur null when static inst is null.</returns>
-    public static FX CREATE(Define.FxType fxType, bool autoPlay, bool autoDestroy)
+    public static FX CREATE(Define.FxType fxType, bool autoPlay = true, bool autoDestroy = true)
     {
       if (null == Inst)
       {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using RALNEZO.Builder;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 using Flyweight = RALNEZO.Content.Flyweight;
 
 namespace RALNEZO

@@ -56,8 +56,8 @@ namespace RALNEZO
 
 		private void PlaySynthSound( bool isSuccess )
 		{
-			var effectType = isSuccess ? Define.EffectType.SOUND_SYNTHESIS_SUCCESS 
-										: Define.EffectType.SOUND_SYNTHESIS_FAIL;
+			var effectType = isSuccess ? Define.EffectType.SYNTH_UPGRADE_SUCCESS 
+										: Define.EffectType.SYNTH_UPGRADE_FAIL;
 
 			var effect = MonoSingleton<FXManager>.Inst.Create( effectType );
 

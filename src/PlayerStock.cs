@@ -19,11 +19,13 @@ namespace RALNEZO
 
         /// <summary>Steering, in degrees a second: negative to the left.</summary>
         public float LocalWheelDir;
+        /// <summary>The accelerator held: AccelPedalController presses the pedal when it turns on and lets it go when it turns off.</summary>
+        public bool drive;
         public float braking;
         public float distFromCenterLineOnImpact;
 
         public double nextCheckPontPos;
-        public int nextCheckPontIndex;
+        public uint nextCheckPontIndex;
 
         public float MaxMainFuel;
         public float CurMainFuel;

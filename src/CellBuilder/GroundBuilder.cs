@@ -20,7 +20,7 @@ namespace RALNEZO.CellBuilder
             GameObject road = cell.transform.FindChild("Road").gameObject;
             Evaluation.ASSERT(road);
             
-            Mesh mesh = road.GetComponent<MeshFilter>().Get();
+            Mesh mesh = MeshHelper.Get(road.GetComponent<MeshFilter>());
             TrackPref.BuildTime buildtime = Pref.Inst.track.buildtime;
             
             // Half-width of the road from the centreline. For example, laneWidth 3.5 and laneCount
@@ -101,7 +101,7 @@ namespace RALNEZO.CellBuilder
             GameObject side = cell.transform.FindChild("SideRoad").gameObject;
             Evaluation.ASSERT(side);
             
-            Mesh mesh = side.GetComponent<MeshFilter>().Get();
+            Mesh mesh = MeshHelper.Get(side.GetComponent<MeshFilter>());
             TrackPref.BuildTime buildtime = Pref.Inst.track.buildtime;
             
             float offsetB = buildtime.laneWidth * buildtime.laneCount;
