@@ -85,5 +85,235 @@ namespace RALNEZO
             }
             return distance + toCell.track.lengthAbs - toCell.RemainedAbs(toPos);
         }
+    
+
+        /// <summary>
+        /// The center of a lane picked at random, level with pos. The road has laneCount lanes on
+        /// each side of its center line; pos is kept when it is off the cell.
+        /// </summary>
+        public static Vector3 CalcRandomLaneCenter(Cell cell, Vector3 pos)
+        {
+            Vector3 center, dir;
+            if (null == cell || false == cell.SnapToCenter(pos, out center, out dir))
+            {
+                return pos;
+            }
+            TrackPref.BuildTime trackInfo = MonoSingletonUndying<Pref>.Inst.track.buildtime;
+            int lane = Random.Range(-trackInfo.laneCount, trackInfo.laneCount);
+            return center + Vector3.Cross(Vector3.up, dir).normalized * ((lane + 0.5f) * trackInfo.laneWidth);
+        }
+
+        /// <summary>
+        /// The start of the car at startingOrder on the grid around the player: the lanes are
+        /// filled from the left, one row of cars a lane's width behind the other.
+        /// </summary>
+        public static Vector3 CalcVehicleStartingPos(int startingOrder)
+        {
+            PlayerStock player = PlayerStock.Inst;
+            TrackPref.BuildTime trackInfo = MonoSingletonUndying<Pref>.Inst.track.buildtime;
+            int lanes = Mathf.Max(1, trackInfo.laneCount * 2);
+            int lane = Mathf.Max(0, startingOrder) % lanes;
+            int row = Mathf.Max(0, startingOrder) / lanes;
+
+            Vector3 pos = player.transform.position;
+            Cell cell = player.cell;
+            if (null == cell)
+            {
+                return pos;
+            }
+            if (0 < row)
+            {
+                pos = cell.ParallelMoveInverse(pos, row * trackInfo.laneWidth * 2f, out cell);
+            }
+
+            Vector3 center, dir;
+            if (null == cell || false == cell.SnapToCenter(pos, out center, out dir))
+            {
+                return pos;
+            }
+            return center + Vector3.Cross(Vector3.up, dir).normalized * ((lane - trackInfo.laneCount + 0.5f) * trackInfo.laneWidth);
+        }
+
+        /// <summary>
+        /// A strip of the road's full width from start (world) along the track for length, made of
+        /// rects rectHeight long, in cell's space when transformToLocal, else in world space.
+        /// pos and endCell tell where the strip ends.
+        /// </summary>
+        public static Mesh CreateMeshFromCell(Cell cell, Vector3 start, float length, float rectHeight, bool transformToLocal, out Vector3 pos, out Cell endCell)
+        {
+            float halfWidth = MonoSingletonUndying<Pref>.Inst.track.buildtime.trackHalfWidth;
+            int rects = Mathf.Max(1, Mathf.CeilToInt(length / Mathf.Max(rectHeight, 0.01f)));
+            var vertices = new Vector3[(rects + 1) * 2];
+            var uv = new Vector2[vertices.Length];
+            var triangles = new int[rects * 6];
+
+            pos = start;
+            endCell = cell;
+            for (int i = 0; i <= rects; i++)
+            {
+                if (0 < i && null != endCell)
+                {
+                    Cell next;
+                    pos = endCell.ParallelMove(pos, length / rects, out next);
+                    if (null != next)
+                    {
+                        endCell = next;
+                    }
+                }
+                Vector3 center = pos, dir = Vector3.forward;
+                if (null != endCell)
+                {
+                    endCell.SnapToCenter(pos, out center, out dir);
+                }
+                Vector3 right = Vector3.Cross(Vector3.up, dir).normalized * halfWidth;
+                Vector3 left = pos - right, rightSide = pos + right;
+                if (transformToLocal)
+                {
+                    left = cell.transform.InverseTransformPoint(left);
+                    rightSide = cell.transform.InverseTransformPoint(rightSide);
+                }
+                vertices[i * 2] = left;
+                vertices[i * 2 + 1] = rightSide;
+                uv[i * 2] = new Vector2(0f, (float)i / rects);
+                uv[i * 2 + 1] = new Vector2(1f, (float)i / rects);
+                if (i < rects)
+                {
+                    int v = i * 2, t = i * 6;
+                    triangles[t] = v; triangles[t + 1] = v + 2; triangles[t + 2] = v + 1;
+                    triangles[t + 3] = v + 1; triangles[t + 4] = v + 2; triangles[t + 5] = v + 3;
+                }
+            }
+
+            Mesh mesh = new Mesh();
+            mesh.vertices = vertices;
+            mesh.uv = uv;
+            mesh.triangles = triangles;
+            mesh.RecalculateNormals();
+            mesh.RecalculateBounds();
+            return mesh;
+        }
+
+        /// <summary>
+        /// A dome over the scene seen from inside: a half ellipsoid radius wide and height high,
+        /// its texture repeated texRepeat times around; mf gets the mesh (a MeshFilter is added when
+        /// there is none).
+        /// </summary>
+        public static void CreateSkyDome(float radius, float height, int texRepeat, ref MeshFilter mf)
+        {
+            const int segments = 24, rings = 8;
+            var vertices = new Vector3[(segments + 1) * (rings + 1)];
+            var uv = new Vector2[vertices.Length];
+            var triangles = new int[segments * rings * 6];
+            for (int r = 0; r <= rings; r++)
+            {
+                float pitch = Mathf.PI * 0.5f * r / rings;
+                for (int s = 0; s <= segments; s++)
+                {
+                    float yaw = Mathf.PI * 2f * s / segments;
+                    int v = r * (segments + 1) + s;
+                    vertices[v] = new Vector3(Mathf.Cos(pitch) * Mathf.Sin(yaw) * radius, Mathf.Sin(pitch) * height, Mathf.Cos(pitch) * Mathf.Cos(yaw) * radius);
+                    uv[v] = new Vector2((float)texRepeat * s / segments, (float)r / rings);
+                }
+            }
+            int t = 0;
+            for (int r = 0; r < rings; r++)
+            {
+                for (int s = 0; s < segments; s++)
+                {
+                    // Wound to face inward.
+                    int v = r * (segments + 1) + s, up = v + segments + 1;
+                    triangles[t++] = v; triangles[t++] = up; triangles[t++] = v + 1;
+                    triangles[t++] = v + 1; triangles[t++] = up; triangles[t++] = up + 1;
+                }
+            }
+
+            Mesh mesh = new Mesh();
+            mesh.vertices = vertices;
+            mesh.uv = uv;
+            mesh.triangles = triangles;
+            mesh.RecalculateNormals();
+            mesh.RecalculateBounds();
+            if (null == mf)
+            {
+                mf = new GameObject("SkyDome").AddComponent<MeshFilter>();
+            }
+            MeshHelper.Set(mf, mesh);
+        }
+
+        /// <summary>
+        /// The quad the booster's screen effect is drawn on, size wide and high, facing the camera
+        /// (-Z), its texture repeated texRepeat times; go gets a MeshFilter holding it.
+        /// </summary>
+        public static void CreateBoosterScreenGeom(GameObject go, float size, int texRepeat)
+        {
+            float h = size * 0.5f;
+            Mesh mesh = new Mesh();
+            mesh.vertices = new Vector3[] { new Vector3(-h, -h, 0f), new Vector3(h, -h, 0f), new Vector3(-h, h, 0f), new Vector3(h, h, 0f) };
+            mesh.uv = new Vector2[] { new Vector2(0f, 0f), new Vector2(texRepeat, 0f), new Vector2(0f, texRepeat), new Vector2(texRepeat, texRepeat) };
+            mesh.triangles = new int[] { 0, 2, 1, 1, 2, 3 };
+            mesh.RecalculateNormals();
+            mesh.RecalculateBounds();
+
+            MeshFilter mf = go.GetComponent<MeshFilter>();
+            if (null == mf)
+            {
+                mf = go.AddComponent<MeshFilter>();
+            }
+            MeshHelper.Set(mf, mesh);
+        }
+
+        /// <summary>
+        /// Copies the meshes of objs and their children into one mesh per material, under a new
+        /// child "Merge" of holder (in holder's space), so the cell keeps its buildings as a few
+        /// meshes once the objects go back to their pool.
+        /// </summary>
+        public static void Merge(System.Collections.Generic.List<GameObject> objs, Transform holder)
+        {
+            var merged = new GameObject("Merge");
+            merged.SetParent(holder);
+
+            var byMaterial = new System.Collections.Generic.Dictionary<Material, Mesh>();
+            foreach (GameObject obj in objs)
+            {
+                foreach (MeshFilter filter in obj.GetComponentsInChildren<MeshFilter>())
+                {
+                    Renderer renderer = filter.GetComponent<Renderer>();
+                    Mesh source = filter.sharedMesh;
+                    if (null == renderer || null == source || null == renderer.sharedMaterial)
+                    {
+                        continue;
+                    }
+
+                    Mesh target;
+                    if (false == byMaterial.TryGetValue(renderer.sharedMaterial, out target))
+                    {
+                        var part = new GameObject(renderer.sharedMaterial.name);
+                        part.SetParent(merged.transform);
+                        part.AddComponent<MeshRenderer>().sharedMaterial = renderer.sharedMaterial;
+                        target = new Mesh();
+                        MeshHelper.Set(part.AddComponent<MeshFilter>(), target);
+                        byMaterial.Add(renderer.sharedMaterial, target);
+                    }
+
+                    int baseIndex = target.vertices.Length;
+                    var vertices = new System.Collections.Generic.List<Vector3>(target.vertices);
+                    foreach (Vector3 v in source.vertices)
+                    {
+                        vertices.Add(holder.InverseTransformPoint(filter.transform.TransformPoint(v)));
+                    }
+                    var uv = new System.Collections.Generic.List<Vector2>(target.uv);
+                    uv.AddRange(source.uv);
+                    var triangles = new System.Collections.Generic.List<int>(target.triangles);
+                    foreach (int index in source.triangles)
+                    {
+                        triangles.Add(baseIndex + index);
+                    }
+                    target.vertices = vertices.ToArray();
+                    target.uv = uv.ToArray();
+                    target.triangles = triangles.ToArray();
+                    target.RecalculateBounds();
+                }
+            }
+        }
     }
 }

@@ -21,4 +21,10 @@ namespace UnityEngine
         /// <summary>Seconds; a blank placeholder clip has none.</summary>
         public float length;
     }
+
+    public partial class ParticleSystem
+    {
+        /// <summary>Seconds from Play until the first particle.</summary>
+        public float startDelay;
+    }
 }
