@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEZO;
 
 /// <summary>
 /// Flipbook that swaps the renderer's main texture on a repeating timer. The frames start after

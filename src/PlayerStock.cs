@@ -5,10 +5,13 @@ namespace RALNEZO
     /// <summary>
     /// The player's car state on top of CarStock: steering, booster gauge and boost speed, combo,
     /// fuel and the next checkpoint. While the car moves its fuel burns, sub fuel first, one unit a
-    /// second; passing the next checkpoint's distance raises PlayerPassCheckPoint, and running dry
-    /// raises RunOutFuel once.
+    /// second; passing the next checkpoint's distance raises PlayerPassCheckPoint, which fills the
+    /// main fuel again, to a capacity that shrinks by PlayerPref.fuel.decreasingPerCheckPont at each
+    /// checkpoint (by maxDecreasingCapacity at most). Running dry raises RunOutFuel once; when no
+    /// handler put fuel back (an item, or the tutorial's checkpoint), the run is over as soon as the
+    /// car has stopped.
     /// </summary>
-    public class PlayerStock : CarStock
+    public class PlayerStock : CarStock, EventManager.IHandler
     {
         public static PlayerStock Inst = null;
 
@@ -34,6 +37,7 @@ namespace RALNEZO
 
         private float curBooster;
         private bool ranOutOfFuel;
+        private bool gameOver;
 
         /// <summary>The booster gauge, kept between 0 and PlayerPref.booster.maxBooster.</summary>
         public float CurBooster
@@ -51,6 +55,30 @@ namespace RALNEZO
             var pref = MonoSingletonUndying<Pref>.Inst;
             MaxMainFuel = CurMainFuel = pref.player.fuel.startingCapacity;
             nextCheckPontPos = pref.checkPoint.distance;
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            PlayerPassCheckPoint.Register(this);
+        }
+
+        protected override void OnDisable()
+        {
+            PlayerPassCheckPoint.Unregister(this);
+            base.OnDisable();
+        }
+
+        public void OnEvent(IEvent iEvent)
+        {
+            if (iEvent is PlayerPassCheckPoint)
+            {
+                var fuel = MonoSingletonUndying<Pref>.Inst.player.fuel;
+                MaxMainFuel = fuel.startingCapacity - Mathf.Min(nextCheckPontIndex * fuel.decreasingPerCheckPont, fuel.maxDecreasingCapacity);
+                CurMainFuel = MaxMainFuel;
+                ranOutOfFuel = false;
+                NotifyFuel();
+            }
         }
 
         protected override void OnDestroy()
@@ -89,7 +117,24 @@ namespace RALNEZO
 
         private void FixedUpdate()
         {
-            if (curSpeed <= float.Epsilon || null == cell || ranOutOfFuel)
+            if (ranOutOfFuel)
+            {
+                // A handler of RunOutFuel may have put fuel back; otherwise the run ends once the
+                // released pedal has brought the car to a stop.
+                if (0f < CurMainFuel + CurSubFuel)
+                {
+                    ranOutOfFuel = false;
+                    NotifyFuel();
+                }
+                else if (curSpeed <= float.Epsilon && false == gameOver)
+                {
+                    gameOver = true;
+                    GameOver.EXECUTE();
+                }
+                return;
+            }
+
+            if (curSpeed <= float.Epsilon || null == cell)
             {
                 return;
             }
@@ -103,7 +148,17 @@ namespace RALNEZO
             float fromSub = Mathf.Min(CurSubFuel, burn);
             CurSubFuel -= fromSub;
             CurMainFuel = Mathf.Max(0f, CurMainFuel - (burn - fromSub));
+            NotifyFuel();
 
+            if (CurMainFuel + CurSubFuel <= 0f)
+            {
+                ranOutOfFuel = true;
+                RunOutFuel.Instance().Execute();
+            }
+        }
+
+        private void NotifyFuel()
+        {
             FuelChanged fuelChanged = FuelChanged.Instance();
             fuelChanged.mainMax = MaxMainFuel;
             fuelChanged.mainCurrent = CurMainFuel;
@@ -111,12 +166,6 @@ namespace RALNEZO
             fuelChanged.subCurrent = CurSubFuel;
             fuelChanged.warning = CurMainFuel + CurSubFuel < MaxMainFuel * 0.2f;
             fuelChanged.Execute();
-
-            if (CurMainFuel + CurSubFuel <= 0f)
-            {
-                ranOutOfFuel = true;
-                RunOutFuel.Instance().Execute();
-            }
         }
     }
 }
