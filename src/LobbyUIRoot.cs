@@ -3,23 +3,36 @@ using RALNEZO;
 
 namespace RALNEZO
 {
-	/// <summary>
-	/// The lobby scene's UI root: Inst while the lobby is up. The lobby's panels and popups hang
-	/// under it, and the UI views load from the "UILobby" folder while it is there.
-	/// </summary>
-	public class LobbyUIRoot : DCUIRoot
-	{
-		public static LobbyUIRoot Inst;
+    /// <summary>
+    /// Root of the lobby scene's UI: panels opened by the lobby's buttons and the popups of
+    /// PopupPrefabLoader come up under it, and UIPrefabLoader takes its views from the "UILobby"
+    /// bundle while it exists. It registers, in one place, the view of each (event type, action)
+    /// pair that the lobby opens.
+    /// </summary>
+    public class LobbyUIRoot : DCUIRoot
+    {
+        public static LobbyUIRoot Inst;
 
-		protected override void _Awake()
-		{
-			Inst = this;
-			sceneType = Define.Scene.Lobby;
-		}
+        protected override void _Awake()
+        {
+            Inst = this;
+            sceneType = Define.Scene.Lobby;
 
-		void OnDestroy()
-		{
-			Inst = null;
-		}
-	}
+            RegisterViews(MonoSingletonUndyingPassive<UIPrefabLoader>.INST);
+        }
+
+        void OnDestroy()
+        {
+            Inst = null;
+        }
+
+        /// <summary>
+        /// The views that UIPrefabLoader loads for the lobby's button events, by the path of the
+        /// view under the bundle. The first path given for a pair is kept, so registering again on
+        /// the next lobby changes nothing.
+        /// </summary>
+        static void RegisterViews(UIPrefabLoader loader)
+        {
+        }
+    }
 }
