@@ -2,7 +2,7 @@ using UnityEngine;
 
 using RALNEZO;
 using RALNEZO.Content;
-using RALNEZO.Content.Flyweight.ItemAttrib;
+using static RALNEZO.Content.Flyweight.ItemAttrib;
 
 namespace RALNEZO
 {
