@@ -396,7 +396,7 @@ namespace RALNEZO
 
         public void ReqADList()
         {
-            RALNEZO.Controller.Command.GeneralCmdReq cmd = RALNEZO.Controller.Command.GeneralCmdReq.Instance();
+            RALNEZO.GeneralCmdReq cmd = RALNEZO.GeneralCmdReq.Instance();
             cmd.cmd = "/gmsetting client_ad_resource";
             Network.Proxy.Send(cmd, false);
         }

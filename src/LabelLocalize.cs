@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEZO;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
 using Localize = RALNEZO.Content.Instance.Localize;

@@ -12,5 +12,22 @@ namespace RALNEZO
 		{
 			Dev.Log.Normal(msg);
 		}
+
+		// Files that write `using Dev;` call the log helpers by their short name, which reaches
+		// this class inside the RALNEZO namespace.
+		public static void Normal(object msg)
+		{
+			Dev.Log.Normal(msg);
+		}
+
+		public static void Warning(object msg)
+		{
+			Dev.Log.Warning(msg);
+		}
+
+		public static void Error(object msg)
+		{
+			Dev.Log.Error(msg);
+		}
 	}
 }

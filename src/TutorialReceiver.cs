@@ -144,7 +144,7 @@ namespace RALNEZO {
                     curTutorial = new OnPerfectDriftZone(tutorial, panel, holder, arrow);
                 }
                 else if (tutorial.type.CompareTo(TutorialConsts.StartDrift) == 0) {
-                    curTutorial = new StartDrift(tutorial, panel, holder, arrow);
+                    curTutorial = new Tutorial.Actions.StartDrift(tutorial, panel, holder, arrow);
                 }
                 else if (tutorial.type.CompareTo(TutorialConsts.EndDrift) == 0) {
                     curTutorial = new PerfectDriftEnd(tutorial, panel, holder, arrow);

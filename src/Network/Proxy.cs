@@ -142,7 +142,7 @@ namespace RALNEZO.Network
 
             // The login request is sent before any session exists, so it gets no session id or
             // user id and skips the session assert.
-            if (iEvent is Network.FenveviaLoginReq == false) {
+            if (iEvent is FenveviaLoginReq == false) {
                 // -1 means no session yet and is left out; an id of 0 is sent and then caught by
                 // the assert below.
                 if (netMgr.sessionID != -1)
