@@ -5,6 +5,7 @@ using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
 using Bag = RALNEZO.Content.Instance.Bag;
+using RALNEZO.Content.Helper;
 
 namespace RALNEZO
 {

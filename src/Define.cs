@@ -684,6 +684,8 @@ namespace RALNEZO
             VOICE_SKIDRUSH = 35,
             VOICE_BOOST = 36,
             HIT_HUV = 37,
+            GACHA_ITEM_NORMAL = 38,
+            GACHA_ITEM_RARE = 39,
         }
 
         public enum ConsoleAction
@@ -850,6 +852,11 @@ namespace RALNEZO
             HitoryBattlePage,
 
             StartCrewBattle,
+
+            Crew,
+            Guide,
+            ToggleCrew,
+            ToggleCrewBattle,
         }
 
         public enum ShopColorCustomAction

@@ -10,6 +10,7 @@ using Item = RALNEZO.Content.Instance.Item;
 using Localize = RALNEZO.Content.Flyweight.Localize;
 using RALNEZO.Network;
 using Packet = RALNEZO.Network.Packet;
+using RALNEZO.Content.Helper;
 
 namespace RALNEZO
 {

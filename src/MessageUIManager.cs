@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RALNEZO.Network;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {

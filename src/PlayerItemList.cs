@@ -8,6 +8,7 @@ using RALNEZO.Content.Helper;
 using Item = RALNEZO.Content.Instance.Item;
 using FlyweightItem = RALNEZO.Content.Flyweight.Item;
 using Localize = RALNEZO.Content.Flyweight.Localize;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {

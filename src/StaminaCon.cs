@@ -108,7 +108,7 @@ namespace RALNEZO
         return;
       }
 
-      RALNEZO.Packet.BuyShopItemReq bsPacket = RALNEZO.Packet.BuyShopItemReq.Instance();
+      RALNEZO.BuyShopItemReq bsPacket = RALNEZO.BuyShopItemReq.Instance();
       bsPacket.shopid = itemName;
       Network.Proxy.Send(bsPacket, false);
     }
@@ -155,7 +155,7 @@ namespace RALNEZO
             yield return new WaitForSeconds(1.0f);
           }
 
-          Network.Proxy.Send(RALNEZO.Packet.UserInfoReq.Instance(), false);
+          Network.Proxy.Send(RALNEZO.UserInfoReq.Instance(), false);
           break;
         }
       }

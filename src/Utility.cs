@@ -137,12 +137,12 @@ namespace RALNEZO
 		//-------------------------------------------------------------------------------------
 		//	hierarchy
 
-		public static void SetLayerRecursive( GameObject go, int layer )
+		public static void SetLayerRecursive( this GameObject go, int layer )
 		{
 			TransformEx.Recursive( go.transform, layer, ( g, l ) => g.layer = l );
 		}
 
-		public static void SetActiveRecursive( GameObject go, bool active )
+		public static void SetActiveRecursive( this GameObject go, bool active )
 		{
 			TransformEx.Recursive( go.transform, active, ( g, a ) => g.SetActive( a ) );
 		}
@@ -170,7 +170,7 @@ namespace RALNEZO
 		/// <summary>
 		/// True when a material of go's renderer uses the shader of that name.
 		/// </summary>
-		public static bool HasShader( GameObject go, string shaderName )
+		public static bool HasShader( this GameObject go, string shaderName )
 		{
 			Renderer renderer = go.GetComponent<Renderer>();
 			if( null == renderer ) return false;

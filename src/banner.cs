@@ -48,7 +48,7 @@ namespace RALNEZO
 			stock.lastSpotted = UnityEngine.Time.time;
 			bannerInst.stock = stock;
 
-			UnityEngine.Destroy(this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 
