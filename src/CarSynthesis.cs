@@ -3,6 +3,7 @@ using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using RALNEZO.Content.Helper;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
 using Bag = RALNEZO.Content.Instance.Bag;
 

@@ -3,6 +3,7 @@ using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {

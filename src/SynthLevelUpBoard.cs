@@ -3,6 +3,7 @@ using static RALNEZO.Define;
 using RALNEZO.Content;
 using RALNEZO.Content.Instance;
 using RALNEZO.Content.Flyweight;
+using Bag = RALNEZO.Content.Instance.Bag;
 
 namespace RALNEZO
 {
@@ -69,7 +70,7 @@ namespace RALNEZO
 
         private void PlaySynthSound(bool isSuccess)
         {
-            EffectType effectType = EffectType.SYNTH_UPGRADE_SUCCESS_NORMAL;
+            EffectType effectType = EffectType.SYNTH_UPGRADE_SUCCESS;
             if (!isSuccess)
                 effectType = EffectType.SYNTH_UPGRADE_FAIL;
 
