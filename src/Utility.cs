@@ -438,6 +438,39 @@ namespace RALNEZO
 		}
 
 		/// <summary>
+		/// The unit shown after a mission result: metres for distance, nothing for counts and points.
+		/// </summary>
+		public static string GetQuestUnit( Define.Quest type )
+		{
+			return Define.Quest.Distance == type ? "m" : string.Empty;
+		}
+
+		/// <summary>
+		/// The sprite of a mission type in the UI atlas: "quest_" and the type in lower case.
+		/// </summary>
+		public static string GetQuestImage( Define.Quest type )
+		{
+			return "quest_" + type.ToString().ToLower();
+		}
+
+		/// <summary>
+		/// A crew's battle score: the points its members earned in the battle.
+		/// </summary>
+		public static int GetBattleScore( Content.Instance.Crew.BattleScore score )
+		{
+			return (int)score.point;
+		}
+
+		/// <summary>
+		/// The medal sprite of the first three places ("rank_medal_1" to "rank_medal_3"); other
+		/// places have none.
+		/// </summary>
+		public static string GetRankMedalIconName( long rank )
+		{
+			return 1 <= rank && rank <= 3 ? "rank_medal_" + rank : string.Empty;
+		}
+
+		/// <summary>
 		/// Only curves can be drifted: an arc, alone or after a straight (LineArc).
 		/// </summary>
 		public static bool IsDriftable( Define.Track type )
