@@ -41,8 +41,24 @@ namespace RALNEZO
 				if( null == inst )
 				{
 					inst = new DevSetup();
+					Unfold(inst.dev);
 				}
 				return inst;
+			}
+		}
+
+		/// <summary>
+		/// Gives every [Serializable] class field left null its own object, as Unity's serializer
+		/// does for the groups and their nested settings (drift.buildTime, ...).
+		/// </summary>
+		static void Unfold(object o)
+		{
+			foreach (var f in o.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+			{
+				Type t = f.FieldType;
+				if (!t.IsClass || t.IsArray || t == typeof(string) || !t.IsDefined(typeof(SerializableAttribute), false)) continue;
+				if (null == f.GetValue(o)) f.SetValue(o, Activator.CreateInstance(t));
+				Unfold(f.GetValue(o));
 			}
 		}
 

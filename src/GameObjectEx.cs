@@ -24,16 +24,12 @@ namespace RALNEZO
 		}
 
 		/// <summary>
-		/// Mounts go under parent with an identity local transform, so it sits exactly at the
-		/// mount point.
+		/// Puts go under parent where it stands in the world: callers place it first (the cell
+		/// gates, the random boxes) or zero its local transform after (a driver's seat).
 		/// </summary>
 		public static void SetParent( this GameObject go, Transform parent )
 		{
-			Transform t		= go.transform;
-			t.parent		= parent;
-			t.localPosition	= Vector3.zero;
-			t.localRotation	= Quaternion.identity;
-			t.localScale	= Vector3.one;
+			go.transform.parent = parent;
 		}
 
 		public static void SetParent( this GameObject go, GameObject parent )
