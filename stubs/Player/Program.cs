@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Player
 {
@@ -40,9 +41,13 @@ namespace Player
             {
                 return;
             }
+            // As in Unity, every object of the scene exists before any of their Awake runs.
+            var made = new List<GameObject>();
             foreach (string[] root in roots)
             {
                 GameObject go = new GameObject(root[0]);
+                go.SetActive(false);
+                made.Add(go);
                 for (int i = 1; i < root.Length; i++)
                 {
                     Type type = Type.GetType(root[i] + ", Assembly-CSharp");
@@ -54,6 +59,29 @@ namespace Player
                     go.AddComponent(type);
                 }
             }
+            foreach (GameObject go in made)
+            {
+                go.SetActive(true);
+            }
+        }
+
+        static readonly HashSet<GameObject> seen = new HashSet<GameObject>();
+
+        /// <summary>Prints the root objects that came up since the last call (the scene's, then those the code creates).</summary>
+        public static void PrintNewRoots()
+        {
+            var names = new List<string>();
+            foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject)))
+            {
+                if (null == go.transform.parent && seen.Add(go))
+                {
+                    names.Add(go.name);
+                }
+            }
+            if (names.Count > 0)
+            {
+                Debug.Log("[Player] new root objects: " + string.Join(", ", names));
+            }
         }
     }
 
@@ -64,9 +92,11 @@ namespace Player
             int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
             Application.loadedLevelName = "Launcher";
             Scenes.PutUp("Launcher");
+            Scenes.PrintNewRoots();
             for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
             {
                 EngineLoop.Step();
+                Scenes.PrintNewRoots();
             }
             return 0;
         }
