@@ -26,6 +26,13 @@ namespace Player
             },
         };
 
+        /// <summary>
+        /// Roots that the scene keeps across scene loads. The FSM states are read after the Patch,
+        /// ABDestroyer and Login loads (LoadABScene waits on its own coroutine across the Patch load,
+        /// Proxy opens Disconnected at any time, IdleState has an UndyingDestroy), yet no code keeps them.
+        /// </summary>
+        public static readonly HashSet<string> Undying = new HashSet<string> { "FSM" };
+
         static bool hooked;
 
         /// <summary>Puts up the named scene's root objects, and from then on those of each scene the code loads.</summary>
@@ -48,6 +55,10 @@ namespace Player
                 GameObject go = new GameObject(root[0]);
                 go.SetActive(false);
                 made.Add(go);
+                if (Undying.Contains(root[0]))
+                {
+                    Object.DontDestroyOnLoad(go);
+                }
                 for (int i = 1; i < root.Length; i++)
                 {
                     Type type = Type.GetType(root[i] + ", Assembly-CSharp");
