@@ -24,6 +24,21 @@ namespace Player
                     "RALNEZO.FSM.SendUserInfoPacket", "RALNEZO.FSM.BeginnerSetting", "RALNEZO.FSM.OpenFirstGameScene",
                     "RALNEZO.FSM.IdleState", "RALNEZO.FSM.Disconnected" },
             },
+            // LoadABScene's scene: LoadABScene waits for BundleDownloader.INST and AssetManager.INST.
+            ["Patch"] = new[]
+            {
+                new[] { "BundleDownloader", "RALNEZO.BundleDownloader" },
+                new[] { "AssetManager", "RALNEZO.AssetManager" },
+            },
+        };
+
+        /// <summary>
+        /// Scene name → its objects whose fields the scene wires, as views (src/Resources/Scenes/...):
+        /// the patch screen answers BundleDownloader's question through its download button.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
+        {
+            ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
         };
 
         /// <summary>
@@ -46,7 +61,7 @@ namespace Player
             string[][] roots;
             if (!Roots.TryGetValue(scene, out roots))
             {
-                return;
+                roots = new string[0][];
             }
             // As in Unity, every object of the scene exists before any of their Awake runs.
             var made = new List<GameObject>();
@@ -68,6 +83,14 @@ namespace Player
                         continue;
                     }
                     go.AddComponent(type);
+                }
+            }
+            string[] views;
+            if (Views.TryGetValue(scene, out views))
+            {
+                foreach (string view in views)
+                {
+                    Object.Instantiate(Resources.Load(view)).name = view.Substring(view.LastIndexOf('/') + 1);
                 }
             }
             foreach (GameObject go in made)
