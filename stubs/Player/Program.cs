@@ -30,6 +30,19 @@ namespace Player
                 new[] { "BundleDownloader", "RALNEZO.BundleDownloader" },
                 new[] { "AssetManager", "RALNEZO.AssetManager" },
             },
+            // Added on ABDestroyer (which holds nothing that the code reads) by LoadingCon.LoadLogin:
+            // its UI root loads the login panel and raises SceneLoadCompleted, which OpenLoginUI waits for.
+            ["Login"] = new[]
+            {
+                new[] { "DCLoginUIRoot", "RALNEZO.DCLoginUIRoot" },
+            },
+            // Added by LoadingCon.LoadLobby: the lobby's UI root (LobbyUIRoot.Inst, under which the
+            // popups open) and Lobby, the scene's one Lobby.
+            ["Lobby"] = new[]
+            {
+                new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
+                new[] { "Lobby", "RALNEZO.Lobby" },
+            },
         };
 
         /// <summary>
