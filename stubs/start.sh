@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # The start: builds, serves the CDN stand-in (stubs/cdn) and starts the game-server stand-in on this
 # machine, then runs the Player (the Unity player's stand-in) for the number of frames given (default
-# 600), printing the game's log and the CDN's requests. The settings file on the CDN points the game at 127.0.0.1:9101. CDN_PORT=0 skips the CDN.
+# 600), printing the game's log and the CDN's requests. The settings file on the CDN points the game
+# at 127.0.0.1:9101. CDN_PORT=0 skips the CDN.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 frames=${1:-600}
