@@ -35,6 +35,11 @@ namespace Game.Tests
             start.ArgumentList.Add(nickname);
             Process server = Process.Start(start);
             string first = server.StandardOutput.ReadLine();             // "listening 127.0.0.1:<port>"
+            if (null == first || !first.StartsWith("listening"))
+            {
+                server.Kill();
+                throw new InvalidOperationException("the game-server stand-in did not start: " + first);
+            }
             port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
             System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());   // keeps the pipe drained
             return server;
