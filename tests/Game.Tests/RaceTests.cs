@@ -61,7 +61,7 @@ namespace Game.Tests
             new GameObject("Geometry").transform.parent = player.transform;
             new GameObject("FX").transform.parent = player.transform;
             player.AddComponent<Rigidbody>();
-            player.AddComponent<Player>();
+            player.AddComponent<RALNEZO.Player>();
             var stock = player.AddComponent<PlayerStock>();
             player.AddComponent<MoveController>();
             player.AddComponent<AccelPedalController>();
