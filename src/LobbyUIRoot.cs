@@ -33,6 +33,10 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The shop and its tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/UILobby/02Shop/ShopPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/UILobby/02Shop/ShopItemPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/UILobby/02Shop/ShopCashPanel.prefab");
         }
     }
 }

@@ -163,12 +163,47 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "BuyShopItemReq":
+                return BuyShopItem((string)req["shopid"]);
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
                 return msg;
         }
         return null;
+    }
+
+    // The Shop table (src/Resources/Table/Server/Shop.txt, copied beside this program): a purchase is
+    // charged its price_cash/price_mito; a mito pack adds its mito, the stamina good its stamina, any
+    // other good goes into the item list (stacked on an item of the same id).
+    static JObject BuyShopItem(string shopid)
+    {
+        string[] head = null, row = null;
+        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Shop.txt")))
+        {
+            string[] cells = line.Split('\t');
+            if (head == null) head = cells;
+            else if (cells[0] == shopid) row = cells;
+        }
+        if (row == null) return null;
+        Func<string, string> cell = name => row[Array.IndexOf(head, name)];
+        JObject info = (JObject)account["info"];
+        info["diamond"] = (long)info["diamond"] - long.Parse(cell("price_cash"));
+        info["gold"] = (long)info["gold"] - long.Parse(cell("price_mito"));
+        long count = long.Parse(cell("item_count"));
+        if (cell("shop_type") == "mito")
+        {
+            info["gold"] = (long)info["gold"] + count;
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = shopid, ["stack"] = count }) };
+        }
+        if (cell("item_id") == "I_stamina")
+        {
+            info["stamina"] = (long)info["stamina"] + count;
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = "I_stamina", ["stack"] = count }) };
+        }
+        JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
+        item["stack"] = (long)item["stack"] + count;
+        return new JObject { ["item"] = new JArray(item) };
     }
 
     static JObject Add(string list, JObject entry)

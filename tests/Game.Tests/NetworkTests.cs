@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         /// <summary>Starts the stand-in on a free port; its first line tells which.</summary>
-        static Process StartServer(string nickname, out int port)
+        internal static Process StartServer(string nickname, out int port)
         {
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
             start.ArgumentList.Add(ServerDll());
@@ -46,7 +46,7 @@ namespace Game.Tests
         }
 
         /// <summary>Fills Pool from the schema resource, as the Parser's callback does.</summary>
-        static void RegisterSchemas()
+        internal static void RegisterSchemas()
         {
             if (!Pool.Inst.IsEmpty) return;
             TextAsset text = Resources.Load<TextAsset>("PacketSchema");
@@ -171,7 +171,7 @@ namespace Game.Tests
         }
 
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
-        static bool Run(Func<bool> done, int frames)
+        internal static bool Run(Func<bool> done, int frames)
         {
             for (int i = 0; i < frames && !done(); i++)
             {
