@@ -33,6 +33,12 @@ static class Program
     static readonly List<TcpClient> clients = new List<TcpClient>();
     static readonly object gate = new object();
     static JObject account;
+    // The GM settings that GetGMSettingReq asks for by tag (the answer echoes the tag): the store's
+    // licence key and product list, no first-purchase event.
+    static readonly Dictionary<string, string> settings = new Dictionary<string, string> {
+        ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
+        ["event_charge_firsttime"] = "0",
+    };
     static long nextGid = 1000;
 
     static void Main(string[] args)
@@ -163,6 +169,8 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "GetGMSettingReq":
+                return new JObject { ["value"] = settings.TryGetValue((string)req["tag"], out string value) ? value : "" };
             case "BuyShopItemReq":
                 return BuyShopItem((string)req["shopid"]);
             case "ModifyMessageboxReq":

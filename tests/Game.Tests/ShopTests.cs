@@ -23,6 +23,9 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
+            BinaryProperty.Remove("MitoEnable");
+            BinaryProperty.Remove("CashEnable");
+            ForgetStore();
             TableTests.LoadTables();
             NetworkTests.RegisterSchemas();
             int port;
@@ -45,6 +48,24 @@ namespace Game.Tests
             Assert.True(UICamera.Click(shopButton));
             Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
             return server;
+        }
+
+        static void Leave(Process server)
+        {
+            server.Kill();
+            ForgetStore();
+            EngineLoop.Reset();
+        }
+
+        /// <summary>
+        /// The store plugin's events outlive the scene (InAppHelper, which subscribes to them, never
+        /// dies in the game): the handlers of a test's store are dropped so the next test's store
+        /// gets the answers alone.
+        /// </summary>
+        static void ForgetStore()
+        {
+            foreach (string name in new[] { "ActionBillingSetupFinished", "ActionRetrieveProducsFinished", "ActionProductPurchased", "ActionProductConsumed", "_instance" })
+                typeof(AndroidInAppPurchaseManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         static void Tab(string name)
@@ -88,8 +109,7 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    server.Kill();
-                    EngineLoop.Reset();
+                    Leave(server);
                 }
             }
         }
@@ -126,8 +146,81 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    server.Kill();
-                    EngineLoop.Reset();
+                    Leave(server);
+                }
+            }
+        }
+
+        /// <summary>The cash tab, with the store set up as the login sets it up (InAppHelper asks the server for the licence key and the SKUs).</summary>
+        static ShopCash OpenCashTab()
+        {
+            BinaryProperty.Add("MitoEnable", "true");
+            BinaryProperty.Add("CashEnable", "true");
+            InAppHelper helper = MonoSingletonUndyingPassive<InAppHelper>.CREATE();
+            EngineLoop.Step();
+            helper.OnPacket();
+            Assert.True(NetworkTests.Run(() => helper.IsInitialized() && null != helper.GetProducts(), 300));
+            Tab("Cash");
+            return (ShopCash)SubPanel.Current;
+        }
+
+        static ShopCoinGoods Good(GameObject grid, int index)
+        {
+            return grid.transform.GetChild(index).GetComponent<ShopCoinGoods>();
+        }
+
+        [Fact]
+        public void CashGoodEndsAtThePurchaseFailedMessageWithCashUnchanged()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    ShopCash cash = OpenCashTab();
+                    Assert.Equal(2, cash.cashGrid.transform.childCount);
+                    ShopCoinGoods good = Good(cash.cashGrid, 0);
+                    EngineLoop.Step();
+                    Assert.Equal("cash_01 (store", good.lbAmount.text);
+                    Assert.True(UICamera.Click(good.gameObject));
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("sure_you_want_to_cash").ToString(), box.lblContent.text);
+                    Assert.True(UICamera.Click(box.yesButton));
+
+                    string failed = RALNEZO.Content.Flyweight.Localize.POOL.Create("Purchase_Failed").ToString();
+                    Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == failed), 30));
+                    Assert.Equal(100, MyAccount.Inst.stock.cash);
+                    Assert.False(PlayerPrefs.HasKey("Local.IAP.Pending"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void MitoPackAddsItsMitoAndTakesItsCash()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    ShopCash cash = OpenCashTab();
+                    // The mito goods in the order of their amounts: the first is I_mito_01, 10000 mito for 10 cash.
+                    ShopCoinGoods good = Good(cash.mitoGrid, 0);
+                    Assert.Equal("I_mito_01", good.Flyweight.ID);
+                    Assert.True(UICamera.Click(good.gameObject));
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+
+                    Assert.True(NetworkTests.Run(() => 20000 == MyAccount.Inst.stock.mito, 300));
+                    Assert.Equal(90, MyAccount.Inst.stock.cash);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
                 }
             }
         }
