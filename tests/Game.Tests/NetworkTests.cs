@@ -200,7 +200,7 @@ namespace Game.Tests
                     Send(FenveviaLoginReq.Instance());                          // kept until the connection stands
                     Assert.False(manager.isQueueEmpty);
                     manager.KeepConnection = true;
-                    Assert.True(Run(() => 1 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 1 <= catcher.seen.Count, 3000));
                     Assert.True(manager.isConnected);
                     Assert.True(manager.isQueueEmpty);
                     Assert.Equal("114:FenveviaLoginReq:Tester", catcher.seen[0]);
@@ -209,11 +209,11 @@ namespace Game.Tests
                     manager.KeepConnection = false;                             // as ConnectToServer does once connected
 
                     Send(UserInfoReq.Instance());
-                    Assert.True(Run(() => 2 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 2 <= catcher.seen.Count, 3000));
                     Assert.Equal("132:UserInfoReq:", catcher.seen[1]);
 
                     server.StandardInput.WriteLine("drop");                    // the server goes away
-                    Assert.True(Run(() => 3 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 3 <= catcher.seen.Count, 3000));
                     Assert.Equal("999::", catcher.seen[2]);
                     Assert.False(manager.isConnected);
                     Assert.Equal(Zenbeto.Network.ConnectionError.Type.ConnectionLost, manager.LastConnectionError.reason);

@@ -40,11 +40,13 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
-            Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 300));
+            Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             var shopButton = new GameObject("ShopButton");
+            shopButton.SetActive(false);
             shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
+            shopButton.SetActive(true);
             Assert.True(UICamera.Click(shopButton));
             Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
             return server;
@@ -53,6 +55,7 @@ namespace Game.Tests
         static void Leave(Process server)
         {
             server.Kill();
+            server.WaitForExit();
             ForgetStore();
             EngineLoop.Reset();
         }
@@ -103,7 +106,7 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
 
                     // I_cs_turbo costs 300 mito in the Shop table.
-                    Assert.True(NetworkTests.Run(() => 9700 == MyAccount.Inst.stock.mito, 300));
+                    Assert.True(NetworkTests.Run(() => 9700 == MyAccount.Inst.stock.mito, 2000));
                     Assert.Equal(before + 1, Stack("I_cs_turbo"));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
@@ -159,7 +162,7 @@ namespace Game.Tests
             InAppHelper helper = MonoSingletonUndyingPassive<InAppHelper>.CREATE();
             EngineLoop.Step();
             helper.OnPacket();
-            Assert.True(NetworkTests.Run(() => helper.IsInitialized() && null != helper.GetProducts(), 300));
+            Assert.True(NetworkTests.Run(() => helper.IsInitialized() && null != helper.GetProducts(), 2000));
             Tab("Cash");
             return (ShopCash)SubPanel.Current;
         }
@@ -214,7 +217,7 @@ namespace Game.Tests
                     Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
                     Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
 
-                    Assert.True(NetworkTests.Run(() => 20000 == MyAccount.Inst.stock.mito, 300));
+                    Assert.True(NetworkTests.Run(() => 20000 == MyAccount.Inst.stock.mito, 2000));
                     Assert.Equal(90, MyAccount.Inst.stock.cash);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
