@@ -50,5 +50,16 @@ namespace RALNEZO
 
 			return null;
 		}
+
+		/// <summary>
+		/// Puts tx on the UI where worldPos shows through the main camera: the point goes into the
+		/// main camera's viewport and back out through the UI camera, at the UI's own depth.
+		/// </summary>
+		public static void SetWorld2UIPos( this Transform tx, Vector3 worldPos )
+		{
+			Vector3 pos = Camera.main.WorldToViewportPoint( worldPos );
+			pos.z = 0.0f;
+			tx.position = UICamera.mainCamera.ViewportToWorldPoint( pos );
+		}
 	}
 }
