@@ -535,7 +535,7 @@ namespace RALNEZO{
 			if(iEvent is AssetBundleDownloadState){
 				AssetBundleDownloadState es = iEvent as AssetBundleDownloadState;
 				// Only a Start action sets canProceed; nothing here resets it.
-				if(es.action == State.Start)
+				if(es.action == BundleDownloader.State.Start)
 					canProceed = true;
 			}
 		}
@@ -582,7 +582,7 @@ namespace RALNEZO{
 		//------------------------------------------------------------------------
 		private void ShowProgress(ABType type, float progress){
 			AssetBundleDownloadState es = AssetBundleDownloadState.Instance();
-			es.action = State.Downloading;
+			es.action = BundleDownloader.State.Downloading;
 			es.totalCount = 0;
 			// curCount carries the bundle's type index, not a count; totalCount and curBytes are
 			// always zero here.

@@ -37,6 +37,18 @@ namespace RALNEZO
         public string Path { get { return path; } }
         public OnAssetLoaded Callback { get { return callback; } }
         public string BundleName { get { return bundleName; } }
+        /// <summary>
+        /// The bundle as an ABType, the index ABManager keeps its bundles by; ABType.Count when the
+        /// name is none of them.
+        /// </summary>
+        public ABType Type
+        {
+            get
+            {
+                ABType type;
+                return System.Enum.TryParse(bundleName, out type) ? type : ABType.Count;
+            }
+        }
         public object param;
         /// <summary>
         /// Opens the request and hands it to the Loader singleton, which starts a coroutine for it.
