@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Player
 {
@@ -23,7 +24,42 @@ namespace Player
                     "RALNEZO.FSM.SendUserInfoPacket", "RALNEZO.FSM.BeginnerSetting", "RALNEZO.FSM.OpenFirstGameScene",
                     "RALNEZO.FSM.IdleState", "RALNEZO.FSM.Disconnected" },
             },
+            // LoadABScene's scene: LoadABScene waits for BundleDownloader.INST and AssetManager.INST.
+            ["Patch"] = new[]
+            {
+                new[] { "BundleDownloader", "RALNEZO.BundleDownloader" },
+                new[] { "AssetManager", "RALNEZO.AssetManager" },
+            },
+            // Added on ABDestroyer (which holds nothing that the code reads) by LoadingCon.LoadLogin:
+            // its UI root loads the login panel and raises SceneLoadCompleted, which OpenLoginUI waits for.
+            ["Login"] = new[]
+            {
+                new[] { "DCLoginUIRoot", "RALNEZO.DCLoginUIRoot" },
+            },
+            // Added by LoadingCon.LoadLobby: the lobby's UI root (LobbyUIRoot.Inst, under which the
+            // popups open) and Lobby, the scene's one Lobby.
+            ["Lobby"] = new[]
+            {
+                new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
+                new[] { "Lobby", "RALNEZO.Lobby" },
+            },
         };
+
+        /// <summary>
+        /// Scene name → its objects whose fields the scene wires, as views (src/Resources/Scenes/...):
+        /// the patch screen answers BundleDownloader's question through its download button.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
+        {
+            ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
+        };
+
+        /// <summary>
+        /// Roots that the scene keeps across scene loads. The FSM states are read after the Patch,
+        /// ABDestroyer and Login loads (LoadABScene waits on its own coroutine across the Patch load,
+        /// Proxy opens Disconnected at any time, IdleState has an UndyingDestroy), yet no code keeps them.
+        /// </summary>
+        public static readonly HashSet<string> Undying = new HashSet<string> { "FSM" };
 
         static bool hooked;
 
@@ -38,11 +74,19 @@ namespace Player
             string[][] roots;
             if (!Roots.TryGetValue(scene, out roots))
             {
-                return;
+                roots = new string[0][];
             }
+            // As in Unity, every object of the scene exists before any of their Awake runs.
+            var made = new List<GameObject>();
             foreach (string[] root in roots)
             {
                 GameObject go = new GameObject(root[0]);
+                go.SetActive(false);
+                made.Add(go);
+                if (Undying.Contains(root[0]))
+                {
+                    Object.DontDestroyOnLoad(go);
+                }
                 for (int i = 1; i < root.Length; i++)
                 {
                     Type type = Type.GetType(root[i] + ", Assembly-CSharp");
@@ -54,6 +98,37 @@ namespace Player
                     go.AddComponent(type);
                 }
             }
+            string[] views;
+            if (Views.TryGetValue(scene, out views))
+            {
+                foreach (string view in views)
+                {
+                    Object.Instantiate(Resources.Load(view)).name = view.Substring(view.LastIndexOf('/') + 1);
+                }
+            }
+            foreach (GameObject go in made)
+            {
+                go.SetActive(true);
+            }
+        }
+
+        static readonly HashSet<GameObject> seen = new HashSet<GameObject>();
+
+        /// <summary>Prints the root objects that came up since the last call (the scene's, then those the code creates).</summary>
+        public static void PrintNewRoots()
+        {
+            var names = new List<string>();
+            foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject)))
+            {
+                if (null == go.transform.parent && seen.Add(go))
+                {
+                    names.Add(go.name);
+                }
+            }
+            if (names.Count > 0)
+            {
+                Debug.Log("[Player] new root objects: " + string.Join(", ", names));
+            }
         }
     }
 
@@ -64,9 +139,11 @@ namespace Player
             int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
             Application.loadedLevelName = "Launcher";
             Scenes.PutUp("Launcher");
+            Scenes.PrintNewRoots();
             for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
             {
                 EngineLoop.Step();
+                Scenes.PrintNewRoots();
             }
             return 0;
         }
