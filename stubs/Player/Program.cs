@@ -47,11 +47,17 @@ namespace Player
 
         /// <summary>
         /// Scene name → its objects whose fields the scene wires, as views (src/Resources/Scenes/...):
-        /// the patch screen answers BundleDownloader's question through its download button.
+        /// the patch screen answers BundleDownloader's question through its download button; the race's
+        /// roots that carry tags, layers or children.
         /// </summary>
         public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
         {
             ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
+            // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
+            // code finds them by (the track builder, the drift path, the player's car, the in-game UI
+            // root), in the order their Awake needs.
+            ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
+                "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot" },
         };
 
         /// <summary>

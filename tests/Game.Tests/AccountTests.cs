@@ -25,7 +25,7 @@ namespace Game.Tests
             }
         }
 
-        static void Start()
+        internal static void Start()
         {
             TableTests.LoadTables();
 
@@ -43,7 +43,7 @@ namespace Game.Tests
             EngineLoop.Step();
         }
 
-        static void Answer(IEvent packet, IEvent request)
+        internal static void Answer(IEvent packet, IEvent request)
         {
             packet.trigger = request;
             packet.Execute();
@@ -52,7 +52,7 @@ namespace Game.Tests
         /// <summary>
         /// Login, then the lists SendUserInfoPacket asks for, then the user info.
         /// </summary>
-        static void LogIn(string nickname)
+        internal static void LogIn(string nickname)
         {
             LoginRes login = LoginRes.Instance();
             login.UserNo = 1001;
@@ -75,7 +75,7 @@ namespace Game.Tests
             Answer(items, UserItemReq.Instance());
         }
 
-        static UserInfoRes UserInfo(long errorcode)
+        internal static UserInfoRes UserInfo(long errorcode)
         {
             UserInfoRes info = UserInfoRes.Instance();
             info.errorcode = errorcode;

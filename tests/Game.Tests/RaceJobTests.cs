@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using RALNEZO.Network;
+using RALNEZO.UI.Lobby.Stage.Equipment;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A stage started from its equipment screen: the Start button sends StartStageReq, the answer
+    /// goes through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame, which puts up the
+    /// Ingame scene (the Player's roots for it).
+    /// </summary>
+    [Collection("Engine")]
+    public class RaceJobTests
+    {
+        class Sent : EventManager.IHandler
+        {
+            public readonly List<IEvent> requests = new List<IEvent>();
+            public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
+        }
+
+        /// <summary>Logged in, online behind a Proxy, with the equipment screen open on stage_001.</summary>
+        static UIEquipment OpenEquipment()
+        {
+            EngineLoop.Reset();
+            AccountTests.Start();
+            Assert.True(EngineLoop.RunUntil(() => !LoadingCon.isBusy, 100));
+            // As Launcher.CreateSingletones and the network proxy's Awake.
+            MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+            MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+            MonoSingletonUndyingPassive<Proxy>.CREATE();
+            EngineLoop.Step();
+            global::Player.Scenes.PutUp("ABDestroyer");
+            AccountTests.LogIn("Racer");
+            AccountTests.Answer(AccountTests.UserInfo(0), UserInfoReq.Instance());
+            ListStageRes stages = ListStageRes.Instance();
+            stages.stage.Add(new ListStageRes.Stage { id = "stage_001", state = 1 });
+            AccountTests.Answer(stages, ListStageReq.Instance());
+
+            var screen = ((GameObject)Object.Instantiate(Resources.Load("UI/UILobby/Stage/UIEquipment"))).GetComponent<UIEquipment>();
+            StageButtonEvent open = StageButtonEvent.Instance();
+            open.action = Define.StageAction.OpenNormalEquipment;
+            open.iStageInst = RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001");
+            open.Execute();
+            EngineLoop.Step();
+            return screen;
+        }
+
+        [Fact]
+        public void StartSendsStartStageReqAndItsAnswerPutsUpTheIngameScene()
+        {
+            UIEquipment screen = OpenEquipment();
+            Assert.True(screen.gameObject.activeSelf);
+            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
+            Assert.Equal("1/5", screen.usableItem1.lbStack.text);
+            Assert.Equal(RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_startfuel").PriceMito.Thousand(), screen.usableItem2.lbMito.text);
+
+            var sent = new Sent();
+            SendPacketEvent.Register(sent);
+            StartStageReq req;
+            try
+            {
+                Assert.True(UICamera.Click(screen.startButton));
+                EngineLoop.Step();
+                req = sent.requests.Find(r => r is StartStageReq) as StartStageReq;
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            Assert.NotNull(req);
+            Assert.Equal("stage_001", req.id);
+
+            long stamina = MyAccount.Inst.stock.stamina;
+            StartStageRes res = StartStageRes.Instance();
+            res.id = "stage_001";
+            AccountTests.Answer(res, req);
+            Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
+
+            Assert.True(EngineLoop.RunUntil(() => null != Object.FindObjectOfType<PlayerStock>() && Utility.IsIngameReadyFast(), 600),
+                string.Join("\n", EngineLoop.Exceptions));
+            Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
+            Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
+        }
+
+        [Fact]
+        public void TooLittleStaminaShowsNotEnoughStaminaAndSendsNothing()
+        {
+            UIEquipment screen = OpenEquipment();
+            MyAccount.Inst.stock.stamina = 4;
+            int boxes = MessageBox.Count;
+
+            var sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(screen.startButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            Assert.Empty(sent.requests);
+            Assert.Equal(boxes + 1, MessageBox.Count);
+            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_stamina").ToString(),
+                Object.FindObjectOfType<MessageBox>().lblContent.text);
+        }
+    }
+}
