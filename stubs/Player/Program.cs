@@ -43,6 +43,11 @@ namespace Player
                 new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
                 new[] { "Lobby", "RALNEZO.Lobby" },
             },
+            // Added by LoadingCon.LoadIngame: the effects and sounds every race call asks for.
+            ["Ingame"] = new[]
+            {
+                new[] { "FXManager", "RALNEZO.FXManager" },
+            },
         };
 
         /// <summary>

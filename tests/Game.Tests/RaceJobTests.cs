@@ -53,6 +53,15 @@ namespace Game.Tests
         [Fact]
         public void StartSendsStartStageReqAndItsAnswerPutsUpTheIngameScene()
         {
+            StartRace();
+            Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
+            Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+
+        /// <summary>The equipment screen's Start pressed, answered, and the Ingame scene up.</summary>
+        static PlayerStock StartRace()
+        {
             UIEquipment screen = OpenEquipment();
             Assert.True(screen.gameObject.activeSelf);
             Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
@@ -83,8 +92,44 @@ namespace Game.Tests
 
             Assert.True(EngineLoop.RunUntil(() => null != Object.FindObjectOfType<PlayerStock>() && Utility.IsIngameReadyFast(), 600),
                 string.Join("\n", EngineLoop.Exceptions));
-            Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
-            Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
+            return Object.FindObjectOfType<PlayerStock>();
+        }
+
+        [Fact]
+        public void FuelOutSendsEndStageReqAndTheResultShowsItsScore()
+        {
+            PlayerStock stock = StartRace();
+            var sent = new Sent();
+            SendPacketEvent.Register(sent);
+            EndStageReq req = null;
+            try
+            {
+                stock.CurMainFuel = 1f;
+                stock.drive = true;
+                // GameOver, then the game-over banner's 4 s on real time, then EndGame.
+                Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 1200),
+                    string.Join("\n", EngineLoop.Exceptions));
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            Assert.Equal("stage_001", req.id);
+            Assert.True(0 < req.result.point);
+            Assert.Equal(GameRecord.Inst.score, req.result.point);
+            Assert.Equal(GameRecord.Inst.distance, req.result.distance);
+
+            EndStageRes res = EndStageRes.Instance();
+            res.id = "stage_001";
+            res.result.point = req.result.point;
+            res.result.distance = req.result.distance;
+            AccountTests.Answer(res, req);
+
+            // The mission board, then the score board counting up to the run's score.
+            UILabel total = GameResultPanel.Inst.score.transform.Find("TotalScore/Value").GetComponent<UILabel>();
+            Assert.True(EngineLoop.RunUntil(() => total.text == req.result.point.ToString("N0") || total.text == req.result.point.ToString(), 1200),
+                total.text + "\n" + string.Join("\n", EngineLoop.Exceptions));
+            Assert.True(GameResultPanel.Inst.gameObject.activeSelf);
         }
 
         [Fact]

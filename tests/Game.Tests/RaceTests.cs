@@ -49,6 +49,7 @@ namespace Game.Tests
             MonoSingletonUndying<Pref>.Inst.debug.trackList = new[] { Define.Track.Line };
 
             new GameObject("Layers").AddComponent<Layers>();
+            new GameObject("FXManager").AddComponent<FXManager>();
             new GameObject("DriftPath") { tag = "SYS_DriftCPHolder" }.AddComponent<DriftPath>();
 
             var factory = new GameObject("CellFactory") { tag = "SYS_CellFactory" };
@@ -59,6 +60,7 @@ namespace Game.Tests
             var player = new GameObject("Player") { tag = "SYS_Player", layer = LayerMask.NameToLayer("Player") };
             player.SetActive(false);
             new GameObject("Geometry").transform.parent = player.transform;
+            player.transform.Find("Geometry").gameObject.AddComponent<PlayerGeometryFXHolder>();
             new GameObject("FX").transform.parent = player.transform;
             player.AddComponent<Rigidbody>();
             player.AddComponent<RALNEZO.Player>();
