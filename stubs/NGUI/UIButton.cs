@@ -68,10 +68,6 @@ public partial class UIButton : UIButtonColor
 {
 	public static UIButton current;
 
-	public bool dragHighlight;
-	public string hoverSprite;
-	public string pressedSprite;
-	public string disabledSprite;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	/// <summary>On when the button is enabled and its collider (if any) is on.</summary>

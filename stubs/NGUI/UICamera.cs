@@ -18,9 +18,7 @@ public partial class UICamera : MonoBehaviour
 		public GameObject pressed;
 		public GameObject dragged;
 		public float clickTime;
-		public bool touchBegan = true;
 		public bool pressStarted;
-		public bool dragStarted;
 	}
 
 	public static List<UICamera> list = new List<UICamera>();
@@ -30,13 +28,7 @@ public partial class UICamera : MonoBehaviour
 	public static int currentTouchID = -1;
 	public static GameObject hoveredObject;
 	public static GameObject selectedObject;
-	public static RaycastHit lastHit;
-	public static Vector3 lastTouchPosition;
 	public static bool isDragging;
-
-	public bool useMouse = true;
-	public bool useTouch = true;
-	public float dragThreshold = 4f;
 
 	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 

@@ -8,7 +8,6 @@ public partial class UIDragDropItem : MonoBehaviour
 	public enum Restriction { None, Horizontal, Vertical, PressAndHold }
 
 	public Restriction restriction = Restriction.None;
-	public bool cloneOnDrag;
 
 	protected Transform mTrans;
 	protected Transform mParent;

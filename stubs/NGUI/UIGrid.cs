@@ -13,7 +13,6 @@ public partial class UIGrid : MonoBehaviour
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool animateSmoothly;
 	public bool sorted;
 	public bool hideInactive = true;
 	public bool keepWithinPanel;

@@ -6,22 +6,15 @@ using UnityEngine;
 public partial class UIInput : MonoBehaviour
 {
 	public enum InputType { Standard, AutoCorrect, Password }
-	public enum Validation { None, Integer, Float, Alphanumeric, Username, Name }
-	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
 
 	public static UIInput current;
 	public static UIInput selection;
 
 	public UILabel label;
 	public InputType inputType = InputType.Standard;
-	public KeyboardType keyboardType = KeyboardType.Default;
-	public Validation validation = Validation.None;
 	public int characterLimit = 0;
 	public string savedAs;
-	public GameObject selectOnTab;
 	public Color activeTextColor = Color.white;
-	public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
-	public Color selectionColor = new Color(1f, 223f / 255f, 141f / 255f, 0.5f);
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -92,8 +85,6 @@ public partial class UIInput : MonoBehaviour
 		try { EventDelegate.Execute(onSubmit); }
 		finally { current = before; }
 	}
-
-	public void RemoveFocus() { isSelected = false; }
 
 	public void UpdateLabel()
 	{

@@ -4,9 +4,7 @@ using UnityEngine;
 
 public partial class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-	public enum Crispness { Never, OnDesktop, Always }
 
 	static List<Font> mFonts = new List<Font>();
 
@@ -17,10 +15,6 @@ public partial class UILabel : UIWidget
 	[SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
 	[SerializeField] int mMaxLineCount = 0;
 	[SerializeField] int mMinWidth = 2;
-
-	public Effect effectStyle;
-	public Color effectColor = Color.black;
-	public bool supportEncoding = true;
 
 	public string text
 	{
@@ -94,7 +88,6 @@ public partial class UIFont : MonoBehaviour
 {
 	public UIAtlas atlas;
 	public Material material;
-	public int defaultSize = 16;
 }
 
 /// <summary>Part of the NGUI stand-in: the draw call a panel would batch its widgets into.</summary>
@@ -102,10 +95,5 @@ public partial class UIDrawCall : MonoBehaviour
 {
 	public enum Clipping { None = 0, TextureMask = 1, SoftClip = 3, ConstrainButDontClip = 4 }
 
-	public Material baseMaterial;
 	public Material dynamicMaterial;
-	public Texture mainTexture;
-	public int renderQueue;
-	public int depthStart;
-	public int depthEnd;
 }

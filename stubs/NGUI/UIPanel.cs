@@ -19,10 +19,6 @@ public partial class UIPanel : UIRect
 	[SerializeField] Vector2 mClipSoftness = new Vector2(4f, 4f);
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 
-	public int sortingOrder;
-	public int startingRenderQueue = 3000;
-	public bool widgetsAreStatic;
-
 	public override float alpha
 	{
 		get { return mAlpha; }
@@ -101,15 +97,7 @@ public partial class UIPanel : UIRect
 		}
 	}
 
-	public Vector2 GetViewSize() { return new Vector2(mClipRange.z, mClipRange.w); }
-
-	public void SetRect(float x, float y, float width, float height)
-	{
-		baseClipRegion = new Vector4(x, y, width, height);
-	}
-
 	public void Refresh() { }
-	public void RebuildAllDrawCalls() { }
 
 	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
 	protected virtual void OnDisable() { list.Remove(this); }
@@ -126,20 +114,8 @@ public partial class UIRoot : MonoBehaviour
 	public int manualHeight = 720;
 	public int minimumHeight = 320;
 	public int maximumHeight = 1536;
-	public bool shrinkPortraitUI;
 
-	/// <summary>The height that the UI is laid out for.</summary>
-	public int activeHeight
-	{
-		get
-		{
-			if (scalingStyle == Scaling.FixedSize) return manualHeight;
-			return Mathf.Clamp(Screen.height, minimumHeight, maximumHeight);
-		}
-	}
-
-	public float pixelSizeAdjustment { get { return GetPixelSizeAdjustment(Screen.height); } }
-
+	/// <summary>NGUI units per screen pixel at a screen of the given height.</summary>
 	public float GetPixelSizeAdjustment(int height)
 	{
 		height = Mathf.Max(2, height);

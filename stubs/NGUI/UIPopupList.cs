@@ -10,7 +10,6 @@ public partial class UIPopupList : MonoBehaviour
 	public List<string> items = new List<string>();
 	public List<object> itemData = new List<object>();
 	public UILabel textLabel;
-	public bool isLocalized;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] string mSelectedItem;

@@ -9,7 +9,6 @@ public partial class UIProgressBar : MonoBehaviour
 
 	public static UIProgressBar current;
 
-	public Transform thumb;
 	public int numberOfSteps = 0;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -18,8 +17,6 @@ public partial class UIProgressBar : MonoBehaviour
 	[SerializeField] protected float mValue = 1f;
 	[SerializeField] protected FillDirection mFill = FillDirection.LeftToRight;
 
-	public UIWidget foregroundWidget { get { return mFG; } set { mFG = value; } }
-	public UIWidget backgroundWidget { get { return mBG; } set { mBG = value; } }
 	public FillDirection fillDirection { get { return mFill; } set { mFill = value; } }
 
 	public float value
@@ -65,7 +62,6 @@ public partial class UIProgressBar : MonoBehaviour
 
 public partial class UISlider : UIProgressBar
 {
-	public float sliderValue { get { return value; } set { this.value = value; } }
 }
 
 public partial class UIScrollBar : UISlider
@@ -78,6 +74,4 @@ public partial class UIScrollBar : UISlider
 		get { return mSize; }
 		set { mSize = Mathf.Clamp01(value); }
 	}
-
-	public float scrollValue { get { return value; } set { this.value = value; } }
 }

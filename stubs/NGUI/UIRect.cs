@@ -40,24 +40,11 @@ public abstract partial class UIRect : MonoBehaviour
 
 	public UIRoot root { get { return NGUITools.FindInParents<UIRoot>(gameObject); } }
 
-	public bool isAnchored
-	{
-		get { return leftAnchor.target || rightAnchor.target || topAnchor.target || bottomAnchor.target; }
-	}
-
 	public abstract Vector3[] localCorners { get; }
 	public abstract Vector3[] worldCorners { get; }
 
 	public void ResetAnchors() { }
 	public void UpdateAnchors() { }
-
-	public void SetAnchor(Transform t)
-	{
-		leftAnchor.target = t;
-		rightAnchor.target = t;
-		topAnchor.target = t;
-		bottomAnchor.target = t;
-	}
 
 	/// <summary>Corners of a rectangle (x0, y0, x1, y1) in local space, bottom-left first, clockwise.</summary>
 	protected static Vector3[] Corners(float x0, float y0, float x1, float y1)

@@ -7,7 +7,6 @@ public partial class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
-	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
 
 	public delegate void OnDragFinished();
 	public delegate void OnDragNotification();
@@ -17,21 +16,16 @@ public partial class UIScrollView : MonoBehaviour
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool restrictWithinPanel = true;
-	public bool disableDragIfFits;
-	public bool smoothDragStart = true;
 	public float scrollWheelFactor = 0.25f;
 	public float momentumAmount = 35f;
 	public UIProgressBar horizontalScrollBar;
 	public UIProgressBar verticalScrollBar;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
 	public Vector2 customMovement = new Vector2(1f, 0f);
 	public Vector2 relativePositionOnReset = Vector2.zero;
 	public Vector3 currentMomentum = Vector3.zero;
 
 	public OnDragNotification onDragStarted;
 	public OnDragFinished onDragFinished;
-	public OnDragNotification onMomentumMove;
-	public OnDragNotification onStoppedMoving;
 
 	protected UIPanel mPanel;
 	protected bool mPressed;
@@ -141,13 +135,6 @@ public partial class UIScrollView : MonoBehaviour
 			p.clipOffset = co;
 		}
 		UpdateScrollbars(false);
-	}
-
-	public void MoveAbsolute(Vector3 absolute)
-	{
-		Vector3 a = transform.InverseTransformPoint(absolute);
-		Vector3 b = transform.InverseTransformPoint(Vector3.zero);
-		MoveRelative(a - b);
 	}
 
 	/// <summary>Moves the content back so that it fills the clip region; true when it moved.</summary>

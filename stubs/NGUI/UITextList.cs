@@ -14,8 +14,6 @@ public partial class UITextList : MonoBehaviour
 
 	protected List<string> mParagraphs = new List<string>();
 
-	public List<string> paragraphs { get { return mParagraphs; } }
-
 	public bool isValid { get { return textLabel != null; } }
 
 	public void Add(string text)

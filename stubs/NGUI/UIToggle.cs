@@ -12,7 +12,6 @@ public partial class UIToggle : MonoBehaviour
 	public int group = 0;
 	public UIWidget activeSprite;
 	public bool startsActive;
-	public bool instantTween;
 	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -28,15 +27,6 @@ public partial class UIToggle : MonoBehaviour
 			if (!mStarted) startsActive = value;
 			else Set(value);
 		}
-	}
-
-	public bool isChecked { get { return value; } set { this.value = value; } }
-
-	public static UIToggle GetActiveToggle(int group)
-	{
-		foreach (UIToggle t in list)
-			if (t != null && t.group == group && t.mIsActive) return t;
-		return null;
 	}
 
 	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }

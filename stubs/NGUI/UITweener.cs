@@ -18,7 +18,6 @@ public abstract partial class UITweener : MonoBehaviour
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool steeperCurves;
-	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -48,8 +47,6 @@ public abstract partial class UITweener : MonoBehaviour
 		get { return mFactor; }
 		set { mFactor = Mathf.Clamp01(value); }
 	}
-
-	public bool isForward { get { return amountPerDelta > 0f; } }
 
 	protected virtual void Update()
 	{
@@ -102,10 +99,6 @@ public abstract partial class UITweener : MonoBehaviour
 		}
 		else Sample(mFactor, false);
 	}
-
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-	public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
 	protected virtual void OnDisable() { mStarted = false; }
 
@@ -232,7 +225,6 @@ public partial class TweenScale : UITweener
 {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
-	public bool updateTable;
 
 	public Vector3 value
 	{

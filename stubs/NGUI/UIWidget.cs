@@ -6,8 +6,6 @@ public partial class UIWidget : UIRect
 {
 	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-	public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
-
 	public delegate void OnDimensionsChanged();
 
 	[SerializeField] protected Color mColor = Color.white;
@@ -18,8 +16,6 @@ public partial class UIWidget : UIRect
 
 	public OnDimensionsChanged onChange;
 	public bool autoResizeBoxCollider;
-	public AspectRatioSource keepAspectRatio;
-	public float aspectRatio = 1f;
 	public UIDrawCall drawCall;
 	public UIPanel panel;
 
@@ -120,7 +116,6 @@ public partial class UISprite : UIWidget
 {
 	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
 	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-	public enum Flip { Nothing, Horizontally, Vertically, Both }
 
 	[SerializeField] string mSpriteName;
 	[SerializeField] UIAtlas mAtlas;
@@ -128,8 +123,6 @@ public partial class UISprite : UIWidget
 
 	public Type type;
 	public FillDirection fillDirection;
-	public bool invert;
-	public Flip flip;
 
 	public string spriteName
 	{
