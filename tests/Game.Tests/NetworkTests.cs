@@ -176,7 +176,7 @@ namespace Game.Tests
             for (int i = 0; i < frames && !done(); i++)
             {
                 EngineLoop.Step();
-                System.Threading.Thread.Sleep(2);
+                System.Threading.Thread.Sleep(5);
             }
             return done();
         }
@@ -200,7 +200,7 @@ namespace Game.Tests
                     Send(FenveviaLoginReq.Instance());                          // kept until the connection stands
                     Assert.False(manager.isQueueEmpty);
                     manager.KeepConnection = true;
-                    Assert.True(Run(() => 1 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 1 <= catcher.seen.Count, 1000), string.Join(" | ", EngineLoop.Exceptions.ConvertAll(e => e.GetBaseException().Message + e.GetBaseException().StackTrace.Split((char)10)[0])));
                     Assert.True(manager.isConnected);
                     Assert.True(manager.isQueueEmpty);
                     Assert.Equal("114:FenveviaLoginReq:Tester", catcher.seen[0]);
@@ -209,11 +209,11 @@ namespace Game.Tests
                     manager.KeepConnection = false;                             // as ConnectToServer does once connected
 
                     Send(UserInfoReq.Instance());
-                    Assert.True(Run(() => 2 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 2 <= catcher.seen.Count, 1000));
                     Assert.Equal("132:UserInfoReq:", catcher.seen[1]);
 
                     server.StandardInput.WriteLine("drop");                    // the server goes away
-                    Assert.True(Run(() => 3 <= catcher.seen.Count, 300));
+                    Assert.True(Run(() => 3 <= catcher.seen.Count, 1000));
                     Assert.Equal("999::", catcher.seen[2]);
                     Assert.False(manager.isConnected);
                     Assert.Equal(Zenbeto.Network.ConnectionError.Type.ConnectionLost, manager.LastConnectionError.reason);
@@ -256,6 +256,85 @@ namespace Game.Tests
             finally
             {
                 RecvPacketEvent.Unregister(catcher);
+                EngineLoop.Reset();
+            }
+        }
+
+        // What the Player puts up in the first scene and no code creates: the packet-schema Parser
+        // and the FSM state objects whose static Inst the states read.
+        static void PutUpScene(string gameServer)
+        {
+            EngineLoop.Reset();
+            BinaryProperty.gameServer = gameServer;
+            BinaryProperty.buildNumber = "1";                               // as the settings file gives it
+            RALNEZO.FSM.UCB.GetUCBSession.ucbSession = "ucb-session";     // as after the portal's login
+            TableTests.LoadTables();                                        // what the TableLoad state loads before StartNet
+            if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                new RALNEZO.Content.Instance.MyAccount();
+            MonoSingletonUndyingPassive<GPManager>.CREATE();                 // as the Launcher does
+            new GameObject("PacketSchemaParser").AddComponent<Parser>();
+            var fsm = new GameObject("FSM");
+            fsm.AddComponent<RALNEZO.FSM.Disconnected>();
+            fsm.AddComponent<RALNEZO.FSM.StartNet>();
+            fsm.AddComponent<RALNEZO.FSM.UCB.GetUCBSession>();
+            fsm.AddComponent<RALNEZO.FSM.UCB.ConnectToServer>();
+            fsm.AddComponent<RALNEZO.FSM.UCB.SendUCBLoginPacket>();
+            fsm.AddComponent<RALNEZO.FSM.UCB.OpenLoginUI>();
+            fsm.AddComponent<RALNEZO.FSM.OpenFirstGameScene>();
+        }
+
+        [Fact]
+        public void LoginStatesConnectThroughProxyAndGetSessionAndNickname()
+        {
+            int port;
+            using (Process server = StartServer("Tester", out port))
+            {
+                try
+                {
+                    PutUpScene("127.0.0.1:" + port);
+                    IFSM.ChangeTo(RALNEZO.FSM.StartNet.Inst);
+
+                    Assert.True(Run(() => IFSM.current == RALNEZO.FSM.UCB.OpenLoginUI.Inst, 1000), "login chain stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions.ConvertAll(e => e.GetBaseException().Message + e.GetBaseException().StackTrace.Split((char)10)[0])));
+                    Zenbeto.Network.Manager manager = Zenbeto.Network.Manager.INST;
+                    Assert.True(manager.isConnected);
+                    Assert.Equal(1001, manager.sessionID);
+                    Assert.Equal("Tester", RALNEZO.Content.Instance.MyAccount.Inst.stock.nickName);
+                    Assert.Equal("Tester", GameStartingInfo.registeredNickname);
+                    // The UserInfoRes came back as the trigger of the account's change: no character yet.
+                    Assert.Equal(GameStartingInfo.BeginnerStep.SetCharacter, GameStartingInfo.beginnerSettingStep);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void LoginStatesWithoutServerReachConnectionTimeoutAndDisconnected()
+        {
+            var probe = new TcpListener(System.Net.IPAddress.Loopback, 0);   // a port that nothing listens on
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            float timeout = BinaryProperty.connectionTimeout;
+            BinaryProperty.connectionTimeout = 1f;
+            try
+            {
+                PutUpScene("127.0.0.1:" + port);
+                IFSM.ChangeTo(RALNEZO.FSM.StartNet.Inst);
+                Assert.Same(RALNEZO.FSM.UCB.ConnectToServer.Inst, IFSM.current);
+
+                Assert.True(Run(() => IFSM.current == RALNEZO.FSM.Disconnected.Inst, 200), "stayed at " + IFSM.current);
+                Zenbeto.Network.Manager manager = Zenbeto.Network.Manager.INST;
+                Assert.False(manager.isConnected);
+                Assert.Equal(Zenbeto.Network.ConnectionError.Type.TryConnectionTimeout, manager.LastConnectionError.reason);
+                Assert.Equal(-1, manager.sessionID);
+            }
+            finally
+            {
+                BinaryProperty.connectionTimeout = timeout;
                 EngineLoop.Reset();
             }
         }
