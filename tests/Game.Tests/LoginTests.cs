@@ -1,0 +1,142 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using RALNEZO;
+using RALNEZO.FSM;
+using RALNEZO.FSM.UCB;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The login chain behind the licence check: the test creates what Launcher creates (its own
+    /// CreateSingletones) and opens LoadABScene, as Launcher does after a licensed answer, against the
+    /// CDN and game-server stand-ins on loopback.
+    /// </summary>
+    [Collection("Engine")]
+    public class LoginTests
+    {
+        static string Root()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
+            throw new DirectoryNotFoundException("Game.sln");
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        static Process StartServer(string nickname, out int port)
+        {
+            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(Root(), "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add(nickname);
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        // Frames at a pace a player keeps, so that the servers' answers arrive between them.
+        static bool Run(Func<bool> done, int frames)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        static GameObject Download()
+        {
+            UIAssetBundleProgress screen = UIAssetBundleProgress.Inst;
+            return null != screen && screen.btnDownload.activeInHierarchy ? screen.btnDownload : null;
+        }
+
+        /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
+        static void Login(string nickname, Action<Process> behind)
+        {
+            int cdnPort = FreePort();
+            int port;
+            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + cdnPort + " --directory " + Path.Combine(Root(), "stubs", "cdn"))
+                { RedirectStandardOutput = true, RedirectStandardError = true }))
+            using (Process server = StartServer(nickname, out port))
+            {
+                try
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        try { using (new TcpClient("127.0.0.1", cdnPort)) break; }
+                        catch (SocketException) { Thread.Sleep(50); }
+                    }
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdnPort);
+                    EngineLoop.Reset();
+                    BinaryProperty.isReady = false;
+                    BinaryProperty.debugVars.Clear();
+
+                    // The Launcher scene's objects but the Launcher and the licence checker, whose answer always refuses.
+                    global::Player.Scenes.PutUp("");
+                    foreach (string[] root in global::Player.Scenes.Roots["Launcher"])
+                    {
+                        if ("Launcher" == root[0] || "GoogleLicenseChecker" == root[0]) continue;
+                        GameObject go = new GameObject(root[0]);
+                        Object.DontDestroyOnLoad(go);
+                        for (int i = 1; i < root.Length; i++) go.AddComponent(Type.GetType(root[i] + ", Assembly-CSharp"));
+                    }
+
+                    // What Launcher.Start does before the licence check: the settings, then its own list of singletons.
+                    GameStartingInfo.useAssetBundle = true;
+                    MonoSingletonUndyingPassive<BinaryProperty>.CREATE();
+                    MonoSingletonUndyingPassive<BinaryProperty>.INST.Initialize();
+                    MonoSingletonUndyingPassive<BinaryProperty>.INST.DownloadBinaryProperty();
+                    Assert.True(Run(() => BinaryProperty.isReady, 300));
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    GameObject launcherGo = new GameObject("Launcher");
+                    launcherGo.SetActive(false);
+                    Launcher launcher = launcherGo.AddComponent<Launcher>();
+                    typeof(Launcher).GetMethod("CreateSingletones", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, null);
+
+                    // The state that Launcher opens after a licensed answer (asset-bundle mode).
+                    IFSM.ChangeTo(LoadABScene.Inst);
+                    // The patch screen asks before it downloads the bundles: the player presses its button.
+                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current || Download() != null, 1000), "no patch question " + Application.loadedLevelName + " " + BundleDownloader.INST + " " + BundleDownloader.INST?.PatchDone + " " + AssetManager.INST?.IsAllLoaded + " " + string.Join("|", EngineLoop.Exceptions));
+                    if (Download() != null) UICamera.Click(Download());
+                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current, 1000), "patch not done");
+                    behind(server);
+                }
+                finally
+                {
+                    server.Kill();
+                    cdn.Kill();
+                    cdn.WaitForExit();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void NewPlayerEntersANicknameAndTheLobbyShowsIt()
+        {
+            Login("", server =>
+            {
+                Assert.True(Run(() => WaitNickname.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+            });
+        }
+    }
+}
