@@ -130,12 +130,73 @@ namespace Game.Tests
             }
         }
 
+        static LoginManager Screen()
+        {
+            return DCLoginUIRoot.Inst == null ? null : System.Linq.Enumerable.FirstOrDefault(DCLoginUIRoot.Inst.GetComponentsInChildren<LoginManager>(true));
+        }
+
+        static string Text(string key)
+        {
+            return RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+        }
+
+        /// <summary>Types into the nickname screen's own input and presses its own button.</summary>
+        static void Enter(LoginManager screen, string nickname)
+        {
+            screen.inputNickname.value = nickname;
+            UICamera.Click(screen.nextButton);
+            Run(() => false, 10);
+        }
+
         [Fact]
-        public void NewPlayerEntersANicknameAndTheLobbyShowsIt()
+        public void NewPlayerGetsTheNicknameScreen()
         {
             Login("", server =>
             {
                 Assert.True(Run(() => WaitNickname.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(Run(() => Screen() != null && Screen().gameObject.activeInHierarchy, 100));
+                Assert.False(Screen().selectPage.activeSelf);
+
+                // No country can be picked yet (see the report): the screen asks for one and stays.
+                Enter(Screen(), "Racer");
+                Assert.Equal(Text("Set_country_section"), Screen().title.text);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+            });
+        }
+
+        [Fact]
+        public void NicknameTheCodeRefusesStaysOnTheScreen()
+        {
+            Login("", server =>
+            {
+                Assert.True(Run(() => WaitNickname.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(Run(() => Screen() != null && Screen().gameObject.activeInHierarchy, 100));
+                LoginManager screen = Screen();
+
+                Assert.Equal(17, Utility.GetStringCount("Seventeen_letters"));
+                int boxes = MessageBox.Count;
+                Enter(screen, "Seventeen_letters");
+                Assert.Equal(Text("Nickname_is_too_long"), screen.title.text);
+                Assert.Equal(Color.red, screen.title.color);
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+
+                Enter(screen, "Racer#1");
+                Assert.Equal(Text("Cannot_use_special_characters"), screen.title.text);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+                Assert.True(screen.gameObject.activeInHierarchy);
+            });
+        }
+
+        [Fact]
+        public void RegisteredPlayerSkipsTheNicknameScreen()
+        {
+            Login("Racer", server =>
+            {
+                Assert.True(Run(() => BeginnerSetting.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.Equal("Racer", GameStartingInfo.registeredNickname);
+                // The screen comes up on its next page (the character's), not on the nickname.
+                Assert.True(Screen().selectPage.activeSelf);
             });
         }
     }
