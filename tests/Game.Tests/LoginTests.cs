@@ -70,7 +70,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
-        static void Login(string nickname, Action<Process> behind)
+        static void Login(string nickname, Action<Process> behind, Action<int> before = null)
         {
             int cdnPort = FreePort();
             int port;
@@ -112,10 +112,11 @@ namespace Game.Tests
                     Launcher launcher = launcherGo.AddComponent<Launcher>();
                     typeof(Launcher).GetMethod("CreateSingletones", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, null);
 
+                    before?.Invoke(port);
                     // The state that Launcher opens after a licensed answer (asset-bundle mode).
                     IFSM.ChangeTo(LoadABScene.Inst);
                     // The patch screen asks before it downloads the bundles: the player presses its button.
-                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current || Download() != null, 1000), "no patch question " + Application.loadedLevelName + " " + BundleDownloader.INST + " " + BundleDownloader.INST?.PatchDone + " " + AssetManager.INST?.IsAllLoaded + " " + string.Join("|", EngineLoop.Exceptions));
+                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current || Download() != null, 1000), "no patch question");
                     if (Download() != null) UICamera.Click(Download());
                     Assert.True(Run(() => LoadABScene.Inst != IFSM.current, 1000), "patch not done");
                     behind(server);
@@ -188,16 +189,39 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>
+        /// A player who has played before: the account has bought and chosen its first car and
+        /// character, through the stand-in's own requests on a client of its own.
+        /// </summary>
+        static void HasPlayed(int port)
+        {
+            using (var client = new TcpClient("127.0.0.1", port))
+            {
+                NetworkStream stream = client.GetStream();
+                var reader = new StreamReader(stream, new System.Text.UTF8Encoding(false));
+                Func<string, Newtonsoft.Json.Linq.JObject> ask = line =>
+                {
+                    byte[] bytes = System.Text.Encoding.UTF8.GetBytes(line + "\n");
+                    stream.Write(bytes, 0, bytes.Length);
+                    return Newtonsoft.Json.Linq.JObject.Parse(reader.ReadLine());
+                };
+                long gid = (long)ask("{\"type\":" + Consts.PacketID.BuyCarReq + ",\"context\":1,\"id\":\"vivace\"}")["gid"];
+                ask("{\"type\":" + Consts.PacketID.SelectCarReq + ",\"context\":2,\"gid\":" + gid + "}");
+                ask("{\"type\":" + Consts.PacketID.BuyCharacterReq + ",\"context\":3,\"id\":\"Miki\"}");
+                ask("{\"type\":" + Consts.PacketID.SelectCharacterReq + ",\"context\":4,\"id\":\"Miki\"}");
+            }
+        }
+
         [Fact]
         public void RegisteredPlayerSkipsTheNicknameScreen()
         {
             Login("Racer", server =>
             {
-                Assert.True(Run(() => BeginnerSetting.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(Run(() => IdleState.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.Null(Screen());
                 Assert.Equal("Racer", GameStartingInfo.registeredNickname);
-                // The screen comes up on its next page (the character's), not on the nickname.
-                Assert.True(Screen().selectPage.activeSelf);
-            });
+                Assert.Equal("Racer", RALNEZO.Content.Instance.MyAccount.Inst.nickName);
+            }, HasPlayed);
         }
     }
 }
