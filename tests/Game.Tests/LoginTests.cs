@@ -221,6 +221,11 @@ namespace Game.Tests
                 Assert.Null(Screen());
                 Assert.Equal("Racer", GameStartingInfo.registeredNickname);
                 Assert.Equal("Racer", RALNEZO.Content.Instance.MyAccount.Inst.nickName);
+                // The first game scene: the Lobby scene's root objects, up once its loading has run.
+                Assert.True(Run(() => null != Lobby.Inst, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
+                Assert.Equal("Lobby", Application.loadedLevelName);
+                Assert.NotNull(Lobby.Inst);
+                Assert.NotNull(LobbyUIRoot.Inst);
             }, HasPlayed);
         }
     }
