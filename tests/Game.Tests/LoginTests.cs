@@ -123,6 +123,10 @@ namespace Game.Tests
                 }
                 finally
                 {
+                    // The run ends: its current state closes (and lets go of its handlers) before the objects go.
+                    if (null != IFSM.current)
+                        typeof(IFSM).GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(IFSM.current, null);
+                    IFSM.current = null;
                     server.Kill();
                     cdn.Kill();
                     cdn.WaitForExit();
@@ -158,10 +162,26 @@ namespace Game.Tests
                 Assert.True(Run(() => Screen() != null && Screen().gameObject.activeInHierarchy, 100));
                 Assert.False(Screen().selectPage.activeSelf);
 
-                // No country can be picked yet (see the report): the screen asks for one and stays.
-                Enter(Screen(), "Racer");
-                Assert.Equal(Text("Set_country_section"), Screen().title.text);
+                LoginManager screen = Screen();
+
+                // No country yet: LoginManager asks for one and the screen stays.
+                Enter(screen, "Racer");
+                Assert.Equal(Text("Set_country_section"), screen.title.text);
                 Assert.Same(WaitNickname.Inst, IFSM.current);
+
+                // The country drop-down's own toggle, then the first country of its list.
+                UICamera.Click(screen.countrys.clickTarget);
+                Assert.True(Run(() => screen.countrys.circular.grid.transform.childCount > 1, 100));
+                DropCountryItem first = screen.countrys.circular.grid.transform.GetChild(1).GetComponent<DropCountryItem>();
+                Assert.NotEqual("", first.Value);
+                UICamera.Click(first.gameObject);
+                Assert.Equal(first.Value, screen.countrys.Value.Name);
+
+                Enter(screen, "Racer");
+                Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
+                Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
+                // The server took it: the screen goes on to its next page.
+                Assert.True(screen.selectPage.activeSelf);
             });
         }
 
