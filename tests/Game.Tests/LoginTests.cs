@@ -154,7 +154,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NewPlayerGetsTheNicknameScreen()
+        public void NewPlayerRegistersANicknameThroughTheScreen()
         {
             Login("", server =>
             {
