@@ -123,6 +123,9 @@ namespace Game.Tests
             res.id = "stage_001";
             res.result.point = req.result.point;
             res.result.distance = req.result.distance;
+            // Enough experience for a level-up.
+            res.reward.exp = 5000;
+            int levelBefore = MyAccount.Inst.character.stock.level;
             AccountTests.Answer(res, req);
 
             // The mission board, then the score board counting up to the run's score.
@@ -130,6 +133,11 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => total.text == req.result.point.ToString("N0") || total.text == req.result.point.ToString(), 1200),
                 total.text + "\n" + string.Join("\n", EngineLoop.Exceptions));
             Assert.True(GameResultPanel.Inst.gameObject.activeSelf);
+            Assert.True(0 < GameRecord.Inst.changedLevel);
+            Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.levelup.gameObject.activeSelf, 1200),
+                string.Join("\n", EngineLoop.Exceptions));
+            Assert.Equal("Lv." + (levelBefore + GameRecord.Inst.changedLevel), (GameResultPanel.Inst.levelup as LevelupBoard).level.text);
+            Assert.Empty(EngineLoop.Exceptions);
         }
 
         [Fact]
