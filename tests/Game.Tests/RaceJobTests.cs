@@ -163,5 +163,42 @@ namespace Game.Tests
             Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_stamina").ToString(),
                 Object.FindObjectOfType<MessageBox>().lblContent.text);
         }
+
+        class BoostCatcher : EventManager.IHandler
+        {
+            public int ends;
+            public void OnEvent(IEvent iEvent) { ends++; }
+        }
+
+        [Fact]
+        public void TheBoostButtonRaisesSpeedUntilBoostEnd()
+        {
+            PlayerStock stock = StartRace();
+            stock.drive = true;
+            EngineLoop.Step(120);
+            float before = stock.curSpeed, top = 0f, added = 0f;
+
+            var end = new BoostCatcher();
+            BoostEnd.Register(end);
+            try
+            {
+                Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
+                Assert.True(EngineLoop.RunUntil(() =>
+                {
+                    top = Mathf.Max(top, stock.curSpeed);
+                    added = Mathf.Max(added, stock.AddBoostSpeed);
+                    return 0 < end.ends;
+                }, 1200), string.Join("\n", EngineLoop.Exceptions));
+            }
+            finally
+            {
+                BoostEnd.Unregister(end);
+            }
+            Assert.True(0f < added);
+            Assert.True(before < top);
+            Assert.Equal(0f, stock.AddBoostSpeed);
+            Assert.False(stock.IsInBooster);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     }
 }
