@@ -198,6 +198,9 @@ namespace Game.Tests
             Assert.True(before < top);
             Assert.Equal(0f, stock.AddBoostSpeed);
             Assert.False(stock.IsInBooster);
+            // Back to the cruising speed it had before.
+            EngineLoop.Step(150);
+            Assert.Equal(before, stock.curSpeed);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
