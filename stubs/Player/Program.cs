@@ -140,10 +140,18 @@ namespace Player
             Application.loadedLevelName = "Launcher";
             Scenes.PutUp("Launcher");
             Scenes.PrintNewRoots();
+            // Frames are kept at the engine's step in real time, as a device's player keeps its frame
+            // rate, so that network answers arrive within the code's timeouts.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
             {
                 EngineLoop.Step();
                 Scenes.PrintNewRoots();
+                int ahead = (int)((i + 1) * Time.step * 1000 - clock.ElapsedMilliseconds);
+                if (0 < ahead)
+                {
+                    System.Threading.Thread.Sleep(ahead);
+                }
             }
             return 0;
         }

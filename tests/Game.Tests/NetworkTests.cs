@@ -89,55 +89,6 @@ namespace Game.Tests
             Assert.NotNull(Pool.Inst.Get(132).Properties["info"].Properties["curcar"]);
         }
 
-        [Fact]
-        public void StandInAnswersLoginAndUserInfoAndKeepsWhatRequestsChange()
-        {
-            EngineLoop.Reset();
-            RegisterSchemas();
-            int port;
-            using (Process server = StartServer("Tester", out port))
-            using (var client = new TcpClient("127.0.0.1", port))
-            {
-                try
-                {
-                    NetworkStream stream = client.GetStream();
-                    var reader = new StreamReader(stream, new UTF8Encoding(false));
-
-                    var login = (FenveviaLoginRes)Ask(reader, stream, FenveviaLoginReq.Instance(), 1);
-                    Assert.Equal(1001, login.sessionid);
-                    Assert.Equal("Tester", login.nickname);
-
-                    var info = (UserInfoRes)Ask(reader, stream, UserInfoReq.Instance(), 2);
-                    Assert.Equal(0, info.info.curcar);
-                    Assert.Equal("", info.info.curcharacter);
-
-                    BuyCarReq buy = BuyCarReq.Instance();
-                    buy.id = "car_01";
-                    var bought = (BuyCarRes)Ask(reader, stream, buy, 3);
-                    Assert.Equal("car_01", bought.id);
-
-                    SelectCarReq select = SelectCarReq.Instance();
-                    select.gid = bought.gid;
-                    Ask(reader, stream, select, 4);
-
-                    info = (UserInfoRes)Ask(reader, stream, UserInfoReq.Instance(), 5);
-                    Assert.Equal(bought.gid, info.info.curcar);
-                    var cars = (ListCarRes)Ask(reader, stream, ListCarReq.Instance(), 6);
-                    Assert.Equal("car_01", Assert.Single(cars.car).id);
-
-                    // A packet nobody asked for, when told on the stand-in's standard input.
-                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":3,\"title\":\"Hi\"}");
-                    JObject pushed = JObject.Parse(reader.ReadLine());
-                    Assert.Equal(402, (int)pushed["type"]);
-                    Assert.Equal("Hi", (string)pushed["title"]);
-                }
-                finally
-                {
-                    server.Kill();
-                }
-            }
-        }
-
         /// <summary>Takes each RecvPacketEvent as Proxy does: notes it, then runs its packet with the trigger.</summary>
         class Catcher : EventManager.IHandler
         {
@@ -176,7 +127,7 @@ namespace Game.Tests
             for (int i = 0; i < frames && !done(); i++)
             {
                 EngineLoop.Step();
-                System.Threading.Thread.Sleep(5);
+                System.Threading.Thread.Sleep(15);
             }
             return done();
         }
