@@ -36,7 +36,9 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<GPManager>.CREATE();
-            new MyAccount();
+            if (null == MyAccount.Inst)
+                new MyAccount();
+            MyAccount.Inst.stock.mito = 0;
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
