@@ -230,6 +230,39 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void StaminaButtonRaisesStamina()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // The lobby frame's stamina gauge and its charge button.
+                    var gauge = new GameObject("Stamina");
+                    gauge.SetActive(false);
+                    StaminaCon stamina = gauge.AddComponent<StaminaCon>();
+                    stamina.lbValue = new GameObject("Value").AddComponent<UILabel>();
+                    stamina.lbTimer = new GameObject("Timer").AddComponent<UILabel>();
+                    stamina.chargeBtn = new GameObject("Charge");
+                    gauge.SetActive(true);
+                    EngineLoop.Step();
+
+                    Assert.True(UICamera.Click(stamina.chargeBtn));
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.True(UICamera.Click(box.yesButton));
+
+                    // I_stamina_5: 5 stamina for 5 cash; the stand-in's account starts at 30 stamina and 100 cash.
+                    Assert.True(NetworkTests.Run(() => 35 == MyAccount.Inst.stock.stamina, 2000));
+                    Assert.Equal(95, MyAccount.Inst.stock.cash);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
