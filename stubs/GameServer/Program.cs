@@ -171,6 +171,8 @@ static class Program
                 return new JObject { ["item"] = new JArray(item) };
             case "GetGMSettingReq":
                 return new JObject { ["value"] = settings.TryGetValue((string)req["tag"], out string value) ? value : "" };
+            case "UsePromotionCodeReq":
+                return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem((string)req["shopid"]);
             case "ModifyMessageboxReq":

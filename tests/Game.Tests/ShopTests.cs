@@ -263,6 +263,33 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ATypedCouponReachesTheServerAndItsAnswerShows()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    BinaryProperty.Add("PromotionCodeEnable", "true");
+                    var button = new GameObject("Coupon").AddComponent<UIOpenCouponDlg>();
+                    Assert.True(button.gameObject.activeSelf);
+                    Assert.True(UICamera.Click(button.gameObject));
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    PopupCoupon coupon = DCPopup.Inst.GetComponentInChildren<PopupCoupon>();
+                    coupon.GetComponentInChildren<UIInput>().value = "SPRING26";
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+
+                    Assert.True(NetworkTests.Run(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == "Coupon SPRING26 accepted."), 2000));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    BinaryProperty.Remove("PromotionCodeEnable");
+                    Leave(server);
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
