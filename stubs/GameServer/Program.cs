@@ -53,7 +53,7 @@ static class Program
         account = new JObject {
             ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1L,
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
-            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
+            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
         };
@@ -171,6 +171,11 @@ static class Program
                 return new JObject { ["item"] = new JArray(item) };
             case "GetGMSettingReq":
                 return new JObject { ["value"] = settings.TryGetValue((string)req["tag"], out string value) ? value : "" };
+            case "BuyFriendPointItemReq":
+                // The gift box costs 100 friend points and gives 1000 mito.
+                account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
+                account["info"]["gold"] = (long)account["info"]["gold"] + 1000L;
+                return new JObject { ["item"] = new JArray(new JObject { ["rewardstr"] = "{\"rewardtype\":3,\"mito\":1000}" }) };
             case "UsePromotionCodeReq":
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":

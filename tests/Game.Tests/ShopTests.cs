@@ -290,6 +290,52 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AtAHundredFriendPointsTheGiftBoxGivesItsRewardAndLeavesNone()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    BinaryProperty.Add("FriendShipPoint", "true");
+                    // The lobby's gift box gauge and the box that shows what it gave.
+                    var shown = new GameObject("GiftBox");
+                    shown.SetActive(false);
+                    FriendShipGiftBox box = shown.AddComponent<FriendShipGiftBox>();
+                    box.icon = new GameObject("Icon").AddComponent<UISprite>();
+                    box.vehicleTex = new GameObject("Vehicle").AddComponent<UITexture>();
+                    box.amountLabel = new GameObject("Amount").AddComponent<UILabel>();
+                    box.closeButton = new GameObject("Close");
+                    shown.SetActive(true);
+                    var gauge = new GameObject("FriendShipGift");
+                    gauge.SetActive(false);
+                    gauge.AddComponent<BoxCollider>();
+                    FriendShipGift gift = gauge.AddComponent<FriendShipGift>();
+                    gift.sliderSprite = new GameObject("Slider").AddComponent<UISprite>();
+                    gift.label = new GameObject("Label").AddComponent<UILabel>();
+                    gauge.SetActive(true);
+                    Assert.Equal("100%", gift.label.text);
+
+                    Assert.True(UICamera.Click(gauge));
+                    // A box with one button: the right one runs the yes answer.
+                    Assert.True(UICamera.Click(Object.FindObjectOfType<MessageBox>().noButton));
+
+                    // The stand-in's gift: 1000 mito.
+                    Assert.True(NetworkTests.Run(() => box.gameObject.activeSelf, 2000));
+                    Assert.Equal(11000, MyAccount.Inst.stock.mito);
+                    Assert.Equal(0, MyAccount.Inst.stock.friendpoint);
+                    Assert.Equal("0%", gift.label.text);
+                    Assert.Equal(1000.Thousand(), box.amountLabel.text);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    BinaryProperty.Remove("FriendShipPoint");
+                    Leave(server);
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
