@@ -33,6 +33,10 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
         }
     }
 }

@@ -3,7 +3,7 @@
 //
 // It speaks the wire format of the client's own network manager (Zenbeto.Network.Manager): one
 // JSON packet to a line, UTF-8. Each request is answered with its response packet (type id + 1,
-// errorcode 0, context echoed). The answer's fields start at the defaults of the client's packet
+// errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
 // (a registered nickname, a car bought or selected, a character, an item equipped, a message read).
@@ -50,6 +50,13 @@ static class Program
             ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
+            // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
+            ["mainmission"] = new JArray(
+                new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },
+                new JObject { ["missionid"] = "mis_combo", ["curvalue"] = 4L, ["endvalue"] = 10L, ["rewarded"] = 0L, ["rewardmito"] = 2000L, ["rewardcash"] = 0L }),
+            ["dailymission"] = new JArray(
+                new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_distance_001", ["curvalue"] = 1200L, ["endvalue"] = 5000L },
+                new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_play_001", ["curvalue"] = 1L, ["endvalue"] = 3L }),
         };
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -132,7 +139,7 @@ static class Program
         if (changed != null)
             Fill(res, schema, changed);
         res["type"] = type + 1;
-        res["errorcode"] = 0L;
+        res["errorcode"] = changed?["errorcode"] ?? 0L;
         res["context"] = req["context"] ?? 0L;
         Console.WriteLine(reqPacket["name"] + " -> " + resPacket["name"]);
         return res;
@@ -163,6 +170,18 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "ListMainMissionReq":
+                return new JObject { ["missions"] = account["mainmission"] };
+            case "ListDailyMissionReq":
+                return new JObject { ["missions"] = account["dailymission"] };
+            case "RewardMainMissionReq":
+                // Given once, for a cleared mission: else NotExistAchieve (43), NotCompletedMission (44), AlreadyGotRewardMission (45).
+                JObject mission = Find("mainmission", "missionid", req["missionid"]);
+                if (mission == null) return new JObject { ["errorcode"] = 43L };
+                if ((long)mission["curvalue"] < (long)mission["endvalue"]) return new JObject { ["errorcode"] = 44L };
+                if ((long)mission["rewarded"] != 0) return new JObject { ["errorcode"] = 45L };
+                mission["rewarded"] = 1L;
+                return mission;
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];

@@ -1,0 +1,210 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Engine")]
+    public class MissionTests
+    {
+        /// <summary>The game-server stand-in on a free port, as NetworkTests starts it.</summary>
+        static Process StartServer(out int port)
+        {
+            string dir = AppContext.BaseDirectory;
+            string config = new DirectoryInfo(dir).Parent.Name;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add("Tester");
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        static bool Run(Func<bool> done, int frames = 400)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// The lobby as the code leaves it after login: tables, account, the network proxy with its
+        /// receivers and manager connected to the stand-in, the loaders and LobbyUIRoot; then the
+        /// main mission list that SendUserInfoPacket asks for at login.
+        /// </summary>
+        static void Lobby(int port)
+        {
+            TableTests.LoadTables();
+            new GameObject("Parser").AddComponent<RALNEZO.Network.PacketSchema.Parser>();
+            MonoSingletonUndyingPassive<GPManager>.CREATE();
+            new MyAccount();
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            LoadingCon.CREATE();
+            MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            EngineLoop.Step();
+            Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+            manager.KeepConnection = true;
+            Assert.True(Run(() => manager.isConnected));
+            manager.KeepConnection = false;
+
+            RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
+            Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_combo")));
+        }
+
+        static void Press(Define.LobbyAction action, int extraData)
+        {
+            var go = new GameObject("LobbyButton");
+            LobbyButton button = go.AddComponent<LobbyButton>();
+            button.action = action;
+            button.extraData = extraData;
+            Assert.True(UICamera.Click(go));
+        }
+
+        static MissionWidget[] Shown(SubPanel panel)
+        {
+            return panel.GetComponentsInChildren<MissionWidget>(true).Where(w => w.gameObject.activeSelf && null != w.CurMission).ToArray();
+        }
+
+        static MessageBox[] Boxes()
+        {
+            return UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().ToArray();
+        }
+
+        static MissionWidget OpenMainTab()
+        {
+            Press(Define.LobbyAction.AchieveOpen, 1);
+            Assert.True(Run(() => SubPanel.Current is MainMissionPanel && Shown(SubPanel.Current).Length > 0));
+            return Shown(SubPanel.Current).Single(w => w.CurMission.stock.ID == "mis_getcar");
+        }
+
+        [Fact]
+        public void AchieveOpenShowsTheDailyTabAndItsMainButtonTheMainTab()
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    Press(Define.LobbyAction.AchieveOpen, 0);
+                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
+                    Assert.IsType<AchieveUIManager>(DCPanel.Current);
+                    var toggles = DCPanel.Current.GetComponent<AchieveToggleButton>();
+                    Assert.True(Run(() => toggles.dailyMission.value));
+                    Assert.Equal(new[] { "1/3", "1200/5000" }, Shown(SubPanel.Current).Select(w => w.progressLabel.text).OrderBy(t => t).ToArray());
+
+                    // The main-mission button of the panel.
+                    GameObject main = DCPanel.Current.transform.Find("Main").gameObject;
+                    Assert.True(UICamera.Click(main));
+                    Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value));
+                    Assert.Contains(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar");
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void ClaimingAClearedMainMissionAddsItsMitoAndHidesItsButton()
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    long mito = MyAccount.Inst.stock.mito;
+                    MissionWidget widget = OpenMainTab();
+                    Assert.True(widget.rewardButton.gameObject.activeSelf);
+
+                    int boxes = MessageBox.Count;
+                    Assert.True(UICamera.Click(widget.rewardButton.gameObject));
+                    MessageBox confirm = Boxes().Last();
+                    Assert.Equal(boxes + 1, MessageBox.Count);
+                    Assert.True(UICamera.Click(confirm.yesButton));
+                    Assert.True(Run(() => mito + 1000 == MyAccount.Inst.stock.mito));
+
+                    Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+                    Assert.DoesNotContain(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar" && w.rewardButton.gameObject.activeSelf);
+
+                    // The next login's list still has it rewarded.
+                    new RALNEZO.Content.Instance.Bag.Mission();
+                    RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
+                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar")));
+                    Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void AClaimTheServerRefusesShowsItsResultAndKeepsMito()
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    long mito = MyAccount.Inst.stock.mito;
+                    MissionWidget widget = OpenMainTab();
+
+                    // The reward is taken meanwhile on another device.
+                    using (var other = new TcpClient("127.0.0.1", port))
+                    {
+                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}\n");
+                        other.GetStream().Write(line, 0, line.Length);
+                        Assert.Equal(0, (int)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["errorcode"]);
+                    }
+
+                    int boxes = MessageBox.Count;
+                    Assert.True(UICamera.Click(widget.rewardButton.gameObject));
+                    Assert.True(UICamera.Click(Boxes().Last().yesButton));
+                    // The text of the code's AlreadyGotRewardMission result (45 in Table/Server/PacketError), in the language set.
+                    string text = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(45, PacketResultConsts.AlreadyGotRewardMission).ToString();
+                    Assert.True(Run(() => Boxes().Any(b => b.lblContent.text == text)));
+                    MessageBox error = Boxes().First(b => b.lblContent.text == text);
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("NetError").ToString(), error.lblTitle.text);
+                    Assert.Equal(mito, MyAccount.Inst.stock.mito);
+                    Assert.False(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+    }
+}
