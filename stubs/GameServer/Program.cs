@@ -13,6 +13,7 @@
 //   With a nickname the account starts registered under it, else without one.
 // Lines on standard input:
 //   push <PacketName> [json]   sends a packet nobody asked for (NotifyEventRes, ...) to every client
+//                              (a NotifyEventRes of a daily mission's progress also sets it in the account)
 //   drop                       closes every client connection
 //   quit                       ends the program
 using System;
@@ -88,6 +89,8 @@ static class Program
                 if (words.Length > 2)
                     Fill(res, packet["schema"], JObject.Parse(words[2]));
                 res["type"] = packet["type"];
+                if (words[1] == "NotifyEventRes" && (long)res["eventtype"] == 1)     // a daily mission's progress, kept for the next list
+                    lock (gate) { JObject daily = Find("dailymission", "missionid", res["sparam"]); if (daily != null) daily["curvalue"] = res["nparam"]; }
                 lock (gate) foreach (TcpClient c in clients.ToList()) Send(c, res);
                 Console.WriteLine("pushed " + words[1]);
             }

@@ -129,6 +129,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APushedProgressAdvancesADailyMission()
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    Press(Define.LobbyAction.AchieveOpen, 0);
+                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
+
+                    // The server tells of a daily mission's progress (NotifyEventType.DailyMission).
+                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":1,\"sparam\":\"mis_daily_play_001\",\"nparam\":2}");
+                    Assert.True(Run(() => 2 == RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_daily_play_001").stock.curValue));
+
+                    // Shown the next time the panel lists them.
+                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
+                    Assert.True(Run(() => null == DCPanel.Current));
+                    Press(Define.LobbyAction.AchieveOpen, 0);
+                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && Shown(SubPanel.Current).Any(w => "2/3" == w.progressLabel.text)));
+                    Assert.Contains(Shown(SubPanel.Current), w => "1200/5000" == w.progressLabel.text);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
         public void ClaimingAClearedMainMissionAddsItsMitoAndHidesItsButton()
         {
             EngineLoop.Reset();
