@@ -58,6 +58,12 @@ static class Program
             ["dailymission"] = new JArray(
                 new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_distance_001", ["curvalue"] = 1200L, ["endvalue"] = 5000L },
                 new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_play_001", ["curvalue"] = 1L, ["endvalue"] = 3L }),
+            // GM settings by tag: the attendance streak's rewards of days 1-7.
+            ["gmsetting"] = new JObject {
+                ["attendance_streak_1_reward"] = "mito:1000", ["attendance_streak_2_reward"] = "stamina:5",
+                ["attendance_streak_3_reward"] = "mito:2000", ["attendance_streak_4_reward"] = "cash:10",
+                ["attendance_streak_5_reward"] = "mito:3000", ["attendance_streak_6_reward"] = "stamina:10",
+                ["attendance_streak_7_reward"] = "cash:50" },
         };
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -185,6 +191,9 @@ static class Program
                 if ((long)mission["rewarded"] != 0) return new JObject { ["errorcode"] = 45L };
                 mission["rewarded"] = 1L;
                 return mission;
+            case "GetGMSettingReq":
+                return new JObject { ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)
+                    .Select(t => new JObject { ["tag2"] = t, ["value2"] = account["gmsetting"][t] })) };
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];

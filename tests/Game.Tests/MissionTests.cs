@@ -162,6 +162,58 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APushedAttendanceStreakOfThreeOpensTheWindowOnce()
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    NoticeUIManager.isClosed = true;
+                    // As Launcher creates it and SendUserInfoPacket asks at login.
+                    GMSettingListener gm = MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    gm.ReqAttendRewardList();
+                    GMSettingListener.GMValues seventh;
+                    Assert.True(Run(() => gm.Get("attendance_streak_7_reward", out seventh)));
+
+                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":4,\"sparam\":\"attendance\",\"nparam\":3}");
+                    Assert.True(Run(() => 3 == MyAccount.Inst.AttendBook.AttendStreakCount));
+
+                    // The lobby main comes up (as the Lobby scene has it).
+                    var main = new GameObject("LobbyMain");
+                    main.AddComponent<UIPanel>();
+                    main.AddComponent<LobbyMain>();
+                    Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.gameObject.activeInHierarchy));
+                    EngineLoop.Step();                                          // its Start
+                    AttendUIManager window = AttendUIManager.Inst;
+                    Func<int, UISprite> check = i => window.dailyCheckers[i].GetComponent<UISprite>();
+                    Assert.Equal(new[] { 1f, 1f }, new[] { check(1).alpha, check(2).alpha });
+                    Assert.True(window.dailyCheckers[3].GetComponent<TweenScale>().enabled);
+                    Assert.Equal(0f, check(4).alpha);
+                    Assert.Equal("02BigIcon_Mito", window.rewardSlots[2].sprite.spriteName);
+                    Assert.Equal("MITO", window.rewardSlots[2].rewardName.text);
+
+                    Assert.True(UICamera.Click(window.yesButton));
+                    Assert.True(Run(() => null == AttendUIManager.Inst));
+                    Assert.True(MyAccount.Inst.AttendBook.IsAttendStreakRewarded);
+
+                    // A panel closes and the lobby main shows again: no second window.
+                    Press(Define.LobbyAction.ClosePanel, 0);
+                    Run(() => false, 20);
+                    Assert.Null(AttendUIManager.Inst);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
         public void ClaimingAClearedMainMissionAddsItsMitoAndHidesItsButton()
         {
             EngineLoop.Reset();
