@@ -12,6 +12,9 @@ namespace RALNEZO
       SceneLoadCompleted.Register(this);
       ContentChanged.Register(this);
       LobbyButtonEvent.Register(this);
+
+      // The tutorial loads its step before this panel's attendance window closes (DailyAttendState).
+      Singleton<TutorialProcess>.Inst.Init();
     }
 
     protected override void _Start()

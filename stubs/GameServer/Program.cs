@@ -64,6 +64,7 @@ static class Program
                 ["attendance_streak_3_reward"] = "mito:2000", ["attendance_streak_4_reward"] = "cash:10",
                 ["attendance_streak_5_reward"] = "mito:3000", ["attendance_streak_6_reward"] = "stamina:10",
                 ["attendance_streak_7_reward"] = "cash:50" },
+            ["data"] = new JObject(),                                             // the player's stored values by data tag
         };
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -194,6 +195,11 @@ static class Program
             case "GetGMSettingReq":
                 return new JObject { ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)
                     .Select(t => new JObject { ["tag2"] = t, ["value2"] = account["gmsetting"][t] })) };
+            case "GetDataReq":
+                return new JObject { ["datavalue"] = account["data"][(string)req["datatag"]] ?? "" };
+            case "SetDataReq":
+                account["data"][(string)req["datatag"]] = req["datavalue"];
+                return null;
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];

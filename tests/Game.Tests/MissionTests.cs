@@ -170,8 +170,10 @@ namespace Game.Tests
             {
                 try
                 {
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
                     Lobby(port);
                     NoticeUIManager.isClosed = true;
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
                     // As Launcher creates it and SendUserInfoPacket asks at login.
                     GMSettingListener gm = MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
                     gm.ReqAttendRewardList();
@@ -209,6 +211,58 @@ namespace Game.Tests
                 {
                     server.Kill();
                     EngineLoop.Reset();
+                }
+            }
+        }
+
+        static string Stored(int port, string tag)
+        {
+            using (var other = new TcpClient("127.0.0.1", port))
+            {
+                byte[] line = Encoding.UTF8.GetBytes("{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}\n");
+                other.GetStream().Write(line, 0, line.Length);
+                return (string)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["datavalue"];
+            }
+        }
+
+        [Fact]
+        public void AFreshAccountsTutorialTalksFirstAndStoresItsNextStep()
+        {
+            EngineLoop.Reset();
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    NoticeUIManager.isClosed = true;
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+                    var main = new GameObject("LobbyMain");
+                    main.AddComponent<UIPanel>();
+                    main.AddComponent<LobbyMain>();
+                    Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
+                    EngineLoop.Step();
+
+                    // The attendance window closes: the first step talks.
+                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
+                    RALNEZO.Content.Flyweight.Tutorial first = RALNEZO.Content.Flyweight.Tutorial.POOL.GetFirst();
+                    Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal(first.npc, NPCDialog.Inst.npcImage.spriteName);
+                    Assert.False(string.IsNullOrEmpty(first.content));
+                    Assert.Equal(first.content, NPCDialog.Inst.contentLabel.text);
+
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+                    Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
+                    Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
                 }
             }
         }
