@@ -267,6 +267,60 @@ namespace Game.Tests
             }
         }
 
+        class Finished : EventManager.IHandler
+        {
+            public int count;
+            public void OnEvent(IEvent iEvent) { count++; }
+        }
+
+        [Fact]
+        public void ATutorialSavedAtItsLastStepRaisesFinishTutorial()
+        {
+            EngineLoop.Reset();
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            var finished = new Finished();
+            FinishTutorial.Register(finished);
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    // A past session ended the tutorial: its last step (no next) saved its own ID.
+                    using (var other = new TcpClient("127.0.0.1", port))
+                    {
+                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}\n");
+                        other.GetStream().Write(line, 0, line.Length);
+                        new StreamReader(other.GetStream()).ReadLine();
+                    }
+
+                    Lobby(port);
+                    Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
+                    NoticeUIManager.isClosed = true;
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+                    var main = new GameObject("LobbyMain");
+                    main.AddComponent<UIPanel>();
+                    main.AddComponent<LobbyMain>();
+                    Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
+                    Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);
+
+                    // No talk when the attendance window closes.
+                    EngineLoop.Step();
+                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
+                    Run(() => false, 20);
+                    Assert.False(NPCDialog.Inst.gameObject.activeInHierarchy);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    FinishTutorial.Unregister(finished);
+                    server.Kill();
+                    EngineLoop.Reset();
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
+                }
+            }
+        }
+
         [Fact]
         public void ClaimingAClearedMainMissionAddsItsMitoAndHidesItsButton()
         {
