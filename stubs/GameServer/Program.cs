@@ -6,7 +6,8 @@
 // errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought or selected, a character, an item equipped, a message read).
+// (a registered nickname, a car bought or selected, a character, an item equipped, a message read,
+// a main mission's reward, a stored data tag); GM settings answer by tag.
 //
 // Usage: dotnet GameServer.dll <port> [nickname]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".

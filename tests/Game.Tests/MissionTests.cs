@@ -33,9 +33,11 @@ namespace Game.Tests
             return server;
         }
 
+        // Frames until done, for up to the given count and at least ten seconds (the stand-in answers between frames).
         static bool Run(Func<bool> done, int frames = 400)
         {
-            for (int i = 0; i < frames && !done(); i++)
+            var clock = Stopwatch.StartNew();
+            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < 10000) && !done(); i++)
             {
                 EngineLoop.Step();
                 System.Threading.Thread.Sleep(2);
@@ -203,7 +205,7 @@ namespace Game.Tests
 
                     // A panel closes and the lobby main shows again: no second window.
                     Press(Define.LobbyAction.ClosePanel, 0);
-                    Run(() => false, 20);
+                    for (int i = 0; i < 20; i++) EngineLoop.Step();
                     Assert.Null(AttendUIManager.Inst);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
@@ -307,7 +309,7 @@ namespace Game.Tests
                     // No talk when the attendance window closes.
                     EngineLoop.Step();
                     Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
-                    Run(() => false, 20);
+                    for (int i = 0; i < 20; i++) EngineLoop.Step();
                     Assert.False(NPCDialog.Inst.gameObject.activeInHierarchy);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
