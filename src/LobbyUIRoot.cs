@@ -37,6 +37,10 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/UILobby/02Shop/ShopPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/UILobby/02Shop/ShopItemPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/UILobby/02Shop/ShopCashPanel.prefab");
+            // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
         }
     }
 }
