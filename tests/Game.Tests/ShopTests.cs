@@ -383,6 +383,40 @@ namespace Game.Tests
             Assert.Empty(EngineLoop.Exceptions);
         }
 
+        [Fact]
+        public void APushedBannersTextScrollsBy()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // The lobby's banner strip: its background and tween, and the template line under it.
+                    var strip = new GameObject("Banner");
+                    strip.SetActive(false);
+                    strip.AddComponent<UISprite>().width = 400;
+                    strip.AddComponent<TweenAlpha>();
+                    BannerControl control = strip.AddComponent<BannerControl>();
+                    control.template = new GameObject("Template").AddComponent<UILabel>();
+                    control.template.transform.parent = strip.transform;
+                    strip.SetActive(true);
+                    EngineLoop.Step();
+
+                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":6,\"text\":\"Grand opening sale\"}");
+                    RALNEZO.Banner line = null;
+                    Assert.True(NetworkTests.Run(() => null != (line = strip.GetComponentInChildren<RALNEZO.Banner>()), 2000));
+                    Assert.Equal("Grand opening sale", line.GetComponent<UILabel>().text);
+                    float x = line.transform.localPosition.x;
+                    EngineLoop.Step(5);
+                    Assert.True(line.transform.localPosition.x < x);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
