@@ -33,6 +33,8 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // Garage (issue 15)
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
         }
     }
 }
