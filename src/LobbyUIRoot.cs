@@ -35,6 +35,7 @@ namespace RALNEZO
         {
             // Garage (issue 15)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
+            loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
         }
     }
 }

@@ -26,11 +26,9 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<GPManager>.CREATE();
             if (null == MyAccount.Inst)
                 new MyAccount();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Account>.CREATE();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Character>.CREATE();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Item>.CREATE();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Vehicle>.CREATE();
-            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.CREATE();
+            // The network proxy: its receivers and the network manager (not connected: the
+            // requests the screens send wait in its queue; the answers are handed in here).
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
@@ -58,6 +56,28 @@ namespace Game.Tests
             EngineLoop.Step(3);
         }
 
+        /// <summary>The requests the screens hand the network manager.</summary>
+        class Sent : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<IEvent> requests = new System.Collections.Generic.List<IEvent>();
+
+            public void OnEvent(IEvent iEvent)
+            {
+                requests.Add((iEvent as SendPacketEvent).trigger);
+            }
+        }
+
+        /// <summary>The car sub-panel, by the garage's car tab, with car <paramref name="gid"/> picked in the list.</summary>
+        static void PickCar(long gid)
+        {
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CarTab").gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is GarageCar && SubPanel.Current.IsVisible, 30));
+            SynthVehicleKey key = System.Array.Find(GarageVehicleList.Inst.GetComponentsInChildren<SynthVehicleKey>(), k => null != k.Vehicle && gid == k.Vehicle.stock.GID);
+            Assert.NotNull(key);
+            Assert.True(UICamera.Click(key.gameObject));
+            EngineLoop.Step();
+        }
+
         [Fact]
         public void TheGarageListsTheCarsOwned()
         {
@@ -65,6 +85,72 @@ namespace Game.Tests
             OpenGarage();
 
             Assert.Equal("(2 / 20)", GarageVehicleList.Inst.countLabel.text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void SelectingCarBMakesItTheCarInUse()
+        {
+            Lobby();
+            OpenGarage();
+            PickCar(602);
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("EquipButton").gameObject));
+                EngineLoop.Step();
+                MessageBox box = Object.FindObjectOfType<MessageBox>();
+                Assert.NotNull(box);
+                Assert.True(UICamera.Click(box.yesButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            SelectCarReq req = Assert.IsType<SelectCarReq>(Assert.Single(sent.requests));
+            Assert.Equal(602, req.gid);
+
+            SelectCarRes res = SelectCarRes.Instance();
+            res.gid = 602;
+            res.id = "winner";
+            res.level = 22;
+            Answer(res, req);
+
+            Assert.Equal(602, MyAccount.Inst.vehicle.stock.GID);
+            Assert.Equal(22, MyAccount.Inst.vehicle.stock.level);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+
+        [Fact]
+        public void SellingTheBoardedCarIsRefused()
+        {
+            Lobby();
+            OpenGarage();
+            PickCar(601);
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("SellButton").gameObject));
+                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            MessageBox box = Object.FindObjectOfType<MessageBox>();
+            Assert.NotNull(box);
+            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("you_are_getting_on_the_vehicle").ToString().Replace("<CarName>", "vivace"), box.lblContent.text);
+            Assert.Empty(sent.requests);
+            Assert.Equal(2, RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
