@@ -1,0 +1,252 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using RALNEZO;
+using RALNEZO.FSM;
+using RALNEZO.FSM.UCB;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The login chain behind the licence check: the test creates what Launcher creates (its own
+    /// CreateSingletones) and opens LoadABScene, as Launcher does after a licensed answer, against the
+    /// CDN and game-server stand-ins on loopback.
+    /// </summary>
+    [Collection("Engine")]
+    public class LoginTests
+    {
+        static string Root()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
+            throw new DirectoryNotFoundException("Game.sln");
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        static Process StartServer(string nickname, out int port)
+        {
+            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(Root(), "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add(nickname);
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        // Frames at a pace a player keeps, so that the servers' answers arrive between them.
+        static bool Run(Func<bool> done, int frames)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        static GameObject Download()
+        {
+            UIAssetBundleProgress screen = UIAssetBundleProgress.Inst;
+            return null != screen && screen.btnDownload.activeInHierarchy ? screen.btnDownload : null;
+        }
+
+        /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
+        static void Login(string nickname, Action<Process> behind, Action<int> before = null)
+        {
+            int cdnPort = FreePort();
+            int port;
+            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + cdnPort + " --directory " + Path.Combine(Root(), "stubs", "cdn"))
+                { RedirectStandardOutput = true, RedirectStandardError = true }))
+            using (Process server = StartServer(nickname, out port))
+            {
+                try
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        try { using (new TcpClient("127.0.0.1", cdnPort)) break; }
+                        catch (SocketException) { Thread.Sleep(50); }
+                    }
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdnPort);
+                    EngineLoop.Reset();
+                    BinaryProperty.isReady = false;
+                    BinaryProperty.debugVars.Clear();
+
+                    // The Launcher scene's objects but the Launcher and the licence checker, whose answer always refuses.
+                    global::Player.Scenes.PutUp("");
+                    foreach (string[] root in global::Player.Scenes.Roots["Launcher"])
+                    {
+                        if ("Launcher" == root[0] || "GoogleLicenseChecker" == root[0]) continue;
+                        GameObject go = new GameObject(root[0]);
+                        Object.DontDestroyOnLoad(go);
+                        for (int i = 1; i < root.Length; i++) go.AddComponent(Type.GetType(root[i] + ", Assembly-CSharp"));
+                    }
+
+                    // What Launcher.Start does before the licence check: the settings, then its own list of singletons.
+                    GameStartingInfo.useAssetBundle = true;
+                    MonoSingletonUndyingPassive<BinaryProperty>.CREATE();
+                    MonoSingletonUndyingPassive<BinaryProperty>.INST.Initialize();
+                    MonoSingletonUndyingPassive<BinaryProperty>.INST.DownloadBinaryProperty();
+                    Assert.True(Run(() => BinaryProperty.isReady, 300));
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    GameObject launcherGo = new GameObject("Launcher");
+                    launcherGo.SetActive(false);
+                    Launcher launcher = launcherGo.AddComponent<Launcher>();
+                    typeof(Launcher).GetMethod("CreateSingletones", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, null);
+
+                    before?.Invoke(port);
+                    // The state that Launcher opens after a licensed answer (asset-bundle mode).
+                    IFSM.ChangeTo(LoadABScene.Inst);
+                    // The patch screen asks before it downloads the bundles: the player presses its button.
+                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current || Download() != null, 1000), "no patch question");
+                    if (Download() != null) UICamera.Click(Download());
+                    Assert.True(Run(() => LoadABScene.Inst != IFSM.current, 1000), "patch not done");
+                    behind(server);
+                }
+                finally
+                {
+                    // The run ends: its current state closes (and lets go of its handlers) before the objects go.
+                    if (null != IFSM.current)
+                        typeof(IFSM).GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(IFSM.current, null);
+                    IFSM.current = null;
+                    server.Kill();
+                    cdn.Kill();
+                    cdn.WaitForExit();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        static LoginManager Screen()
+        {
+            return DCLoginUIRoot.Inst == null ? null : System.Linq.Enumerable.FirstOrDefault(DCLoginUIRoot.Inst.GetComponentsInChildren<LoginManager>(true));
+        }
+
+        static string Text(string key)
+        {
+            return RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+        }
+
+        /// <summary>Types into the nickname screen's own input and presses its own button.</summary>
+        static void Enter(LoginManager screen, string nickname)
+        {
+            screen.inputNickname.value = nickname;
+            UICamera.Click(screen.nextButton);
+            Run(() => false, 10);
+        }
+
+        [Fact]
+        public void NewPlayerRegistersANicknameThroughTheScreen()
+        {
+            Login("", server =>
+            {
+                Assert.True(Run(() => WaitNickname.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(Run(() => Screen() != null && Screen().gameObject.activeInHierarchy, 100));
+                Assert.False(Screen().selectPage.activeSelf);
+
+                LoginManager screen = Screen();
+
+                // No country yet: LoginManager asks for one and the screen stays.
+                Enter(screen, "Racer");
+                Assert.Equal(Text("Set_country_section"), screen.title.text);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+
+                // The country drop-down's own toggle, then the first country of its list.
+                UICamera.Click(screen.countrys.clickTarget);
+                Assert.True(Run(() => screen.countrys.circular.grid.transform.childCount > 1, 100));
+                DropCountryItem first = screen.countrys.circular.grid.transform.GetChild(1).GetComponent<DropCountryItem>();
+                Assert.NotEqual("", first.Value);
+                UICamera.Click(first.gameObject);
+                Assert.Equal(first.Value, screen.countrys.Value.Name);
+
+                Enter(screen, "Racer");
+                Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
+                Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
+                // The server took it: the screen goes on to its next page.
+                Assert.True(screen.selectPage.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void NicknameTheCodeRefusesStaysOnTheScreen()
+        {
+            Login("", server =>
+            {
+                Assert.True(Run(() => WaitNickname.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(Run(() => Screen() != null && Screen().gameObject.activeInHierarchy, 100));
+                LoginManager screen = Screen();
+
+                Assert.Equal(17, Utility.GetStringCount("Seventeen_letters"));
+                int boxes = MessageBox.Count;
+                Enter(screen, "Seventeen_letters");
+                Assert.Equal(Text("Nickname_is_too_long"), screen.title.text);
+                Assert.Equal(Color.red, screen.title.color);
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+
+                Enter(screen, "Racer#1");
+                Assert.Equal(Text("Cannot_use_special_characters"), screen.title.text);
+                Assert.Same(WaitNickname.Inst, IFSM.current);
+                Assert.True(screen.gameObject.activeInHierarchy);
+            });
+        }
+
+        /// <summary>
+        /// A player who has played before: the account has bought and chosen its first car and
+        /// character, through the stand-in's own requests on a client of its own.
+        /// </summary>
+        static void HasPlayed(int port)
+        {
+            using (var client = new TcpClient("127.0.0.1", port))
+            {
+                NetworkStream stream = client.GetStream();
+                var reader = new StreamReader(stream, new System.Text.UTF8Encoding(false));
+                Func<string, Newtonsoft.Json.Linq.JObject> ask = line =>
+                {
+                    byte[] bytes = System.Text.Encoding.UTF8.GetBytes(line + "\n");
+                    stream.Write(bytes, 0, bytes.Length);
+                    return Newtonsoft.Json.Linq.JObject.Parse(reader.ReadLine());
+                };
+                long gid = (long)ask("{\"type\":" + Consts.PacketID.BuyCarReq + ",\"context\":1,\"id\":\"vivace\"}")["gid"];
+                ask("{\"type\":" + Consts.PacketID.SelectCarReq + ",\"context\":2,\"gid\":" + gid + "}");
+                ask("{\"type\":" + Consts.PacketID.BuyCharacterReq + ",\"context\":3,\"id\":\"Miki\"}");
+                ask("{\"type\":" + Consts.PacketID.SelectCharacterReq + ",\"context\":4,\"id\":\"Miki\"}");
+            }
+        }
+
+        [Fact]
+        public void RegisteredPlayerSkipsTheNicknameScreen()
+        {
+            Login("Racer", server =>
+            {
+                Assert.True(Run(() => IdleState.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.Null(Screen());
+                Assert.Equal("Racer", GameStartingInfo.registeredNickname);
+                Assert.Equal("Racer", RALNEZO.Content.Instance.MyAccount.Inst.nickName);
+                // The first game scene: the Lobby scene's root objects, up once its loading has run.
+                Assert.True(Run(() => null != Lobby.Inst, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
+                Assert.Equal("Lobby", Application.loadedLevelName);
+                Assert.NotNull(Lobby.Inst);
+                Assert.NotNull(LobbyUIRoot.Inst);
+            }, HasPlayed);
+        }
+    }
+}
