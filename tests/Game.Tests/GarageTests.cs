@@ -18,7 +18,7 @@ namespace Game.Tests
             packet.Execute();
         }
 
-        /// <summary>The lobby with two cars owned, A (vivace) and B (winner), boarded on A.</summary>
+        /// <summary>The lobby with two cars owned, A (vivace) and B (falcon), boarded on A.</summary>
         static void Lobby()
         {
             EngineLoop.Reset();
@@ -37,7 +37,7 @@ namespace Game.Tests
 
             ListCarRes cars = ListCarRes.Instance();
             cars.car.Add(new ListCarRes.Car { gid = 601, id = "vivace", level = 3 });
-            cars.car.Add(new ListCarRes.Car { gid = 602, id = "winner", level = 21 });
+            cars.car.Add(new ListCarRes.Car { gid = 602, id = "falcon", level = 41 });
             Answer(cars, ListCarReq.Instance());
 
             UserInfoRes info = UserInfoRes.Instance();
@@ -116,12 +116,12 @@ namespace Game.Tests
 
             SelectCarRes res = SelectCarRes.Instance();
             res.gid = 602;
-            res.id = "winner";
-            res.level = 22;
+            res.id = "falcon";
+            res.level = 42;
             Answer(res, req);
 
             Assert.Equal(602, MyAccount.Inst.vehicle.stock.GID);
-            Assert.Equal(22, MyAccount.Inst.vehicle.stock.level);
+            Assert.Equal(42, MyAccount.Inst.vehicle.stock.level);
             Assert.Empty(EngineLoop.Exceptions);
         }
 
@@ -151,6 +151,54 @@ namespace Game.Tests
             Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("you_are_getting_on_the_vehicle").ToString().Replace("<CarName>", "vivace"), box.lblContent.text);
             Assert.Empty(sent.requests);
             Assert.Equal(2, RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void BuyingCarCAddsItAndLowersMito()
+        {
+            Lobby();
+            GameObject go = new GameObject("ShopButton");
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
+            Assert.True(UICamera.Click(go));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("VehiclesTab"), 30));
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("VehiclesTab").gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 30));
+            EngineLoop.Step(3);
+
+            // Car C: the winner, 30000 mito.
+            ShopVehicleKey key = System.Array.Find(SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>(), k => null != k.Vehicle && "winner" == k.Vehicle.ID);
+            Assert.NotNull(key);
+            Assert.True(UICamera.Click(key.gameObject));
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("BuyButton").gameObject));
+                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            BuyCarReq req = Assert.IsType<BuyCarReq>(Assert.Single(sent.requests));
+            Assert.Equal("winner", req.id);
+            Assert.Equal(0, req.first);
+
+            BuyCarRes res = BuyCarRes.Instance();
+            res.gid = 603;
+            res.id = "winner";
+            res.level = 21;
+            Answer(res, req);
+
+            Assert.Equal(3, RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count);
+            Assert.Equal("winner", RALNEZO.Content.Instance.Bag.Vehicle.Inst.Get(603).stock.flyweight.ID);
+            Assert.Equal(50000 - 30000, MyAccount.Inst.stock.mito);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
