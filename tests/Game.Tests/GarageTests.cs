@@ -201,5 +201,43 @@ namespace Game.Tests
             Assert.Equal(50000 - 30000, MyAccount.Inst.stock.mito);
             Assert.Empty(EngineLoop.Exceptions);
         }
+    
+        [Fact]
+        public void ResellingUnboardedCarBRemovesItAndAddsItsPrice()
+        {
+            Lobby();
+            OpenGarage();
+            PickCar(602);
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("SellButton").gameObject));
+                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            ResellCarReq req = Assert.IsType<ResellCarReq>(Assert.Single(sent.requests));
+            Assert.Equal(602, req.gid);
+
+            ResellCarRes res = ResellCarRes.Instance();
+            res.mito = 12000;
+            res.cardel.gid = 602;
+            res.cardel.id = "falcon";
+            res.cardel.level = 41;
+            Answer(res, req);
+            EngineLoop.Step();
+
+            Assert.Null(RALNEZO.Content.Instance.Bag.Vehicle.Inst.Get(602));
+            Assert.Equal(50000 + 12000, MyAccount.Inst.stock.mito);
+            Assert.Equal("(1 / 20)", GarageVehicleList.Inst.countLabel.text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     }
 }
