@@ -239,5 +239,52 @@ namespace Game.Tests
             Assert.Equal("(1 / 20)", GarageVehicleList.Inst.countLabel.text);
             Assert.Empty(EngineLoop.Exceptions);
         }
+    
+        [Fact]
+        public void EquippingASpeedPartPutsItOnTheCarAndInItsSlot()
+        {
+            Lobby();
+            UserItemRes items = UserItemRes.Instance();
+            items.item.Add(new UserItemRes.Item { gid = 9101, id = "item_parts_speed_vivace", stack = 1, upgrade = 2 });
+            Answer(items, UserItemReq.Instance());
+            OpenGarage();
+            PickCar(601);
+
+            // The first speed slot opens the parts inventory; the part is picked there, then
+            // the lit slot is tapped.
+            GameObject slot = SubPanel.Current.transform.Find("PartsPage/Slot0/Widget").gameObject;
+            Assert.True(UICamera.Click(slot));
+            EngineLoop.Step(3);
+            GaragePartsWidget part = System.Array.Find(SubPanel.Current.GetComponentsInChildren<GaragePartsWidget>(), w => null != w.draggableWidget.IContent && 9101 == (w.draggableWidget.IContent as RALNEZO.Content.Instance.Item).stock.GID);
+            Assert.NotNull(part);
+            Assert.True(UICamera.Click(part.draggableWidget.gameObject));
+            EngineLoop.Step();
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(slot));
+                EngineLoop.Step();
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            EquipItemReq req = Assert.IsType<EquipItemReq>(Assert.Single(sent.requests));
+            Assert.Equal(9101, req.gid);
+            Assert.Equal(601, req.cargid);
+            Assert.Equal(0, req.carslot);
+
+            EquipItemRes res = EquipItemRes.Instance();
+            res.item.Add(new EquipItemRes.Item { gid = 9101, id = "item_parts_speed_vivace", cargid = 601, carslot = 0, stack = 1, upgrade = 2 });
+            Answer(res, req);
+            EngineLoop.Step();
+
+            Assert.Equal(9101, MyAccount.Inst.vehicle.GetParts(0).stock.GID);
+            Assert.StartsWith(RALNEZO.Content.Flyweight.Localize.POOL.Create("SPEED").ToString() + " +", SubPanel.Current.transform.Find("PartsPage/Slot0/Desc").GetComponent<UILabel>().text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     }
 }
