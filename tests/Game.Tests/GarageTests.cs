@@ -40,8 +40,14 @@ namespace Game.Tests
             cars.car.Add(new ListCarRes.Car { gid = 602, id = "falcon", level = 41 });
             Answer(cars, ListCarReq.Instance());
 
+            ListCharacterRes characters = ListCharacterRes.Instance();
+            characters.character.Add(new ListCharacterRes.Character { id = "Miki", level = 1, exp = 0 });
+            Answer(characters, ListCharacterReq.Instance());
+
             UserInfoRes info = UserInfoRes.Instance();
             info.info.gold = 50000;
+            info.info.diamond = 500;
+            info.info.curcharacter = "Miki";
             info.info.curcar = 601;
             Answer(info, UserInfoReq.Instance());
         }
@@ -284,6 +290,65 @@ namespace Game.Tests
 
             Assert.Equal(9101, MyAccount.Inst.vehicle.GetParts(0).stock.GID);
             Assert.StartsWith(RALNEZO.Content.Flyweight.Localize.POOL.Create("SPEED").ToString() + " +", SubPanel.Current.transform.Find("PartsPage/Slot0/Desc").GetComponent<UILabel>().text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void BuyingACharacterAddsItLowersCashAndSelectingItMakesItTheDriver()
+        {
+            Lobby();
+            GameObject go = new GameObject("ShopButton");
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
+            Assert.True(UICamera.Click(go));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("CharactersTab"), 30));
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CharactersTab").gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is ShopCharacterPage && SubPanel.Current.IsVisible, 30));
+
+            // Jina: 100 cash.
+            ShopCharacterPage page = (ShopCharacterPage)SubPanel.Current;
+            for (int i = 0; i < 5 && "Jina" != page.Shown.ID; i++)
+                Assert.True(UICamera.Click(page.transform.Find("Next").gameObject));
+            Assert.Equal("Jina", page.Shown.ID);
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(page.transform.Find("BuyButton").gameObject));
+                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                EngineLoop.Step(3);
+
+                BuyCharacterReq buy = Assert.IsType<BuyCharacterReq>(Assert.Single(sent.requests));
+                Assert.Equal("Jina", buy.id);
+                BuyCharacterRes bought = BuyCharacterRes.Instance();
+                bought.id = "Jina";
+                Answer(bought, buy);
+                EngineLoop.Step();
+
+                Assert.Equal(2, RALNEZO.Content.Instance.Bag.Character.Inst.Count);
+                Assert.Equal(500 - 100, MyAccount.Inst.stock.cash);
+
+                // The receiver asks whether to drive the new one; yes selects it.
+                MessageBox box = Object.FindObjectOfType<MessageBox>();
+                Assert.NotNull(box);
+                Assert.True(UICamera.Click(box.yesButton));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            SelectCharacterReq req = Assert.IsType<SelectCharacterReq>(sent.requests[1]);
+            Assert.Equal("Jina", req.id);
+            SelectCharacterRes res = SelectCharacterRes.Instance();
+            res.id = "Jina";
+            res.level = 1;
+            Answer(res, req);
+
+            Assert.Equal("Jina", MyAccount.Inst.character.stock.ID);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
