@@ -33,10 +33,14 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
-            // The shop and its tabs.
-            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/UILobby/02Shop/ShopPanel.prefab");
-            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/UILobby/02Shop/ShopItemPanel.prefab");
-            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/UILobby/02Shop/ShopCashPanel.prefab");
+            // Garage (issue 15)
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
+            loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/Shop/ShopItemPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/Shop/ShopCashPanel.prefab");
             // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
