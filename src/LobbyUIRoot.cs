@@ -33,6 +33,7 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
         }
     }
 }

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace RALNEZO
+{
+	/// <summary>
+	/// A button of the options view: raises OptionButtonEvent with its action, as LobbyButton does
+	/// for the lobby. The volume buttons send the value of their slider and keep it under the
+	/// GameSetting key that SoundManager reads at start.
+	/// </summary>
+	public class OptionButton : MonoBehaviour
+	{
+		public Define.OptionAction action;
+		public UISlider slider;
+
+		void Awake()
+		{
+			Evaluation.ASSERT( Define.OptionAction.None != action, gameObject.name );
+		}
+
+		public void OnClick()
+		{
+			OptionButtonEvent evt = OptionButtonEvent.Instance();
+
+			evt.action = action;
+			if( null != slider )
+			{
+				evt.value = slider.value;
+			}
+			if( Define.OptionAction.SFXVolume == action )
+			{
+				PlayerPrefs.SetFloat("GameSetting.SFX", evt.value);
+				PlayerPrefs.Save();
+			}
+			else if( Define.OptionAction.BGMVolume == action )
+			{
+				PlayerPrefs.SetFloat("GameSetting.BGM", evt.value);
+				PlayerPrefs.Save();
+			}
+			evt.Execute();
+		}
+	}
+}
