@@ -1,6 +1,13 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using RALNEZO;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -79,6 +86,62 @@ namespace Game.Tests
             Assert.Equal(new[] { "mailto:support@game.example" }, EngineLoop.OpenedUrls);
             Assert.Empty(EngineLoop.Exceptions);
             EngineLoop.Reset();
+        }
+
+        /// <summary>The start against a copy of the CDN stand-in whose notice.txt says the game is under maintenance.</summary>
+        [Fact]
+        public void CdnNoticeStopsTheStartWithItsBox()
+        {
+            string cdnCopy = Path.Combine(Path.GetTempPath(), "cdn-notice-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(StartTests.CdnFolder(), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(cdnCopy, Path.GetRelativePath(StartTests.CdnFolder(), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.WriteAllText(Path.Combine(cdnCopy, "notice.txt"), "Under maintenance until 06:00\n");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port + " --directory " + cdnCopy)
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            }))
+            {
+                try
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        try { using (new TcpClient("127.0.0.1", port)) break; }
+                        catch (SocketException) { Thread.Sleep(50); }
+                    }
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
+                    EngineLoop.Reset();
+                    BinaryProperty.isReady = false;
+                    BinaryProperty.debugVars.Clear();
+                    int boxes = MessageBox.Count;
+
+                    global::Player.Scenes.PutUp("Launcher");
+                    Assert.True(EngineLoop.RunUntil(() => MessageBox.Count > boxes, 300));
+                    EngineLoop.Step(30);
+
+                    var box = (MessageBox)Object.FindObjectOfType(typeof(MessageBox));
+                    Assert.Equal("Under maintenance until 06:00", box.lblContent.text);
+                    Assert.Equal(boxes + 1, MessageBox.Count);
+                    // The start halts at the notice: the licence is never asked.
+                    Assert.NotNull(Object.FindObjectOfType<FirstNotice>());
+                    Assert.Contains(EngineLoop.Exceptions, e => e.Message.Contains("Under Maintenance"));
+                }
+                finally
+                {
+                    cdn.Kill();
+                    cdn.WaitForExit();
+                    Directory.Delete(cdnCopy, true);
+                    EngineLoop.Reset();
+                }
+            }
         }
     }
 }

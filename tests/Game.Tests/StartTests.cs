@@ -18,7 +18,7 @@ namespace Game.Tests
     [Collection("Engine")]
     public class StartTests
     {
-        static string CdnFolder()
+        internal static string CdnFolder()
         {
             for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
                 if (Directory.Exists(Path.Combine(d.FullName, "stubs", "cdn"))) return Path.Combine(d.FullName, "stubs", "cdn");
