@@ -122,7 +122,7 @@ namespace Game.Tests
         }
 
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
-        static bool Run(Func<bool> done, int frames)
+        internal static bool Run(Func<bool> done, int frames)
         {
             for (int i = 0; i < frames && !done(); i++)
             {
@@ -213,7 +213,7 @@ namespace Game.Tests
 
         // What the Player puts up in the first scene and no code creates: the packet-schema Parser
         // and the FSM state objects whose static Inst the states read.
-        static void PutUpScene(string gameServer)
+        internal static void PutUpScene(string gameServer)
         {
             EngineLoop.Reset();
             BinaryProperty.gameServer = gameServer;

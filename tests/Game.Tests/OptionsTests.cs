@@ -143,5 +143,38 @@ namespace Game.Tests
                 }
             }
         }
+
+        /// <summary>The login states against a server that takes the connection and never answers: the login request times out.</summary>
+        [Fact]
+        public void ResponseTimeoutShowsServerDoesntResponse()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+            float timeout = BinaryProperty.responseTimeout;
+            BinaryProperty.responseTimeout = 1f;
+            try
+            {
+                NetworkTests.PutUpScene("127.0.0.1:" + port);
+                int boxes = MessageBox.Count;
+                IFSM.ChangeTo(RALNEZO.FSM.StartNet.Inst);
+
+                Assert.True(NetworkTests.Run(() => IFSM.current == RALNEZO.FSM.Disconnected.Inst, 300), "stayed at " + IFSM.current);
+                Assert.Equal(Zenbeto.Network.ConnectionError.Type.ResponseTimeout, Zenbeto.Network.Manager.INST.LastConnectionError.reason);
+                Assert.True(EngineLoop.RunUntil(() => MessageBox.Count > boxes, 10));
+                var box = (MessageBox)Object.FindObjectOfType(typeof(MessageBox));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Server_doesnt_response").ToString(), box.lblContent.text);
+                // The box holds the state until the player answers it.
+                EngineLoop.Step(10);
+                Assert.Same(RALNEZO.FSM.Disconnected.Inst, IFSM.current);
+                Assert.True(Zenbeto.Network.Manager.INST.Hold);
+            }
+            finally
+            {
+                BinaryProperty.responseTimeout = timeout;
+                silent.Stop();
+                EngineLoop.Reset();
+            }
+        }
     }
 }
