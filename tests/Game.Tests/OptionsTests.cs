@@ -176,5 +176,27 @@ namespace Game.Tests
                 EngineLoop.Reset();
             }
         }
+
+        /// <summary>In the race, the in-game panel's pause button stops time and the music.</summary>
+        [Fact]
+        public void PauseButtonStopsTimeAndMusic()
+        {
+            RaceTests.PutUpRace();
+            // No file adds Pause: the scene carries it, as the race scene's objects above are put up.
+            new GameObject("Pause").AddComponent<Pause>();
+            MonoSingletonUndyingPassive<SoundManager>.CREATE();
+            var music = new GameObject("Music").AddComponent<AudioSource>();
+            SoundManager.Play(music, SoundManager.Type.BGM);
+            Assert.True(music.isPlaying);
+            Assert.Equal(1f, Time.timeScale);
+
+            Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
+
+            Assert.Equal(0f, Time.timeScale);
+            Assert.False(music.isPlaying);
+            Assert.True(Pause.Inst.IsPause);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace Game.Tests
             }
         }
 
-        static PlayerStock PutUpRace()
+        internal static PlayerStock PutUpRace()
         {
             EngineLoop.Reset();
             TableTests.LoadTables();
