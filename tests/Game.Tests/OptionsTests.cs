@@ -198,5 +198,26 @@ namespace Game.Tests
             Assert.Empty(EngineLoop.Exceptions);
             EngineLoop.Reset();
         }
+
+        /// <summary>The pause menu's main button unpauses: time and the music run again (then the game goes to the lobby).</summary>
+        [Fact]
+        public void PauseMenuMainButtonStartsTimeAndMusicAgain()
+        {
+            RaceTests.PutUpRace();
+            new GameObject("Pause").AddComponent<Pause>();
+            MonoSingletonUndyingPassive<SoundManager>.CREATE();
+            var music = new GameObject("Music").AddComponent<AudioSource>();
+            SoundManager.Play(music, SoundManager.Type.BGM);
+            Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
+            Assert.Equal(0f, Time.timeScale);
+
+            Assert.True(UICamera.Click(Object.FindObjectOfType<StageMoveSave>().main));
+
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(music.isPlaying);
+            Assert.False(Pause.Inst.IsPause);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
     }
 }
