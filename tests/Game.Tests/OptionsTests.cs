@@ -219,5 +219,29 @@ namespace Game.Tests
             Assert.Empty(EngineLoop.Exceptions);
             EngineLoop.Reset();
         }
+
+        /// <summary>A notice page of one notice, answered to the request SendUserInfoPacket sends, fills the notice bag.</summary>
+        [Fact]
+        public void OneNoticePageFillsTheNoticeBag()
+        {
+            EngineLoop.Reset();
+            AccountTests.Start();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Etc>.CREATE();
+            EngineLoop.Step();
+
+            NoticePageRes res = NoticePageRes.Instance();
+            var item = new NoticePageRes.Noticearray();
+            item.title = "Winter event";
+            item.text = "Double rewards";
+            item.noticetype = 1;
+            res.noticearray.Add(item);
+            AccountTests.Answer(res, NoticePageReq.Instance());
+
+            RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
+            Assert.Equal("Winter event", notice.stock.title);
+            Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
     }
 }
