@@ -34,6 +34,7 @@ namespace RALNEZO
         static void RegisterViews(UIPrefabLoader loader)
         {
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/Chatting/ChattingPanel.prefab");
         }
     }
 }

@@ -243,5 +243,59 @@ namespace Game.Tests
             Assert.Empty(EngineLoop.Exceptions);
             EngineLoop.Reset();
         }
+
+        class Heard : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is ConsoleEvent console) seen.Add("console:" + console.command + ":" + string.Join(" ", console.args));
+                else if (iEvent is ChatRes chat) seen.Add("chat:" + chat.nickname + ":" + chat.chattext);
+            }
+        }
+
+        /// <summary>"dcmd:" typed in the lobby chat: a console command on a review server, a chat line on release.</summary>
+        [Theory]
+        [InlineData(BinaryProperty.ServerType.Review, "console:glow:on")]
+        [InlineData(BinaryProperty.ServerType.Release, "chat:Cheat:dcmd:glow on")]
+        public void CheatChatReachesTheConsoleOnlyOffRelease(BinaryProperty.ServerType server, string heard)
+        {
+            EngineLoop.Reset();
+            TableTests.LoadTables();
+            if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                new RALNEZO.Content.Instance.MyAccount();
+            BinaryProperty.ServerType was = BinaryProperty.currentServer;
+            BinaryProperty.currentServer = server;
+            var heardEvents = new Heard();
+            ConsoleEvent.Register(heardEvents);
+            ChatRes.Register(heardEvents);
+            try
+            {
+                LoadingCon.CREATE();
+                MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+                MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                var chatButton = new GameObject("ChattingButton");
+                chatButton.SetActive(false);
+                chatButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ChattingOpen;
+                chatButton.SetActive(true);
+                Assert.True(UICamera.Click(chatButton));
+                LobbyChatting chat = null;
+                Assert.True(EngineLoop.RunUntil(() => null != (chat = Object.FindObjectOfType<LobbyChatting>()), 30), string.Join("\n", EngineLoop.Exceptions));
+
+                chat.input.value = "dcmd:glow on";
+                chat.OnSubmit();
+
+                Assert.Equal(new[] { heard }, heardEvents.seen);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                ConsoleEvent.Unregister(heardEvents);
+                ChatRes.Unregister(heardEvents);
+                BinaryProperty.currentServer = was;
+                EngineLoop.Reset();
+            }
+        }
     }
 }
