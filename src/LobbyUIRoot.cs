@@ -33,6 +33,17 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // Garage (issue 15)
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
+            loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
+            // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
+            loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
+            // Options and the lobby chat (issue 20)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/Chatting/ChattingPanel.prefab");
         }
