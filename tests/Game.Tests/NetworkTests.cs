@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         /// <summary>Starts the stand-in on a free port; its first line tells which.</summary>
-        static Process StartServer(string nickname, out int port)
+        internal static Process StartServer(string nickname, out int port)
         {
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
             start.ArgumentList.Add(ServerDll());
@@ -46,7 +46,7 @@ namespace Game.Tests
         }
 
         /// <summary>Fills Pool from the schema resource, as the Parser's callback does.</summary>
-        static void RegisterSchemas()
+        internal static void RegisterSchemas()
         {
             if (!Pool.Inst.IsEmpty) return;
             TextAsset text = Resources.Load<TextAsset>("PacketSchema");

@@ -297,5 +297,61 @@ namespace Game.Tests
                 EngineLoop.Reset();
             }
         }
+
+        class DataAnswers : EventManager.IHandler
+        {
+            public GetDataRes last;
+            public string sentValue;
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is SendPacketEvent send && "gcm_deviceid" == (string)send.json["datatag"] && send.trigger is SetDataReq) sentValue = (string)send.json["datavalue"];
+                else if (iEvent is GetDataRes res && "gcm_deviceid" == res.datatag) last = res;
+            }
+        }
+
+        /// <summary>Turning push off in the options view stores it, sends an empty device id, and the server then holds an empty one.</summary>
+        [Fact]
+        public void PushOffStoresItAndClearsTheServersDeviceId()
+        {
+            DCPanel panel = OpenOptions();
+            TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            int port;
+            Process server = NetworkTests.StartServer("Pusher", out port);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            var answers = new DataAnswers();
+            GetDataRes.Register(answers);
+            SendPacketEvent.Register(answers);
+            try
+            {
+                MonoSingletonUndyingPassive<GPManager>.CREATE();
+                if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                    new RALNEZO.Content.Instance.MyAccount();
+                MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
+                MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+                MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+                Assert.True(Child(panel, "PushNotify/Check").activeSelf);
+
+                Assert.True(UICamera.Click(Child(panel, "PushNotify")));
+
+                Assert.Equal((int)PushNotifyOption.None, PlayerPrefs.GetInt("PushNotify", 1));
+                Assert.False(Child(panel, "PushNotify/Check").activeSelf);
+                Assert.True(NetworkTests.Run(() => null != answers.sentValue, 2000));
+                Assert.Equal("", answers.sentValue);
+                GetDataReq get = GetDataReq.Instance();
+                get.datatag = "gcm_deviceid";
+                RALNEZO.Network.Proxy.Send(get);
+                Assert.True(NetworkTests.Run(() => null != answers.last, 2000));
+                Assert.Equal("", answers.last.datavalue);
+            }
+            finally
+            {
+                GetDataRes.Unregister(answers);
+                SendPacketEvent.Unregister(answers);
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
+        }
     }
 }
