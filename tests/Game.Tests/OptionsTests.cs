@@ -1,0 +1,357 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using RALNEZO;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The options view, opened in the lobby by its option button: volume, quality and the contact mail.
+    /// </summary>
+    [Collection("Engine")]
+    public class OptionsTests
+    {
+        /// <summary>The loaders and the sound manager the start creates, the lobby's UI root, and the options view opened by the lobby's button.</summary>
+        static DCPanel OpenOptions()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            GameStartingInfo.quality = Define.Quality.High;
+            LoadingCon.CREATE();
+            MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<SoundManager>.CREATE();
+            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            var optionButton = new GameObject("OptionButton");
+            optionButton.SetActive(false);
+            optionButton.AddComponent<LobbyButton>().action = Define.LobbyAction.OptionOpen;
+            optionButton.SetActive(true);
+            Assert.True(UICamera.Click(optionButton));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
+            return DCPanel.Current;
+        }
+
+        static GameObject Child(DCPanel panel, string path)
+        {
+            return panel.transform.Find(path).gameObject;
+        }
+
+        [Fact]
+        public void SfxAtHalfHalvesAPlayedEffect()
+        {
+            DCPanel panel = OpenOptions();
+            var effect = new GameObject("Effect").AddComponent<AudioSource>();
+            effect.volume = 0.8f;
+            SoundManager.Play(effect, SoundManager.Type.FX);
+            Assert.Equal(0.8f, effect.volume, 3);
+
+            Child(panel, "SFXSlider").GetComponent<UISlider>().value = 0.5f;
+            Assert.True(UICamera.Click(Child(panel, "SFX")));
+
+            Assert.Equal(0.4f, effect.volume, 3);
+            Assert.Equal(0.5f, PlayerPrefs.GetFloat("GameSetting.SFX", 1));
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        [Fact]
+        public void LowQualityIsStored()
+        {
+            DCPanel panel = OpenOptions();
+
+            Assert.True(UICamera.Click(Child(panel, "Quality/Low")));
+
+            Assert.Equal("LOW", PlayerPrefs.GetString("GameQuality"));
+            Assert.Equal(Define.Quality.Low, GameStartingInfo.quality);
+            Assert.True(Child(panel, "Quality/Low/Mark").activeSelf);
+            Assert.False(Child(panel, "Quality/High/Mark").activeSelf);
+            GameStartingInfo.quality = Define.Quality.High;
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        [Fact]
+        public void MailButtonOpensAMailtoAddress()
+        {
+            DCPanel panel = OpenOptions();
+
+            Assert.True(UICamera.Click(Child(panel, "Mail")));
+
+            Assert.Equal(new[] { "mailto:support@game.example" }, EngineLoop.OpenedUrls);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        /// <summary>The start against a copy of the CDN stand-in whose notice.txt says the game is under maintenance.</summary>
+        [Fact]
+        public void CdnNoticeStopsTheStartWithItsBox()
+        {
+            string cdnCopy = Path.Combine(Path.GetTempPath(), "cdn-notice-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(StartTests.CdnFolder(), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(cdnCopy, Path.GetRelativePath(StartTests.CdnFolder(), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.WriteAllText(Path.Combine(cdnCopy, "notice.txt"), "Under maintenance until 06:00\n");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port + " --directory " + cdnCopy)
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            }))
+            {
+                try
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        try { using (new TcpClient("127.0.0.1", port)) break; }
+                        catch (SocketException) { Thread.Sleep(50); }
+                    }
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
+                    EngineLoop.Reset();
+                    BinaryProperty.isReady = false;
+                    BinaryProperty.debugVars.Clear();
+                    int boxes = MessageBox.Count;
+
+                    global::Player.Scenes.PutUp("Launcher");
+                    Assert.True(EngineLoop.RunUntil(() => MessageBox.Count > boxes, 300));
+                    EngineLoop.Step(30);
+
+                    var box = (MessageBox)Object.FindObjectOfType(typeof(MessageBox));
+                    Assert.Equal("Under maintenance until 06:00", box.lblContent.text);
+                    Assert.Equal(boxes + 1, MessageBox.Count);
+                    // The start halts at the notice: the licence is never asked.
+                    Assert.NotNull(Object.FindObjectOfType<FirstNotice>());
+                    Assert.Contains(EngineLoop.Exceptions, e => e.Message.Contains("Under Maintenance"));
+                }
+                finally
+                {
+                    cdn.Kill();
+                    cdn.WaitForExit();
+                    Directory.Delete(cdnCopy, true);
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        /// <summary>The login states against a server that takes the connection and never answers: the login request times out.</summary>
+        [Fact]
+        public void ResponseTimeoutShowsServerDoesntResponse()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+            float timeout = BinaryProperty.responseTimeout;
+            BinaryProperty.responseTimeout = 1f;
+            try
+            {
+                NetworkTests.PutUpScene("127.0.0.1:" + port);
+                int boxes = MessageBox.Count;
+                IFSM.ChangeTo(RALNEZO.FSM.StartNet.Inst);
+
+                Assert.True(NetworkTests.Run(() => IFSM.current == RALNEZO.FSM.Disconnected.Inst, 300), "stayed at " + IFSM.current);
+                Assert.Equal(Zenbeto.Network.ConnectionError.Type.ResponseTimeout, Zenbeto.Network.Manager.INST.LastConnectionError.reason);
+                Assert.True(EngineLoop.RunUntil(() => MessageBox.Count > boxes, 10));
+                var box = (MessageBox)Object.FindObjectOfType(typeof(MessageBox));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Server_doesnt_response").ToString(), box.lblContent.text);
+                // The box holds the state until the player answers it.
+                EngineLoop.Step(10);
+                Assert.Same(RALNEZO.FSM.Disconnected.Inst, IFSM.current);
+                Assert.True(Zenbeto.Network.Manager.INST.Hold);
+            }
+            finally
+            {
+                BinaryProperty.responseTimeout = timeout;
+                silent.Stop();
+                EngineLoop.Reset();
+            }
+        }
+
+        /// <summary>In the race, the in-game panel's pause button stops time and the music.</summary>
+        [Fact]
+        public void PauseButtonStopsTimeAndMusic()
+        {
+            RaceTests.PutUpRace();
+            // No file adds Pause: the scene carries it, as the race scene's objects above are put up.
+            new GameObject("Pause").AddComponent<Pause>();
+            MonoSingletonUndyingPassive<SoundManager>.CREATE();
+            var music = new GameObject("Music").AddComponent<AudioSource>();
+            SoundManager.Play(music, SoundManager.Type.BGM);
+            Assert.True(music.isPlaying);
+            Assert.Equal(1f, Time.timeScale);
+
+            Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
+
+            Assert.Equal(0f, Time.timeScale);
+            Assert.False(music.isPlaying);
+            Assert.True(Pause.Inst.IsPause);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        /// <summary>The pause menu's main button unpauses: time and the music run again (then the game goes to the lobby).</summary>
+        [Fact]
+        public void PauseMenuMainButtonStartsTimeAndMusicAgain()
+        {
+            RaceTests.PutUpRace();
+            new GameObject("Pause").AddComponent<Pause>();
+            MonoSingletonUndyingPassive<SoundManager>.CREATE();
+            var music = new GameObject("Music").AddComponent<AudioSource>();
+            SoundManager.Play(music, SoundManager.Type.BGM);
+            Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
+            Assert.Equal(0f, Time.timeScale);
+
+            Assert.True(UICamera.Click(Object.FindObjectOfType<StageMoveSave>().main));
+
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(music.isPlaying);
+            Assert.False(Pause.Inst.IsPause);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        /// <summary>A notice page of one notice, answered to the request SendUserInfoPacket sends, fills the notice bag.</summary>
+        [Fact]
+        public void OneNoticePageFillsTheNoticeBag()
+        {
+            EngineLoop.Reset();
+            AccountTests.Start();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Etc>.CREATE();
+            EngineLoop.Step();
+
+            NoticePageRes res = NoticePageRes.Instance();
+            var item = new NoticePageRes.Noticearray();
+            item.title = "Winter event";
+            item.text = "Double rewards";
+            item.noticetype = 1;
+            res.noticearray.Add(item);
+            AccountTests.Answer(res, NoticePageReq.Instance());
+
+            RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
+            Assert.Equal("Winter event", notice.stock.title);
+            Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
+            Assert.Empty(EngineLoop.Exceptions);
+            EngineLoop.Reset();
+        }
+
+        class Heard : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is ConsoleEvent console) seen.Add("console:" + console.command + ":" + string.Join(" ", console.args));
+                else if (iEvent is ChatRes chat) seen.Add("chat:" + chat.nickname + ":" + chat.chattext);
+            }
+        }
+
+        /// <summary>"dcmd:" typed in the lobby chat: a console command on a review server, a chat line on release.</summary>
+        [Theory]
+        [InlineData(BinaryProperty.ServerType.Review, "console:glow:on")]
+        [InlineData(BinaryProperty.ServerType.Release, "chat:Cheat:dcmd:glow on")]
+        public void CheatChatReachesTheConsoleOnlyOffRelease(BinaryProperty.ServerType server, string heard)
+        {
+            EngineLoop.Reset();
+            TableTests.LoadTables();
+            if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                new RALNEZO.Content.Instance.MyAccount();
+            BinaryProperty.ServerType was = BinaryProperty.currentServer;
+            BinaryProperty.currentServer = server;
+            var heardEvents = new Heard();
+            ConsoleEvent.Register(heardEvents);
+            ChatRes.Register(heardEvents);
+            try
+            {
+                LoadingCon.CREATE();
+                MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+                MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                var chatButton = new GameObject("ChattingButton");
+                chatButton.SetActive(false);
+                chatButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ChattingOpen;
+                chatButton.SetActive(true);
+                Assert.True(UICamera.Click(chatButton));
+                LobbyChatting chat = null;
+                Assert.True(EngineLoop.RunUntil(() => null != (chat = Object.FindObjectOfType<LobbyChatting>()), 30), string.Join("\n", EngineLoop.Exceptions));
+
+                chat.input.value = "dcmd:glow on";
+                chat.OnSubmit();
+
+                Assert.Equal(new[] { heard }, heardEvents.seen);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                ConsoleEvent.Unregister(heardEvents);
+                ChatRes.Unregister(heardEvents);
+                BinaryProperty.currentServer = was;
+                EngineLoop.Reset();
+            }
+        }
+
+        class DataAnswers : EventManager.IHandler
+        {
+            public GetDataRes last;
+            public string sentValue;
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is SendPacketEvent send && "gcm_deviceid" == (string)send.json["datatag"] && send.trigger is SetDataReq) sentValue = (string)send.json["datavalue"];
+                else if (iEvent is GetDataRes res && "gcm_deviceid" == res.datatag) last = res;
+            }
+        }
+
+        /// <summary>Turning push off in the options view stores it, sends an empty device id, and the server then holds an empty one.</summary>
+        [Fact]
+        public void PushOffStoresItAndClearsTheServersDeviceId()
+        {
+            DCPanel panel = OpenOptions();
+            TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            int port;
+            Process server = NetworkTests.StartServer("Pusher", out port);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            var answers = new DataAnswers();
+            GetDataRes.Register(answers);
+            SendPacketEvent.Register(answers);
+            try
+            {
+                MonoSingletonUndyingPassive<GPManager>.CREATE();
+                if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                    new RALNEZO.Content.Instance.MyAccount();
+                MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
+                MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+                MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+                Assert.True(Child(panel, "PushNotify/Check").activeSelf);
+
+                Assert.True(UICamera.Click(Child(panel, "PushNotify")));
+
+                Assert.Equal((int)PushNotifyOption.None, PlayerPrefs.GetInt("PushNotify", 1));
+                Assert.False(Child(panel, "PushNotify/Check").activeSelf);
+                Assert.True(NetworkTests.Run(() => null != answers.sentValue, 2000));
+                Assert.Equal("", answers.sentValue);
+                GetDataReq get = GetDataReq.Instance();
+                get.datatag = "gcm_deviceid";
+                RALNEZO.Network.Proxy.Send(get);
+                Assert.True(NetworkTests.Run(() => null != answers.last, 2000));
+                Assert.Equal("", answers.last.datavalue);
+            }
+            finally
+            {
+                GetDataRes.Unregister(answers);
+                SendPacketEvent.Unregister(answers);
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
+        }
+    }
+}
