@@ -33,6 +33,11 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The friend screen and its tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
         }
     }
 }

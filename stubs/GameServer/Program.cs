@@ -34,6 +34,21 @@ static class Program
     static readonly object gate = new object();
     static JObject account;
     static long nextGid = 1000;
+    static JArray players;
+
+    static JObject Player(long no, string nickname, long level)
+    {
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+    }
+
+    static JObject Friend(long no, long state)
+    {
+        JObject p = players.Children<JObject>().First(e => (long)e["UserNo"] == no);
+        var f = (JObject)p.DeepClone();
+        f["FriendUserNo"] = no;
+        f["state"] = state;
+        return f;
+    }
 
     static void Main(string[] args)
     {
@@ -51,6 +66,10 @@ static class Program
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
         };
+        // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
+        players = new JArray(
+            Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
+        account["friend"] = new JArray(Friend(11, 1), Friend(12, 1), Friend(13, 2), Friend(14, 3));
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
@@ -163,6 +182,19 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "FindNicknameReq":
+                // "" lists the other players; a nickname finds that one player, or no one.
+                return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
+            case "AddFriendReq":
+                if (!players.Children<JObject>().Any(e => JToken.DeepEquals(e["UserNo"], req["userno"]))) return null;
+                return new JObject { ["friend"] = Add("friend", Friend((long)req["userno"], 2)) };
+            case "ModifyFriendReq":
+                // 3 accepts a received request; 4 and 5 drop the entry.
+                JObject entry = Find("friend", "FriendUserNo", req["userno"]);
+                if (entry == null) return null;
+                if ((long)req["operation"] == 3) entry["state"] = 1L;
+                else entry.Remove();
+                return new JObject { ["friend"] = entry };
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
