@@ -213,7 +213,7 @@ namespace Game.Tests
         /// A player who has played before: the account has bought and chosen its first car and
         /// character, through the stand-in's own requests on a client of its own.
         /// </summary>
-        static void HasPlayed(int port)
+        internal static void HasPlayed(int port)
         {
             using (var client = new TcpClient("127.0.0.1", port))
             {

@@ -66,9 +66,11 @@ namespace Game.Tests
             Assert.True(Run(() => manager.isConnected));
             manager.KeepConnection = false;
 
+            RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(ListFriendReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
-            Assert.True(Run(() => 15 == Bag.Friend.Inst.Capacity && 4 == Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count));
+            Assert.True(Run(() => 15 == Bag.Friend.Inst.Capacity && null != MyAccount.Inst.character && null != MyAccount.Inst.vehicle && 4 == Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count));
         }
 
         static void Press(Define.LobbyAction action)
@@ -88,6 +90,37 @@ namespace Game.Tests
             return panel.GetComponentsInChildren<T>(true).Where(w => w.gameObject.activeSelf && w.accountName.text != "").Select(w => w.accountName.text).OrderBy(n => n).ToArray();
         }
 
+        static string Text(string key)
+        {
+            return RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+        }
+
+        static MessageBox Box()
+        {
+            return UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().LastOrDefault();
+        }
+
+        static T Row<T>(string nickname) where T : FriendWidget
+        {
+            return SubPanel.Current.GetComponentsInChildren<T>(true).FirstOrDefault(w => w.gameObject.activeSelf && w.accountName.text == nickname);
+        }
+
+        /// <summary>Types a nickname into the search tab's own input and presses its search button.</summary>
+        static void Search(string nickname)
+        {
+            var panel = (AddPlayerPanel)SubPanel.Current;
+            panel.inputLabel.transform.parent.GetComponent<UIInput>().value = nickname;
+            Assert.True(UICamera.Click(panel.searchButton));
+        }
+
+        static void Yes()
+        {
+            MessageBox box = null;
+            Assert.True(Run(() => null != (box = Box()), 50));
+            Assert.True(UICamera.Click(box.yesButton));
+            Run(() => false, 5);
+        }
+
         static void WithLobby(Action test)
         {
             EngineLoop.Reset();
@@ -96,6 +129,7 @@ namespace Game.Tests
             {
                 try
                 {
+                    LoginTests.HasPlayed(port);
                     Lobby(port);
                     Press(Define.LobbyAction.FriendOpen);
                     Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Length > 0));
@@ -123,6 +157,61 @@ namespace Game.Tests
                 Assert.Equal("Lv. 12", alice.level.text);
                 Assert.True(alice.mitronButton.activeSelf);
                 Assert.True(panel.GetComponentsInChildren<FriendNode>(true).First(n => n.accountName.text == "Carol").requesting.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void SearchingAKnownNicknameAndRequestingListsASentRequest()
+        {
+            WithLobby(() =>
+            {
+                Tab("SuggestUser");
+                Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
+                Search("Erin");
+                Assert.True(Run(() => null != Bag.Stranger.Inst.searched && "Erin" == Bag.Stranger.Inst.searched.stock.nickName));
+                Assert.True(Run(() => Rows<AddPlayerNode>(SubPanel.Current).SequenceEqual(new[] { "Erin" })));
+                Assert.True(UICamera.Click(Row<AddPlayerNode>("Erin").requestButton));
+                Yes();
+                Assert.True(Run(() => null != Bag.Friend.Inst.Get(15)));
+                Assert.Equal(2, Bag.Friend.Inst.Get(15).stock.state);
+
+                Tab("FriendList");
+                Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Contains("Erin")));
+                Assert.Equal("4 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+                Assert.True(Row<FriendNode>("Erin").requesting.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void SearchingAnUnknownNicknameShowsNotFoundAndAddsNoOne()
+        {
+            WithLobby(() =>
+            {
+                Tab("SuggestUser");
+                Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
+                Search("Nobody");
+                Assert.True(Run(() => null != Box() && Text("not_found") == Box().lblContent.text));
+                Assert.Null(Bag.Stranger.Inst.searched);
+                Assert.Equal(4, Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count);
+            });
+        }
+
+        [Fact]
+        public void AcceptingAReceivedRequestMakesAFriend()
+        {
+            WithLobby(() =>
+            {
+                Tab("AcceptFriend");
+                Assert.True(Run(() => SubPanel.Current is RequestFriendPanel && null != Row<RequestFriendNode>("Dave")));
+                Assert.True(UICamera.Click(Row<RequestFriendNode>("Dave").acceptButton));
+                Yes();
+                Assert.True(Run(() => Bag.Friend.Inst.BothFriendList.Any(f => f.stock.nickName == "Dave")));
+                Assert.Empty(Bag.Friend.Inst.RecvReqsFriendList);
+
+                Tab("FriendList");
+                Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Contains("Dave")));
+                Assert.Equal("4 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+                Assert.True(Row<FriendNode>("Dave").mitronButton.activeSelf);
             });
         }
     }
