@@ -60,6 +60,7 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            Singleton<Chatting>.INST();
             EngineLoop.Step();
             Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
             manager.KeepConnection = true;
@@ -121,6 +122,13 @@ namespace Game.Tests
             Run(() => false, 5);
         }
 
+        static void OpenFriends()
+        {
+            Press(Define.LobbyAction.FriendOpen);
+            Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Length > 0));
+            Assert.IsType<FriendUIManager>(DCPanel.Current);
+        }
+
         static void WithLobby(Action test)
         {
             EngineLoop.Reset();
@@ -131,9 +139,6 @@ namespace Game.Tests
                 {
                     LoginTests.HasPlayed(port);
                     Lobby(port);
-                    Press(Define.LobbyAction.FriendOpen);
-                    Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Length > 0));
-                    Assert.IsType<FriendUIManager>(DCPanel.Current);
                     test();
                 }
                 finally
@@ -149,6 +154,7 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                OpenFriends();
                 var panel = (FriendListPanel)SubPanel.Current;
                 // Two friends and one sent request; the received one is not on this tab.
                 Assert.Equal("3 / 15", panel.friendCountLabel.text);
@@ -165,6 +171,7 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                OpenFriends();
                 Tab("SuggestUser");
                 Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
                 Search("Erin");
@@ -187,6 +194,7 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                OpenFriends();
                 Tab("SuggestUser");
                 Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
                 Search("Nobody");
@@ -201,6 +209,7 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                OpenFriends();
                 Tab("AcceptFriend");
                 Assert.True(Run(() => SubPanel.Current is RequestFriendPanel && null != Row<RequestFriendNode>("Dave")));
                 Assert.True(UICamera.Click(Row<RequestFriendNode>("Dave").acceptButton));
@@ -212,6 +221,61 @@ namespace Game.Tests
                 Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Contains("Dave")));
                 Assert.Equal("4 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
                 Assert.True(Row<FriendNode>("Dave").mitronButton.activeSelf);
+            });
+        }
+
+        class Sent : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<IEvent> requests = new System.Collections.Generic.List<IEvent>();
+            public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
+        }
+
+        /// <summary>The lobby's chat button, then a line typed into the window's own input and submitted.</summary>
+        static LobbyChatting Chat(string line, Sent sent)
+        {
+            Press(Define.LobbyAction.ChattingOpen);
+            LobbyChatting chat = null;
+            Assert.True(Run(() => null != (chat = UnityEngine.Object.FindObjectOfType<LobbyChatting>())));
+            Run(() => false, 3);
+            SendPacketEvent.Register(sent);
+            try
+            {
+                chat.input.value = line;
+                chat.input.Submit();
+                Run(() => false, 3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            return chat;
+        }
+
+        [Fact]
+        public void ASubmittedChatLineAppears()
+        {
+            WithLobby(() =>
+            {
+                var sent = new Sent();
+                LobbyChatting chat = Chat("Hello racers", sent);
+                Assert.Single(sent.requests.OfType<ChatReq>());
+                Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers")));
+            });
+        }
+
+        [Fact]
+        public void AChatLineWithASlangWordShowsCannotUseBadwordAndSendsNothing()
+        {
+            WithLobby(() =>
+            {
+                var sent = new Sent();
+                LobbyChatting chat = Chat("what a slangword", sent);
+                RALNEZO.Content.Instance.Localize message = RALNEZO.Content.Flyweight.Localize.POOL.Create("Cannot_use_badword");
+                message.Set("<Etc>", "slangword");
+                Assert.NotNull(Box());
+                Assert.Equal(message.ToString(), Box().lblContent.text);
+                Assert.Empty(sent.requests.OfType<ChatReq>());
+                Assert.DoesNotContain("slangword", chat.textList.textLabel.text);
             });
         }
     }
