@@ -38,6 +38,8 @@ namespace RALNEZO
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
+            // The mailbox.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
             // The lobby chat.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/07Chatting/ChattingPanel.prefab");
             // Garage (issue 15)

@@ -66,7 +66,8 @@ static class Program
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
             ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
-            ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
+            ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
+                new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
             // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
             ["mainmission"] = new JArray(
                 new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },
@@ -236,6 +237,13 @@ static class Program
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
+                // Taking a message gives its gift: the amounts of its itemparam (Gift JSON).
+                if (msg != null && msg["itemparam"] != null && (long)req["msgstate"] == 0)
+                {
+                    var taken = (JObject)msg.DeepClone();
+                    taken.Merge(JObject.Parse((string)msg["itemparam"]));
+                    return taken;
+                }
                 return msg;
         }
         return null;

@@ -278,5 +278,23 @@ namespace Game.Tests
                 Assert.DoesNotContain("slangword", chat.textList.textLabel.text);
             });
         }
+
+        [Fact]
+        public void TakingACashMessageRemovesItAndRaisesCash()
+        {
+            WithLobby(() =>
+            {
+                Press(Define.LobbyAction.MessageOpen);
+                MessageNode alice = null;
+                Assert.True(Run(() => null != (alice = UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
+                    .FirstOrDefault(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text))));
+                long cash = MyAccount.Inst.stock.cash;
+                Assert.True(UICamera.Click(alice.takeItButton));
+                Assert.True(Run(() => cash + 30 == MyAccount.Inst.stock.cash));
+                Assert.True(Run(() => !UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
+                    .Any(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text)));
+                Assert.Equal(3, Bag.Message.Inst.Get(2).stock.msgState);
+            });
+        }
     }
 }
