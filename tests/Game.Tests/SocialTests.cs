@@ -296,5 +296,45 @@ namespace Game.Tests
                 Assert.Equal(3, Bag.Message.Inst.Get(2).stock.msgState);
             });
         }
+
+        [Fact]
+        public void RemovingAFriendDropsIt()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Assert.True(UICamera.Click(Row<FriendNode>("Bob").delButton));
+                Yes();
+                Assert.True(Run(() => null == Bag.Friend.Inst.Get(12)));
+                Assert.True(Run(() => !Rows<FriendNode>(SubPanel.Current).Contains("Bob")));
+                Assert.Equal("2 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+            });
+        }
+
+        [Fact]
+        public void AConfirmedGiftSendsSendMessageboxReqAndGreysTheButton()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                FriendNode alice = Row<FriendNode>("Alice");
+                UISprite gift = alice.mitronButton.GetComponent<UISprite>();
+                Assert.Equal(Color.white, gift.color);
+                var sent = new Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(alice.mitronButton));
+                    Yes();
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal(11, sent.requests.OfType<SendMessageboxReq>().Single().FriendUserNo);
+                Assert.True(Run(() => alice.button2ndCollor == gift.color));
+                Assert.NotEqual(Color.white, gift.color);
+            });
+        }
     }
 }
