@@ -33,6 +33,15 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The friend screen and its tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
+            // The mailbox.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
+            // The lobby chat.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/07Chatting/ChattingPanel.prefab");
             // Garage (issue 15)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
