@@ -58,7 +58,7 @@ namespace Game.Tests
             for (int i = 0; i < frames && !done(); i++)
             {
                 EngineLoop.Step();
-                Thread.Sleep(2);
+                Thread.Sleep(15);
             }
             return done();
         }

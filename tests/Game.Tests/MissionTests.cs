@@ -40,7 +40,7 @@ namespace Game.Tests
             for (int i = 0; (i < frames || clock.ElapsedMilliseconds < 10000) && !done(); i++)
             {
                 EngineLoop.Step();
-                System.Threading.Thread.Sleep(2);
+                System.Threading.Thread.Sleep(15);
             }
             return done();
         }

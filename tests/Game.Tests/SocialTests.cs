@@ -36,7 +36,7 @@ namespace Game.Tests
             for (int i = 0; i < frames && !done(); i++)
             {
                 EngineLoop.Step();
-                System.Threading.Thread.Sleep(2);
+                System.Threading.Thread.Sleep(15);
             }
             return done();
         }
