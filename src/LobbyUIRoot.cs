@@ -33,6 +33,9 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // crew
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
         }
     }
 }

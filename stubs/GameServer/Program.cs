@@ -50,6 +50,10 @@ static class Program
             ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
+            // No crew yet (guildid 0); the crews a search finds.
+            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
+            ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
+                new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
         };
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -163,6 +167,18 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "CreateGuildReq":   // the player's own crew, as its master (state 5)
+                account["guild"] = new JObject { ["guildid"] = ++nextGid, ["guildname"] = req["guildname"], ["introduce"] = req["introduce"], ["level"] = 1L, ["membercount"] = 1L, ["nation"] = account["nation"] };
+                account["guildmember"]["guildid"] = nextGid;
+                account["guildmember"]["state"] = 5L;
+                return null;
+            case "ApplyGuildReq":    // an applicant (state 2), or gone (0) on leave
+                JObject guild = Find("guilds", "guildid", req["guildid"]) ?? (JObject)account["guild"];
+                bool leave = (long)req["leave"] != 0;
+                account["guild"] = leave ? new JObject { ["guildid"] = 0L } : guild;
+                account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
+                account["guildmember"]["state"] = leave ? 0L : 2L;
+                return null;
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Schema;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using RALNEZO.Network;
+using RALNEZO.Network.PacketSchema;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The crew screen from the lobby's crew button, online behind a Proxy against the game-server
+    /// stand-in: the panels come up through UIPrefabLoader as LobbyUIRoot registers them.
+    /// </summary>
+    [Collection("Engine")]
+    public class CrewTests
+    {
+        class Sent : EventManager.IHandler
+        {
+            public readonly List<IEvent> requests = new List<IEvent>();
+            public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
+        }
+
+        static Process StartServer(out int port)
+        {
+            string dir = AppContext.BaseDirectory;
+            string config = new DirectoryInfo(dir).Parent.Name;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add("Racer");
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        // Frames at a pace a player keeps, so that the server's answers arrive between them.
+        static bool Run(Func<bool> done, int frames = 500)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(5);
+            }
+            return done();
+        }
+
+        /// <summary>Logged in and connected, in the lobby; presses the lobby's crew button and runs body.</summary>
+        static void InTheCrewScreen(Action<Sent> body)
+        {
+            EngineLoop.Reset();
+            AccountTests.Start();
+            if (Pool.Inst.IsEmpty)
+                foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
+                    Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                var sent = new Sent();
+                try
+                {
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    // As Launcher.CreateSingletones and the network proxy's Awake.
+                    LoadingCon.CREATE();
+                    MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
+                    MonoSingletonUndyingPassive<Proxy>.CREATE();
+                    EngineLoop.Step();
+                    AccountTests.LogIn("Racer");
+                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+                    manager.KeepConnection = true;
+                    Assert.True(Run(() => manager.isConnected));
+                    manager.KeepConnection = false;
+                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+
+                    GameObject crewButton = new GameObject("BT.Crew");
+                    crewButton.SetActive(false);
+                    crewButton.AddComponent<BoxCollider>();
+                    crewButton.AddComponent<LobbyButton>().action = Define.LobbyAction.OpenCrew;
+                    crewButton.SetActive(true);
+                    SendPacketEvent.Register(sent);
+                    Assert.True(UICamera.Click(crewButton));
+                    body(sent);
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        static CrewJoinPanel JoinPanel()
+        {
+            return Object.FindObjectOfType<CrewJoinPanel>();
+        }
+
+        static List<CrewTeamNode> Rows()
+        {
+            return JoinPanel().GetComponentsInChildren<CrewTeamNode>(false)
+                .Where(n => n.FindChild<UILabel>("LABEL.CrewName").text != "").ToList();
+        }
+
+        [Fact]
+        public void WithNoCrewTheCrewButtonOpensTheJoinPanelListingTheServersCrews()
+        {
+            InTheCrewScreen(sent =>
+            {
+                Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Contains(sent.requests, r => r is GetMyGuildStateReq);
+                Assert.Contains(sent.requests, r => r is FindGuildByNameReq);
+                Assert.Equal(new[] { "Drifters", "Nightrun" }, Rows().Select(n => n.FindChild<UILabel>("LABEL.CrewName").text).OrderBy(s => s));
+                Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+    }
+}
