@@ -36,6 +36,7 @@ namespace RALNEZO
             // crew
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
         }
     }
 }

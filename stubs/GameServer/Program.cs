@@ -171,7 +171,11 @@ static class Program
                 account["guild"] = new JObject { ["guildid"] = ++nextGid, ["guildname"] = req["guildname"], ["introduce"] = req["introduce"], ["level"] = 1L, ["membercount"] = 1L, ["nation"] = account["nation"] };
                 account["guildmember"]["guildid"] = nextGid;
                 account["guildmember"]["state"] = 5L;
+                account["guildmember"]["nickname"] = account["nickname"];
+                account["guildmember"]["charid"] = "Miki";
                 return null;
+            case "ListGuildMemberReq":   // the crew's members: the player
+                return new JObject { ["guildmembers"] = (long)account["guild"]["guildid"] == 0 ? new JArray() : new JArray(account["guildmember"]) };
             case "ApplyGuildReq":    // an applicant (state 2), or gone (0) on leave
                 JObject guild = Find("guilds", "guildid", req["guildid"]) ?? (JObject)account["guild"];
                 bool leave = (long)req["leave"] != 0;

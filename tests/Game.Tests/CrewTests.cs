@@ -127,5 +127,55 @@ namespace Game.Tests
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
+    
+        static CrewCreatePopup TypeCrewName(string name)
+        {
+            Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+            Assert.True(UICamera.Click(JoinPanel().transform.Find("BT.OpenCreateCrew").gameObject));
+            CrewCreatePopup popup = JoinPanel().GetComponentsInChildren<CrewCreatePopup>(true)[0];
+            Assert.True(popup.gameObject.activeSelf);
+            popup.FindChild<UIInput>("INPUT.CrewNaming").value = name;
+            Assert.True(UICamera.Click(popup.FindChild("BT.CreateCrew")));
+            EngineLoop.Step();
+            return popup;
+        }
+
+        [Fact]
+        public void CreatingAlphaShowsTheCrewWithThePlayerAsMaster()
+        {
+            InTheCrewScreen(sent =>
+            {
+                TypeCrewName("Alpha");
+                Assert.Equal("Alpha", (sent.requests.Find(r => r is CreateGuildReq) as CreateGuildReq).guildname);
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(box.noButton));   // its one button carries the OK
+                CrewWidget crew = null;
+                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && crew.gameObject.activeInHierarchy), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(Run(() => "Alpha" == crew.FindChild<UILabel>("LABEL.CrewName").text));
+                Assert.Equal((long)Define.CrewGrade.Master, MyAccount.Inst.crewMyInfo.stock.permission);
+                string master = RALNEZO.Content.Flyweight.Localize.POOL.Create("MASTER").ToString();
+                Assert.True(Run(() => crew.GetComponentsInChildren<CrewMemberNode>(false).Any(n => master == n.FindChild<UILabel>("LABEL.Grade").text)),
+                    string.Join(",", crew.GetComponentsInChildren<CrewMemberNode>(true).Select(n => n.FindChild<UILabel>("LABEL.Grade").text)) + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("Alpha", MyAccount.Inst.crew.stock.name);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void ACrewNameOverSixteenLettersShowsItsMessageAndSendsNothing()
+        {
+            InTheCrewScreen(sent =>
+            {
+                int boxes = MessageBox.Count;
+                TypeCrewName("Seventeen_letters");
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("The inserted text exceeded the maximum length(16) of this text field.").ToString(),
+                    Object.FindObjectOfType<MessageBox>().lblContent.text);
+                Run(() => false, 20);
+                Assert.DoesNotContain(sent.requests, r => r is CreateGuildReq);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
     }
 }
