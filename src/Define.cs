@@ -825,11 +825,12 @@ namespace RALNEZO
 
         /// <summary>
         /// A crew member's permission as the server gives it: below Pending the player is in no
-        /// crew, Pending has applied, and Driver and up are members.
+        /// crew, Pending has applied, and Driver and up are members. The join screens name the
+        /// applicant Guest (it sees only the crew it applied to, with its cancel button).
         /// </summary>
         public enum CrewGrade
         {
-            Guest = 1,
+            Guest = 2,
             Pending = 2,
             Driver = 3,
             Manager = 4,

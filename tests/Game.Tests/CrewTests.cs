@@ -177,5 +177,27 @@ namespace Game.Tests
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
+    
+        [Fact]
+        public void ApplyingToACrewShowsThePendingNoticeAndTheCancelButton()
+        {
+            InTheCrewScreen(sent =>
+            {
+                Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+                CrewTeamNode row = Rows().First(n => "Drifters" == n.FindChild<UILabel>("LABEL.CrewName").text);
+                EngineLoop.Step();   // the rows' Start binds their buttons
+                Assert.True(UICamera.Click(row.FindChild("BT.JoinCrew")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => (long)Define.CrewGrade.Pending == MyAccount.Inst.crewMyInfo.stock.permission), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(Run(() => Rows().Count == 1 && Rows()[0].FindChild("BT.CancelJoin").activeInHierarchy), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("Drifters", Rows()[0].FindChild<UILabel>("LABEL.CrewName").text);
+                Assert.True(Rows()[0].FindChild("LABEL.NoticeJoin").activeInHierarchy);
+                Assert.True(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
+                Assert.Equal(11, (sent.requests.Find(r => r is ApplyGuildReq) as ApplyGuildReq).guildid);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
     }
 }
