@@ -3,16 +3,18 @@
 //
 // It speaks the wire format of the client's own network manager (Zenbeto.Network.Manager): one
 // JSON packet to a line, UTF-8. Each request is answered with its response packet (type id + 1,
-// errorcode 0, context echoed). The answer's fields start at the defaults of the client's packet
+// errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought or selected, a character, an item equipped, a message read).
+// (a registered nickname, a car bought or selected, a character, an item equipped, a message read,
+// a main mission's reward, a stored data tag); GM settings answer by tag.
 //
 // Usage: dotnet GameServer.dll <port> [nickname]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
 //   With a nickname the account starts registered under it, else without one.
 // Lines on standard input:
 //   push <PacketName> [json]   sends a packet nobody asked for (NotifyEventRes, ...) to every client
+//                              (a NotifyEventRes of a daily mission's progress also sets it in the account)
 //   drop                       closes every client connection
 //   quit                       ends the program
 using System;
@@ -54,6 +56,20 @@ static class Program
             ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
                 new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
+            // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
+            ["mainmission"] = new JArray(
+                new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },
+                new JObject { ["missionid"] = "mis_combo", ["curvalue"] = 4L, ["endvalue"] = 10L, ["rewarded"] = 0L, ["rewardmito"] = 2000L, ["rewardcash"] = 0L }),
+            ["dailymission"] = new JArray(
+                new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_distance_001", ["curvalue"] = 1200L, ["endvalue"] = 5000L },
+                new JObject { ["dayid"] = 1L, ["missionid"] = "mis_daily_play_001", ["curvalue"] = 1L, ["endvalue"] = 3L }),
+            // GM settings by tag: the attendance streak's rewards of days 1-7.
+            ["gmsetting"] = new JObject {
+                ["attendance_streak_1_reward"] = "mito:1000", ["attendance_streak_2_reward"] = "stamina:5",
+                ["attendance_streak_3_reward"] = "mito:2000", ["attendance_streak_4_reward"] = "cash:10",
+                ["attendance_streak_5_reward"] = "mito:3000", ["attendance_streak_6_reward"] = "stamina:10",
+                ["attendance_streak_7_reward"] = "cash:50" },
+            ["data"] = new JObject(),                                             // the player's stored values by data tag
         };
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -85,6 +101,8 @@ static class Program
                 if (words.Length > 2)
                     Fill(res, packet["schema"], JObject.Parse(words[2]));
                 res["type"] = packet["type"];
+                if (words[1] == "NotifyEventRes" && (long)res["eventtype"] == 1)     // a daily mission's progress, kept for the next list
+                    lock (gate) { JObject daily = Find("dailymission", "missionid", res["sparam"]); if (daily != null) daily["curvalue"] = res["nparam"]; }
                 lock (gate) foreach (TcpClient c in clients.ToList()) Send(c, res);
                 Console.WriteLine("pushed " + words[1]);
             }
@@ -136,7 +154,7 @@ static class Program
         if (changed != null)
             Fill(res, schema, changed);
         res["type"] = type + 1;
-        res["errorcode"] = 0L;
+        res["errorcode"] = changed?["errorcode"] ?? 0L;
         res["context"] = req["context"] ?? 0L;
         Console.WriteLine(reqPacket["name"] + " -> " + resPacket["name"]);
         return res;
@@ -182,6 +200,26 @@ static class Program
                 account["guild"] = leave ? new JObject { ["guildid"] = 0L } : guild;
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
+                return null;
+            case "ListMainMissionReq":
+                return new JObject { ["missions"] = account["mainmission"] };
+            case "ListDailyMissionReq":
+                return new JObject { ["missions"] = account["dailymission"] };
+            case "RewardMainMissionReq":
+                // Given once, for a cleared mission: else NotExistAchieve (43), NotCompletedMission (44), AlreadyGotRewardMission (45).
+                JObject mission = Find("mainmission", "missionid", req["missionid"]);
+                if (mission == null) return new JObject { ["errorcode"] = 43L };
+                if ((long)mission["curvalue"] < (long)mission["endvalue"]) return new JObject { ["errorcode"] = 44L };
+                if ((long)mission["rewarded"] != 0) return new JObject { ["errorcode"] = 45L };
+                mission["rewarded"] = 1L;
+                return mission;
+            case "GetGMSettingReq":
+                return new JObject { ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)
+                    .Select(t => new JObject { ["tag2"] = t, ["value2"] = account["gmsetting"][t] })) };
+            case "GetDataReq":
+                return new JObject { ["datavalue"] = account["data"][(string)req["datatag"]] ?? "" };
+            case "SetDataReq":
+                account["data"][(string)req["datatag"]] = req["datavalue"];
                 return null;
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
