@@ -37,6 +37,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.RankOpen, "UI/UILobby/Rank/RankPanel");
             // Garage (issue 15)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");

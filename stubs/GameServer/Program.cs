@@ -56,6 +56,9 @@ static class Program
             ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
                 new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
+            // The rows of every RankingRes (its total and ranktype echo the request).
+            ["ranking"] = new JArray(new JObject { ["rank"] = 1L, ["UserNo"] = 21L, ["score"] = 90000L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["nation"] = "TW" },
+                new JObject { ["rank"] = 2L, ["UserNo"] = 22L, ["score"] = 70000L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["nation"] = "TW" }),
             // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
             ["mainmission"] = new JArray(
                 new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },

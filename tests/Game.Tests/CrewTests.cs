@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         /// <summary>Logged in and connected, in the lobby; presses the lobby's crew button and runs body.</summary>
-        static void InTheCrewScreen(Action<Sent> body)
+        static void InTheCrewScreen(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
         {
             EngineLoop.Reset();
             AccountTests.Start();
@@ -88,7 +88,7 @@ namespace Game.Tests
                     GameObject crewButton = new GameObject("BT.Crew");
                     crewButton.SetActive(false);
                     crewButton.AddComponent<BoxCollider>();
-                    crewButton.AddComponent<LobbyButton>().action = Define.LobbyAction.OpenCrew;
+                    crewButton.AddComponent<LobbyButton>().action = button;
                     crewButton.SetActive(true);
                     SendPacketEvent.Register(sent);
                     Assert.True(UICamera.Click(crewButton));
@@ -198,6 +198,23 @@ namespace Game.Tests
                 Assert.Equal(11, (sent.requests.Find(r => r is ApplyGuildReq) as ApplyGuildReq).guildid);
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+    
+        [Fact]
+        public void TheRankPanelListsTheAnswersRows()
+        {
+            InTheCrewScreen(sent =>
+            {
+                RankListControl list = null;
+                Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),
+                    string.Join("\n", EngineLoop.Exceptions));
+                RankingReq req = sent.requests.Find(r => r is RankingReq) as RankingReq;
+                Assert.Equal(1, req.total);
+                Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
+                Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Total_Server_Ranking").ToString(), list.descLabel.text);
+                Assert.Empty(EngineLoop.Exceptions);
+            }, Define.LobbyAction.RankOpen);
         }
     }
 }
