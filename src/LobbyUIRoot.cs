@@ -38,16 +38,30 @@ namespace RALNEZO
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.RankOpen, "UI/UILobby/Rank/RankPanel");
+            // The friend screen and its tabs.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
+            // The mailbox.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
+            // The lobby chat.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/07Chatting/ChattingPanel.prefab");
             // Garage (issue 15)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/Shop/ShopItemPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/Shop/ShopCashPanel.prefab");
             // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
+            // Options and the lobby chat (issue 20)
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/Chatting/ChattingPanel.prefab");
         }
     }
 }

@@ -36,6 +36,21 @@ static class Program
     static readonly object gate = new object();
     static JObject account;
     static long nextGid = 1000;
+    static JArray players;
+
+    static JObject Player(long no, string nickname, long level)
+    {
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+    }
+
+    static JObject Friend(long no, long state)
+    {
+        JObject p = players.Children<JObject>().First(e => (long)e["UserNo"] == no);
+        var f = (JObject)p.DeepClone();
+        f["FriendUserNo"] = no;
+        f["state"] = state;
+        return f;
+    }
 
     static void Main(string[] args)
     {
@@ -49,9 +64,10 @@ static class Program
         account = new JObject {
             ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1L,
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
-            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
+            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
-            ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" }),
+            ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
+                new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
             // No crew yet (guildid 0); the crews a search finds.
             ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
@@ -71,9 +87,16 @@ static class Program
                 ["attendance_streak_1_reward"] = "mito:1000", ["attendance_streak_2_reward"] = "stamina:5",
                 ["attendance_streak_3_reward"] = "mito:2000", ["attendance_streak_4_reward"] = "cash:10",
                 ["attendance_streak_5_reward"] = "mito:3000", ["attendance_streak_6_reward"] = "stamina:10",
-                ["attendance_streak_7_reward"] = "cash:50" },
+                ["attendance_streak_7_reward"] = "cash:50",
+                // the store's licence key and product list; no first-purchase event
+                ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
+                ["event_charge_firsttime"] = "0" },
             ["data"] = new JObject(),                                             // the player's stored values by data tag
         };
+        // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
+        players = new JArray(
+            Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
+        account["friend"] = new JArray(Friend(11, 1), Friend(12, 1), Friend(13, 2), Friend(14, 3));
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
@@ -204,6 +227,28 @@ static class Program
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
                 return null;
+            case "BuyFriendPointItemReq":
+                // The gift box costs 100 friend points and gives 1000 mito.
+                account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
+                account["info"]["gold"] = (long)account["info"]["gold"] + 1000L;
+                return new JObject { ["item"] = new JArray(new JObject { ["rewardstr"] = "{\"rewardtype\":3,\"mito\":1000}" }) };
+            case "UsePromotionCodeReq":
+                return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
+            case "BuyShopItemReq":
+                return BuyShopItem((string)req["shopid"]);
+            case "FindNicknameReq":
+                // "" lists the other players; a nickname finds that one player, or no one.
+                return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
+            case "AddFriendReq":
+                if (!players.Children<JObject>().Any(e => JToken.DeepEquals(e["UserNo"], req["userno"]))) return null;
+                return new JObject { ["friend"] = Add("friend", Friend((long)req["userno"], 2)) };
+            case "ModifyFriendReq":
+                // 3 accepts a received request; 4 and 5 drop the entry.
+                JObject entry = Find("friend", "FriendUserNo", req["userno"]);
+                if (entry == null) return null;
+                if ((long)req["operation"] == 3) entry["state"] = 1L;
+                else entry.Remove();
+                return new JObject { ["friend"] = entry };
             case "ListMainMissionReq":
                 return new JObject { ["missions"] = account["mainmission"] };
             case "ListDailyMissionReq":
@@ -217,7 +262,7 @@ static class Program
                 mission["rewarded"] = 1L;
                 return mission;
             case "GetGMSettingReq":
-                return new JObject { ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)
+                return new JObject { ["value"] = (string)account["gmsetting"][(string)req["tag"]] ?? "", ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)
                     .Select(t => new JObject { ["tag2"] = t, ["value2"] = account["gmsetting"][t] })) };
             case "GetDataReq":
                 return new JObject { ["datavalue"] = account["data"][(string)req["datatag"]] ?? "" };
@@ -227,9 +272,49 @@ static class Program
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
+                // Taking a message gives its gift: the amounts of its itemparam (Gift JSON).
+                if (msg != null && msg["itemparam"] != null && (long)req["msgstate"] == 0)
+                {
+                    var taken = (JObject)msg.DeepClone();
+                    taken.Merge(JObject.Parse((string)msg["itemparam"]));
+                    return taken;
+                }
                 return msg;
         }
         return null;
+    }
+
+    // The Shop table (src/Resources/Table/Server/Shop.txt, copied beside this program): a purchase is
+    // charged its price_cash/price_mito; a mito pack adds its mito, the stamina good its stamina, any
+    // other good goes into the item list (stacked on an item of the same id).
+    static JObject BuyShopItem(string shopid)
+    {
+        string[] head = null, row = null;
+        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Shop.txt")))
+        {
+            string[] cells = line.Split('\t');
+            if (head == null) head = cells;
+            else if (cells[0] == shopid) row = cells;
+        }
+        if (row == null) return null;
+        Func<string, string> cell = name => row[Array.IndexOf(head, name)];
+        JObject info = (JObject)account["info"];
+        info["diamond"] = (long)info["diamond"] - long.Parse(cell("price_cash"));
+        info["gold"] = (long)info["gold"] - long.Parse(cell("price_mito"));
+        long count = long.Parse(cell("item_count"));
+        if (cell("shop_type") == "mito")
+        {
+            info["gold"] = (long)info["gold"] + count;
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = shopid, ["stack"] = count }) };
+        }
+        if (cell("item_id") == "I_stamina")
+        {
+            info["stamina"] = (long)info["stamina"] + count;
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = "I_stamina", ["stack"] = count }) };
+        }
+        JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
+        item["stack"] = (long)item["stack"] + count;
+        return new JObject { ["item"] = new JArray(item) };
     }
 
     static JObject Add(string list, JObject entry)

@@ -16,7 +16,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
     /// <summary>
-    /// The crew screen from the lobby's crew button, online behind a Proxy against the game-server
+    /// The crew and rank screens from the lobby's buttons, online behind a Proxy against the game-server
     /// stand-in: the panels come up through UIPrefabLoader as LobbyUIRoot registers them.
     /// </summary>
     [Collection("Engine")]
@@ -56,8 +56,8 @@ namespace Game.Tests
             return done();
         }
 
-        /// <summary>Logged in and connected, in the lobby; presses the lobby's crew button and runs body.</summary>
-        static void InTheCrewScreen(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
         {
             EngineLoop.Reset();
             AccountTests.Start();
@@ -117,7 +117,7 @@ namespace Game.Tests
         [Fact]
         public void WithNoCrewTheCrewButtonOpensTheJoinPanelListingTheServersCrews()
         {
-            InTheCrewScreen(sent =>
+            PressInTheLobby(sent =>
             {
                 Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Contains(sent.requests, r => r is GetMyGuildStateReq);
@@ -143,7 +143,7 @@ namespace Game.Tests
         [Fact]
         public void CreatingAlphaShowsTheCrewWithThePlayerAsMaster()
         {
-            InTheCrewScreen(sent =>
+            PressInTheLobby(sent =>
             {
                 TypeCrewName("Alpha");
                 Assert.Equal("Alpha", (sent.requests.Find(r => r is CreateGuildReq) as CreateGuildReq).guildname);
@@ -165,7 +165,7 @@ namespace Game.Tests
         [Fact]
         public void ACrewNameOverSixteenLettersShowsItsMessageAndSendsNothing()
         {
-            InTheCrewScreen(sent =>
+            PressInTheLobby(sent =>
             {
                 int boxes = MessageBox.Count;
                 TypeCrewName("Seventeen_letters");
@@ -181,7 +181,7 @@ namespace Game.Tests
         [Fact]
         public void ApplyingToACrewShowsThePendingNoticeAndTheCancelButton()
         {
-            InTheCrewScreen(sent =>
+            PressInTheLobby(sent =>
             {
                 Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
                 CrewTeamNode row = Rows().First(n => "Drifters" == n.FindChild<UILabel>("LABEL.CrewName").text);
@@ -203,7 +203,7 @@ namespace Game.Tests
         [Fact]
         public void TheRankPanelListsTheAnswersRows()
         {
-            InTheCrewScreen(sent =>
+            PressInTheLobby(sent =>
             {
                 RankListControl list = null;
                 Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),

@@ -1,0 +1,427 @@
+using System.Diagnostics;
+using System.Linq;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The shop, behind the lobby, against the game-server stand-in: the lobby's shop button opens the
+    /// shop panel, its tabs open their sub-panels, and what is bought comes back through the receivers.
+    /// </summary>
+    [Collection("Engine")]
+    public class ShopTests
+    {
+        /// <summary>
+        /// What the login leaves standing (the loaders, the network proxy with its receivers, the
+        /// account filled by UserInfoRes), then the lobby's UI root and the shop panel opened by the
+        /// lobby's shop button.
+        /// </summary>
+        static Process EnterShop()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            BinaryProperty.Remove("MitoEnable");
+            BinaryProperty.Remove("CashEnable");
+            ForgetStore();
+            TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            int port;
+            Process server = NetworkTests.StartServer("Shopper", out port);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+
+            LoadingCon.CREATE();
+            MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<GPManager>.CREATE();
+            if (null == MyAccount.Inst)
+                new MyAccount();
+            MyAccount.Inst.stock.mito = 0;
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+            RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+            Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
+
+            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            var shopButton = new GameObject("ShopButton");
+            shopButton.SetActive(false);
+            shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
+            shopButton.SetActive(true);
+            Assert.True(UICamera.Click(shopButton));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
+            return server;
+        }
+
+        static void Leave(Process server)
+        {
+            server.Kill();
+            server.WaitForExit();
+            ForgetStore();
+            EngineLoop.Reset();
+        }
+
+        /// <summary>
+        /// The store plugin's events outlive the scene (InAppHelper, which subscribes to them, never
+        /// dies in the game): the handlers of a test's store are dropped so the next test's store
+        /// gets the answers alone.
+        /// </summary>
+        static void ForgetStore()
+        {
+            foreach (string name in new[] { "ActionBillingSetupFinished", "ActionRetrieveProducsFinished", "ActionProductPurchased", "ActionProductConsumed", "_instance" })
+                typeof(AndroidInAppPurchaseManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
+        static void Tab(string name)
+        {
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find(name).gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current.IsVisible, 30));
+        }
+
+        /// <summary>The items tab's slot of a product, pressed; then its buy button.</summary>
+        static void PressBuy(string shopId)
+        {
+            Tab("Items");
+            ShopItemList list = SubPanel.Current.GetComponentInChildren<ShopItemList>();
+            ShopDescWidget slot = null;
+            Assert.True(EngineLoop.RunUntil(() => null != (slot = list.GetComponentsInChildren<ShopDescWidget>().FirstOrDefault(w => w.gameObject.name == shopId)), 30));
+            Assert.True(UICamera.Click(slot.gameObject));
+            Assert.True(UICamera.Click(list.buyButton));
+        }
+
+        static long Stack(string id)
+        {
+            return RALNEZO.Content.Instance.Bag.Item.Inst.ItemList.Where(i => i.stock.ID == id).Sum(i => (long)i.stock.stack);
+        }
+
+        [Fact]
+        public void BuyingAnItemPutsItInTheBagAndLowersMitoByItsPrice()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    long before = Stack("I_cs_turbo");
+                    PressBuy("I_cs_turbo");
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+
+                    // I_cs_turbo costs 300 mito in the Shop table.
+                    Assert.True(NetworkTests.Run(() => 9700 == MyAccount.Inst.stock.mito, 2000));
+                    Assert.Equal(before + 1, Stack("I_cs_turbo"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void BuyingWithTooLittleMitoShowsNotEnoughMitoAndSendsNothing()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    MyAccount.Inst.stock.mito = 100;
+                    int boxes = MessageBox.Count;
+                    int sent = 0;
+                    var counter = new Counter(() => sent++);
+                    SendPacketEvent.Register(counter);
+                    try
+                    {
+                        PressBuy("I_cs_turbo");
+                        EngineLoop.Step(3);
+                    }
+                    finally
+                    {
+                        SendPacketEvent.Unregister(counter);
+                    }
+
+                    Assert.Equal(boxes + 1, MessageBox.Count);
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_mito").ToString(), box.lblContent.text);
+                    Assert.Null(DCPopup.Inst);
+                    Assert.Equal(0, sent);
+                    Assert.Equal(100, MyAccount.Inst.stock.mito);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        /// <summary>The cash tab, with the store set up as the login sets it up (InAppHelper asks the server for the licence key and the SKUs).</summary>
+        static ShopCash OpenCashTab()
+        {
+            BinaryProperty.Add("MitoEnable", "true");
+            BinaryProperty.Add("CashEnable", "true");
+            InAppHelper helper = MonoSingletonUndyingPassive<InAppHelper>.CREATE();
+            EngineLoop.Step();
+            helper.OnPacket();
+            Assert.True(NetworkTests.Run(() => helper.IsInitialized() && null != helper.GetProducts(), 2000));
+            Tab("Cash");
+            return (ShopCash)SubPanel.Current;
+        }
+
+        static ShopCoinGoods Good(GameObject grid, int index)
+        {
+            return grid.transform.GetChild(index).GetComponent<ShopCoinGoods>();
+        }
+
+        [Fact]
+        public void CashGoodEndsAtThePurchaseFailedMessageWithCashUnchanged()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    ShopCash cash = OpenCashTab();
+                    Assert.Equal(2, cash.cashGrid.transform.childCount);
+                    ShopCoinGoods good = Good(cash.cashGrid, 0);
+                    EngineLoop.Step();
+                    Assert.Equal("cash_01 (store", good.lbAmount.text);
+                    Assert.True(UICamera.Click(good.gameObject));
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("sure_you_want_to_cash").ToString(), box.lblContent.text);
+                    Assert.True(UICamera.Click(box.yesButton));
+
+                    string failed = RALNEZO.Content.Flyweight.Localize.POOL.Create("Purchase_Failed").ToString();
+                    Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == failed), 30));
+                    Assert.Equal(100, MyAccount.Inst.stock.cash);
+                    Assert.False(PlayerPrefs.HasKey("Local.IAP.Pending"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void MitoPackAddsItsMitoAndTakesItsCash()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    ShopCash cash = OpenCashTab();
+                    // The mito goods in the order of their amounts: the first is I_mito_01, 10000 mito for 10 cash.
+                    ShopCoinGoods good = Good(cash.mitoGrid, 0);
+                    Assert.Equal("I_mito_01", good.Flyweight.ID);
+                    Assert.True(UICamera.Click(good.gameObject));
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+
+                    Assert.True(NetworkTests.Run(() => 20000 == MyAccount.Inst.stock.mito, 2000));
+                    Assert.Equal(90, MyAccount.Inst.stock.cash);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void StaminaButtonRaisesStamina()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // The lobby frame's stamina gauge and its charge button.
+                    var gauge = new GameObject("Stamina");
+                    gauge.SetActive(false);
+                    StaminaCon stamina = gauge.AddComponent<StaminaCon>();
+                    stamina.lbValue = new GameObject("Value").AddComponent<UILabel>();
+                    stamina.lbTimer = new GameObject("Timer").AddComponent<UILabel>();
+                    stamina.chargeBtn = new GameObject("Charge");
+                    gauge.SetActive(true);
+                    EngineLoop.Step();
+
+                    Assert.True(UICamera.Click(stamina.chargeBtn));
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.True(UICamera.Click(box.yesButton));
+
+                    // I_stamina_5: 5 stamina for 5 cash; the stand-in's account starts at 30 stamina and 100 cash.
+                    Assert.True(NetworkTests.Run(() => 35 == MyAccount.Inst.stock.stamina, 2000));
+                    Assert.Equal(95, MyAccount.Inst.stock.cash);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void ATypedCouponReachesTheServerAndItsAnswerShows()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    BinaryProperty.Add("PromotionCodeEnable", "true");
+                    var button = new GameObject("Coupon").AddComponent<UIOpenCouponDlg>();
+                    Assert.True(button.gameObject.activeSelf);
+                    Assert.True(UICamera.Click(button.gameObject));
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    PopupCoupon coupon = DCPopup.Inst.GetComponentInChildren<PopupCoupon>();
+                    coupon.GetComponentInChildren<UIInput>().value = "SPRING26";
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+
+                    Assert.True(NetworkTests.Run(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == "Coupon SPRING26 accepted."), 2000));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    BinaryProperty.Remove("PromotionCodeEnable");
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void AtAHundredFriendPointsTheGiftBoxGivesItsRewardAndLeavesNone()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    BinaryProperty.Add("FriendShipPoint", "true");
+                    // The lobby's gift box gauge and the box that shows what it gave.
+                    var shown = new GameObject("GiftBox");
+                    shown.SetActive(false);
+                    FriendShipGiftBox box = shown.AddComponent<FriendShipGiftBox>();
+                    box.icon = new GameObject("Icon").AddComponent<UISprite>();
+                    box.vehicleTex = new GameObject("Vehicle").AddComponent<UITexture>();
+                    box.amountLabel = new GameObject("Amount").AddComponent<UILabel>();
+                    box.closeButton = new GameObject("Close");
+                    shown.SetActive(true);
+                    var gauge = new GameObject("FriendShipGift");
+                    gauge.SetActive(false);
+                    gauge.AddComponent<BoxCollider>();
+                    FriendShipGift gift = gauge.AddComponent<FriendShipGift>();
+                    gift.sliderSprite = new GameObject("Slider").AddComponent<UISprite>();
+                    gift.label = new GameObject("Label").AddComponent<UILabel>();
+                    gauge.SetActive(true);
+                    Assert.Equal("100%", gift.label.text);
+
+                    Assert.True(UICamera.Click(gauge));
+                    // A box with one button: the right one runs the yes answer.
+                    Assert.True(UICamera.Click(Object.FindObjectOfType<MessageBox>().noButton));
+
+                    // The stand-in's gift: 1000 mito.
+                    Assert.True(NetworkTests.Run(() => box.gameObject.activeSelf, 2000));
+                    Assert.Equal(11000, MyAccount.Inst.stock.mito);
+                    Assert.Equal(0, MyAccount.Inst.stock.friendpoint);
+                    Assert.Equal("0%", gift.label.text);
+                    Assert.Equal(1000.Thousand(), box.amountLabel.text);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    BinaryProperty.Remove("FriendShipPoint");
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void VipGuideShowsTheAccountsVipLevel()
+        {
+            EngineLoop.Reset();
+            TableTests.LoadTables();
+            if (null == MyAccount.Inst)
+                new MyAccount();
+            MyAccount.Inst.stock.viplevel = 1;
+
+            // The lobby's VIP guide, closed, and its open button outside it.
+            var guide = new GameObject("VIPGuide");
+            guide.SetActive(false);
+            VIPGuide vip = guide.AddComponent<VIPGuide>();
+            System.Func<string, UILabel> label = name => new GameObject(name).AddComponent<UILabel>();
+            vip.openButton = new GameObject("Open");
+            vip.closeButton = new GameObject("Close");
+            vip.rightButton = new GameObject("Right");
+            vip.leftButton = new GameObject("Left");
+            vip.description = label("Description");
+            vip.licenseVIP = label("License");
+            vip.topVIP = label("Top");
+            vip.rightVIP = label("RightVIP");
+            vip.leftVIP = label("LeftVIP");
+            vip.licenseLine = new GameObject("Line").AddComponent<UISprite>();
+            vip.nextPoint = label("Next");
+            var slider = new GameObject("Slider");
+            slider.SetActive(false);
+            slider.transform.parent = guide.transform;
+            vip.vipSlider = slider.AddComponent<DCSlider>();
+            vip.vipSlider.lblTitle = label("Title");
+            vip.vipSlider.lblBase = label("Base");
+            vip.vipSlider.lblPlus = label("Plus");
+            vip.vipSlider.sldBase = new GameObject("SliderBase").AddComponent<UISlider>();
+            vip.vipSlider.sldPlus = new GameObject("SliderPlus").AddComponent<UISlider>();
+            vip.vipSlider.texPlus = new GameObject("TexPlus").AddComponent<UIWidget>();
+            slider.SetActive(true);
+            guide.SetActive(true);
+            EngineLoop.Step();
+            Assert.False(guide.activeSelf);
+
+            Assert.True(UICamera.Click(vip.openButton));
+            Assert.True(guide.activeSelf);
+            Assert.Equal("VIP 1", vip.vipSlider.lblTitle.text);
+            Assert.Equal("VIP 1", vip.topVIP.text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+
+        [Fact]
+        public void APushedBannersTextScrollsBy()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // The lobby's banner strip: its background and tween, and the template line under it.
+                    var strip = new GameObject("Banner");
+                    strip.SetActive(false);
+                    strip.AddComponent<UISprite>().width = 400;
+                    strip.AddComponent<TweenAlpha>();
+                    BannerControl control = strip.AddComponent<BannerControl>();
+                    control.template = new GameObject("Template").AddComponent<UILabel>();
+                    control.template.transform.parent = strip.transform;
+                    strip.SetActive(true);
+                    EngineLoop.Step();
+
+                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":6,\"text\":\"Grand opening sale\"}");
+                    RALNEZO.Banner line = null;
+                    Assert.True(NetworkTests.Run(() => null != (line = strip.GetComponentInChildren<RALNEZO.Banner>()), 2000));
+                    Assert.Equal("Grand opening sale", line.GetComponent<UILabel>().text);
+                    float x = line.transform.localPosition.x;
+                    EngineLoop.Step(5);
+                    Assert.True(line.transform.localPosition.x < x);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        class Counter : EventManager.IHandler
+        {
+            readonly System.Action seen;
+            public Counter(System.Action seen) { this.seen = seen; }
+            public void OnEvent(IEvent iEvent) { seen(); }
+        }
+    }
+}

@@ -1,0 +1,340 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The friend screen, from the lobby's button, against the game-server stand-in.</summary>
+    [Collection("Engine")]
+    public class SocialTests
+    {
+        static Process StartServer(out int port)
+        {
+            string dir = AppContext.BaseDirectory;
+            string config = new DirectoryInfo(dir).Parent.Name;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add("Tester");
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        static bool Run(Func<bool> done, int frames = 400)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// The lobby as the code leaves it after login: tables, account, the proxy with its receivers
+        /// connected to the stand-in, the loaders and LobbyUIRoot; then what SendUserInfoPacket asks
+        /// for at login (the account and the friend list).
+        /// </summary>
+        static void Lobby(int port)
+        {
+            TableTests.LoadTables();
+            new GameObject("Parser").AddComponent<RALNEZO.Network.PacketSchema.Parser>();
+            MonoSingletonUndyingPassive<GPManager>.CREATE();
+            if (null == MyAccount.Inst)
+                new MyAccount();
+            Bag.Friend.Inst.Clear();
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            LoadingCon.CREATE();
+            MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+            MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            Singleton<Chatting>.INST();
+            EngineLoop.Step();
+            Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+            manager.KeepConnection = true;
+            Assert.True(Run(() => manager.isConnected));
+            manager.KeepConnection = false;
+
+            RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(ListFriendReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+            Assert.True(Run(() => 15 == Bag.Friend.Inst.Capacity && null != MyAccount.Inst.character && null != MyAccount.Inst.vehicle && 4 == Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count));
+        }
+
+        static void Press(Define.LobbyAction action)
+        {
+            var go = new GameObject("LobbyButton");
+            go.AddComponent<LobbyButton>().action = action;
+            Assert.True(UICamera.Click(go));
+        }
+
+        static void Tab(string name)
+        {
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find(name).gameObject));
+        }
+
+        static string[] Rows<T>(SubPanel panel) where T : FriendWidget
+        {
+            return panel.GetComponentsInChildren<T>(true).Where(w => w.gameObject.activeSelf && w.accountName.text != "").Select(w => w.accountName.text).OrderBy(n => n).ToArray();
+        }
+
+        static string Text(string key)
+        {
+            return RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+        }
+
+        static MessageBox Box()
+        {
+            return UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().LastOrDefault();
+        }
+
+        static T Row<T>(string nickname) where T : FriendWidget
+        {
+            return SubPanel.Current.GetComponentsInChildren<T>(true).FirstOrDefault(w => w.gameObject.activeSelf && w.accountName.text == nickname);
+        }
+
+        /// <summary>Types a nickname into the search tab's own input and presses its search button.</summary>
+        static void Search(string nickname)
+        {
+            var panel = (AddPlayerPanel)SubPanel.Current;
+            panel.inputLabel.transform.parent.GetComponent<UIInput>().value = nickname;
+            Assert.True(UICamera.Click(panel.searchButton));
+        }
+
+        static void Yes()
+        {
+            MessageBox box = null;
+            Assert.True(Run(() => null != (box = Box()), 50));
+            Assert.True(UICamera.Click(box.yesButton));
+            Run(() => false, 5);
+        }
+
+        static void OpenFriends()
+        {
+            Press(Define.LobbyAction.FriendOpen);
+            Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Length > 0));
+            Assert.IsType<FriendUIManager>(DCPanel.Current);
+        }
+
+        static void WithLobby(Action test)
+        {
+            EngineLoop.Reset();
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                try
+                {
+                    LoginTests.HasPlayed(port);
+                    Lobby(port);
+                    test();
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        [Fact]
+        public void FriendOpenListsFriendsAndSentRequestsAgainstCapacity()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                var panel = (FriendListPanel)SubPanel.Current;
+                // Two friends and one sent request; the received one is not on this tab.
+                Assert.Equal("3 / 15", panel.friendCountLabel.text);
+                Assert.Equal(new[] { "Alice", "Bob", "Carol" }, Rows<FriendNode>(panel));
+                FriendNode alice = panel.GetComponentsInChildren<FriendNode>(true).First(n => n.accountName.text == "Alice");
+                Assert.Equal("Lv. 12", alice.level.text);
+                Assert.True(alice.mitronButton.activeSelf);
+                Assert.True(panel.GetComponentsInChildren<FriendNode>(true).First(n => n.accountName.text == "Carol").requesting.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void SearchingAKnownNicknameAndRequestingListsASentRequest()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Tab("SuggestUser");
+                Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
+                Search("Erin");
+                Assert.True(Run(() => null != Bag.Stranger.Inst.searched && "Erin" == Bag.Stranger.Inst.searched.stock.nickName));
+                Assert.True(Run(() => Rows<AddPlayerNode>(SubPanel.Current).SequenceEqual(new[] { "Erin" })));
+                Assert.True(UICamera.Click(Row<AddPlayerNode>("Erin").requestButton));
+                Yes();
+                Assert.True(Run(() => null != Bag.Friend.Inst.Get(15)));
+                Assert.Equal(2, Bag.Friend.Inst.Get(15).stock.state);
+
+                Tab("FriendList");
+                Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Contains("Erin")));
+                Assert.Equal("4 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+                Assert.True(Row<FriendNode>("Erin").requesting.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void SearchingAnUnknownNicknameShowsNotFoundAndAddsNoOne()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Tab("SuggestUser");
+                Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
+                Search("Nobody");
+                Assert.True(Run(() => null != Box() && Text("not_found") == Box().lblContent.text));
+                Assert.Null(Bag.Stranger.Inst.searched);
+                Assert.Equal(4, Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count);
+            });
+        }
+
+        [Fact]
+        public void AcceptingAReceivedRequestMakesAFriend()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Tab("AcceptFriend");
+                Assert.True(Run(() => SubPanel.Current is RequestFriendPanel && null != Row<RequestFriendNode>("Dave")));
+                Assert.True(UICamera.Click(Row<RequestFriendNode>("Dave").acceptButton));
+                Yes();
+                Assert.True(Run(() => Bag.Friend.Inst.BothFriendList.Any(f => f.stock.nickName == "Dave")));
+                Assert.Empty(Bag.Friend.Inst.RecvReqsFriendList);
+
+                Tab("FriendList");
+                Assert.True(Run(() => SubPanel.Current is FriendListPanel && Rows<FriendNode>(SubPanel.Current).Contains("Dave")));
+                Assert.Equal("4 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+                Assert.True(Row<FriendNode>("Dave").mitronButton.activeSelf);
+            });
+        }
+
+        class Sent : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<IEvent> requests = new System.Collections.Generic.List<IEvent>();
+            public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
+        }
+
+        /// <summary>The lobby's chat button, then a line typed into the window's own input and submitted.</summary>
+        static LobbyChatting Chat(string line, Sent sent)
+        {
+            Press(Define.LobbyAction.ChattingOpen);
+            LobbyChatting chat = null;
+            Assert.True(Run(() => null != (chat = UnityEngine.Object.FindObjectOfType<LobbyChatting>())));
+            Run(() => false, 3);
+            SendPacketEvent.Register(sent);
+            try
+            {
+                chat.input.value = line;
+                chat.input.Submit();
+                Run(() => false, 3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            return chat;
+        }
+
+        [Fact]
+        public void ASubmittedChatLineAppears()
+        {
+            WithLobby(() =>
+            {
+                var sent = new Sent();
+                LobbyChatting chat = Chat("Hello racers", sent);
+                Assert.Single(sent.requests.OfType<ChatReq>());
+                Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers")));
+            });
+        }
+
+        [Fact]
+        public void AChatLineWithASlangWordShowsCannotUseBadwordAndSendsNothing()
+        {
+            WithLobby(() =>
+            {
+                var sent = new Sent();
+                LobbyChatting chat = Chat("what a slangword", sent);
+                RALNEZO.Content.Instance.Localize message = RALNEZO.Content.Flyweight.Localize.POOL.Create("Cannot_use_badword");
+                message.Set("<Etc>", "slangword");
+                Assert.NotNull(Box());
+                Assert.Equal(message.ToString(), Box().lblContent.text);
+                Assert.Empty(sent.requests.OfType<ChatReq>());
+                Assert.DoesNotContain("slangword", chat.textList.textLabel.text);
+            });
+        }
+
+        [Fact]
+        public void TakingACashMessageRemovesItAndRaisesCash()
+        {
+            WithLobby(() =>
+            {
+                Press(Define.LobbyAction.MessageOpen);
+                MessageNode alice = null;
+                Assert.True(Run(() => null != (alice = UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
+                    .FirstOrDefault(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text))));
+                long cash = MyAccount.Inst.stock.cash;
+                Assert.True(UICamera.Click(alice.takeItButton));
+                Assert.True(Run(() => cash + 30 == MyAccount.Inst.stock.cash));
+                Assert.True(Run(() => !UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
+                    .Any(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text)));
+                Assert.Equal(3, Bag.Message.Inst.Get(2).stock.msgState);
+            });
+        }
+
+        [Fact]
+        public void RemovingAFriendDropsIt()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Assert.True(UICamera.Click(Row<FriendNode>("Bob").delButton));
+                Yes();
+                Assert.True(Run(() => null == Bag.Friend.Inst.Get(12)));
+                Assert.True(Run(() => !Rows<FriendNode>(SubPanel.Current).Contains("Bob")));
+                Assert.Equal("2 / 15", ((FriendListPanel)SubPanel.Current).friendCountLabel.text);
+            });
+        }
+
+        [Fact]
+        public void AConfirmedGiftSendsSendMessageboxReqAndGreysTheButton()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                FriendNode alice = Row<FriendNode>("Alice");
+                UISprite gift = alice.mitronButton.GetComponent<UISprite>();
+                Assert.Equal(Color.white, gift.color);
+                var sent = new Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(alice.mitronButton));
+                    Yes();
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal(11, sent.requests.OfType<SendMessageboxReq>().Single().FriendUserNo);
+                Assert.True(Run(() => alice.button2ndCollor == gift.color));
+                Assert.NotEqual(Color.white, gift.color);
+            });
+        }
+    }
+}
