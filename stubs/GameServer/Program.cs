@@ -218,8 +218,15 @@ static class Program
                 account["guildmember"]["nickname"] = account["nickname"];
                 account["guildmember"]["charid"] = "Miki";
                 return null;
-            case "ListGuildMemberReq":   // the crew's members: the player
-                return new JObject { ["guildmembers"] = (long)account["guild"]["guildid"] == 0 ? new JArray() : new JArray(account["guildmember"]) };
+            case "ListGuildMemberReq":   // the crew's members: the player and, in its own crew, an applicant
+                if (account["applicant"] == null)
+                    account["applicant"] = new JObject { ["UserNo"] = 31L, ["guildid"] = account["guild"]["guildid"], ["state"] = 2L, ["nickname"] = "Rookie", ["charid"] = "Jina", ["charlevel"] = 3L };
+                return new JObject { ["guildmembers"] = (long)account["guild"]["guildid"] == 0 ? new JArray()
+                    : (long)account["guildmember"]["state"] == 5 ? new JArray(account["guildmember"], account["applicant"]) : new JArray(account["guildmember"]) };
+            case "GrantGuildMemberPositionReq":   // the member's new grade, echoed
+                if (account["applicant"] != null && JToken.DeepEquals(account["applicant"]["UserNo"], req["memberuserno"]))
+                    account["applicant"]["state"] = req["position"];
+                return new JObject { ["guildmember"] = new JObject { ["UserNo"] = req["memberuserno"], ["state"] = req["position"] } };
             case "ApplyGuildReq":    // an applicant (state 2), or gone (0) on leave
                 JObject guild = Find("guilds", "guildid", req["guildid"]) ?? (JObject)account["guild"];
                 bool leave = (long)req["leave"] != 0;

@@ -216,5 +216,30 @@ namespace Game.Tests
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
+    
+        [Fact]
+        public void TheMasterAcceptingAnApplicantMakesTheMemberCountTwo()
+        {
+            PressInTheLobby(sent =>
+            {
+                TypeCrewName("Alpha");
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.noButton));
+                CrewWidget crew = null;
+                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && "1/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), string.Join("\n", EngineLoop.Exceptions));
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(crew.FindChild("BT.ViewWaitJoin")));
+                CrewMemberNode applicant = null;
+                Assert.True(Run(() => null != (applicant = crew.GetComponentsInChildren<CrewMemberNode>(false).FirstOrDefault(n => "Rookie" == n.FindChild<UILabel>("LABEL.UserName").text))), string.Join("\n", EngineLoop.Exceptions));
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(applicant.FindChild("BT.Aceppt")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => "2/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), crew.FindChild<UILabel>("LABEL.MemberCountOn").text + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal((long)Define.CrewGrade.Driver, (sent.requests.Find(r => r is GrantGuildMemberPositionReq) as GrantGuildMemberPositionReq).position);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
     }
 }
