@@ -33,6 +33,11 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // crew
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.RankOpen, "UI/UILobby/Rank/RankPanel");
             // The friend screen and its tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");

@@ -68,6 +68,13 @@ static class Program
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
                 new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
+            // No crew yet (guildid 0); the crews a search finds.
+            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
+            ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
+                new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
+            // The rows of every RankingRes (its total and ranktype echo the request).
+            ["ranking"] = new JArray(new JObject { ["rank"] = 1L, ["UserNo"] = 21L, ["score"] = 90000L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["nation"] = "TW" },
+                new JObject { ["rank"] = 2L, ["UserNo"] = 22L, ["score"] = 70000L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["nation"] = "TW" }),
             // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
             ["mainmission"] = new JArray(
                 new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },
@@ -204,6 +211,29 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
+            case "CreateGuildReq":   // the player's own crew, as its master (state 5)
+                account["guild"] = new JObject { ["guildid"] = ++nextGid, ["guildname"] = req["guildname"], ["introduce"] = req["introduce"], ["level"] = 1L, ["membercount"] = 1L, ["nation"] = account["nation"] };
+                account["guildmember"]["guildid"] = nextGid;
+                account["guildmember"]["state"] = 5L;
+                account["guildmember"]["nickname"] = account["nickname"];
+                account["guildmember"]["charid"] = "Miki";
+                return null;
+            case "ListGuildMemberReq":   // the crew's members: the player and, in its own crew, an applicant
+                if (account["applicant"] == null)
+                    account["applicant"] = new JObject { ["UserNo"] = 31L, ["guildid"] = account["guild"]["guildid"], ["state"] = 2L, ["nickname"] = "Rookie", ["charid"] = "Jina", ["charlevel"] = 3L };
+                return new JObject { ["guildmembers"] = (long)account["guild"]["guildid"] == 0 ? new JArray()
+                    : (long)account["guildmember"]["state"] == 5 ? new JArray(account["guildmember"], account["applicant"]) : new JArray(account["guildmember"]) };
+            case "GrantGuildMemberPositionReq":   // the member's new grade, echoed
+                if (account["applicant"] != null && JToken.DeepEquals(account["applicant"]["UserNo"], req["memberuserno"]))
+                    account["applicant"]["state"] = req["position"];
+                return new JObject { ["guildmember"] = new JObject { ["UserNo"] = req["memberuserno"], ["state"] = req["position"] } };
+            case "ApplyGuildReq":    // an applicant (state 2), or gone (0) on leave
+                JObject guild = Find("guilds", "guildid", req["guildid"]) ?? (JObject)account["guild"];
+                bool leave = (long)req["leave"] != 0;
+                account["guild"] = leave ? new JObject { ["guildid"] = 0L } : guild;
+                account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
+                account["guildmember"]["state"] = leave ? 0L : 2L;
+                return null;
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);

@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Schema;
+using RALNEZO;
+using RALNEZO.Content.Instance;
+using RALNEZO.Network;
+using RALNEZO.Network.PacketSchema;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The crew and rank screens from the lobby's buttons, online behind a Proxy against the game-server
+    /// stand-in: the panels come up through UIPrefabLoader as LobbyUIRoot registers them.
+    /// </summary>
+    [Collection("Engine")]
+    public class CrewTests
+    {
+        class Sent : EventManager.IHandler
+        {
+            public readonly List<IEvent> requests = new List<IEvent>();
+            public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
+        }
+
+        static Process StartServer(out int port)
+        {
+            string dir = AppContext.BaseDirectory;
+            string config = new DirectoryInfo(dir).Parent.Name;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
+            start.ArgumentList.Add("0");
+            start.ArgumentList.Add("Racer");
+            Process server = Process.Start(start);
+            string first = server.StandardOutput.ReadLine();
+            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+            return server;
+        }
+
+        // Frames at a pace a player keeps, so that the server's answers arrive between them.
+        static bool Run(Func<bool> done, int frames = 500)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(5);
+            }
+            return done();
+        }
+
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
+        {
+            EngineLoop.Reset();
+            AccountTests.Start();
+            if (Pool.Inst.IsEmpty)
+                foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
+                    Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
+            int port;
+            using (Process server = StartServer(out port))
+            {
+                var sent = new Sent();
+                try
+                {
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    // As Launcher.CreateSingletones and the network proxy's Awake.
+                    LoadingCon.CREATE();
+                    MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
+                    MonoSingletonUndyingPassive<Proxy>.CREATE();
+                    EngineLoop.Step();
+                    AccountTests.LogIn("Racer");
+                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+                    manager.KeepConnection = true;
+                    Assert.True(Run(() => manager.isConnected));
+                    manager.KeepConnection = false;
+                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+
+                    GameObject crewButton = new GameObject("BT.Crew");
+                    crewButton.SetActive(false);
+                    crewButton.AddComponent<BoxCollider>();
+                    crewButton.AddComponent<LobbyButton>().action = button;
+                    crewButton.SetActive(true);
+                    SendPacketEvent.Register(sent);
+                    Assert.True(UICamera.Click(crewButton));
+                    body(sent);
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        static CrewJoinPanel JoinPanel()
+        {
+            return Object.FindObjectOfType<CrewJoinPanel>();
+        }
+
+        static List<CrewTeamNode> Rows()
+        {
+            return JoinPanel().GetComponentsInChildren<CrewTeamNode>(false)
+                .Where(n => n.FindChild<UILabel>("LABEL.CrewName").text != "").ToList();
+        }
+
+        [Fact]
+        public void WithNoCrewTheCrewButtonOpensTheJoinPanelListingTheServersCrews()
+        {
+            PressInTheLobby(sent =>
+            {
+                Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Contains(sent.requests, r => r is GetMyGuildStateReq);
+                Assert.Contains(sent.requests, r => r is FindGuildByNameReq);
+                Assert.Equal(new[] { "Drifters", "Nightrun" }, Rows().Select(n => n.FindChild<UILabel>("LABEL.CrewName").text).OrderBy(s => s));
+                Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+    
+        static CrewCreatePopup TypeCrewName(string name)
+        {
+            Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+            Assert.True(UICamera.Click(JoinPanel().transform.Find("BT.OpenCreateCrew").gameObject));
+            CrewCreatePopup popup = JoinPanel().GetComponentsInChildren<CrewCreatePopup>(true)[0];
+            Assert.True(popup.gameObject.activeSelf);
+            popup.FindChild<UIInput>("INPUT.CrewNaming").value = name;
+            Assert.True(UICamera.Click(popup.FindChild("BT.CreateCrew")));
+            EngineLoop.Step();
+            return popup;
+        }
+
+        [Fact]
+        public void CreatingAlphaShowsTheCrewWithThePlayerAsMaster()
+        {
+            PressInTheLobby(sent =>
+            {
+                TypeCrewName("Alpha");
+                Assert.Equal("Alpha", (sent.requests.Find(r => r is CreateGuildReq) as CreateGuildReq).guildname);
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(box.noButton));   // its one button carries the OK
+                CrewWidget crew = null;
+                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && crew.gameObject.activeInHierarchy), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(Run(() => "Alpha" == crew.FindChild<UILabel>("LABEL.CrewName").text));
+                Assert.Equal((long)Define.CrewGrade.Master, MyAccount.Inst.crewMyInfo.stock.permission);
+                string master = RALNEZO.Content.Flyweight.Localize.POOL.Create("MASTER").ToString();
+                Assert.True(Run(() => crew.GetComponentsInChildren<CrewMemberNode>(false).Any(n => master == n.FindChild<UILabel>("LABEL.Grade").text)),
+                    string.Join(",", crew.GetComponentsInChildren<CrewMemberNode>(true).Select(n => n.FindChild<UILabel>("LABEL.Grade").text)) + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("Alpha", MyAccount.Inst.crew.stock.name);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void ACrewNameOverSixteenLettersShowsItsMessageAndSendsNothing()
+        {
+            PressInTheLobby(sent =>
+            {
+                int boxes = MessageBox.Count;
+                TypeCrewName("Seventeen_letters");
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("The inserted text exceeded the maximum length(16) of this text field.").ToString(),
+                    Object.FindObjectOfType<MessageBox>().lblContent.text);
+                Run(() => false, 20);
+                Assert.DoesNotContain(sent.requests, r => r is CreateGuildReq);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+    
+        [Fact]
+        public void ApplyingToACrewShowsThePendingNoticeAndTheCancelButton()
+        {
+            PressInTheLobby(sent =>
+            {
+                Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
+                CrewTeamNode row = Rows().First(n => "Drifters" == n.FindChild<UILabel>("LABEL.CrewName").text);
+                EngineLoop.Step();   // the rows' Start binds their buttons
+                Assert.True(UICamera.Click(row.FindChild("BT.JoinCrew")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => (long)Define.CrewGrade.Pending == MyAccount.Inst.crewMyInfo.stock.permission), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(Run(() => Rows().Count == 1 && Rows()[0].FindChild("BT.CancelJoin").activeInHierarchy), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("Drifters", Rows()[0].FindChild<UILabel>("LABEL.CrewName").text);
+                Assert.True(Rows()[0].FindChild("LABEL.NoticeJoin").activeInHierarchy);
+                Assert.True(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
+                Assert.Equal(11, (sent.requests.Find(r => r is ApplyGuildReq) as ApplyGuildReq).guildid);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+    
+        [Fact]
+        public void TheRankPanelListsTheAnswersRows()
+        {
+            PressInTheLobby(sent =>
+            {
+                RankListControl list = null;
+                Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),
+                    string.Join("\n", EngineLoop.Exceptions));
+                RankingReq req = sent.requests.Find(r => r is RankingReq) as RankingReq;
+                Assert.Equal(1, req.total);
+                Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
+                Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Total_Server_Ranking").ToString(), list.descLabel.text);
+                Assert.Empty(EngineLoop.Exceptions);
+            }, Define.LobbyAction.RankOpen);
+        }
+    
+        [Fact]
+        public void TheMasterAcceptingAnApplicantMakesTheMemberCountTwo()
+        {
+            PressInTheLobby(sent =>
+            {
+                TypeCrewName("Alpha");
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.noButton));
+                CrewWidget crew = null;
+                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && "1/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), string.Join("\n", EngineLoop.Exceptions));
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(crew.FindChild("BT.ViewWaitJoin")));
+                CrewMemberNode applicant = null;
+                Assert.True(Run(() => null != (applicant = crew.GetComponentsInChildren<CrewMemberNode>(false).FirstOrDefault(n => "Rookie" == n.FindChild<UILabel>("LABEL.UserName").text))), string.Join("\n", EngineLoop.Exceptions));
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(applicant.FindChild("BT.Aceppt")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => "2/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), crew.FindChild<UILabel>("LABEL.MemberCountOn").text + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal((long)Define.CrewGrade.Driver, (sent.requests.Find(r => r is GrantGuildMemberPositionReq) as GrantGuildMemberPositionReq).position);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+    }
+}
