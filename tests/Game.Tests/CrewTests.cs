@@ -28,23 +28,6 @@ namespace Game.Tests
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
         }
 
-        static Process StartServer(out int port)
-        {
-            string dir = AppContext.BaseDirectory;
-            string config = new DirectoryInfo(dir).Parent.Name;
-            while (!File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
-            start.ArgumentList.Add("0");
-            start.ArgumentList.Add("Racer");
-            Process server = Process.Start(start);
-            string first = server.StandardOutput.ReadLine();
-            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
-            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-            return server;
-        }
-
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
         static bool Run(Func<bool> done, int frames = 500)
         {
@@ -65,7 +48,7 @@ namespace Game.Tests
                 foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
                     Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Racer", out port))
             {
                 var sent = new Sent();
                 try

@@ -38,20 +38,6 @@ namespace Game.Tests
             return port;
         }
 
-        static Process StartServer(string nickname, out int port)
-        {
-            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-            start.ArgumentList.Add(Path.Combine(Root(), "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
-            start.ArgumentList.Add("0");
-            start.ArgumentList.Add(nickname);
-            Process server = Process.Start(start);
-            string first = server.StandardOutput.ReadLine();
-            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
-            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-            return server;
-        }
-
         // Frames at a pace a player keeps, so that the servers' answers arrive between them.
         static bool Run(Func<bool> done, int frames)
         {
@@ -76,7 +62,7 @@ namespace Game.Tests
             int port;
             using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + cdnPort + " --directory " + Path.Combine(Root(), "stubs", "cdn"))
                 { RedirectStandardOutput = true, RedirectStandardError = true }))
-            using (Process server = StartServer(nickname, out port))
+            using (Process server = NetworkTests.StartServer(nickname, out port))
             {
                 try
                 {

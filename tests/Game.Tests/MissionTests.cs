@@ -15,24 +15,6 @@ namespace Game.Tests
     [Collection("Engine")]
     public class MissionTests
     {
-        /// <summary>The game-server stand-in on a free port, as NetworkTests starts it.</summary>
-        static Process StartServer(out int port)
-        {
-            string dir = AppContext.BaseDirectory;
-            string config = new DirectoryInfo(dir).Parent.Name;
-            while (!File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
-            start.ArgumentList.Add("0");
-            start.ArgumentList.Add("Tester");
-            Process server = Process.Start(start);
-            string first = server.StandardOutput.ReadLine();
-            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
-            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-            return server;
-        }
-
         // Frames until done, for up to the given count and at least ten seconds (the stand-in answers between frames).
         static bool Run(Func<bool> done, int frames = 400)
         {
@@ -103,7 +85,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -135,7 +117,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -168,7 +150,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -233,7 +215,7 @@ namespace Game.Tests
             EngineLoop.Reset();
             Singleton<TutorialProcess>.Inst.OnDestroy();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -283,7 +265,7 @@ namespace Game.Tests
             var finished = new Finished();
             FinishTutorial.Register(finished);
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -328,7 +310,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
@@ -367,7 +349,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {

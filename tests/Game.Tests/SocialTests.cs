@@ -14,23 +14,6 @@ namespace Game.Tests
     [Collection("Engine")]
     public class SocialTests
     {
-        static Process StartServer(out int port)
-        {
-            string dir = AppContext.BaseDirectory;
-            string config = new DirectoryInfo(dir).Parent.Name;
-            while (!File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-            start.ArgumentList.Add(Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll"));
-            start.ArgumentList.Add("0");
-            start.ArgumentList.Add("Tester");
-            Process server = Process.Start(start);
-            string first = server.StandardOutput.ReadLine();
-            port = int.Parse(first.Substring(first.LastIndexOf(':') + 1));
-            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-            return server;
-        }
-
         static bool Run(Func<bool> done, int frames = 400)
         {
             for (int i = 0; i < frames && !done(); i++)
@@ -133,7 +116,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             int port;
-            using (Process server = StartServer(out port))
+            using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
