@@ -29,15 +29,6 @@ namespace Game.Tests
             throw new DirectoryNotFoundException("Game.sln");
         }
 
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         // Frames at a pace a player keeps, so that the servers' answers arrive between them.
         static bool Run(Func<bool> done, int frames)
         {
@@ -58,20 +49,13 @@ namespace Game.Tests
         /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
         static void Login(string nickname, Action<Process> behind, Action<int> before = null)
         {
-            int cdnPort = FreePort();
             int port;
-            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + cdnPort + " --directory " + Path.Combine(Root(), "stubs", "cdn"))
-                { RedirectStandardOutput = true, RedirectStandardError = true }))
+            using (var cdn = new SettingsTests.Cdn(Path.Combine(Root(), "stubs", "cdn")))
             using (Process server = NetworkTests.StartServer(nickname, out port))
             {
                 try
                 {
-                    for (int i = 0; i < 100; i++)
-                    {
-                        try { using (new TcpClient("127.0.0.1", cdnPort)) break; }
-                        catch (SocketException) { Thread.Sleep(50); }
-                    }
-                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdnPort);
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdn.port);
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
                     BinaryProperty.debugVars.Clear();
@@ -114,8 +98,6 @@ namespace Game.Tests
                         typeof(IFSM).GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(IFSM.current, null);
                     IFSM.current = null;
                     server.Kill();
-                    cdn.Kill();
-                    cdn.WaitForExit();
                     EngineLoop.Reset();
                 }
             }

@@ -100,24 +100,11 @@ namespace Game.Tests
                 File.Copy(file, to);
             }
             File.WriteAllText(Path.Combine(cdnCopy, "notice.txt"), "Under maintenance until 06:00\n");
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port + " --directory " + cdnCopy)
-            {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            }))
+            using (var cdn = new SettingsTests.Cdn(cdnCopy))
             {
                 try
                 {
-                    for (int i = 0; i < 100; i++)
-                    {
-                        try { using (new TcpClient("127.0.0.1", port)) break; }
-                        catch (SocketException) { Thread.Sleep(50); }
-                    }
-                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdn.port);
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
                     BinaryProperty.debugVars.Clear();
@@ -136,8 +123,6 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    cdn.Kill();
-                    cdn.WaitForExit();
                     Directory.Delete(cdnCopy, true);
                     EngineLoop.Reset();
                 }

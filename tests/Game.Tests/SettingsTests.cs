@@ -18,15 +18,8 @@ namespace Game.Tests
     [Collection("Engine")]
     public class SettingsTests
     {
-        static string CdnFolder()
-        {
-            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "stubs", "cdn"))) return Path.Combine(d.FullName, "stubs", "cdn");
-            throw new DirectoryNotFoundException("stubs/cdn");
-        }
-
         /// <summary>The CDN stand-in as the start serves it: python3's http.server on a free loopback port, until disposed.</summary>
-        sealed class Cdn : IDisposable
+        internal sealed class Cdn : IDisposable
         {
             readonly Process server;
             public readonly int port;
@@ -78,7 +71,7 @@ namespace Game.Tests
         [Fact]
         public void SettingsFileFromTheCdnSetsTheGameServer()
         {
-            using (var cdn = new Cdn(CdnFolder()))
+            using (var cdn = new Cdn(StartTests.CdnFolder()))
             {
                 RunSettingsStep(cdn.port);
 

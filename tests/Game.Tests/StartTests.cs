@@ -28,24 +28,10 @@ namespace Game.Tests
         [Fact]
         public void StartEndsAtTheNotLicensedBox()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using (Process cdn = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + port + " --directory " + CdnFolder())
+            using (var cdn = new SettingsTests.Cdn(CdnFolder()))
             {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            }))
-            {
-                try
                 {
-                    for (int i = 0; i < 100; i++)
-                    {
-                        try { using (new TcpClient("127.0.0.1", port)) break; }
-                        catch (SocketException) { Thread.Sleep(50); }
-                    }
-                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
+                    Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdn.port);
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
                     BinaryProperty.debugVars.Clear();
@@ -64,11 +50,6 @@ namespace Game.Tests
                     Assert.Equal("You_have_no_License_Please_download_from_Google_Play_Store", box.lblContent.text);
                     Assert.Equal("Store", box.leftBtnText.text);
                     Assert.Equal(boxes + 1, MessageBox.Count);
-                }
-                finally
-                {
-                    cdn.Kill();
-                    cdn.WaitForExit();
                 }
             }
         }
