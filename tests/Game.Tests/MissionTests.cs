@@ -7,6 +7,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using RALNEZO;
 using RALNEZO.Content.Instance;
+using RALNEZO.UI.Lobby.Stage.Equipment;
 using UnityEngine;
 using Xunit;
 
@@ -197,6 +198,49 @@ namespace Game.Tests
                     EngineLoop.Reset();
                 }
             }
+        }
+
+        [Fact]
+        public void AStagesScoreQuestShowsItsTextAndAnEndStageResWithItDoneTheSuccessBoard()
+        {
+            // A new run's first account, which alone gets the ability container that the race reads.
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
+            MyAccount.Inst = null;
+            UIEquipment screen = RaceJobTests.OpenEquipment("stage_002");
+            // stage_002: quest_score_5000, then quest_coin_20.
+            Assert.Equal(Define.Quest.Score, RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_002").QuestFlys[0].Type);
+            Transform quest = screen.mission.transform.Find("Quest0");
+            Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
+            Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
+
+            PlayerStock stock = RaceJobTests.StartRace("stage_002");
+            // Its login answers went on through login states an earlier test left open, to WaitNickname,
+            // whose skip to BeginnerSetting keeps its NetworkStateEvent handler: let it go.
+            NetworkStateEvent.Unregister(RALNEZO.FSM.UCB.WaitNickname.Inst);
+            var sent = new RaceJobTests.Sent();
+            SendPacketEvent.Register(sent);
+            EndStageReq req = null;
+            try
+            {
+                stock.CurMainFuel = 1f;
+                stock.drive = true;
+                Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            EndStageRes res = EndStageRes.Instance();
+            res.id = "stage_002";
+            res.result.point = req.result.point;
+            res.result.questsuccess = 1;
+            AccountTests.Answer(res, req);
+
+            var board = (MissionBoard)GameResultPanel.Inst.mission;
+            Assert.True(EngineLoop.RunUntil(() => board.succeed.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
+            Assert.False(board.failed.activeSelf);
+            Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
+            Assert.Empty(EngineLoop.Exceptions);
         }
 
         static string Stored(int port, string tag)

@@ -16,14 +16,14 @@ namespace Game.Tests
     [Collection("Engine")]
     public class RaceJobTests
     {
-        class Sent : EventManager.IHandler
+        internal class Sent : EventManager.IHandler
         {
             public readonly List<IEvent> requests = new List<IEvent>();
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
         }
 
-        /// <summary>Logged in, online behind a Proxy, with the equipment screen open on stage_001.</summary>
-        static UIEquipment OpenEquipment()
+        /// <summary>Logged in, online behind a Proxy, with the equipment screen open on the stage (stage_001 by default).</summary>
+        internal static UIEquipment OpenEquipment(string stage = "stage_001")
         {
             EngineLoop.Reset();
             AccountTests.Start();
@@ -31,6 +31,7 @@ namespace Game.Tests
             // As Launcher.CreateSingletones and the network proxy's Awake.
             MonoSingletonUndyingPassive<IngameAttb>.CREATE();
             MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+            MonoSingletonUndyingPassive<StageMoveState>.CREATE();
             MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
             MonoSingletonUndyingPassive<Proxy>.CREATE();
             EngineLoop.Step();
@@ -38,13 +39,13 @@ namespace Game.Tests
             AccountTests.LogIn("Racer");
             AccountTests.Answer(AccountTests.UserInfo(0), UserInfoReq.Instance());
             ListStageRes stages = ListStageRes.Instance();
-            stages.stage.Add(new ListStageRes.Stage { id = "stage_001", state = 1 });
+            stages.stage.Add(new ListStageRes.Stage { id = stage, state = 1 });
             AccountTests.Answer(stages, ListStageReq.Instance());
 
             var screen = ((GameObject)Object.Instantiate(Resources.Load("UI/UILobby/Stage/UIEquipment"))).GetComponent<UIEquipment>();
             StageButtonEvent open = StageButtonEvent.Instance();
             open.action = Define.StageAction.OpenNormalEquipment;
-            open.iStageInst = RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001");
+            open.iStageInst = RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get(stage);
             open.Execute();
             EngineLoop.Step();
             return screen;
@@ -60,11 +61,11 @@ namespace Game.Tests
         }
 
         /// <summary>The equipment screen's Start pressed, answered, and the Ingame scene up.</summary>
-        static PlayerStock StartRace()
+        internal static PlayerStock StartRace(string stage = "stage_001")
         {
-            UIEquipment screen = OpenEquipment();
+            UIEquipment screen = OpenEquipment(stage);
             Assert.True(screen.gameObject.activeSelf);
-            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
+            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name, screen.stageTitle.text);
             Assert.Equal("1/5", screen.usableItem1.lbStack.text);
             Assert.Equal(RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_startfuel").PriceMito.Thousand(), screen.usableItem2.lbMito.text);
 
@@ -82,11 +83,11 @@ namespace Game.Tests
                 SendPacketEvent.Unregister(sent);
             }
             Assert.NotNull(req);
-            Assert.Equal("stage_001", req.id);
+            Assert.Equal(stage, req.id);
 
             long stamina = MyAccount.Inst.stock.stamina;
             StartStageRes res = StartStageRes.Instance();
-            res.id = "stage_001";
+            res.id = stage;
             AccountTests.Answer(res, req);
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
 
