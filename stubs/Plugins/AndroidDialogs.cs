@@ -1,5 +1,5 @@
 // Stand-in for the Android native plugin's dialogs (AndroidMessage, AndroidRateUsPopUp): no screen here, so
-// a dialog is written to the log and stays open; nobody answers it.
+// a dialog is written to the log and stays open; nobody answers it. The last rate dialog is kept (Last).
 using System;
 using UnityEngine;
 
@@ -23,9 +23,12 @@ public class AndroidRateUsPopUp
 {
 	public event Action<AndroidDialogResult> OnComplete;
 
+	public static AndroidRateUsPopUp Last;
+	public string title, message, url;
+
 	public static AndroidRateUsPopUp Create(string title, string message, string url)
 	{
 		Debug.Log("[AndroidRateUsPopUp] " + title + ": " + message + " (" + url + ")");
-		return new AndroidRateUsPopUp();
+		return Last = new AndroidRateUsPopUp { title = title, message = message, url = url };
 	}
 }

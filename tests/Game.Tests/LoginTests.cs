@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
-        static void Login(string nickname, Action<Process> behind, Action<int> before = null)
+        internal static void Login(string nickname, Action<Process> behind, Action<int> before = null)
         {
             int port;
             using (var cdn = new SettingsTests.Cdn(Path.Combine(Root(), "stubs", "cdn")))
@@ -132,9 +132,12 @@ namespace Game.Tests
 
                 LoginManager screen = Screen();
 
-                // No country yet: LoginManager asks for one and the screen stays.
+                var sent = new RaceJobTests.Sent();     // the requests the screen's presses send
+                SendPacketEvent.Register(sent);
+                // No country yet: LoginManager asks for one, sends nothing and the screen stays.
                 Enter(screen, "Racer");
                 Assert.Equal(Text("Set_country_section"), screen.title.text);
+                Assert.DoesNotContain(sent.requests, r => r is FenveviaRegisterNicknameReq);
                 Assert.Same(WaitNickname.Inst, IFSM.current);
 
                 // The country drop-down's own toggle, then the first country of its list.
@@ -148,6 +151,8 @@ namespace Game.Tests
                 Enter(screen, "Racer");
                 Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
                 Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
+                SendPacketEvent.Unregister(sent);
+                Assert.Equal(screen.countrys.Value.ID, ((FenveviaRegisterNicknameReq)sent.requests.Find(r => r is FenveviaRegisterNicknameReq)).nation);
                 // The server took it: the screen goes on to its next page.
                 Assert.True(screen.selectPage.activeSelf);
             });

@@ -162,6 +162,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A returning player idle in the lobby: the server drops the socket, and the game logs in again and comes back to IdleState.</summary>
+        [Fact]
+        public void DroppedSocketInIdleLogsInAgainAndReturnsToIdle()
+        {
+            LoginTests.Login("Racer", server =>
+            {
+                Assert.True(NetworkTests.Run(() => RALNEZO.FSM.IdleState.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                var heard = new Heard();
+                FenveviaLoginRes.Register(heard);
+                bool disconnected = false;
+                try
+                {
+                    server.StandardInput.WriteLine("drop");
+
+                    Assert.True(NetworkTests.Run(() => (disconnected |= RALNEZO.FSM.Disconnected.Inst == IFSM.current) && 0 < heard.seen.Count && RALNEZO.FSM.IdleState.Inst == IFSM.current, 1000), "stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions));
+                    Assert.Equal(new[] { "login:Racer" }, heard.seen);
+                    Assert.True(Zenbeto.Network.Manager.INST.isConnected);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    FenveviaLoginRes.Unregister(heard);
+                }
+            }, LoginTests.HasPlayed);
+        }
+
         /// <summary>In the race, the in-game panel's pause button stops time and the music.</summary>
         [Fact]
         public void PauseButtonStopsTimeAndMusic()
@@ -236,6 +262,7 @@ namespace Game.Tests
             {
                 if (iEvent is ConsoleEvent console) seen.Add("console:" + console.command + ":" + string.Join(" ", console.args));
                 else if (iEvent is ChatRes chat) seen.Add("chat:" + chat.nickname + ":" + chat.chattext);
+                else if (iEvent is FenveviaLoginRes login) seen.Add("login:" + login.nickname);
             }
         }
 
@@ -294,27 +321,101 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The game-server stand-in for an account under nickname, and the client online to it: the account, the proxy and its connection.</summary>
+        static Process Online(string nickname, out int port)
+        {
+            TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            Process server = NetworkTests.StartServer(nickname, out port);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            MonoSingletonUndyingPassive<GPManager>.CREATE();
+            if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                new RALNEZO.Content.Instance.MyAccount();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+            return server;
+        }
+
+        class RateData : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is GetDataRes get && "RateUs" == get.datatag) seen.Add("get:" + get.datavalue);
+                else if (iEvent is SetDataRes set && set.trigger is SetDataReq req && "RateUs" == req.datatag) seen.Add("set:" + req.datavalue);
+            }
+        }
+
+        /// <summary>
+        /// The settings file names the stage after which the player is asked to rate the game: its
+        /// EndStageRes from the server, then the attendance step closing in the lobby, opens the rate dialog.
+        /// </summary>
+        [Fact]
+        public void RateUsOpensAfterItsStageIsCleared()
+        {
+            EngineLoop.Reset();
+            int port;
+            Process server = Online("Racer", out port);
+            BinaryProperty.Add("RateAfterThisStage", "stage_001");
+            AndroidRateUsPopUp.Last = null;
+            var data = new RateData();
+            GetDataRes.Register(data);
+            SetDataRes.Register(data);
+            try
+            {
+                // A player who has played: the account's character and car, as the login asks for them.
+                LoginTests.HasPlayed(port);
+                RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance());
+                RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+                Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.MyAccount.Inst.character, 2000));
+                RateUs.TryOpen();
+                Assert.True(NetworkTests.Run(() => 1 == data.seen.Count, 2000));
+                Assert.Equal("get:", data.seen[0]);
+
+                // The race on stage_001, as the equipment screen's Start sets it; its end, as GameResultPanel sends it.
+                var race = RALNEZO.GameMode.StoryMode.Create();
+                race.StageInst = new RALNEZO.Content.Instance.NormalStage("stage_001");
+                MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = race;
+                EndStageReq end = EndStageReq.Instance();
+                end.id = "stage_001";
+                RALNEZO.Network.Proxy.Send(end);
+                Assert.True(NetworkTests.Run(() => 2 == data.seen.Count, 2000));
+                Assert.Equal("set:Satisfied", data.seen[1]);
+                Assert.Null(AndroidRateUsPopUp.Last);
+
+                // Back in the lobby, the attendance of the day already given.
+                RALNEZO.Content.Instance.MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
+                AttendUIManager.TryOpen();
+
+                Assert.NotNull(AndroidRateUsPopUp.Last);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("If_you_enjoy_using_DriftCity").ToString(), AndroidRateUsPopUp.Last.message);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                GetDataRes.Unregister(data);
+                SetDataRes.Unregister(data);
+                BinaryProperty.Remove("RateAfterThisStage");
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
+        }
+
         /// <summary>Turning push off in the options view stores it, sends an empty device id, and the server then holds an empty one.</summary>
         [Fact]
         public void PushOffStoresItAndClearsTheServersDeviceId()
         {
             DCPanel panel = OpenOptions();
-            TableTests.LoadTables();
-            NetworkTests.RegisterSchemas();
             int port;
-            Process server = NetworkTests.StartServer("Pusher", out port);
-            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            Process server = Online("Pusher", out port);
             var answers = new DataAnswers();
             GetDataRes.Register(answers);
             SendPacketEvent.Register(answers);
             try
             {
-                MonoSingletonUndyingPassive<GPManager>.CREATE();
-                if (null == RALNEZO.Content.Instance.MyAccount.Inst)
-                    new RALNEZO.Content.Instance.MyAccount();
                 MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
-                MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
-                MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
                 Assert.True(Child(panel, "PushNotify/Check").activeSelf);
 
                 Assert.True(UICamera.Click(Child(panel, "PushNotify")));

@@ -16,7 +16,7 @@ namespace Game.Tests
     [Collection("Engine")]
     public class RaceJobTests
     {
-        class Sent : EventManager.IHandler
+        internal class Sent : EventManager.IHandler
         {
             public readonly List<IEvent> requests = new List<IEvent>();
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }

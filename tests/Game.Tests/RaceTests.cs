@@ -43,6 +43,7 @@ namespace Game.Tests
             GameRecord.Inst.Init(mode.StageInst);
             MonoSingletonUndyingPassive<IngameAttb>.CREATE();
             MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = mode;
+            MonoSingletonUndyingPassive<StageMoveState>.CREATE();       // as Launcher.CreateSingletones (the result panel's StageMoveSave reads it)
 
             // The car is not steered, so the stretch is the game's debug schedule of straight cells.
             MonoSingletonUndying<Pref>.Inst.debug.scheduledCell = true;
