@@ -92,6 +92,8 @@ static class Program
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },
             ["data"] = new JObject(),                                             // the player's stored values by data tag
+            // The notice pages of NoticePageRes: one event notice.
+            ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(

@@ -231,28 +231,30 @@ namespace Game.Tests
             EngineLoop.Reset();
         }
 
-        /// <summary>A notice page of one notice, answered to the request SendUserInfoPacket sends, fills the notice bag.</summary>
+        /// <summary>The notice page request SendUserInfoPacket sends, answered by the stand-in with its one notice, fills the notice bag.</summary>
         [Fact]
         public void OneNoticePageFillsTheNoticeBag()
         {
             EngineLoop.Reset();
-            AccountTests.Start();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Etc>.CREATE();
-            EngineLoop.Step();
+            int port;
+            Process server = Online("Racer", out port);
+            try
+            {
+                RALNEZO.Content.Instance.Bag.Notice.Inst.Clear();
+                RALNEZO.Network.Proxy.Send(NoticePageReq.Instance(), false);
 
-            NoticePageRes res = NoticePageRes.Instance();
-            var item = new NoticePageRes.Noticearray();
-            item.title = "Winter event";
-            item.text = "Double rewards";
-            item.noticetype = 1;
-            res.noticearray.Add(item);
-            AccountTests.Answer(res, NoticePageReq.Instance());
-
-            RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
-            Assert.Equal("Winter event", notice.stock.title);
-            Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
-            Assert.Empty(EngineLoop.Exceptions);
-            EngineLoop.Reset();
+                Assert.True(NetworkTests.Run(() => 0 < RALNEZO.Content.Instance.Bag.Notice.Inst.Count, 2000));
+                RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
+                Assert.Equal("Winter event", notice.stock.title);
+                Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
         }
 
         class Heard : EventManager.IHandler
@@ -310,6 +312,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The chat window's out-channel button sends "/leave" as a GeneralCmdReq; the stand-in's answer makes the account receiver ask for the user info again.</summary>
+        [Fact]
+        public void LeavingTheChatChannelSendsGeneralCmdAndAsksTheUserInfoAgain()
+        {
+            SocialTests.WithLobby(() =>
+            {
+                SocialTests.Press(Define.LobbyAction.ChattingOpen);
+                LobbyChatting chat = null;
+                Assert.True(NetworkTests.Run(() => null != (chat = Object.FindObjectOfType<LobbyChatting>()), 100));
+                var sent = new RaceJobTests.Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(chat.outChannelBtn));
+                    Assert.True(NetworkTests.Run(() => sent.requests.Exists(r => r is UserInfoReq), 200));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal("/leave", Assert.IsType<GeneralCmdReq>(sent.requests[0]).cmd);
+                Assert.IsType<UserInfoReq>(Assert.Single(sent.requests, r => !(r is GeneralCmdReq)));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
         class DataAnswers : EventManager.IHandler
         {
             public GetDataRes last;
@@ -334,6 +362,50 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
             return server;
+        }
+
+        /// <summary>
+        /// A "Packet." line of the settings file names packets to watch: behind the licence check a
+        /// PacketAlarm logs each of them, sent or received, and no other packet.
+        /// </summary>
+        [Fact]
+        public void PacketLineOfTheSettingsLogsThatPacketOnly()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "cdn-alarm-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(root, "Binary", "1.0.0", "Android", "BinaryProperty.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, Cryptography.AESEncrypt256(File.ReadAllText(Path.Combine(StartTests.CdnFolder(), "BinaryProperty.plain.txt")) + "Packet.UserInfo\n"));
+            var alarms = new System.Collections.Generic.List<string>();
+            Process server = null;
+            try
+            {
+                using (var cdn = new SettingsTests.Cdn(root))
+                    SettingsTests.RunSettingsStep(cdn.port);
+                Assert.Equal(new[] { "userinfo" }, DevSetup.Inst.packetAlarms);
+                // As Launcher does once the licence is confirmed.
+                if (DevSetup.Inst.packetAlarms.Count != 0)
+                    new GameObject("PacketAlarm").AddComponent<PacketAlarm>();
+                int port;
+                server = Online("Racer", out port);
+                Application.RegisterLogCallback((text, trace, type) => { int at = text.IndexOf("PacketAlarm ["); if (at >= 0) alarms.Add(text.Substring(at, text.IndexOf(']', at) + 1 - at)); });
+
+                RALNEZO.Network.Proxy.Send(ListCarReq.Instance());
+                RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+                Assert.True(NetworkTests.Run(() => 2 == alarms.Count, 2000));
+                EngineLoop.Step(5);
+
+                Assert.Equal(new[] { "PacketAlarm [RALNEZO.UserInfoReq]", "PacketAlarm [RALNEZO.UserInfoRes]" }, alarms);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                Application.RegisterLogCallback(null);
+                DevSetup.Inst.packetAlarms.Clear();
+                server?.Kill();
+                server?.WaitForExit();
+                Directory.Delete(root, true);
+                EngineLoop.Reset();
+            }
         }
 
         class RateData : EventManager.IHandler

@@ -57,7 +57,7 @@ namespace Game.Tests
             Assert.True(Run(() => 15 == Bag.Friend.Inst.Capacity && null != MyAccount.Inst.character && null != MyAccount.Inst.vehicle && 4 == Bag.Friend.Inst.BothFriendList.Count + Bag.Friend.Inst.SendReqsFriendList.Count + Bag.Friend.Inst.RecvReqsFriendList.Count));
         }
 
-        static void Press(Define.LobbyAction action)
+        internal static void Press(Define.LobbyAction action)
         {
             var go = new GameObject("LobbyButton");
             go.AddComponent<LobbyButton>().action = action;
@@ -112,7 +112,7 @@ namespace Game.Tests
             Assert.IsType<FriendUIManager>(DCPanel.Current);
         }
 
-        static void WithLobby(Action test)
+        internal static void WithLobby(Action test)
         {
             EngineLoop.Reset();
             int port;
