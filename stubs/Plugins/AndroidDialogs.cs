@@ -1,5 +1,6 @@
 // Stand-in for the Android native plugin's dialogs (AndroidMessage, AndroidRateUsPopUp): no screen here, so
-// a dialog is written to the log and stays open; nobody answers it. The last rate dialog is kept (Last).
+// a dialog is written to the log and stays open. The last rate dialog is kept (Last); Press answers it as
+// the player's press of one of its buttons would.
 using System;
 using UnityEngine;
 
@@ -30,5 +31,10 @@ public class AndroidRateUsPopUp
 	{
 		Debug.Log("[AndroidRateUsPopUp] " + title + ": " + message + " (" + url + ")");
 		return Last = new AndroidRateUsPopUp { title = title, message = message, url = url };
+	}
+
+	public void Press(AndroidDialogResult result)
+	{
+		if (OnComplete != null) OnComplete(result);
 	}
 }

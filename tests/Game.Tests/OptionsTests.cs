@@ -420,7 +420,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The settings file names the stage after which the player is asked to rate the game: its
-        /// EndStageRes from the server, then the attendance step closing in the lobby, opens the rate dialog.
+        /// EndStageRes from the server, then the attendance step closing in the lobby, opens the rate dialog
+        /// (RateUs.TryOpen has no caller in the code: the test makes it, as the settings allow).
         /// </summary>
         [Fact]
         public void RateUsOpensAfterItsStageIsCleared()
@@ -462,6 +463,12 @@ namespace Game.Tests
 
                 Assert.NotNull(AndroidRateUsPopUp.Last);
                 Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("If_you_enjoy_using_DriftCity").ToString(), AndroidRateUsPopUp.Last.message);
+
+                // Rated: once the server holds it, the reward is marked and RateUs goes.
+                AndroidRateUsPopUp.Last.Press(AndroidDialogResult.RATED);
+                Assert.True(NetworkTests.Run(() => 4 == data.seen.Count, 2000));
+                Assert.Equal(new[] { "set:Rated", "set:Rewarded" }, data.seen.GetRange(2, 2));
+                Assert.Null(GameObject.Find("RateUs"));
                 Assert.Empty(EngineLoop.Exceptions);
             }
             finally
