@@ -168,7 +168,8 @@ namespace Game.Tests
         {
             LoginTests.Login("Racer", server =>
             {
-                Assert.True(NetworkTests.Run(() => RALNEZO.FSM.IdleState.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                Assert.True(NetworkTests.Run(() => RALNEZO.FSM.IdleState.Inst == IFSM.current && null != Lobby.Inst, 3000), "stopped at " + IFSM.current);
+                Lobby lobby = Lobby.Inst;
                 var heard = new Heard();
                 FenveviaLoginRes.Register(heard);
                 bool disconnected = false;
@@ -179,6 +180,9 @@ namespace Game.Tests
                     Assert.True(NetworkTests.Run(() => (disconnected |= RALNEZO.FSM.Disconnected.Inst == IFSM.current) && 0 < heard.seen.Count && RALNEZO.FSM.IdleState.Inst == IFSM.current, 1000), "stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions));
                     Assert.Equal(new[] { "login:Racer" }, heard.seen);
                     Assert.True(Zenbeto.Network.Manager.INST.isConnected);
+                    // Back where it was: the same lobby, not loaded again.
+                    EngineLoop.Step(30);
+                    Assert.Same(lobby, Lobby.Inst);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
