@@ -33,6 +33,8 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The stage panel (issue 14): the worlds, a nation's stage list and the equipment screen.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.StageOpen, "UI/UILobby/Stage/StagePanel");
             // crew
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");

@@ -276,6 +276,19 @@ static class Program
             case "SetDataReq":
                 account["data"][(string)req["datatag"]] = req["datavalue"];
                 return null;
+            // The stages (issue 14): every row of the StageList table, its state (0 none, 1 played, 2 cleared) and best run.
+            case "ListStageReq":
+                return new JObject { ["stage"] = Stages() };
+            case "StageRankingReq":   // the player's best on each stage asked for, ranked first
+                return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
+                    new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
+            case "ListEventStageReq":
+                return new JObject { ["stage"] = new JArray(Table("EventStageList.txt").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+            case "StartStageReq":
+                return StartStage(req);
+            case "EndStageReq":
+                return EndStage(req);
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
@@ -322,6 +335,74 @@ static class Program
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };
+    }
+
+    // The rows of a table copied beside this program (src/Resources/Table/Server), by column name.
+    static List<Dictionary<string, string>> Table(string file)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, file));
+        string[] head = lines[0].Split('\t');
+        return lines.Skip(1).Where(l => l.Length > 0).Select(l => { string[] cells = l.Split('\t');
+            return head.Select((h, i) => (h, i)).ToDictionary(e => e.h, e => e.i < cells.Length ? cells[e.i] : ""); }).ToList();
+    }
+
+    static JArray Stages()
+    {
+        if (account["stage"] == null)
+            account["stage"] = new JArray(Table("StageList.txt").Select(r => new JObject { ["id"] = r["id"], ["state"] = 0L, ["best"] = 0L, ["bestdistance"] = 0L }));
+        return (JArray)account["stage"];
+    }
+
+    static JObject Stage(string id)
+    {
+        Stages();
+        return Find("stage", "id", id);
+    }
+
+    // A run starts: the stage's stamina is spent (NotEnoughtStamina, 4, when short); each item taken
+    // along uses one of the player's stack, or is paid for at its Shop price.
+    static JObject StartStage(JObject req)
+    {
+        Dictionary<string, string> row = Table("StageList.txt").Concat(Table("EventStageList.txt")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        if (row == null) return new JObject { ["errorcode"] = 21L };                  // NotExistStage
+        JObject info = (JObject)account["info"];
+        if ((long)info["stamina"] < long.Parse(row["stamina"])) return new JObject { ["errorcode"] = 4L };
+        info["stamina"] = (long)info["stamina"] - long.Parse(row["stamina"]);
+        long mito = long.Parse(row["price_mito"]), cash = long.Parse(row["price_cash"]);
+        var used = new JArray();
+        foreach (string id in req["item"].Values<string>())
+        {
+            JObject item = account["item"].Children<JObject>().FirstOrDefault(e => (string)e["id"] == id && (long)e["stack"] > 0);
+            if (item != null) { item["stack"] = (long)item["stack"] - 1; used.Add(item); }
+            else mito += long.Parse(Table("Shop.txt").First(r => r["id"] == id)["price_mito"]);
+        }
+        info["gold"] = (long)info["gold"] - mito;
+        info["diamond"] = (long)info["diamond"] - cash;
+        return new JObject { ["price_mito"] = mito, ["price_cash"] = cash, ["item"] = used };
+    }
+
+    // A run ends: the stage is cleared when its quests succeeded, else played; the best run is kept;
+    // the reward is the stage's reward_mito and one exp a point, the character's level following the
+    // ExpLevel table (one level more for each total_exp reached).
+    static JObject EndStage(JObject req)
+    {
+        JObject stage = Stage((string)req["id"]), result = (JObject)req["result"];
+        if (stage != null)
+        {
+            stage["state"] = (long)stage["state"] == 2 || (long)result["questsuccess"] == 1 ? 2L : 1L;
+            stage["best"] = Math.Max((long)stage["best"], (long)result["point"]);
+            stage["bestdistance"] = Math.Max((long)stage["bestdistance"], (long)result["distance"]);
+        }
+        Dictionary<string, string> row = Table("StageList.txt").Concat(Table("EventStageList.txt")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        long mito = row == null ? 0L : long.Parse(row["reward_mito"]), exp = (long)result["point"];
+        account["info"]["gold"] = (long)account["info"]["gold"] + mito;
+        JObject character = Find("character", "id", account["info"]["curcharacter"]) ?? new JObject { ["level"] = 1L };
+        character["exp"] = (long)(character["exp"] ?? 0L) + exp;
+        long level = 1 + Table("ExpLevel.txt").Count(r => long.Parse(r["total_exp"]) <= (long)character["exp"]);
+        long up = level > (long)character["level"] ? 1L : 0L;
+        character["level"] = level;
+        return new JObject { ["result"] = new JObject { ["bestpoint"] = stage?["best"] ?? 0L },
+            ["reward"] = new JObject { ["levelup"] = up, ["level"] = level, ["exp"] = exp, ["mito"] = mito } };
     }
 
     static JObject Add(string list, JObject entry)

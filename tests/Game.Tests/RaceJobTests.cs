@@ -1,17 +1,24 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using RALNEZO;
 using RALNEZO.Content.Instance;
 using RALNEZO.Network;
 using RALNEZO.UI.Lobby.Stage.Equipment;
+using RALNEZO.UI.Lobby.Stage.Nation;
+using RALNEZO.UI.Lobby.Stage.World;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// A stage started from its equipment screen: the Start button sends StartStageReq, the answer
-    /// goes through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame, which puts up the
-    /// Ingame scene (the Player's roots for it).
+    /// The race from the lobby, against the game-server stand-in: the Play button's stage panel and a
+    /// nation's stage list; a stage's equipment screen, whose Start sends StartStageReq, the answer
+    /// going through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame, which puts up the
+    /// Ingame scene (the Player's roots for it); the run's end, its result and the way back.
     /// </summary>
     [Collection("Engine")]
     public class RaceJobTests
@@ -22,73 +29,147 @@ namespace Game.Tests
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
         }
 
-        /// <summary>Logged in, online behind a Proxy, with the equipment screen open on stage_001.</summary>
-        static UIEquipment OpenEquipment()
+        /// <summary>
+        /// Logged in behind a Proxy connected to the game-server stand-in (the account as
+        /// LoginTests.HasPlayed leaves it), with what SendUserInfoPacket asks for at login; in the
+        /// lobby, with its UI root and loaders. Runs body, then stops the stand-in.
+        /// </summary>
+        static void InTheLobby(Action<Process> body)
         {
             EngineLoop.Reset();
             AccountTests.Start();
-            Assert.True(EngineLoop.RunUntil(() => !LoadingCon.isBusy, 100));
-            // As Launcher.CreateSingletones and the network proxy's Awake.
-            MonoSingletonUndyingPassive<IngameAttb>.CREATE();
-            MonoSingletonUndyingPassive<GameModeManager>.CREATE();
-            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-            MonoSingletonUndyingPassive<Proxy>.CREATE();
-            EngineLoop.Step();
-            global::Player.Scenes.PutUp("ABDestroyer");
-            AccountTests.LogIn("Racer");
-            AccountTests.Answer(AccountTests.UserInfo(0), UserInfoReq.Instance());
-            ListStageRes stages = ListStageRes.Instance();
-            stages.stage.Add(new ListStageRes.Stage { id = "stage_001", state = 1 });
-            AccountTests.Answer(stages, ListStageReq.Instance());
+            NetworkTests.RegisterSchemas();
+            int port;
+            using (Process server = NetworkTests.StartServer("Racer", out port))
+            {
+                try
+                {
+                    LoginTests.HasPlayed(port);
+                    BinaryProperty.gameServer = "127.0.0.1:" + port;
+                    // As Launcher.CreateSingletones and the network proxy's Awake.
+                    LoadingCon.CREATE();
+                    MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                    MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                    MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<Proxy>.CREATE();
+                    EngineLoop.Step();
+                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+                    manager.KeepConnection = true;
+                    Assert.True(NetworkTests.Run(() => manager.isConnected, 300));
+                    manager.KeepConnection = false;
+                    global::Player.Scenes.PutUp("Lobby");
 
-            var screen = ((GameObject)Object.Instantiate(Resources.Load("UI/UILobby/Stage/UIEquipment"))).GetComponent<UIEquipment>();
-            StageButtonEvent open = StageButtonEvent.Instance();
-            open.action = Define.StageAction.OpenNormalEquipment;
-            open.iStageInst = RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001");
-            open.Execute();
+                    Proxy.Send(ListCharacterReq.Instance(), false);
+                    Proxy.Send(ListCarReq.Instance(), false);
+                    Proxy.Send(UserItemReq.Instance(), false);
+                    Proxy.Send(UserInfoReq.Instance(), false);
+                    Proxy.Send(ListStageReq.Instance(), false);
+                    Assert.True(NetworkTests.Run(() => null != MyAccount.Inst.character && null != MyAccount.Inst.vehicle
+                        && null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_003"), 300));
+                    body(server);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        /// <summary>The lobby's Play button pressed: the stage panel comes up on the normal world.</summary>
+        static DCPanel PressPlay()
+        {
+            var play = new GameObject("BT.Play");
+            play.SetActive(false);
+            play.AddComponent<BoxCollider>();
+            StageButtonClick button = play.AddComponent<StageButtonClick>();
+            button.action = Define.LobbyAction.StageOpen;
+            button.rpmGauage = play.AddComponent<UISprite>();
+            button.rpmCurve = new AnimationCurve();
+            play.SetActive(true);
+            Assert.True(UICamera.Click(play));
+            Assert.True(NetworkTests.Run(() => null != DCPanel.Current && DCPanel.Current.transform.Find("World").gameObject.activeSelf, 100));
+            return DCPanel.Current;
+        }
+
+        static UINormalStageWidget[] Listed(DCPanel panel)
+        {
+            return panel.GetComponentsInChildren<UINormalStageWidget>(true).Where(w => w.gameObject.activeSelf && w.transform.parent.name == "Grid").ToArray();
+        }
+
+        [Fact]
+        public void PlayAndANationListTheNationsStagesWithTheirRanks()
+        {
+            InTheLobby(server =>
+            {
+                DCPanel panel = PressPlay();
+                Assert.False(UIWorld.CurrentWorldIsEvent);
+
+                var sent = new Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
+                    Assert.True(NetworkTests.Run(() => 3 == Listed(panel).Length, 100));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.False(panel.transform.Find("World").gameObject.activeSelf);
+                Assert.Equal(new[] { "stage_001", "stage_002", "stage_003" }, (sent.requests.Single(r => r is StageRankingReq) as StageRankingReq).stageid);
+                Assert.Equal(new[] { "stage_001", "stage_002", "stage_003" }.Select(id => RALNEZO.Content.Flyweight.NormalStage.POOL.Get(id).Name).OrderBy(n => n),
+                    Listed(panel).Select(w => w.uiName.text).OrderBy(n => n));
+                Assert.All(Listed(panel), w => Assert.Equal("1", w.uiRank.text));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        /// <summary>In the lobby, the stage panel open on stage_001's equipment screen, through its nation's list.</summary>
+        static UIEquipment OpenEquipment()
+        {
+            DCPanel panel = PressPlay();
+            Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
+            Assert.True(NetworkTests.Run(() => 0 < Listed(panel).Length, 100));
+            Assert.True(UICamera.Click(Listed(panel).Single(w => w.uiName.text == RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name).gameObject));
             EngineLoop.Step();
-            return screen;
+            return panel.GetComponentInChildren<UIEquipment>();
         }
 
         [Fact]
         public void StartSendsStartStageReqAndItsAnswerPutsUpTheIngameScene()
         {
-            StartRace();
-            Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
-            Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
-            Assert.Empty(EngineLoop.Exceptions);
+            InTheLobby(server =>
+            {
+                StartRace();
+                Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
+                Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
-        /// <summary>The equipment screen's Start pressed, answered, and the Ingame scene up.</summary>
+        /// <summary>
+        /// The equipment screen of stage_001, with the turbo taken along (the account has none, so it
+        /// is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
+        /// </summary>
         static PlayerStock StartRace()
         {
             UIEquipment screen = OpenEquipment();
             Assert.True(screen.gameObject.activeSelf);
             Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
-            Assert.Equal("1/5", screen.usableItem1.lbStack.text);
-            Assert.Equal(RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_startfuel").PriceMito.Thousand(), screen.usableItem2.lbMito.text);
+            Assert.Equal(new[] { "I_cs_turbo", "I_cs_startfuel", "I_cs_boostercharge", "I_cs_endfuel" }.Select(id => RALNEZO.Content.Flyweight.Shop.POOL.Get(id).PriceMito.Thousand()),
+                new[] { screen.usableItem1, screen.usableItem2, screen.usableItem3, screen.usableItem4 }.Select(item => item.lbMito.text));
+            Assert.True(UICamera.Click(screen.usableItem1.gameObject));
 
-            var sent = new Sent();
-            SendPacketEvent.Register(sent);
-            StartStageReq req;
-            try
-            {
-                Assert.True(UICamera.Click(screen.startButton));
-                EngineLoop.Step();
-                req = sent.requests.Find(r => r is StartStageReq) as StartStageReq;
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-            Assert.NotNull(req);
-            Assert.Equal("stage_001", req.id);
-
-            long stamina = MyAccount.Inst.stock.stamina;
-            StartStageRes res = StartStageRes.Instance();
-            res.id = "stage_001";
-            AccountTests.Answer(res, req);
+            long stamina = MyAccount.Inst.stock.stamina, mito = MyAccount.Inst.stock.mito;
+            Assert.True(UICamera.Click(screen.startButton));
+            // StartStageRes, through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame.
+            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 200));
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
+            Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_turbo").PriceMito, MyAccount.Inst.stock.mito);
 
             Assert.True(EngineLoop.RunUntil(() => null != Object.FindObjectOfType<PlayerStock>() && Utility.IsIngameReadyFast(), 600),
                 string.Join("\n", EngineLoop.Exceptions));
@@ -96,72 +177,82 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FuelOutSendsEndStageReqAndTheResultShowsItsScore()
+        public void FuelOutSendsEndStageReqTheResultShowsItsScoreAndRetryGoesBackToTheLobby()
         {
-            PlayerStock stock = StartRace();
-            var sent = new Sent();
-            SendPacketEvent.Register(sent);
-            EndStageReq req = null;
-            try
+            InTheLobby(server =>
             {
-                stock.CurMainFuel = 1f;
-                stock.drive = true;
-                // GameOver, then the game-over banner's 4 s on real time, then EndGame.
-                Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 1200),
+                PlayerStock stock = StartRace();
+                int levelBefore = MyAccount.Inst.character.stock.level;
+                var sent = new Sent();
+                SendPacketEvent.Register(sent);
+                EndStageReq req = null;
+                try
+                {
+                    // Fuel for a run whose points (one exp each at the stand-in) make a level.
+                    stock.CurMainFuel = 3f;
+                    stock.drive = true;
+                    // GameOver, then the game-over banner's 4 s on real time, then EndGame.
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 1200),
+                        string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal("stage_001", req.id);
+                Assert.True(0 < req.result.point);
+                Assert.Equal(GameRecord.Inst.score, req.result.point);
+                Assert.Equal(GameRecord.Inst.distance, req.result.distance);
+
+                // The stand-in's EndStageRes: the mission board, then the score board counting up to the run's score.
+                UILabel total = GameResultPanel.Inst.score.transform.Find("TotalScore/Value").GetComponent<UILabel>();
+                Assert.True(NetworkTests.Run(() => total.text == req.result.point.ToString("N0") || total.text == req.result.point.ToString(), 600),
+                    total.text + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(GameResultPanel.Inst.gameObject.activeSelf);
+                Assert.True(0 < GameRecord.Inst.changedLevel);
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.levelup.gameObject.activeSelf, 1200),
                     string.Join("\n", EngineLoop.Exceptions));
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-            Assert.Equal("stage_001", req.id);
-            Assert.True(0 < req.result.point);
-            Assert.Equal(GameRecord.Inst.score, req.result.point);
-            Assert.Equal(GameRecord.Inst.distance, req.result.distance);
+                Assert.Equal("Lv." + (levelBefore + GameRecord.Inst.changedLevel), (GameResultPanel.Inst.levelup as LevelupBoard).level.text);
+                // The stage's new best comes back in the ranking asked for after the result.
+                Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001")
+                    && req.result.point == RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001").myscore, 200));
 
-            EndStageRes res = EndStageRes.Instance();
-            res.id = "stage_001";
-            res.result.point = req.result.point;
-            res.result.distance = req.result.distance;
-            // Enough experience for a level-up.
-            res.reward.exp = 5000;
-            int levelBefore = MyAccount.Inst.character.stock.level;
-            AccountTests.Answer(res, req);
-
-            // The mission board, then the score board counting up to the run's score.
-            UILabel total = GameResultPanel.Inst.score.transform.Find("TotalScore/Value").GetComponent<UILabel>();
-            Assert.True(EngineLoop.RunUntil(() => total.text == req.result.point.ToString("N0") || total.text == req.result.point.ToString(), 1200),
-                total.text + "\n" + string.Join("\n", EngineLoop.Exceptions));
-            Assert.True(GameResultPanel.Inst.gameObject.activeSelf);
-            Assert.True(0 < GameRecord.Inst.changedLevel);
-            Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.levelup.gameObject.activeSelf, 1200),
-                string.Join("\n", EngineLoop.Exceptions));
-            Assert.Equal("Lv." + (levelBefore + GameRecord.Inst.changedLevel), (GameResultPanel.Inst.levelup as LevelupBoard).level.text);
-            Assert.Empty(EngineLoop.Exceptions);
+                // Retry: the stage move is saved for the lobby, which loads.
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.tryButton.activeSelf, 1200), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
+                StageMoveState move = MonoSingletonUndyingPassive<StageMoveState>.INST;
+                Assert.Equal("stage_001", move.StageID);
+                Assert.Same(IngameAttb.INST.IStageInst, move.StageInst);
+                Assert.True(NetworkTests.Run(() => null != LobbyUIRoot.Inst && "Lobby" == Application.loadedLevelName, 300));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
         public void TooLittleStaminaShowsNotEnoughStaminaAndSendsNothing()
         {
-            UIEquipment screen = OpenEquipment();
-            MyAccount.Inst.stock.stamina = 4;
-            int boxes = MessageBox.Count;
+            InTheLobby(server =>
+            {
+                UIEquipment screen = OpenEquipment();
+                MyAccount.Inst.stock.stamina = 4;
+                int boxes = MessageBox.Count;
 
-            var sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(screen.startButton));
-                EngineLoop.Step(3);
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-            Assert.Empty(sent.requests);
-            Assert.Equal(boxes + 1, MessageBox.Count);
-            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_stamina").ToString(),
-                Object.FindObjectOfType<MessageBox>().lblContent.text);
+                var sent = new Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(screen.startButton));
+                    EngineLoop.Step(3);
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Empty(sent.requests);
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_stamina").ToString(),
+                    Object.FindObjectOfType<MessageBox>().lblContent.text);
+            });
         }
 
         class BoostCatcher : EventManager.IHandler
@@ -173,7 +264,11 @@ namespace Game.Tests
         [Fact]
         public void TheBoostButtonRaisesSpeedUntilBoostEnd()
         {
-            PlayerStock stock = StartRace();
+            InTheLobby(server => Boost(StartRace()));
+        }
+
+        static void Boost(PlayerStock stock)
+        {
             stock.drive = true;
             EngineLoop.Step(120);
             float before = stock.curSpeed, top = 0f, added = 0f;
