@@ -6,12 +6,13 @@
 // errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought or selected, a character, an item equipped, a message read,
+// (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
 // a main mission's reward, a stored data tag); GM settings answer by tag.
 //
-// Usage: dotnet GameServer.dll <port> [nickname]
+// Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
 //   With a nickname the account starts registered under it, else without one.
+//   An account json is merged into the account (its lists replace the account's: cars, items, ...).
 // Lines on standard input:
 //   push <PacketName> [json]   sends a packet nobody asked for (NotifyEventRes, ...) to every client
 //                              (a NotifyEventRes of a daily mission's progress also sets it in the account)
@@ -97,6 +98,8 @@ static class Program
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
         account["friend"] = new JArray(Friend(11, 1), Friend(12, 1), Friend(13, 2), Friend(14, 3));
+        if (args.Length > 2)
+            account.Merge(JObject.Parse(args[2]), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
@@ -195,13 +198,54 @@ static class Program
             case "FenveviaRegisterNicknameReq":
                 account["nickname"] = req["nickname"];
                 return null;
-            case "BuyCarReq":
+            case "BuyCarReq":        // charged its price_mito, else its price_cash; the first free car costs nothing
+                Dictionary<string, string> model = Row("UserCarList", "id", (string)req["id"]);
+                if (model["firstfree"] != "1" || ((JArray)account["car"]).Count > 0)
+                    Charge(long.Parse(model["price_mito"]), long.Parse(model["price_mito"]) == 0 ? long.Parse(model["price_cash"]) : 0);
                 return Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = req["id"], ["level"] = 1L });
+            case "ResellCarReq":     // gives the resell mito of the car's level; its parts come off
+                JObject sold = Find("car", "gid", req["gid"]);
+                if (sold == null) return null;
+                long resell = long.Parse(CarLevel(sold)["resell"]);
+                Charge(-resell, 0);
+                Unequip(sold["gid"]);
+                sold.Remove();
+                return new JObject { ["mito"] = resell, ["cardel"] = sold };
+            case "UpgradeCarReq":    // the base car goes up a level for the price of its level; the material car goes
+                JObject target = Find("car", "gid", req["targetgid"]), material = Find("car", "gid", req["materialgid"]);
+                if (target == null || material == null) return null;
+                long price = long.Parse(CarLevel(target)["price"]);
+                Charge(price, 0);
+                Unequip(material["gid"]);
+                material.Remove();
+                target["level"] = (long)target["level"] + 1;
+                return new JObject { ["success"] = 1L, ["gid"] = target["gid"], ["id"] = target["id"], ["level"] = target["level"], ["price"] = price };
+            case "UpgradeItemReq":   // the base part goes up one grade for its PartsUpgradeStat price; the material goes, an additive loses one
+                JObject part = Find("item", "gid", req["targetgid"]);
+                if (part == null) return null;
+                price = long.Parse(Table("PartsUpgradeStat").First(r => r["id"] == (string)part["id"] && r["upgrade"] == ((long?)part["upgrade"] ?? 0).ToString())["price"]);
+                Charge(price, 0);
+                Find("item", "gid", req["materialgid"])?.Remove();
+                JObject additive = Find("item", "gid", req["additivegid"]);
+                if (additive != null && (long)(additive["stack"] = (long)additive["stack"] - 1) <= 0) additive.Remove();
+                part["upgrade"] = ((long?)part["upgrade"] ?? 0) + 1;
+                return new JObject { ["success"] = 1L, ["gid"] = part["gid"], ["id"] = part["id"], ["upgrade"] = part["upgrade"], ["price"] = price };
+            case "ResellItemReq":    // the stack sold gives its Item sell price each
+                JObject kept = Find("item", "gid", req["gid"]);
+                if (kept == null) return null;
+                long count = Math.Min((long)req["stack"], (long)kept["stack"]);
+                Charge(-count * long.Parse(Row("Item", "id", (string)kept["id"])["sell"]), 0);
+                kept["stack"] = (long)kept["stack"] - count;
+                if ((long)kept["stack"] <= 0) kept.Remove();
+                return new JObject { ["itemdel"] = kept };
             case "SelectCarReq":
                 account["info"]["curcar"] = req["gid"];
                 return Find("car", "gid", req["gid"]);
-            case "BuyCharacterReq":
-                return Add("character", new JObject { ["id"] = req["id"], ["level"] = 1L });
+            case "BuyCharacterReq":  // charged its price_cash; the first free character costs nothing
+                Dictionary<string, string> driver = Row("UserCharacterList", "id", (string)req["id"]);
+                if (driver["firstfree"] != "1" || ((JArray)account["character"]).Count > 0)
+                    Charge(0, long.Parse(driver["price_cash"]));
+                return Add("character", new JObject { ["id"] = req["id"], ["level"] = 1L, ["exp"] = 0L });
             case "SelectCharacterReq":
                 account["info"]["curcharacter"] = req["id"];
                 return Find("character", "id", req["id"]);
@@ -242,7 +286,7 @@ static class Program
             case "UsePromotionCodeReq":
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
-                return BuyShopItem((string)req["shopid"]);
+                return BuyShopItem(req);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -291,37 +335,75 @@ static class Program
         return null;
     }
 
-    // The Shop table (src/Resources/Table/Server/Shop.txt, copied beside this program): a purchase is
-    // charged its price_cash/price_mito; a mito pack adds its mito, the stamina good its stamina, any
-    // other good goes into the item list (stacked on an item of the same id).
-    static JObject BuyShopItem(string shopid)
+    // The Shop table: a purchase is charged its price_cash/price_mito; a mito pack adds its mito, the
+    // stamina good its stamina, a good bought for a car's slot (decoration) goes onto that car with its
+    // option value, any other good goes into the item list (stacked on an item of the same id).
+    static JObject BuyShopItem(JObject req)
     {
-        string[] head = null, row = null;
-        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Shop.txt")))
-        {
-            string[] cells = line.Split('\t');
-            if (head == null) head = cells;
-            else if (cells[0] == shopid) row = cells;
-        }
+        Dictionary<string, string> row = Row("Shop", "id", (string)req["shopid"]);
         if (row == null) return null;
-        Func<string, string> cell = name => row[Array.IndexOf(head, name)];
+        Func<string, string> cell = name => row[name];
         JObject info = (JObject)account["info"];
-        info["diamond"] = (long)info["diamond"] - long.Parse(cell("price_cash"));
-        info["gold"] = (long)info["gold"] - long.Parse(cell("price_mito"));
+        Charge(long.Parse(cell("price_mito")), long.Parse(cell("price_cash")));
         long count = long.Parse(cell("item_count"));
         if (cell("shop_type") == "mito")
         {
             info["gold"] = (long)info["gold"] + count;
-            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = shopid, ["stack"] = count }) };
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = req["shopid"], ["stack"] = count }) };
         }
         if (cell("item_id") == "I_stamina")
         {
             info["stamina"] = (long)info["stamina"] + count;
             return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = "I_stamina", ["stack"] = count }) };
         }
+        if ((long?)req["cargid"] > 0)
+            return new JObject { ["item"] = new JArray(Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count,
+                ["cargid"] = req["cargid"], ["carslot"] = req["carslot"], ["optionval"] = req["optionval"] })) };
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };
+    }
+
+    // A table of the client (src/Resources/Table/Server/<name>.txt, copied beside this program), a row to a dictionary.
+    static List<Dictionary<string, string>> Table(string name)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, name + ".txt"));
+        string[] head = lines[0].Split('\t');
+        return lines.Skip(1).Select(line => {
+            string[] cells = line.Split('\t');
+            var row = new Dictionary<string, string>();
+            for (int i = 0; i < head.Length; i++) row[head[i]] = i < cells.Length ? cells[i] : "";
+            return row;
+        }).ToList();
+    }
+
+    static Dictionary<string, string> Row(string table, string key, string value)
+    {
+        return Table(table).FirstOrDefault(r => r[key] == value);
+    }
+
+    // The CarUpgrade row of a car's level: the last of its upgrade_id at or below the level.
+    static Dictionary<string, string> CarLevel(JObject car)
+    {
+        string upgrade = Row("UserCarList", "id", (string)car["id"])["upgrade_id"];
+        return Table("CarUpgrade").Last(r => r["id"] == upgrade && long.Parse(r["level"]) <= Math.Max(1L, (long)car["level"]));
+    }
+
+    static void Charge(long mito, long cash)
+    {
+        JObject info = (JObject)account["info"];
+        info["gold"] = (long)info["gold"] - mito;
+        info["diamond"] = (long)info["diamond"] - cash;
+    }
+
+    // Takes every part off a car.
+    static void Unequip(JToken cargid)
+    {
+        foreach (JObject item in account["item"].Children<JObject>().Where(e => JToken.DeepEquals(e["cargid"], cargid)))
+        {
+            item["cargid"] = 0L;
+            item["carslot"] = 0L;
+        }
     }
 
     static JObject Add(string list, JObject entry)

@@ -1,55 +1,60 @@
 using RALNEZO;
 using RALNEZO.Content.Instance;
+using Bag = RALNEZO.Content.Instance.Bag;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The garage, opened in the lobby by its lobby button, over the cars the server's answers
-    /// put in the bag (answers handed to the receivers as Proxy hands them).
+    /// The garage and the drivers, behind the lobby, against the game-server stand-in: the account
+    /// holds two cars, A (vivace, boarded) and B (falcon), the driver Miki, two speed parts and a
+    /// turbo; the screens' requests go to the stand-in and its answers come back through the receivers.
     /// </summary>
     [Collection("Engine")]
-    public class GarageTests
+    public class GarageTests : System.IDisposable
     {
-        static void Answer(IEvent packet, IEvent request)
-        {
-            packet.trigger = request;
-            packet.Execute();
-        }
+        const string Account = "{\"info\":{\"gold\":50000,\"diamond\":500,\"curcar\":601,\"curcharacter\":\"Miki\"},"
+            + "\"car\":[{\"gid\":601,\"id\":\"vivace\",\"level\":3},{\"gid\":602,\"id\":\"falcon\",\"level\":41}],"
+            + "\"character\":[{\"id\":\"Miki\",\"level\":1,\"exp\":0}],"
+            + "\"item\":[{\"gid\":9101,\"id\":\"item_parts_speed_vivace\",\"stack\":1,\"upgrade\":2},{\"gid\":9102,\"id\":\"item_parts_speed_vivace\",\"stack\":1,\"upgrade\":0},"
+            + "{\"gid\":9103,\"id\":\"I_cs_turbo\",\"stack\":2,\"upgrade\":0}]}";
 
-        /// <summary>The lobby with two cars owned, A (vivace) and B (falcon), boarded on A.</summary>
-        static void Lobby()
+        readonly System.Diagnostics.Process server;
+
+        /// <summary>
+        /// What the login leaves standing: tables, account, the network proxy with its receivers
+        /// and manager connected to the stand-in, the loaders and LobbyUIRoot; then the lists that
+        /// SendUserInfoPacket asks for.
+        /// </summary>
+        public GarageTests()
         {
             EngineLoop.Reset();
             TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            int port;
+            server = NetworkTests.StartServer("Driver", out port, Account);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
             MonoSingletonUndyingPassive<GPManager>.CREATE();
-            if (null == MyAccount.Inst)
-                new MyAccount();
-            // The network proxy: its receivers and the network manager (not connected: the
-            // requests the screens send wait in its queue; the answers are handed in here).
+            new MyAccount();
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
-            EngineLoop.Step();
+            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+            RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(UserItemReq.Instance(), false);
+            RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+            Assert.True(NetworkTests.Run(() => null != MyAccount.Inst.vehicle && null != MyAccount.Inst.character && 3 == Bag.Item.Inst.Count, 600));
+        }
 
-            ListCarRes cars = ListCarRes.Instance();
-            cars.car.Add(new ListCarRes.Car { gid = 601, id = "vivace", level = 3 });
-            cars.car.Add(new ListCarRes.Car { gid = 602, id = "falcon", level = 41 });
-            Answer(cars, ListCarReq.Instance());
-
-            ListCharacterRes characters = ListCharacterRes.Instance();
-            characters.character.Add(new ListCharacterRes.Character { id = "Miki", level = 1, exp = 0 });
-            Answer(characters, ListCharacterReq.Instance());
-
-            UserInfoRes info = UserInfoRes.Instance();
-            info.info.gold = 50000;
-            info.info.diamond = 500;
-            info.info.curcharacter = "Miki";
-            info.info.curcar = 601;
-            Answer(info, UserInfoReq.Instance());
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
+            EngineLoop.Reset();
         }
 
         static void OpenGarage()
@@ -84,57 +89,57 @@ namespace Game.Tests
             EngineLoop.Step();
         }
 
+        /// <summary>Presses the yes button of the popup that the press opens.</summary>
+        static void Confirm(GameObject button)
+        {
+            Assert.True(UICamera.Click(button));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+            Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+        }
+
+        /// <summary>Presses yes on the message box the last step opened.</summary>
+        static void Yes()
+        {
+            MessageBox box = null;
+            Assert.True(NetworkTests.Run(() => null != (box = Object.FindObjectOfType<MessageBox>()), 100));
+            Assert.True(UICamera.Click(box.yesButton));
+        }
+
         [Fact]
         public void TheGarageListsTheCarsOwned()
         {
-            Lobby();
             OpenGarage();
 
             Assert.Equal("(2 / 20)", GarageVehicleList.Inst.countLabel.text);
             Assert.Empty(EngineLoop.Exceptions);
         }
-    
+
         [Fact]
-        public void SelectingCarBMakesItTheCarInUse()
+        public void SelectingCarBMakesItTheCarInUseAndTheLobbyNamesIt()
         {
-            Lobby();
+            // The lobby's vehicle bar.
+            GameObject bar = new GameObject("LobbyMainVehicle");
+            bar.SetActive(false);
+            AbilityPage page = bar.AddComponent<AbilityPage>();
+            page.page = Define.AbilityPage.LobbyMainVehicle;
+            page.vehicle = new AbilityVehicle { vehicleName = bar.AddComponent<UILabel>(), ability = new AbilityBar() };
+            page.character = new AbilityCharacter();
+            page.rank = new AbilityRank();
+            bar.SetActive(true);
             OpenGarage();
             PickCar(602);
 
-            Sent sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("EquipButton").gameObject));
-                EngineLoop.Step();
-                MessageBox box = Object.FindObjectOfType<MessageBox>();
-                Assert.NotNull(box);
-                Assert.True(UICamera.Click(box.yesButton));
-                EngineLoop.Step(3);
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("EquipButton").gameObject));
+            Yes();
 
-            SelectCarReq req = Assert.IsType<SelectCarReq>(Assert.Single(sent.requests));
-            Assert.Equal(602, req.gid);
-
-            SelectCarRes res = SelectCarRes.Instance();
-            res.gid = 602;
-            res.id = "falcon";
-            res.level = 42;
-            Answer(res, req);
-
-            Assert.Equal(602, MyAccount.Inst.vehicle.stock.GID);
-            Assert.Equal(42, MyAccount.Inst.vehicle.stock.level);
+            Assert.True(NetworkTests.Run(() => 602 == MyAccount.Inst.vehicle.stock.GID, 200));
+            Assert.Equal(RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon").Name, page.vehicle.vehicleName.text);
             Assert.Empty(EngineLoop.Exceptions);
         }
 
         [Fact]
         public void SellingTheBoardedCarIsRefused()
         {
-            Lobby();
             OpenGarage();
             PickCar(601);
 
@@ -142,9 +147,7 @@ namespace Game.Tests
             SendPacketEvent.Register(sent);
             try
             {
-                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("SellButton").gameObject));
-                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
-                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                Confirm(SubPanel.Current.transform.Find("SellButton").gameObject);
                 EngineLoop.Step(3);
             }
             finally
@@ -156,103 +159,58 @@ namespace Game.Tests
             Assert.NotNull(box);
             Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("you_are_getting_on_the_vehicle").ToString().Replace("<CarName>", "vivace"), box.lblContent.text);
             Assert.Empty(sent.requests);
-            Assert.Equal(2, RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count);
+            Assert.Equal(2, Bag.Vehicle.Inst.Count);
             Assert.Empty(EngineLoop.Exceptions);
         }
-    
-        [Fact]
-        public void BuyingCarCAddsItAndLowersMito()
+
+        static void OpenShop(string tab)
         {
-            Lobby();
             GameObject go = new GameObject("ShopButton");
             go.AddComponent<BoxCollider>();
             go.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
             Assert.True(UICamera.Click(go));
-            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("VehiclesTab"), 30));
-            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("VehiclesTab").gameObject));
-            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 30));
+            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find(tab), 30));
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find(tab).gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current.IsVisible && (SubPanel.Current is ShopVehiclePage || SubPanel.Current is ShopCharacterPage), 30));
             EngineLoop.Step(3);
+        }
+
+        [Fact]
+        public void BuyingCarCAddsItAndLowersMito()
+        {
+            OpenShop("VehiclesTab");
 
             // Car C: the winner, 30000 mito.
             ShopVehicleKey key = System.Array.Find(SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>(), k => null != k.Vehicle && "winner" == k.Vehicle.ID);
             Assert.NotNull(key);
             Assert.True(UICamera.Click(key.gameObject));
+            Confirm(SubPanel.Current.transform.Find("BuyButton").gameObject);
 
-            Sent sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("BuyButton").gameObject));
-                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
-                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
-                EngineLoop.Step(3);
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-
-            BuyCarReq req = Assert.IsType<BuyCarReq>(Assert.Single(sent.requests));
-            Assert.Equal("winner", req.id);
-            Assert.Equal(0, req.first);
-
-            BuyCarRes res = BuyCarRes.Instance();
-            res.gid = 603;
-            res.id = "winner";
-            res.level = 21;
-            Answer(res, req);
-
-            Assert.Equal(3, RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count);
-            Assert.Equal("winner", RALNEZO.Content.Instance.Bag.Vehicle.Inst.Get(603).stock.flyweight.ID);
+            Assert.True(NetworkTests.Run(() => 3 == Bag.Vehicle.Inst.Count, 200));
+            Assert.Contains(Bag.Vehicle.Inst.VehicleList, v => "winner" == v.stock.flyweight.ID);
             Assert.Equal(50000 - 30000, MyAccount.Inst.stock.mito);
             Assert.Empty(EngineLoop.Exceptions);
         }
-    
+
         [Fact]
         public void ResellingUnboardedCarBRemovesItAndAddsItsPrice()
         {
-            Lobby();
             OpenGarage();
             PickCar(602);
 
-            Sent sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("SellButton").gameObject));
-                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
-                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
-                EngineLoop.Step(3);
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
+            Confirm(SubPanel.Current.transform.Find("SellButton").gameObject);
 
-            ResellCarReq req = Assert.IsType<ResellCarReq>(Assert.Single(sent.requests));
-            Assert.Equal(602, req.gid);
-
-            ResellCarRes res = ResellCarRes.Instance();
-            res.mito = 12000;
-            res.cardel.gid = 602;
-            res.cardel.id = "falcon";
-            res.cardel.level = 41;
-            Answer(res, req);
+            // Falcon at level 41: the resell mito of its level-40 row.
+            Assert.True(NetworkTests.Run(() => null == Bag.Vehicle.Inst.Get(602), 200));
             EngineLoop.Step();
-
-            Assert.Null(RALNEZO.Content.Instance.Bag.Vehicle.Inst.Get(602));
-            Assert.Equal(50000 + 12000, MyAccount.Inst.stock.mito);
+            Assert.Equal(50000 + 1000, MyAccount.Inst.stock.mito);
             Assert.Equal("(1 / 20)", GarageVehicleList.Inst.countLabel.text);
             Assert.Empty(EngineLoop.Exceptions);
         }
-    
+
         [Fact]
         public void EquippingASpeedPartPutsItOnTheCarAndInItsSlot()
         {
-            Lobby();
-            UserItemRes items = UserItemRes.Instance();
-            items.item.Add(new UserItemRes.Item { gid = 9101, id = "item_parts_speed_vivace", stack = 1, upgrade = 2 });
-            Answer(items, UserItemReq.Instance());
             OpenGarage();
             PickCar(601);
 
@@ -265,90 +223,33 @@ namespace Game.Tests
             Assert.NotNull(part);
             Assert.True(UICamera.Click(part.draggableWidget.gameObject));
             EngineLoop.Step();
+            Assert.True(UICamera.Click(slot));
 
-            Sent sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(slot));
-                EngineLoop.Step();
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-
-            EquipItemReq req = Assert.IsType<EquipItemReq>(Assert.Single(sent.requests));
-            Assert.Equal(9101, req.gid);
-            Assert.Equal(601, req.cargid);
-            Assert.Equal(0, req.carslot);
-
-            EquipItemRes res = EquipItemRes.Instance();
-            res.item.Add(new EquipItemRes.Item { gid = 9101, id = "item_parts_speed_vivace", cargid = 601, carslot = 0, stack = 1, upgrade = 2 });
-            Answer(res, req);
+            Assert.True(NetworkTests.Run(() => null != MyAccount.Inst.vehicle.GetParts(0), 200));
             EngineLoop.Step();
-
             Assert.Equal(9101, MyAccount.Inst.vehicle.GetParts(0).stock.GID);
             Assert.StartsWith(RALNEZO.Content.Flyweight.Localize.POOL.Create("SPEED").ToString() + " +", SubPanel.Current.transform.Find("PartsPage/Slot0/Desc").GetComponent<UILabel>().text);
             Assert.Empty(EngineLoop.Exceptions);
         }
-    
+
         [Fact]
         public void BuyingACharacterAddsItLowersCashAndSelectingItMakesItTheDriver()
         {
-            Lobby();
-            GameObject go = new GameObject("ShopButton");
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
-            Assert.True(UICamera.Click(go));
-            Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("CharactersTab"), 30));
-            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CharactersTab").gameObject));
-            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is ShopCharacterPage && SubPanel.Current.IsVisible, 30));
+            OpenShop("CharactersTab");
 
             // Jina: 100 cash.
             ShopCharacterPage page = (ShopCharacterPage)SubPanel.Current;
             for (int i = 0; i < 5 && "Jina" != page.Shown.ID; i++)
                 Assert.True(UICamera.Click(page.transform.Find("Next").gameObject));
             Assert.Equal("Jina", page.Shown.ID);
+            Confirm(page.transform.Find("BuyButton").gameObject);
 
-            Sent sent = new Sent();
-            SendPacketEvent.Register(sent);
-            try
-            {
-                Assert.True(UICamera.Click(page.transform.Find("BuyButton").gameObject));
-                Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
-                Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
-                EngineLoop.Step(3);
+            Assert.True(NetworkTests.Run(() => 2 == Bag.Character.Inst.Count, 200));
+            Assert.Equal(500 - 100, MyAccount.Inst.stock.cash);
 
-                BuyCharacterReq buy = Assert.IsType<BuyCharacterReq>(Assert.Single(sent.requests));
-                Assert.Equal("Jina", buy.id);
-                BuyCharacterRes bought = BuyCharacterRes.Instance();
-                bought.id = "Jina";
-                Answer(bought, buy);
-                EngineLoop.Step();
-
-                Assert.Equal(2, RALNEZO.Content.Instance.Bag.Character.Inst.Count);
-                Assert.Equal(500 - 100, MyAccount.Inst.stock.cash);
-
-                // The receiver asks whether to drive the new one; yes selects it.
-                MessageBox box = Object.FindObjectOfType<MessageBox>();
-                Assert.NotNull(box);
-                Assert.True(UICamera.Click(box.yesButton));
-                EngineLoop.Step(3);
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-
-            SelectCharacterReq req = Assert.IsType<SelectCharacterReq>(sent.requests[1]);
-            Assert.Equal("Jina", req.id);
-            SelectCharacterRes res = SelectCharacterRes.Instance();
-            res.id = "Jina";
-            res.level = 1;
-            Answer(res, req);
-
-            Assert.Equal("Jina", MyAccount.Inst.character.stock.ID);
+            // The receiver asks whether to drive the new one; yes selects it.
+            Yes();
+            Assert.True(NetworkTests.Run(() => "Jina" == MyAccount.Inst.character.stock.ID, 200));
             Assert.Empty(EngineLoop.Exceptions);
         }
     }

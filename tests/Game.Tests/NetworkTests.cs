@@ -26,13 +26,15 @@ namespace Game.Tests
             return Path.Combine(dir, "stubs", "GameServer", "bin", config, "net10.0", "GameServer.dll");
         }
 
-        /// <summary>Starts the stand-in on a free port; its first line tells which.</summary>
-        internal static Process StartServer(string nickname, out int port)
+        /// <summary>Starts the stand-in on a free port; its first line tells which. An account json is merged into its account.</summary>
+        internal static Process StartServer(string nickname, out int port, string account = null)
         {
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
             start.ArgumentList.Add(ServerDll());
             start.ArgumentList.Add("0");
             start.ArgumentList.Add(nickname);
+            if (null != account)
+                start.ArgumentList.Add(account);
             Process server = Process.Start(start);
             string first = server.StandardOutput.ReadLine();             // "listening 127.0.0.1:<port>"
             if (null == first || !first.StartsWith("listening"))
