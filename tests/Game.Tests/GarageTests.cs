@@ -105,6 +105,20 @@ namespace Game.Tests
             Assert.True(UICamera.Click(box.yesButton));
         }
 
+        /// <summary>A bar of the lobby's main frame, naming its car and its driver's level.</summary>
+        static AbilityPage Bar(Define.AbilityPage which)
+        {
+            GameObject bar = new GameObject(which.ToString());
+            bar.SetActive(false);
+            AbilityPage page = bar.AddComponent<AbilityPage>();
+            page.page = which;
+            page.vehicle = new AbilityVehicle { vehicleName = new GameObject("Name").AddComponent<UILabel>(), ability = new AbilityBar() };
+            page.character = new AbilityCharacter { characterLevel = new GameObject("Level").AddComponent<UILabel>(), licence = new AbilityCharacter.AbilityLicence(), ability = new AbilityBar() };
+            page.rank = new AbilityRank();
+            bar.SetActive(true);
+            return page;
+        }
+
         [Fact]
         public void TheGarageListsTheCarsOwned()
         {
@@ -117,15 +131,7 @@ namespace Game.Tests
         [Fact]
         public void SelectingCarBMakesItTheCarInUseAndTheLobbyNamesIt()
         {
-            // The lobby's vehicle bar.
-            GameObject bar = new GameObject("LobbyMainVehicle");
-            bar.SetActive(false);
-            AbilityPage page = bar.AddComponent<AbilityPage>();
-            page.page = Define.AbilityPage.LobbyMainVehicle;
-            page.vehicle = new AbilityVehicle { vehicleName = bar.AddComponent<UILabel>(), ability = new AbilityBar() };
-            page.character = new AbilityCharacter();
-            page.rank = new AbilityRank();
-            bar.SetActive(true);
+            AbilityPage page = Bar(Define.AbilityPage.LobbyMainVehicle);
             OpenGarage();
             PickCar(602);
 
@@ -250,6 +256,38 @@ namespace Game.Tests
             // The receiver asks whether to drive the new one; yes selects it.
             Yes();
             Assert.True(NetworkTests.Run(() => "Jina" == MyAccount.Inst.character.stock.ID, 200));
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void ACharacterUpgradeAnswerShowsTheNewLevel()
+        {
+            AbilityPage page = Bar(Define.AbilityPage.LobbyMainCharacter);
+
+            server.StandardInput.WriteLine("push SelectCharacterRes {\"id\":\"Miki\",\"level\":7,\"exp\":900}");
+
+            Assert.True(NetworkTests.Run(() => 7 == MyAccount.Inst.character.stock.level, 200));
+            Assert.Equal("7", page.character.characterLevel.text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void ResellingAPartRemovesItAndAddsItsPrice()
+        {
+            GameObject go = new GameObject("InventoryButton");
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<LobbyButton>().action = Define.LobbyAction.InventoryOpen;
+            Assert.True(UICamera.Click(go));
+            PlayerItemList list = null;
+            Assert.True(EngineLoop.RunUntil(() => null != (list = Object.FindObjectOfType<PlayerItemList>()) && null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
+
+            ItemWidget part = System.Array.Find(list.GetComponentsInChildren<ItemWidget>(), w => null != w.IContent && 9102 == (w.IContent as RALNEZO.Content.Instance.Item).stock.GID);
+            Assert.True(UICamera.Click(part.gameObject));
+            Confirm(list.SellButton);
+
+            // The speed part sells for 200 mito.
+            Assert.True(NetworkTests.Run(() => null == Bag.Item.Inst.Get(9102), 200));
+            Assert.Equal(50000 + 200, MyAccount.Inst.stock.mito);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
