@@ -36,12 +36,14 @@ namespace Game.Tests
             server = NetworkTests.StartServer("Driver", out port, Account);
             BinaryProperty.gameServer = "127.0.0.1:" + port;
             MonoSingletonUndyingPassive<GPManager>.CREATE();
+            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
             new MyAccount();
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            new GameObject("FXManager").AddComponent<FXManager>();
             MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
             RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
@@ -288,6 +290,31 @@ namespace Game.Tests
             // The speed part sells for 200 mito.
             Assert.True(NetworkTests.Run(() => null == Bag.Item.Inst.Get(9102), 200));
             Assert.Equal(50000 + 200, MyAccount.Inst.stock.mito);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void RetrofitRaisesTheBasePartAndRemovesTheMaterial()
+        {
+            OpenGarage();
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("PartsTab").gameObject));
+            Assert.True(EngineLoop.RunUntil(() => SubPanel.Current is PartsSynthesis && SubPanel.Current.IsVisible, 30));
+            EngineLoop.Step(3);
+
+            // The parts owned: the +2 speed part as the base, the +0 one as the material.
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/Possession").gameObject));
+            EngineLoop.Step();
+            PartsWidget[] widgets = SubPanel.Current.GetComponentsInChildren<PartsWidget>();
+            foreach (long gid in new long[] { 9101, 9102 })
+                Assert.True(UICamera.Click(System.Array.Find(widgets, w => null != w.IContent && gid == (w.IContent as RALNEZO.Content.Instance.Item).stock.GID).icon.gameObject));
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Retrofit/Button").gameObject));
+            Yes();
+
+            // Enhancing a +2 speed part costs 300 mito.
+            Assert.True(NetworkTests.Run(() => null == Bag.Item.Inst.Get(9102), 200));
+            Assert.Equal(3, Bag.Item.Inst.Get(9101).stock.upgrade);
+            Assert.Equal(50000 - 300, MyAccount.Inst.stock.mito);
+            Assert.Equal("+3", SubPanel.Current.transform.Find("Base/Upgrade").GetComponent<UILabel>().text);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
