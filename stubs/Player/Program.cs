@@ -59,6 +59,8 @@ namespace Player
         public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
         {
             ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
+            // The lobby's car on show (ViewCar, its GarageCamera drawing into the garage's textures).
+            ["Lobby"] = new[] { "Scenes/Lobby/ViewCar" },
             // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
             // code finds them by (the track builder, the drift path, the player's car, the in-game UI
             // root), in the order their Awake needs.

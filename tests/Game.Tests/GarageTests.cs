@@ -44,6 +44,8 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             new GameObject("FXManager").AddComponent<FXManager>();
+            Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));
+            MonoSingletonUndyingPassive<RTPool>.CREATE();
             MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
             RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
@@ -80,15 +82,26 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The garage's sub-panel that its tab opens.</summary>
+        static void Tab<T>(string tab) where T : SubPanel
+        {
+            Assert.True(UICamera.Click(DCPanel.Current.transform.Find(tab).gameObject));
+            Assert.True(EngineLoop.RunUntil(() => SubPanel.Current is T && SubPanel.Current.IsVisible, 30));
+            EngineLoop.Step(3);
+        }
+
         /// <summary>The car sub-panel, by the garage's car tab, with car <paramref name="gid"/> picked in the list.</summary>
         static void PickCar(long gid)
         {
-            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CarTab").gameObject));
-            Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current is GarageCar && SubPanel.Current.IsVisible, 30));
-            SynthVehicleKey key = System.Array.Find(GarageVehicleList.Inst.GetComponentsInChildren<SynthVehicleKey>(), k => null != k.Vehicle && gid == k.Vehicle.stock.GID);
-            Assert.NotNull(key);
-            Assert.True(UICamera.Click(key.gameObject));
+            Tab<GarageCar>("CarTab");
+            Assert.True(UICamera.Click(Key(gid)));
             EngineLoop.Step();
+        }
+
+        /// <summary>The row of car <paramref name="gid"/> in the garage's list.</summary>
+        static GameObject Key(long gid)
+        {
+            return System.Array.Find(GarageVehicleList.Inst.GetComponentsInChildren<SynthVehicleKey>(), k => null != k.Vehicle && gid == k.Vehicle.stock.GID).gameObject;
         }
 
         /// <summary>Presses the yes button of the popup that the press opens.</summary>
@@ -297,9 +310,7 @@ namespace Game.Tests
         public void RetrofitRaisesTheBasePartAndRemovesTheMaterial()
         {
             OpenGarage();
-            Assert.True(UICamera.Click(DCPanel.Current.transform.Find("PartsTab").gameObject));
-            Assert.True(EngineLoop.RunUntil(() => SubPanel.Current is PartsSynthesis && SubPanel.Current.IsVisible, 30));
-            EngineLoop.Step(3);
+            Tab<PartsSynthesis>("PartsTab");
 
             // The parts owned: the +2 speed part as the base, the +0 one as the material.
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/Possession").gameObject));
@@ -315,6 +326,26 @@ namespace Game.Tests
             Assert.Equal(3, Bag.Item.Inst.Get(9101).stock.upgrade);
             Assert.Equal(50000 - 300, MyAccount.Inst.stock.mito);
             Assert.Equal("+3", SubPanel.Current.transform.Find("Base/Upgrade").GetComponent<UILabel>().text);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+    
+        [Fact]
+        public void SynthesisRaisesTheBaseCarsLevelAndRemovesTheMaterial()
+        {
+            OpenGarage();
+            Tab<CarSynthesis>("SynthesisTab");
+
+            // A (vivace, level 3) the base, B (falcon) the material.
+            Assert.True(UICamera.Click(Key(601)));
+            Assert.True(UICamera.Click(Key(602)));
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Button").gameObject));
+            Yes();
+
+            // Tuning a level-3 vivace costs 500 mito; the level-up board plays.
+            Assert.True(NetworkTests.Run(() => null == Bag.Vehicle.Inst.Get(602), 200));
+            Assert.Equal(4, Bag.Vehicle.Inst.Get(601).stock.level);
+            Assert.Equal(50000 - 500, MyAccount.Inst.stock.mito);
+            Assert.NotNull(SubPanel.Current.transform.Find("LevelUp").GetComponent<TweenPlayAll>());
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
