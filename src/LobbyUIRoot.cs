@@ -55,6 +55,7 @@ namespace RALNEZO
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/Shop/ShopItemPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/Shop/ShopCashPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenGatha, "UI/Shop/ShopGachaPanel.prefab");
             // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");

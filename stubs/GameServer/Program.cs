@@ -93,6 +93,11 @@ static class Program
                 ["event_charge_firsttime"] = "0" },
             ["data"] = new JObject(),                                             // the player's stored values by data tag
         };
+        // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
+        account["pricecash"] = 30L;
+        account["pricecash10"] = 270L;
+        account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
@@ -243,6 +248,8 @@ static class Program
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem((string)req["shopid"]);
+            case "GachaCarReq":
+                return Gacha((long)req["gachatype"]);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -322,6 +329,29 @@ static class Program
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };
+    }
+
+    static JObject Season(long id, long start, long end)
+    {
+        return new JObject {
+            ["seasoninfo"] = new JObject { ["season_id"] = id, ["curtime"] = start, ["starttime"] = start, ["endtime"] = end },
+            ["listcash"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "falcon", ["level"] = 61L, ["gachagrade_id"] = "rare", ["mitocash"] = 1L },
+                new JObject { ["season_id"] = id, ["car_id"] = "I_cs_turbo", ["level"] = 0L, ["gachagrade_id"] = "item", ["mitocash"] = 1L }),
+            ["listmito"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "winner", ["level"] = 41L, ["gachagrade_id"] = "normal", ["mitocash"] = 0L }) };
+    }
+
+    // A draw of the current season (0 the mito draw, 1 one cash draw, 10 ten), charged at the season's
+    // prices: each draw gives the first car of its list.
+    static JObject Gacha(long type)
+    {
+        JObject info = (JObject)account["info"];
+        if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
+        else info["diamond"] = (long)info["diamond"] - (long)account[type == 10 ? "pricecash10" : "pricecash"];
+        JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
+        var cars = new JArray();
+        for (int i = 0; i < (type == 10 ? 10 : 1); i++)
+            cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
+        return new JObject { ["newcar"] = cars };
     }
 
     static JObject Add(string list, JObject entry)

@@ -42,6 +42,7 @@ namespace Player
             {
                 new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
                 new[] { "Lobby", "RALNEZO.Lobby" },
+                new[] { "FXManager", "RALNEZO.FXManager" },     // the gacha popup's sounds
             },
             // Added by LoadingCon.LoadIngame: the effects and sounds every race call asks for.
             ["Ingame"] = new[]

@@ -417,6 +417,43 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void GachaTabListsTheSeasonAndADrawAddsTheCarAndThePopupNamesIt()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // What the launcher and the lobby scene put up: the GM settings and the effects.
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    new GameObject("FXManager").AddComponent<FXManager>();
+                    // The season list the login asks for (SendUserInfoPacket), kept by Receiver.Item.
+                    RALNEZO.Network.Proxy.Send(GachaListReq.Instance(), false);
+                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0), 2000));
+                    Tab("Gacha");
+                    var season = SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
+                    RALNEZO.Content.Flyweight.Vehicle falcon;
+                    Assert.True(RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon", out falcon));
+                    // The stand-in's season: falcon and a turbo item for cash, at 30 cash a draw.
+                    Assert.Equal(falcon.Name, season.cashGrid.transform.GetChild(0).GetComponent<GachaChild>().uiName.text);
+                    Assert.Equal("30", season.gachaCash1.text);
+
+                    Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
+                    GachaPopupChild popup = SubPanel.Current.transform.Find("Popup/GachaPopUpPanel").GetComponent<GachaPopupChild>();
+                    Assert.True(NetworkTests.Run(() => popup.gameObject.activeSelf, 2000));
+                    Assert.Equal(falcon.Name, popup.oneName.text);
+                    Assert.Contains(RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList, v => v.stock.flyweight.ID == "falcon");
+                    Assert.True(NetworkTests.Run(() => 70 == MyAccount.Inst.stock.cash, 2000));
+                    Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
