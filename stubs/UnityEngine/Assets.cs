@@ -75,7 +75,7 @@ namespace UnityEngine
             Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
             return true;
         }
-        public byte[] EncodeToPNG() { return new byte[0]; }
+        public byte[] EncodeToPNG() { return Png(); }
         public void ReadPixels(Rect source, int destX, int destY) { }
     }
 

@@ -454,6 +454,38 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AnAdImageFromTheCdnLandsInAdImagesAndFillsTheAdPanel()
+        {
+            string saved = System.IO.Path.Combine(Application.persistentDataPath, "AD_Images", "Popup", "ad_sale.png");
+            if (System.IO.File.Exists(saved))
+                System.IO.File.Delete(saved);
+            using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
+            {
+                try
+                {
+                    SettingsTests.RunSettingsStep(cdn.port);
+                    // The launcher's ad manager: the CDN stand-in's list names one popup ad, 64x32.
+                    MonoSingletonUndyingPassive<ADManager>.CREATE();
+                    Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
+
+                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    ADPopupPanel.OpenAll();
+                    ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
+                    Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
+                    Assert.Equal(64, panel.adImage.mainTexture.width);
+                    Assert.True(UICamera.Click(panel.adImage.gameObject));
+                    Assert.Contains("http://www.game.example/sale", EngineLoop.OpenedUrls);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
