@@ -486,6 +486,37 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The engine stand-in has no physics: each box the car has reached gets the trigger of the
+        /// car's pivot, as Unity would send it on their meeting.
+        /// </summary>
+        static void MeetBoxes(PlayerStock stock)
+        {
+            Collider pivot = stock.transform.Find("Pivot").GetComponent<BoxCollider>();
+            foreach (Component box in Object.FindObjectsOfType(typeof(RALNEZO.RandomBox)).Concat(Object.FindObjectsOfType(typeof(CoinBox))))
+                if (box.gameObject.activeInHierarchy && Vector3.Dot(box.transform.position - stock.transform.position, stock.transform.forward) < 1f)
+                    box.gameObject.SendMessage("OnTriggerEnter", pivot);
+        }
+
+        [Fact]
+        public void RandomBoxesAndCoinBoxesMetInARaceCountInGameRecord()
+        {
+            MonoSingletonUndyingPassive<StageMoveState>.CREATE();     // as the launcher does; the pause menu reads it
+            PlayerStock stock = RaceTests.PutUpRace();
+            // The race scene's deployer of the boxes, as stubs/Player puts it up with the race's roots.
+            Object.Instantiate(Resources.Load("Scenes/Ingame/RandomBoxManager"));
+            System.Func<bool> item = () => new[] { RALNEZO.Ability.Type.BoosterCharge, RALNEZO.Ability.Type.Magnetic, RALNEZO.Ability.Type.Shield, RALNEZO.Ability.Type.SkidRush }.Any(PlayerAbilityWrapper.IsExist);
+            stock.drive = true;
+
+            // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 300));
+            Assert.Equal(15, GameRecord.Inst.mito);
+            Assert.False(item());
+            // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 200));
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+
         class Counter : EventManager.IHandler
         {
             readonly System.Action seen;
