@@ -189,10 +189,21 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(good.gameObject));
                     MessageBox box = Object.FindObjectOfType<MessageBox>();
                     Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("sure_you_want_to_cash").ToString(), box.lblContent.text);
-                    Assert.True(UICamera.Click(box.yesButton));
-
-                    string failed = RALNEZO.Content.Flyweight.Localize.POOL.Create("Purchase_Failed").ToString();
-                    Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == failed), 30));
+                    // Nothing of the purchase reaches the server (InAppPurchaseGoogleReq, 601).
+                    int reported = 0;
+                    var counter = new Counter(e => { if (601 == ((SendPacketEvent)e).type) reported++; });
+                    SendPacketEvent.Register(counter);
+                    try
+                    {
+                        Assert.True(UICamera.Click(box.yesButton));
+                        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == "The purchase failed."), 30));
+                        EngineLoop.Step(3);
+                    }
+                    finally
+                    {
+                        SendPacketEvent.Unregister(counter);
+                    }
+                    Assert.Equal(0, reported);
                     Assert.Equal(100, MyAccount.Inst.stock.cash);
                     Assert.False(PlayerPrefs.HasKey("Local.IAP.Pending"));
                     Assert.Empty(EngineLoop.Exceptions);
@@ -519,9 +530,10 @@ namespace Game.Tests
 
         class Counter : EventManager.IHandler
         {
-            readonly System.Action seen;
-            public Counter(System.Action seen) { this.seen = seen; }
-            public void OnEvent(IEvent iEvent) { seen(); }
+            readonly System.Action<IEvent> seen;
+            public Counter(System.Action seen) : this(e => seen()) { }
+            public Counter(System.Action<IEvent> seen) { this.seen = seen; }
+            public void OnEvent(IEvent iEvent) { seen(iEvent); }
         }
     }
 }
