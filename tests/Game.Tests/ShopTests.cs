@@ -189,10 +189,21 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(good.gameObject));
                     MessageBox box = Object.FindObjectOfType<MessageBox>();
                     Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("sure_you_want_to_cash").ToString(), box.lblContent.text);
-                    Assert.True(UICamera.Click(box.yesButton));
-
-                    string failed = RALNEZO.Content.Flyweight.Localize.POOL.Create("Purchase_Failed").ToString();
-                    Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == failed), 30));
+                    // Nothing of the purchase reaches the server (InAppPurchaseGoogleReq, 601).
+                    int reported = 0;
+                    var counter = new Counter(e => { if (601 == ((SendPacketEvent)e).type) reported++; });
+                    SendPacketEvent.Register(counter);
+                    try
+                    {
+                        Assert.True(UICamera.Click(box.yesButton));
+                        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == "The purchase failed."), 30));
+                        EngineLoop.Step(3);
+                    }
+                    finally
+                    {
+                        SendPacketEvent.Unregister(counter);
+                    }
+                    Assert.Equal(0, reported);
                     Assert.Equal(100, MyAccount.Inst.stock.cash);
                     Assert.False(PlayerPrefs.HasKey("Local.IAP.Pending"));
                     Assert.Empty(EngineLoop.Exceptions);
@@ -417,11 +428,112 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void GachaTabListsTheSeasonAndADrawAddsTheCarAndThePopupNamesIt()
+        {
+            using (Process server = EnterShop())
+            {
+                try
+                {
+                    // What the launcher and the lobby scene put up: the GM settings and the effects.
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    new GameObject("FXManager").AddComponent<FXManager>();
+                    // The season list the login asks for (SendUserInfoPacket), kept by Receiver.Item.
+                    RALNEZO.Network.Proxy.Send(GachaListReq.Instance(), false);
+                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0), 2000));
+                    Tab("Gacha");
+                    var season = SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
+                    RALNEZO.Content.Flyweight.Vehicle falcon;
+                    Assert.True(RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon", out falcon));
+                    // The stand-in's season: falcon and a turbo item for cash, at 30 cash a draw.
+                    Assert.Equal(falcon.Name, season.cashGrid.transform.GetChild(0).GetComponent<GachaChild>().uiName.text);
+                    Assert.Equal("30", season.gachaCash1.text);
+
+                    Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
+                    GachaPopupChild popup = SubPanel.Current.transform.Find("Popup/GachaPopUpPanel").GetComponent<GachaPopupChild>();
+                    Assert.True(NetworkTests.Run(() => popup.gameObject.activeSelf, 2000));
+                    Assert.Equal(falcon.Name, popup.oneName.text);
+                    Assert.Contains(RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList, v => v.stock.flyweight.ID == "falcon");
+                    Assert.True(NetworkTests.Run(() => 70 == MyAccount.Inst.stock.cash, 2000));
+                    Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAdImageFromTheCdnLandsInAdImagesAndFillsTheAdPanel()
+        {
+            string saved = System.IO.Path.Combine(Application.persistentDataPath, "AD_Images", "Popup", "ad_sale.png");
+            if (System.IO.File.Exists(saved))
+                System.IO.File.Delete(saved);
+            using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
+            {
+                try
+                {
+                    SettingsTests.RunSettingsStep(cdn.port);
+                    // The launcher's ad manager: the CDN stand-in's list names one popup ad, 64x32.
+                    MonoSingletonUndyingPassive<ADManager>.CREATE();
+                    Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
+
+                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    ADPopupPanel.OpenAll();
+                    ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
+                    Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
+                    Assert.Equal(64, panel.adImage.mainTexture.width);
+                    Assert.True(UICamera.Click(panel.adImage.gameObject));
+                    Assert.Contains("http://www.game.example/sale", EngineLoop.OpenedUrls);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The engine stand-in has no physics: each box the car has reached gets the trigger of the
+        /// car's pivot, as Unity would send it on their meeting.
+        /// </summary>
+        static void MeetBoxes(PlayerStock stock)
+        {
+            Collider pivot = stock.transform.Find("Pivot").GetComponent<BoxCollider>();
+            foreach (Component box in Object.FindObjectsOfType(typeof(RALNEZO.RandomBox)).Concat(Object.FindObjectsOfType(typeof(CoinBox))))
+                if (box.gameObject.activeInHierarchy && Vector3.Dot(box.transform.position - stock.transform.position, stock.transform.forward) < 1f)
+                    box.gameObject.SendMessage("OnTriggerEnter", pivot);
+        }
+
+        [Fact]
+        public void RandomBoxesAndCoinBoxesMetInARaceCountInGameRecord()
+        {
+            MonoSingletonUndyingPassive<StageMoveState>.CREATE();     // as the launcher does; the pause menu reads it
+            PlayerStock stock = RaceTests.PutUpRace();
+            // The race scene's deployer of the boxes, as stubs/Player puts it up with the race's roots.
+            Object.Instantiate(Resources.Load("Scenes/Ingame/RandomBoxManager"));
+            System.Func<bool> item = () => new[] { RALNEZO.Ability.Type.BoosterCharge, RALNEZO.Ability.Type.Magnetic, RALNEZO.Ability.Type.Shield, RALNEZO.Ability.Type.SkidRush }.Any(PlayerAbilityWrapper.IsExist);
+            stock.drive = true;
+
+            // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 300));
+            Assert.Equal(15, GameRecord.Inst.mito);
+            Assert.False(item());
+            // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 200));
+            Assert.Empty(EngineLoop.Exceptions);
+        }
+
         class Counter : EventManager.IHandler
         {
-            readonly System.Action seen;
-            public Counter(System.Action seen) { this.seen = seen; }
-            public void OnEvent(IEvent iEvent) { seen(); }
+            readonly System.Action<IEvent> seen;
+            public Counter(System.Action seen) : this(e => seen()) { }
+            public Counter(System.Action<IEvent> seen) { this.seen = seen; }
+            public void OnEvent(IEvent iEvent) { seen(iEvent); }
         }
     }
 }
