@@ -43,6 +43,8 @@ namespace RALNEZO
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.Recommander, "UI/UILobby/06Friend/RecommenderPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.InviteFriend, "UI/UILobby/06Friend/InviteFriendPanel.prefab");
             // The mailbox.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
             // The lobby chat.

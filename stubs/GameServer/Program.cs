@@ -40,7 +40,26 @@ static class Program
 
     static JObject Player(long no, string nickname, long level)
     {
-        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["cargid"] = no * 100, ["carlevel"] = 1L };
+    }
+
+    // A count of recommended (or Facebook-invited) players and its five reward tiers (state 1: claimed), the
+    // first `claimed` of them claimed; a tier gives as much cash as ten times its count.
+    static JObject Tiers(long cnt, long claimed)
+    {
+        return new JObject { ["cnt"] = cnt, ["rewarded"] = new JArray(new[] { 1L, 3L, 5L, 10L, 20L }.Select((n, i) =>
+            new JObject { ["id_cnt"] = n, ["state"] = i < claimed ? 1L : 0L, ["rewardstr"] = "{\"cash\":" + n * 10 + "}" })) };
+    }
+
+    // Claims a reached, unclaimed tier of the counts under `key`: its reward arrives by mail.
+    static JObject Claim(string key, JToken idCnt)
+    {
+        JObject counts = (JObject)account[key];
+        JObject tier = counts["rewarded"].Children<JObject>().FirstOrDefault(t => JToken.DeepEquals(t["id_cnt"], idCnt));
+        if (tier == null || (long)tier["state"] == 1 || (long)counts["cnt"] < (long)tier["id_cnt"]) return null;
+        tier["state"] = 1L;
+        Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["sendername"] = key, ["msgtext"] = key + " reward", ["itemparam"] = tier["rewardstr"] });
+        return new JObject { ["reward"] = tier["rewardstr"] };
     }
 
     static JObject Friend(long no, long state)
@@ -91,6 +110,8 @@ static class Program
                 // the store's licence key and product list; no first-purchase event
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },
+            // Three players recommended by the player (the first tier claimed); none invited through Facebook.
+            ["recommend"] = Tiers(3, 1), ["invite"] = Tiers(0, 0),
             ["data"] = new JObject(),                                             // the player's stored values by data tag
         };
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
@@ -256,6 +277,16 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
+            case "UserInfo2Req":    // another player's card; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "RecommendedCountReq":
+                return (JObject)account["recommend"];
+            case "FacebookInviteCountReq":
+                return (JObject)account["invite"];
+            case "GetRecommendedRewardReq":
+                return Claim("recommend", req["id_cnt"]);
+            case "GetFacebookInviteRewardReq":
+                return Claim("invite", req["id_cnt"]);
             case "ListMainMissionReq":
                 return new JObject { ["missions"] = account["mainmission"] };
             case "ListDailyMissionReq":

@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs the program's own settings step, stepping frames until it is ready or has failed.</summary>
-        static void RunSettingsStep(int port)
+        internal static void RunSettingsStep(int port)
         {
             Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + port);
             EngineLoop.Reset();

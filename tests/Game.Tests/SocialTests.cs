@@ -44,6 +44,7 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             Singleton<Chatting>.INST();
+            MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
             EngineLoop.Step();
             Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
             manager.KeepConnection = true;
@@ -112,14 +113,18 @@ namespace Game.Tests
             Assert.IsType<FriendUIManager>(DCPanel.Current);
         }
 
-        static void WithLobby(Action test)
+        /// <summary>The lobby against the stand-in; with settings, after the program's settings step read the CDN stand-in's file.</summary>
+        static void WithLobby(Action test, bool settings = false)
         {
             EngineLoop.Reset();
             int port;
+            using (var cdn = settings ? new SettingsTests.Cdn(StartTests.CdnFolder()) : null)
             using (Process server = NetworkTests.StartServer("Tester", out port))
             {
                 try
                 {
+                    if (null != cdn)
+                        SettingsTests.RunSettingsStep(cdn.port);
                     LoginTests.HasPlayed(port);
                     Lobby(port);
                     test();
@@ -213,6 +218,22 @@ namespace Game.Tests
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
         }
 
+        /// <summary>The requests sent while act runs.</summary>
+        static Sent Sending(Action act)
+        {
+            var sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                act();
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+            return sent;
+        }
+
         /// <summary>The lobby's chat button, then a line typed into the window's own input and submitted.</summary>
         static LobbyChatting Chat(string line, Sent sent)
         {
@@ -303,20 +324,100 @@ namespace Game.Tests
                 FriendNode alice = Row<FriendNode>("Alice");
                 UISprite gift = alice.mitronButton.GetComponent<UISprite>();
                 Assert.Equal(Color.white, gift.color);
-                var sent = new Sent();
-                SendPacketEvent.Register(sent);
-                try
+                Sent sent = Sending(() =>
                 {
                     Assert.True(UICamera.Click(alice.mitronButton));
                     Yes();
-                }
-                finally
-                {
-                    SendPacketEvent.Unregister(sent);
-                }
+                });
                 Assert.Equal(11, sent.requests.OfType<SendMessageboxReq>().Single().FriendUserNo);
                 Assert.True(Run(() => alice.button2ndCollor == gift.color));
                 Assert.NotEqual(Color.white, gift.color);
+            });
+        }
+    
+        [Fact]
+        public void AFriendRowsClickOpensThePopupWithThatNickname()
+        {
+            WithLobby(() =>
+            {
+                OpenFriends();
+                Sent sent = Sending(() =>
+                {
+                    Assert.True(UICamera.Click(Row<FriendNode>("Bob").gameObject));
+                    // Loaded, hidden at its start, then shown on the answer.
+                    Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
+                        && "Bob" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text));
+                });
+                Assert.Equal(12, sent.requests.OfType<UserInfo2Req>().Single().infouserno);
+                Assert.Equal(100, UserInfoViewer.Inst.Panel.depth);
+            });
+        }
+
+        /// <summary>The friend screen's tab of reward tiers, once its count label shows the stand-in's answer.</summary>
+        static T CountTab<T>(string tab, Func<T, UILabel> count) where T : SubPanel
+        {
+            OpenFriends();
+            Tab(tab);
+            T panel = null;
+            Assert.True(Run(() => null != (panel = SubPanel.Current as T) && count(panel).gameObject.activeSelf));
+            return panel;
+        }
+
+        [Fact]
+        public void ClaimingAReachedRecommendTierHidesItsButtonAndTheRewardArrivesByMail()
+        {
+            WithLobby(() =>
+            {
+                var panel = CountTab<RecommenderPanel>("Recommander", p => p.recommendCount);
+                // Three recommended: tier 1 claimed, tier 3 reached, tier 5 not yet.
+                Assert.Equal("3", panel.recommendCount.text);
+                Assert.False(panel.reward1.btnGetButton.activeSelf);
+                Assert.True(panel.reward2.btnGetButton.GetComponent<BoxCollider>().enabled);
+                Assert.False(panel.reward3.btnGetButton.GetComponent<BoxCollider>().enabled);
+                Assert.Equal(RALNEZO.Define.Contents.Cash, panel.reward2.gift.content);
+
+                Assert.True(UICamera.Click(panel.reward2.btnGetButton));
+                Assert.True(Run(() => !panel.reward2.btnGetButton.activeSelf));
+                Assert.True(panel.reward3.btnGetButton.activeSelf);
+                Assert.True(Run(() => Bag.Message.Inst.MessageList.Any(m => "recommend" == m.stock.senderName && 30 == m.stock.gift.value)));
+            }, true);
+        }
+
+        [Fact]
+        public void InviteTakesTheFailedFacebookLoginAndSendsNoFacebookInviteReq()
+        {
+            WithLobby(() =>
+            {
+                var panel = CountTab<InviteFriendPanel>("InviteFriend", p => p.invitedCount);
+                Assert.Equal("0", panel.invitedCount.text);
+                Sent sent = Sending(() =>
+                {
+                    Assert.True(UICamera.Click(panel.transform.Find("Invite").gameObject));
+                    // The login runs: the helper refuses other Facebook work meanwhile.
+                    Assert.False(FacebookHelper.INST.Brag());
+                    Run(() => false, 10);
+                });
+                // The login failed and aborted: nothing sent, no count asked again, the helper free.
+                Assert.Empty(sent.requests);
+                Assert.Equal("0", panel.invitedCount.text);
+                Assert.False(FB.IsLoggedIn);
+                Assert.True(FacebookHelper.INST.InviteFriend());
+            }, true);
+        }
+
+        [Fact]
+        public void TakingAllMessagesRemovesThemAndRaisesCash()
+        {
+            WithLobby(() =>
+            {
+                Press(Define.LobbyAction.MessageOpen);
+                MessageUIManager box = null;
+                Assert.True(Run(() => null != (box = UnityEngine.Object.FindObjectOfType<MessageUIManager>()) && 2 == Bag.Message.Inst.MessageList.Count()));
+                long cash = MyAccount.Inst.stock.cash;
+                Assert.True(UICamera.Click(box.takeAllButton));
+                Assert.True(Run(() => Bag.Message.Inst.MessageList.All(m => 3 == m.stock.msgState)));
+                Assert.Equal(cash + 30, MyAccount.Inst.stock.cash);
+                Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>(), n => n.gameObject.activeInHierarchy && "" != n.senderName.text);
             });
         }
     }
