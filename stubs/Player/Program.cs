@@ -60,9 +60,9 @@ namespace Player
             ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
             // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
             // code finds them by (the track builder, the drift path, the player's car, the in-game UI
-            // root), in the order their Awake needs.
+            // root, the race buddy's car), in the order their Awake needs.
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
-                "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot" },
+                "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot", "Scenes/Ingame/Friend" },
         };
 
         /// <summary>
