@@ -37,6 +37,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.OpenCrewBattlePage, "UI/UILobby/Crew/CrewBattleMonitor");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.RankOpen, "UI/UILobby/Rank/RankPanel");
             // The friend screen and its tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");

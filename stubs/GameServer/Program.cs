@@ -234,6 +234,26 @@ static class Program
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
                 return null;
+            case "GetGuildBattleSlotStateReq":   // in a crew: today's battle against Nightrun, its slots
+                if ((long)account["guildmember"]["state"] <= 2) return null;
+                if (account["slots"] == null)
+                    account["slots"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = account["guild"]["guildid"], ["slot"] = (long)i, ["mode"] = 1L }));
+                return new JObject { ["state"] = Battle(0, 0L), ["guild1"] = account["slots"],
+                    ["guild2"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = 12L, ["slot"] = (long)i, ["mode"] = 1L })) };
+            case "GetGuildBattleHistoryReq":   // in a crew: yesterday's battle, which it won
+                return (long)account["guildmember"]["state"] <= 2 ? null : new JObject { ["history"] = new JArray(Battle(-1, 1L)) };
+            case "SetGuildBattleTypeReq":
+                account["guild"]["battletype"] = req["battletype"];
+                return null;
+            case "EnterGuildBattleSlotReq":   // the slot is the player's
+            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box
+                JObject slot = account["slots"] == null ? null : Find("slots", "slot", req["slot"]);
+                if (slot == null) return new JObject { ["errorcode"] = 1L };
+                slot["UserNo"] = account["UserNo"]; slot["nickname"] = account["nickname"]; slot["charid"] = "Miki"; slot["charlevel"] = 1L;
+                slot["startdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
+                slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
+                return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -322,6 +342,22 @@ static class Program
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };
+    }
+
+    // A day's id as the client counts it (local yyyyMMdd), days from today.
+    static long Day(int days)
+    {
+        return long.Parse(DateTime.Today.AddDays(days).ToString("yyyyMMdd"));
+    }
+
+    // The player's crew (side 1) against Nightrun on a day, 5 against 5, with its winner (0 while it runs).
+    static JObject Battle(int days, long winner)
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + days * 86400000L;
+        return new JObject { ["dayid"] = Day(days), ["startdate"] = now - 3600000L, ["enddate"] = now + 3600000L, ["matched"] = 1L, ["battletype"] = 5L, ["winner"] = winner,
+            ["guildid1"] = account["guild"]["guildid"], ["guildname1"] = account["guild"]["guildname"], ["level1"] = 1L, ["nation1"] = account["nation"],
+            ["guildid2"] = 12L, ["guildname2"] = "Nightrun", ["level2"] = 1L, ["nation2"] = "TW",
+            ["wincount1"] = winner == 1 ? 3L : 0L, ["wincount2"] = winner == 1 ? 2L : 0L, ["getpoint1"] = winner == 1 ? 30L : 0L };
     }
 
     static JObject Add(string list, JObject entry)

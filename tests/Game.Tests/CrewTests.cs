@@ -200,18 +200,26 @@ namespace Game.Tests
             }, Define.LobbyAction.RankOpen);
         }
     
+        /// <summary>Creates the crew "Alpha" from the join panel and waits for its crew page, the player its one member and master.</summary>
+        static CrewWidget MasterOfAlpha()
+        {
+            TypeCrewName("Alpha");
+            MessageBox box = null;
+            Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+            Assert.True(UICamera.Click(box.noButton));
+            CrewWidget crew = null;
+            Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && "1/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), string.Join("\n", EngineLoop.Exceptions));
+            EngineLoop.Step();
+            return crew;
+        }
+
         [Fact]
         public void TheMasterAcceptingAnApplicantMakesTheMemberCountTwo()
         {
             PressInTheLobby(sent =>
             {
-                TypeCrewName("Alpha");
+                CrewWidget crew = MasterOfAlpha();
                 MessageBox box = null;
-                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
-                Assert.True(UICamera.Click(box.noButton));
-                CrewWidget crew = null;
-                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()) && "1/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), string.Join("\n", EngineLoop.Exceptions));
-                EngineLoop.Step();
                 Assert.True(UICamera.Click(crew.FindChild("BT.ViewWaitJoin")));
                 CrewMemberNode applicant = null;
                 Assert.True(Run(() => null != (applicant = crew.GetComponentsInChildren<CrewMemberNode>(false).FirstOrDefault(n => "Rookie" == n.FindChild<UILabel>("LABEL.UserName").text))), string.Join("\n", EngineLoop.Exceptions));
@@ -221,6 +229,71 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.yesButton));
                 Assert.True(Run(() => "2/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), crew.FindChild<UILabel>("LABEL.MemberCountOn").text + string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal((long)Define.CrewGrade.Driver, (sent.requests.Find(r => r is GrantGuildMemberPositionReq) as GrantGuildMemberPositionReq).position);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void SettingBattleTypeFifteenShowsTheFifteenVsFifteenRule()
+        {
+            PressInTheLobby(sent =>
+            {
+                CrewBattleInfo info = MasterOfAlpha().transform.parent.GetComponentInChildren<CrewBattleInfo>();
+                Assert.True(UICamera.Click(info.FindChild("BT.PlayerSetting")));
+                CrewSetPlayerPopup popup = info.GetComponentsInChildren<CrewSetPlayerPopup>(true)[0];
+                Assert.True(popup.gameObject.activeSelf);
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(popup.FindChild("BT.VS15")));
+                Assert.True(UICamera.Click(popup.FindChild("BT.SettingOK")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("15 vs 15 Rule set.", box.lblContent.text);
+                Assert.Equal(15, (sent.requests.Find(r => r is SetGuildBattleTypeReq) as SetGuildBattleTypeReq).battletype);
+                EngineLoop.Step();
+                Assert.Equal("15 vs 15", info.FindChild<UILabel>("LABEL.SetCount").text);
+                Assert.True(UICamera.Click(box.noButton));
+                Assert.True(Run(() => !popup.gameObject.activeSelf, 5));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        /// <summary>
+        /// The master of Alpha, in today's battle against Nightrun, closes the crew screen, opens it again (its battle
+        /// widget reads the battle as it opens) and opens the battle page from it.
+        /// </summary>
+        static CrewBattleMonitor BattlePage()
+        {
+            MasterOfAlpha();
+            Assert.True(Run(() => CrewBattleManager.INST.IsBattle, 50), string.Join("\n", EngineLoop.Exceptions));
+            CrewUIManager screen = Object.FindObjectOfType<CrewUIManager>();
+            Assert.True(UICamera.Click(screen.transform.Find("BT.Close").gameObject));
+            Assert.True(Run(() => null == screen, 5));
+            Assert.True(UICamera.Click(Object.FindObjectOfType<LobbyButton>().gameObject));
+            CrewBattleInfo info = null;
+            Assert.True(Run(() => null != (info = Object.FindObjectOfType<CrewBattleInfo>()), 50), string.Join("\n", EngineLoop.Exceptions));
+            Assert.True(Run(() => info.FindChild("BT.BattleStart").activeInHierarchy, 50), string.Join("\n", EngineLoop.Exceptions));
+            Assert.True(UICamera.Click(info.FindChild("BT.BattleStart")));
+            CrewBattleMonitor page = null;
+            Assert.True(Run(() => null != (page = Object.FindObjectOfType<CrewBattleMonitor>()), 50), string.Join("\n", EngineLoop.Exceptions));
+            EngineLoop.Step();
+            return page;
+        }
+
+        [Fact]
+        public void AHistoryWithOneWonBattleShowsOneWin()
+        {
+            PressInTheLobby(sent =>
+            {
+                CrewBattleMonitor page = BattlePage();
+                Assert.True(UICamera.Click(page.transform.Find("BT.HistoryBattle").gameObject));
+                EngineLoop.Step();
+                string win = RALNEZO.Content.Flyweight.Localize.POOL.Create("WIN").ToString();
+                CrewHistoryNode[] rows = page.GetComponentsInChildren<CrewHistoryNode>(false).Where(n => n.FindChild<UILabel>("LABEL.BattleDay").text != "").ToArray();
+                Assert.Single(rows);
+                Assert.Equal(win, rows[0].FindChild<UILabel>("LABEL.ResultText").text);
+                Assert.Equal("Nightrun", rows[0].FindChild<UILabel>("LABEL.RivalName").text);
+                Assert.Equal(1, CrewBattleManager.INST.WeeklyScore.win);
+                Assert.Contains(sent.requests, r => r is GetGuildBattleHistoryReq);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
