@@ -55,13 +55,13 @@ namespace UnityEngine
 
     public static partial class Application
     {
-        /// <summary>The folder for saved data (env UNITY_DATA_PATH; default: a folder under the temp dir).</summary>
+        /// <summary>The folder for saved data (env UNITY_DATA_PATH; default: a folder of this process under the temp dir).</summary>
         public static string DataFolder
         {
             get
             {
                 string p = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
-                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "unity-data");
+                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "unity-data-" + Environment.ProcessId);
                 Directory.CreateDirectory(p);
                 return p;
             }
