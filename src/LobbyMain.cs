@@ -139,6 +139,7 @@ namespace RALNEZO
 
       // Runs on every visible call, so the attendance panel gets a chance to open each time the
       // lobby main returns.
+      RateUs.TryOpen();
       AttendUIManager.TryOpen();
     }
 
