@@ -201,56 +201,72 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStagesScoreQuestShowsItsTextAndAnEndStageResWithItDoneTheSuccessBoard()
+        public void AStagesScoreQuestShowsItsTextAndARunThatDoesItTheSuccessBoard()
         {
             // A new run's first account, which alone gets the ability container that the race reads.
             RALNEZO.Content.Instance.Bag.Item.Inst = null;
             MyAccount.Inst = null;
-            UIEquipment screen = RaceJobTests.OpenEquipment("stage_002");
-            // stage_002: quest_score_5000, then quest_coin_20.
-            Assert.Equal(Define.Quest.Score, RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_002").QuestFlys[0].Type);
-            Transform quest = screen.mission.transform.Find("Quest0");
-            Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
-            Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
-
-            PlayerStock stock = RaceJobTests.StartRace("stage_002");
-            // Its login answers went on through login states an earlier test left open, to WaitNickname,
-            // whose skip to BeginnerSetting keeps its NetworkStateEvent handler: let it go.
-            NetworkStateEvent.Unregister(RALNEZO.FSM.UCB.WaitNickname.Inst);
-            var sent = new RaceJobTests.Sent();
-            SendPacketEvent.Register(sent);
-            EndStageReq req = null;
-            try
+            RaceJobTests.InTheLobby(server =>
             {
-                stock.CurMainFuel = 1f;
-                stock.drive = true;
-                Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
-            }
-            finally
-            {
-                SendPacketEvent.Unregister(sent);
-            }
-            EndStageRes res = EndStageRes.Instance();
-            res.id = "stage_002";
-            res.result.point = req.result.point;
-            res.result.questsuccess = 1;
-            AccountTests.Answer(res, req);
+                // The account has cleared stage_001 (a run of it told the stand-in on a client of its
+                // own: EndStageReq, 215), which opens stage_002: quest_score_5000, then quest_coin_20.
+                int port = int.Parse(BinaryProperty.gameServer.Split(':')[1]);
+                Ask(port, "{\"type\":215,\"context\":1,\"id\":\"stage_001\",\"result\":{\"questsuccess\":1,\"point\":0,\"distance\":0}}");
+                RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
+                Assert.True(NetworkTests.Run(() => !RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002").IsLocked(), 100));
 
-            var board = (MissionBoard)GameResultPanel.Inst.mission;
-            Assert.True(EngineLoop.RunUntil(() => board.succeed.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
-            Assert.False(board.failed.activeSelf);
-            Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
-            Assert.Empty(EngineLoop.Exceptions);
+                PlayerStock stock = RaceJobTests.StartRace("stage_002", screen =>
+                {
+                    Transform quest = screen.mission.transform.Find("Quest0");
+                    Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
+                    Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
+                });
+                // The run's points and coins as a run that did both quests leaves them (a short test
+                // run does not drive 5000 m).
+                GameRecord.Inst.score = 5000;
+                GameRecord.Inst.coin = 20;
+                var sent = new RaceJobTests.Sent();
+                SendPacketEvent.Register(sent);
+                EndStageReq req = null;
+                try
+                {
+                    stock.CurMainFuel = 1f;
+                    stock.drive = true;
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal(1, req.result.questsuccess);
+
+                // The stand-in's EndStageRes: the mission board's success.
+                var board = (MissionBoard)GameResultPanel.Inst.mission;
+                Assert.True(NetworkTests.Run(() => board.succeed.activeInHierarchy, 300), string.Join("\n", EngineLoop.Exceptions));
+                Assert.False(board.failed.activeSelf);
+                Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
+                Assert.Empty(EngineLoop.Exceptions);
+
+                // The login states an earlier test left listening went on with this run's answers and
+                // scene loads, to WaitNickname, whose skip to BeginnerSetting keeps its handler: let it go.
+                NetworkStateEvent.Unregister(RALNEZO.FSM.UCB.WaitNickname.Inst);
+            });
+        }
+
+        /// <summary>One request to the stand-in on a client of its own; its answer.</summary>
+        static JObject Ask(int port, string line)
+        {
+            using (var other = new TcpClient("127.0.0.1", port))
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(line + "\n");
+                other.GetStream().Write(bytes, 0, bytes.Length);
+                return JObject.Parse(new StreamReader(other.GetStream()).ReadLine());
+            }
         }
 
         static string Stored(int port, string tag)
         {
-            using (var other = new TcpClient("127.0.0.1", port))
-            {
-                byte[] line = Encoding.UTF8.GetBytes("{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}\n");
-                other.GetStream().Write(line, 0, line.Length);
-                return (string)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["datavalue"];
-            }
+            return (string)Ask(port, "{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}")["datavalue"];
         }
 
         [Fact]
@@ -314,12 +330,7 @@ namespace Game.Tests
                 try
                 {
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
-                    using (var other = new TcpClient("127.0.0.1", port))
-                    {
-                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}\n");
-                        other.GetStream().Write(line, 0, line.Length);
-                        new StreamReader(other.GetStream()).ReadLine();
-                    }
+                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
 
                     Lobby(port);
                     Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
@@ -402,12 +413,7 @@ namespace Game.Tests
                     MissionWidget widget = OpenMainTab();
 
                     // The reward is taken meanwhile on another device.
-                    using (var other = new TcpClient("127.0.0.1", port))
-                    {
-                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}\n");
-                        other.GetStream().Write(line, 0, line.Length);
-                        Assert.Equal(0, (int)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["errorcode"]);
-                    }
+                    Assert.Equal(0, (int)Ask(port, "{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}")["errorcode"]);
 
                     int boxes = MessageBox.Count;
                     Assert.True(UICamera.Click(widget.rewardButton.gameObject));
