@@ -39,6 +39,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Crew, "UI/UILobby/Crew/CrewPanel");
+            loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.OpenCrewBattlePage, "UI/UILobby/Crew/CrewBattleMonitor");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.RankOpen, "UI/UILobby/Rank/RankPanel");
             // The friend screen and its tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.FriendOpen, "UI/UILobby/06Friend/FriendPanel.prefab");
@@ -62,6 +63,7 @@ namespace RALNEZO
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/Shop/ShopItemPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/Shop/ShopCashPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenGatha, "UI/Shop/ShopGachaPanel.prefab");
             // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");

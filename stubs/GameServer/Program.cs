@@ -117,6 +117,11 @@ static class Program
             // The notice pages of NoticePageRes: one event notice.
             ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
+        // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
+        account["pricecash"] = 30L;
+        account["pricecash10"] = 270L;
+        account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
@@ -301,6 +306,26 @@ static class Program
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
                 return null;
+            case "GetGuildBattleSlotStateReq":   // in a crew: today's battle against Nightrun, its slots
+                if ((long)account["guildmember"]["state"] <= 2) return null;
+                if (account["slots"] == null)
+                    account["slots"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = account["guild"]["guildid"], ["slot"] = (long)i, ["mode"] = 1L }));
+                return new JObject { ["state"] = Battle(0, 0L), ["guild1"] = account["slots"],
+                    ["guild2"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = 12L, ["slot"] = (long)i, ["mode"] = 1L })) };
+            case "GetGuildBattleHistoryReq":   // in a crew: yesterday's battle, which it won
+                return (long)account["guildmember"]["state"] <= 2 ? null : new JObject { ["history"] = new JArray(Battle(-1, 1L)) };
+            case "SetGuildBattleTypeReq":
+                account["guild"]["battletype"] = req["battletype"];
+                return null;
+            case "EnterGuildBattleSlotReq":   // the slot is the player's
+            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box
+                JObject slot = account["slots"] == null ? null : Find("slots", "slot", req["slot"]);
+                if (slot == null) return new JObject { ["errorcode"] = 1L };
+                slot["UserNo"] = account["UserNo"]; slot["nickname"] = account["nickname"]; slot["charid"] = "Miki"; slot["charlevel"] = 1L;
+                slot["startdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
+                slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
+                return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -310,6 +335,8 @@ static class Program
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem(req);
+            case "GachaCarReq":
+                return Gacha((long)req["gachatype"]);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -509,6 +536,45 @@ static class Program
         character["level"] = level;
         return new JObject { ["result"] = new JObject { ["bestpoint"] = stage?["best"] ?? 0L },
             ["reward"] = new JObject { ["levelup"] = up, ["level"] = level, ["exp"] = exp, ["mito"] = mito } };
+    }
+
+    static JObject Season(long id, long start, long end)
+    {
+        return new JObject {
+            ["seasoninfo"] = new JObject { ["season_id"] = id, ["curtime"] = start, ["starttime"] = start, ["endtime"] = end },
+            ["listcash"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "falcon", ["level"] = 61L, ["gachagrade_id"] = "rare", ["mitocash"] = 1L },
+                new JObject { ["season_id"] = id, ["car_id"] = "I_cs_turbo", ["level"] = 0L, ["gachagrade_id"] = "item", ["mitocash"] = 1L }),
+            ["listmito"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "winner", ["level"] = 41L, ["gachagrade_id"] = "normal", ["mitocash"] = 0L }) };
+    }
+
+    // A draw of the current season (0 the mito draw, 1 one cash draw, 10 ten), charged at the season's
+    // prices: each draw gives the first car of its list.
+    static JObject Gacha(long type)
+    {
+        JObject info = (JObject)account["info"];
+        if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
+        else info["diamond"] = (long)info["diamond"] - (long)account[type == 10 ? "pricecash10" : "pricecash"];
+        JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
+        var cars = new JArray();
+        for (int i = 0; i < (type == 10 ? 10 : 1); i++)
+            cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
+        return new JObject { ["newcar"] = cars };
+    }
+
+    // A day's id as the client counts it (local yyyyMMdd), days from today.
+    static long Day(int days)
+    {
+        return long.Parse(DateTime.Today.AddDays(days).ToString("yyyyMMdd"));
+    }
+
+    // The player's crew (side 1) against Nightrun on a day, 5 against 5, with its winner (0 while it runs).
+    static JObject Battle(int days, long winner)
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + days * 86400000L;
+        return new JObject { ["dayid"] = Day(days), ["startdate"] = now - 3600000L, ["enddate"] = now + 3600000L, ["matched"] = 1L, ["battletype"] = 5L, ["winner"] = winner,
+            ["guildid1"] = account["guild"]["guildid"], ["guildname1"] = account["guild"]["guildname"], ["level1"] = 1L, ["nation1"] = account["nation"],
+            ["guildid2"] = 12L, ["guildname2"] = "Nightrun", ["level2"] = 1L, ["nation2"] = "TW",
+            ["wincount1"] = winner == 1 ? 3L : 0L, ["wincount2"] = winner == 1 ? 2L : 0L, ["getpoint1"] = winner == 1 ? 30L : 0L };
     }
 
     static JObject Add(string list, JObject entry)
