@@ -21,6 +21,14 @@ namespace RALNEZO
             RegisterViews(MonoSingletonUndyingPassive<UIPrefabLoader>.INST);
         }
 
+        void Start()
+        {
+            // The lobby's main view, and over it the main frame (cash, mito, stamina, the panel's title).
+            AppendSimplePanel("UILobby", "UI/UILobby/00Lobby/LobbyMainPanel", "LobbyMain");
+            AppendSimplePanel("UILobby", "UI/UILobby/00Lobby/MainFramePanel", "MainFrame");
+            DoLoad(Loading.Cat.Lobby);
+        }
+
         void OnDestroy()
         {
             Inst = null;

@@ -19,6 +19,8 @@ namespace RALNEZO
 		public UILabel descriptionText;
 		public GameObject  nextButton;
 		public GameObject  selectPage;
+		/// <summary>On selectPage: the registered player goes on to the first game scene.</summary>
+		public GameObject  startButton;
 
 		public DropDownCountrys	 countrys;
 		
@@ -35,6 +37,7 @@ namespace RALNEZO
 			NetworkStateEvent.Register( this );
 
 			UIEventListener.Get( nextButton ).onClick = OnClickNext;
+			UIEventListener.Get( startButton ).onClick = OnClickStart;
 			
 			selectPage.SetActive( false );
 			
@@ -98,6 +101,12 @@ namespace RALNEZO
 		/**
 		 * event callback
 		 **/
+		// The beginner setup ends here; the first car and driver come with the lobby's tutorial.
+		private void OnClickStart(GameObject go)
+		{
+			BeginnerSettingEnd.EXECUTE();
+		}
+
 		private void OnClickNext(GameObject go)
 		{
 			title.text = RALNEZO.Content.Flyweight.Localize.POOL.Create("Connecting_to_server").ToString();

@@ -66,7 +66,7 @@ namespace Game.Tests
                     manager.KeepConnection = true;
                     Assert.True(Run(() => manager.isConnected));
                     manager.KeepConnection = false;
-                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    LoginTests.LobbyRootAlone();
 
                     GameObject crewButton = new GameObject("BT.Crew");
                     crewButton.SetActive(false);

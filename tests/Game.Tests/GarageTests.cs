@@ -32,7 +32,7 @@ namespace Game.Tests
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             EngineLoop.Step();
 
             ListCarRes cars = ListCarRes.Instance();

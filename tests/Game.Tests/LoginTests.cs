@@ -56,6 +56,7 @@ namespace Game.Tests
                 try
                 {
                     Environment.SetEnvironmentVariable("UNITY_WWW_HOSTMAP", "cdn.game.example=127.0.0.1:" + cdn.port);
+                    CloseCurrent();
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
                     BinaryProperty.debugVars.Clear();
@@ -90,17 +91,27 @@ namespace Game.Tests
                     if (Download() != null) UICamera.Click(Download());
                     Assert.True(Run(() => LoadABScene.Inst != IFSM.current, 1000), "patch not done");
                     behind(server);
+                    Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
                 {
                     // The run ends: its current state closes (and lets go of its handlers) before the objects go.
-                    if (null != IFSM.current)
-                        typeof(IFSM).GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(IFSM.current, null);
-                    IFSM.current = null;
+                    CloseCurrent();
                     server.Kill();
                     EngineLoop.Reset();
                 }
             }
+        }
+
+        /// <summary>
+        /// Closes the current state, so that it lets go of its handlers; also one that an earlier test
+        /// left open, whose object is gone (and compares equal to null) but whose handlers are not.
+        /// </summary>
+        static void CloseCurrent()
+        {
+            if (!ReferenceEquals(null, IFSM.current))
+                typeof(IFSM).GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(IFSM.current, null);
+            IFSM.current = null;
         }
 
         static LoginManager Screen()
@@ -111,6 +122,25 @@ namespace Game.Tests
         static string Text(string key)
         {
             return RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+        }
+
+        /// <summary>
+        /// The lobby's UI root alone, for a test that puts up its own pieces of the lobby: it registers
+        /// the lobby's views, but stays disabled, so its Start does not load the lobby main and the
+        /// main frame (which the login's Lobby scene has).
+        /// </summary>
+        internal static LobbyUIRoot LobbyRootAlone()
+        {
+            LobbyUIRoot root = new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            root.enabled = false;
+            return root;
+        }
+
+        /// <summary>The nickname on the lobby main's licence, once the lobby has loaded it (null before).</summary>
+        static string LobbyNickname()
+        {
+            AbilityPage licence = null == LobbyUIRoot.Inst ? null : LobbyUIRoot.Inst.GetComponentInChildren<AbilityPage>();
+            return null == licence ? null : licence.character.licence.accountName.text;
         }
 
         /// <summary>Types into the nickname screen's own input and presses its own button.</summary>
@@ -148,8 +178,12 @@ namespace Game.Tests
                 Enter(screen, "Racer");
                 Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
                 Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
-                // The server took it: the screen goes on to its next page.
+                // The server took it: the screen goes on to its next page, whose button opens the lobby.
                 Assert.True(screen.selectPage.activeSelf);
+                Assert.True(UICamera.Click(screen.startButton));
+                Assert.True(Run(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy, 1000), "stopped at " + IFSM.current + ", lobby shows " + LobbyNickname());
+                Assert.Same(IdleState.Inst, IFSM.current);
+                Assert.NotNull(LobbyUIRoot.Inst.GetComponentInChildren<MainFrameUIManager>());
             });
         }
 
@@ -210,10 +244,9 @@ namespace Game.Tests
                 Assert.Equal("Racer", GameStartingInfo.registeredNickname);
                 Assert.Equal("Racer", RALNEZO.Content.Instance.MyAccount.Inst.nickName);
                 // The first game scene: the Lobby scene's root objects, up once its loading has run.
-                Assert.True(Run(() => null != Lobby.Inst, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
+                Assert.True(Run(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.NotNull(Lobby.Inst);
-                Assert.NotNull(LobbyUIRoot.Inst);
             }, HasPlayed);
         }
     }

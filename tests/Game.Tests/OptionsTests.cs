@@ -27,7 +27,7 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<SoundManager>.CREATE();
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             var optionButton = new GameObject("OptionButton");
             optionButton.SetActive(false);
             optionButton.AddComponent<LobbyButton>().action = Define.LobbyAction.OptionOpen;
@@ -259,7 +259,7 @@ namespace Game.Tests
                 LoadingCon.CREATE();
                 MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
                 MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                LoginTests.LobbyRootAlone();
                 var chatButton = new GameObject("ChattingButton");
                 chatButton.SetActive(false);
                 chatButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ChattingOpen;

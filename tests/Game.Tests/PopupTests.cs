@@ -39,7 +39,7 @@ namespace Game.Tests
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            var lobby = new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LobbyUIRoot lobby = LoginTests.LobbyRootAlone();
             string joined = null;
             int calls = 0;
 

@@ -44,7 +44,7 @@ namespace Game.Tests
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
             Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             var shopButton = new GameObject("ShopButton");
             shopButton.SetActive(false);
             shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
