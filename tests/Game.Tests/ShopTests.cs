@@ -44,7 +44,7 @@ namespace Game.Tests
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
             Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             var shopButton = new GameObject("ShopButton");
             shopButton.SetActive(false);
             shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
@@ -481,7 +481,7 @@ namespace Game.Tests
                     Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
 
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    LoginTests.LobbyRootAlone();
                     ADPopupPanel.OpenAll();
                     ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
                     Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));

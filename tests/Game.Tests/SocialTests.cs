@@ -43,7 +43,7 @@ namespace Game.Tests
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             Singleton<Chatting>.INST();
             MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
             EngineLoop.Step();
