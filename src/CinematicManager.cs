@@ -4,7 +4,7 @@ using UnityEngine;
 namespace RALNEZO
 {
 	/// <summary>
-	/// The opening shot of a race: once the player's car is there, the cinematic camera circles it
+	/// The opening shot of a race: once the player's car is there and the in-game UI has loaded, the cinematic camera circles it
 	/// for duration seconds between CinematicCamActions Play and End. The in-game UI hides
 	/// meanwhile, and End lets the countdown (or the story tutorial) begin.
 	/// </summary>
@@ -36,7 +36,9 @@ namespace RALNEZO
 
 		IEnumerator Start()
 		{
-			while( null == Player.Inst ) yield return null;
+			// The in-game UI hides while the camera plays, so its panels (the countdown's among them)
+			// load first.
+			while( null == Player.Inst || false == Utility.IsIngameReadyLate() ) yield return null;
 
 			Transform target = Player.Inst.transform;
 

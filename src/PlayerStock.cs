@@ -22,7 +22,7 @@ namespace RALNEZO
 
         /// <summary>Steering, in degrees a second: negative to the left.</summary>
         public float LocalWheelDir;
-        /// <summary>The accelerator held: AccelPedalController presses the pedal when it turns on and lets it go when it turns off.</summary>
+        /// <summary>The accelerator held (from EngineStart on): AccelPedalController presses the pedal when it turns on and lets it go when it turns off.</summary>
         public bool drive;
         public float braking;
         public float distFromCenterLineOnImpact;
@@ -61,17 +61,24 @@ namespace RALNEZO
         {
             base.OnEnable();
             PlayerPassCheckPoint.Register(this);
+            EngineStart.Register(this);
         }
 
         protected override void OnDisable()
         {
             PlayerPassCheckPoint.Unregister(this);
+            EngineStart.Unregister(this);
             base.OnDisable();
         }
 
         public void OnEvent(IEvent iEvent)
         {
-            if (iEvent is PlayerPassCheckPoint)
+            // There is no pedal: the accelerator goes down when the countdown starts the engine.
+            if (iEvent is EngineStart)
+            {
+                drive = true;
+            }
+            else if (iEvent is PlayerPassCheckPoint)
             {
                 var fuel = MonoSingletonUndying<Pref>.Inst.player.fuel;
                 MaxMainFuel = fuel.startingCapacity - Mathf.Min(nextCheckPontIndex * fuel.decreasingPerCheckPont, fuel.maxDecreasingCapacity);

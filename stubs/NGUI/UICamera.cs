@@ -1,6 +1,7 @@
-// Part of the NGUI stand-in (the user-interface kit): the event dispatcher. Nothing is drawn or
-// hit-tested; Click and Press are the stand-in's entries for a touch on a given object, and send
-// the messages NGUI sends to it (which reach UIEventListener, UIButton and the scripts).
+// Part of the NGUI stand-in (the user-interface kit): the event dispatcher. Nothing is drawn;
+// Click and Press are the stand-in's entries for a touch on a given object, and send the messages
+// NGUI sends to it (which reach UIEventListener, UIButton and the scripts); Raycast finds the
+// widget collider under a screen point.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,11 +42,28 @@ public partial class UICamera : MonoBehaviour
 	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
 	protected virtual void OnDisable() { list.Remove(this); }
 
-	/// <summary>Nothing is drawn, so a ray from the screen hits no widget.</summary>
+	/// <summary>
+	/// Nothing is drawn: a screen point hits the box collider of an object under a UIRoot whose box
+	/// holds it, the UI's units being screen pixels from the screen's centre; of several, the one of
+	/// the highest widget depth.
+	/// </summary>
 	public static bool Raycast(Vector3 inPos, out RaycastHit hit)
 	{
 		hit = default(RaycastHit);
-		return false;
+		Vector3 p = new Vector3(inPos.x - Screen.width * 0.5f, inPos.y - Screen.height * 0.5f, 0f);
+		int best = int.MinValue;
+		foreach (BoxCollider box in Object.FindObjectsOfType(typeof(BoxCollider)))
+		{
+			if (!box.enabled || !box.gameObject.activeInHierarchy || box.gameObject.GetComponentInParent(typeof(UIRoot)) == null) continue;
+			Bounds b = box.bounds;
+			if (p.x < b.min.x || p.x > b.max.x || p.y < b.min.y || p.y > b.max.y) continue;
+			UIWidget widget = box.GetComponent<UIWidget>();
+			int depth = widget != null ? widget.depth : 0;
+			if (depth <= best) continue;
+			best = depth;
+			hit.collider = box;
+		}
+		return hit.collider != null;
 	}
 
 	public static void Notify(GameObject go, string funcName, object obj)

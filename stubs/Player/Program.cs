@@ -47,6 +47,8 @@ namespace Player
             ["Ingame"] = new[]
             {
                 new[] { "FXManager", "RALNEZO.FXManager" },
+                // the intro camera, whose end starts the countdown
+                new[] { "CinematicManager", "RALNEZO.CinematicManager" },
             },
         };
 

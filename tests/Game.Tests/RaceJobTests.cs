@@ -255,10 +255,56 @@ namespace Game.Tests
             });
         }
 
-        class BoostCatcher : EventManager.IHandler
+        /// <summary>Counts the events of the types it is registered for.</summary>
+        class Counter : EventManager.IHandler
         {
-            public int ends;
-            public void OnEvent(IEvent iEvent) { ends++; }
+            public int count;
+            public void OnEvent(IEvent iEvent) { count++; }
+        }
+
+        static void Touch(float x, TouchPhase phase)
+        {
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, Screen.height * 0.5f), phase = phase } };
+            EngineLoop.Step();
+        }
+
+        [Fact]
+        public void AfterTheCountdownTheCarSpeedsUpAndAHeldRightTouchTurnsItRight()
+        {
+            InTheLobby(server =>
+            {
+                PlayerStock stock = StartRace();
+                var engine = new Counter();
+                EngineStart.Register(engine);
+                try
+                {
+                    // The intro camera, then the countdown, whose last number starts the engine.
+                    Assert.True(EngineLoop.RunUntil(() => 0 < engine.count, 900), string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    EngineStart.Unregister(engine);
+                }
+                float speed = stock.curSpeed;
+                double moved = stock.TotalMoved;
+                EngineLoop.Step(60);
+                Assert.True(speed < stock.curSpeed);
+                Assert.True(moved < stock.TotalMoved);
+                Assert.Equal((long)stock.TotalMoved, GameRecord.Inst.distance);
+
+                // A touch held on the right half of the screen, on the drive input's widget.
+                float yaw = stock.transform.eulerAngles.y;
+                Touch(Screen.width * 0.75f, TouchPhase.Began);
+                for (int i = 0; i < 10; i++)
+                    Touch(Screen.width * 0.75f, TouchPhase.Stationary);
+                Assert.True(0f < stock.LocalWheelDir);
+                // Turned clockwise seen from above: the yaw grew (by less than half a turn).
+                Assert.True(0f < (stock.transform.eulerAngles.y - yaw + 540f) % 360f - 180f);
+                Touch(Screen.width * 0.75f, TouchPhase.Ended);
+                Assert.Equal(0f, stock.LocalWheelDir);
+                Input.touches = new Touch[0];
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
@@ -273,7 +319,7 @@ namespace Game.Tests
             EngineLoop.Step(120);
             float before = stock.curSpeed, top = 0f, added = 0f;
 
-            var end = new BoostCatcher();
+            var end = new Counter();
             BoostEnd.Register(end);
             try
             {
@@ -282,7 +328,7 @@ namespace Game.Tests
                 {
                     top = Mathf.Max(top, stock.curSpeed);
                     added = Mathf.Max(added, stock.AddBoostSpeed);
-                    return 0 < end.ends;
+                    return 0 < end.count;
                 }, 1200), string.Join("\n", EngineLoop.Exceptions));
             }
             finally

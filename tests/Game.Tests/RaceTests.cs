@@ -43,6 +43,8 @@ namespace Game.Tests
             GameRecord.Inst.Init(mode.StageInst);
             MonoSingletonUndyingPassive<IngameAttb>.CREATE();
             MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = mode;
+            // As Launcher.CreateSingletones: the result's buttons save the way back in it.
+            MonoSingletonUndyingPassive<StageMoveState>.CREATE();
 
             // The car is not steered, so the stretch is the game's debug schedule of straight cells.
             MonoSingletonUndying<Pref>.Inst.debug.scheduledCell = true;
