@@ -328,9 +328,10 @@ static class Program
             case "StageRankingReq":   // the player's best on each stage asked for, ranked first
                 return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
                     new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
-            case "ListEventStageReq":
+            case "ListEventStageReq":   // the EventStageList rows, each with its gift: the first item of its reward1 box
                 return new JObject { ["stage"] = new JArray(Table("EventStageList").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
-                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"],
+                    ["itemparam"] = Table("RandomBox").Where(b => b["id"] == r["reward1"]).Select(b => new JObject { ["id"] = b["item_id"], ["stack"] = long.Parse(b["item_count"]) }.ToString(Formatting.None)).First() })) };
             case "StartStageReq":
                 return StartStage(req);
             case "EndStageReq":

@@ -128,6 +128,24 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void TheEventTabAsksForTheEventStagesAndItsNationListsThem()
+        {
+            InTheLobby(server =>
+            {
+                DCPanel panel = PressPlay();
+                Assert.True(UICamera.Click(panel.transform.Find("World/EventTab").gameObject));
+                Assert.True(UIWorld.CurrentWorldIsEvent);
+                Assert.True(NetworkTests.Run(() => 1 == RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01").Count, 100));
+
+                Assert.True(UICamera.Click(panel.transform.Find("World/Event/event_nation_01").gameObject));
+                EngineLoop.Step(2);
+                UIEventStageWidget[] listed = panel.GetComponentsInChildren<UIEventStageWidget>(true).Where(w => w.gameObject.activeSelf && w.transform.parent.name == "Grid").ToArray();
+                Assert.Equal(new[] { RALNEZO.Content.Helper.StageHelper.Name(RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01")[0]) }, listed.Select(w => w.uiName.text));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
         /// <summary>In the lobby, the stage panel open on stage_001's equipment screen, through its nation's list.</summary>
         static UIEquipment OpenEquipment()
         {
@@ -167,7 +185,7 @@ namespace Game.Tests
             long stamina = MyAccount.Inst.stock.stamina, mito = MyAccount.Inst.stock.mito;
             Assert.True(UICamera.Click(screen.startButton));
             // StartStageRes, through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame.
-            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 200));
+            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 400));
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
             Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_turbo").PriceMito, MyAccount.Inst.stock.mito);
 

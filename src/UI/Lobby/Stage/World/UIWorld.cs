@@ -4,8 +4,9 @@ using RALNEZO.Network;
 namespace RALNEZO.UI.Lobby.Stage.World
 {
 	/// <summary>
-	/// The world screen of the stage panel, normal or event: a map whose nation buttons (children of
-	/// normalWorld and eventWorld, each named by its nation ID) open that nation's stage list.
+	/// The world screen of the stage panel, normal or event (its two tabs open either): a map whose
+	/// nation buttons (children of normalWorld and eventWorld, each named by its nation ID) open that
+	/// nation's stage list.
 	/// CurrentWorldIsEvent tells the nation list (UINation) and the helper list (HelperNode) which
 	/// world was opened last; it is false until an event world opens.
 	/// </summary>
@@ -15,12 +16,16 @@ namespace RALNEZO.UI.Lobby.Stage.World
 
 		public GameObject normalWorld;
 		public GameObject eventWorld;
+		public GameObject normalTab;
+		public GameObject eventTab;
 
 		void Awake()
 		{
 			Evaluation.ASSERT(normalWorld);
 			Evaluation.ASSERT(eventWorld);
 
+			UIEventListener.Get(normalTab).onClick += go => OpenWorld(Define.StageAction.OpenNormalWorld);
+			UIEventListener.Get(eventTab).onClick += go => OpenWorld(Define.StageAction.OpenEventWorld);
 			foreach (Transform nation in normalWorld.transform)
 				UIEventListener.Get(nation.gameObject).onClick += OnClickNormalNation;
 			foreach (Transform nation in eventWorld.transform)
@@ -42,8 +47,13 @@ namespace RALNEZO.UI.Lobby.Stage.World
 				return;
 			}
 
+			OpenWorld(Define.StageAction.OpenNormalWorld);
+		}
+
+		static void OpenWorld(Define.StageAction action)
+		{
 			StageButtonEvent evt = StageButtonEvent.Instance();
-			evt.action = Define.StageAction.OpenNormalWorld;
+			evt.action = action;
 			evt.Execute();
 		}
 
