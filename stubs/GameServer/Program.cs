@@ -41,7 +41,26 @@ static class Program
 
     static JObject Player(long no, string nickname, long level)
     {
-        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["cargid"] = no * 100, ["carlevel"] = 1L };
+    }
+
+    // A count of recommended (or Facebook-invited) players and its five reward tiers (state 1: claimed), the
+    // first `claimed` of them claimed; a tier gives as much cash as ten times its count.
+    static JObject Tiers(long cnt, long claimed)
+    {
+        return new JObject { ["cnt"] = cnt, ["rewarded"] = new JArray(new[] { 1L, 3L, 5L, 10L, 20L }.Select((n, i) =>
+            new JObject { ["id_cnt"] = n, ["state"] = i < claimed ? 1L : 0L, ["rewardstr"] = "{\"cash\":" + n * 10 + "}" })) };
+    }
+
+    // Claims a reached, unclaimed tier of the counts under `key`: its reward arrives by mail.
+    static JObject Claim(string key, JToken idCnt)
+    {
+        JObject counts = (JObject)account[key];
+        JObject tier = counts["rewarded"].Children<JObject>().FirstOrDefault(t => JToken.DeepEquals(t["id_cnt"], idCnt));
+        if (tier == null || (long)tier["state"] == 1 || (long)counts["cnt"] < (long)tier["id_cnt"]) return null;
+        tier["state"] = 1L;
+        Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["sendername"] = key, ["msgtext"] = key + " reward", ["itemparam"] = tier["rewardstr"] });
+        return new JObject { ["reward"] = tier["rewardstr"] };
     }
 
     static JObject Friend(long no, long state)
@@ -92,10 +111,17 @@ static class Program
                 // the store's licence key and product list; no first-purchase event
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },
+            // Three players recommended by the player (the first tier claimed); none invited through Facebook.
+            ["recommend"] = Tiers(3, 1), ["invite"] = Tiers(0, 0),
             ["data"] = new JObject(),                                             // the player's stored values by data tag
             // The notice pages of NoticePageRes: one event notice.
             ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
+        // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
+        account["pricecash"] = 30L;
+        account["pricecash10"] = 270L;
+        account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
@@ -280,6 +306,26 @@ static class Program
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
                 return null;
+            case "GetGuildBattleSlotStateReq":   // in a crew: today's battle against Nightrun, its slots
+                if ((long)account["guildmember"]["state"] <= 2) return null;
+                if (account["slots"] == null)
+                    account["slots"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = account["guild"]["guildid"], ["slot"] = (long)i, ["mode"] = 1L }));
+                return new JObject { ["state"] = Battle(0, 0L), ["guild1"] = account["slots"],
+                    ["guild2"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = 12L, ["slot"] = (long)i, ["mode"] = 1L })) };
+            case "GetGuildBattleHistoryReq":   // in a crew: yesterday's battle, which it won
+                return (long)account["guildmember"]["state"] <= 2 ? null : new JObject { ["history"] = new JArray(Battle(-1, 1L)) };
+            case "SetGuildBattleTypeReq":
+                account["guild"]["battletype"] = req["battletype"];
+                return null;
+            case "EnterGuildBattleSlotReq":   // the slot is the player's
+            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box
+                JObject slot = account["slots"] == null ? null : Find("slots", "slot", req["slot"]);
+                if (slot == null) return new JObject { ["errorcode"] = 1L };
+                slot["UserNo"] = account["UserNo"]; slot["nickname"] = account["nickname"]; slot["charid"] = "Miki"; slot["charlevel"] = 1L;
+                slot["startdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
+                slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
+                return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -289,6 +335,8 @@ static class Program
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem(req);
+            case "GachaCarReq":
+                return Gacha((long)req["gachatype"]);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -302,6 +350,16 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
+            case "UserInfo2Req":    // another player's card; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "RecommendedCountReq":
+                return (JObject)account["recommend"];
+            case "FacebookInviteCountReq":
+                return (JObject)account["invite"];
+            case "GetRecommendedRewardReq":
+                return Claim("recommend", req["id_cnt"]);
+            case "GetFacebookInviteRewardReq":
+                return Claim("invite", req["id_cnt"]);
             case "ListMainMissionReq":
                 return new JObject { ["missions"] = account["mainmission"] };
             case "ListDailyMissionReq":
@@ -479,6 +537,45 @@ static class Program
         character["level"] = level;
         return new JObject { ["result"] = new JObject { ["bestpoint"] = stage?["best"] ?? 0L },
             ["reward"] = new JObject { ["levelup"] = up, ["level"] = level, ["exp"] = exp, ["mito"] = mito } };
+    }
+
+    static JObject Season(long id, long start, long end)
+    {
+        return new JObject {
+            ["seasoninfo"] = new JObject { ["season_id"] = id, ["curtime"] = start, ["starttime"] = start, ["endtime"] = end },
+            ["listcash"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "falcon", ["level"] = 61L, ["gachagrade_id"] = "rare", ["mitocash"] = 1L },
+                new JObject { ["season_id"] = id, ["car_id"] = "I_cs_turbo", ["level"] = 0L, ["gachagrade_id"] = "item", ["mitocash"] = 1L }),
+            ["listmito"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "winner", ["level"] = 41L, ["gachagrade_id"] = "normal", ["mitocash"] = 0L }) };
+    }
+
+    // A draw of the current season (0 the mito draw, 1 one cash draw, 10 ten), charged at the season's
+    // prices: each draw gives the first car of its list.
+    static JObject Gacha(long type)
+    {
+        JObject info = (JObject)account["info"];
+        if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
+        else info["diamond"] = (long)info["diamond"] - (long)account[type == 10 ? "pricecash10" : "pricecash"];
+        JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
+        var cars = new JArray();
+        for (int i = 0; i < (type == 10 ? 10 : 1); i++)
+            cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
+        return new JObject { ["newcar"] = cars };
+    }
+
+    // A day's id as the client counts it (local yyyyMMdd), days from today.
+    static long Day(int days)
+    {
+        return long.Parse(DateTime.Today.AddDays(days).ToString("yyyyMMdd"));
+    }
+
+    // The player's crew (side 1) against Nightrun on a day, 5 against 5, with its winner (0 while it runs).
+    static JObject Battle(int days, long winner)
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + days * 86400000L;
+        return new JObject { ["dayid"] = Day(days), ["startdate"] = now - 3600000L, ["enddate"] = now + 3600000L, ["matched"] = 1L, ["battletype"] = 5L, ["winner"] = winner,
+            ["guildid1"] = account["guild"]["guildid"], ["guildname1"] = account["guild"]["guildname"], ["level1"] = 1L, ["nation1"] = account["nation"],
+            ["guildid2"] = 12L, ["guildname2"] = "Nightrun", ["level2"] = 1L, ["nation2"] = "TW",
+            ["wincount1"] = winner == 1 ? 3L : 0L, ["wincount2"] = winner == 1 ? 2L : 0L, ["getpoint1"] = winner == 1 ? 30L : 0L };
     }
 
     static JObject Add(string list, JObject entry)
