@@ -50,6 +50,8 @@ namespace Player
                 new[] { "FXManager", "RALNEZO.FXManager" },
                 // the intro camera, whose end starts the countdown
                 new[] { "CinematicManager", "RALNEZO.CinematicManager" },
+                // the HUV chase's spawner
+                new[] { "HUVManager", "RALNEZO.HUVManager" },
             },
         };
 
@@ -68,7 +70,8 @@ namespace Player
             // root, the deployer of the random and coin boxes, the race buddy's car), in the order their Awake needs.
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
-                "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend" },
+                "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
+                "Scenes/Ingame/CarVisualSetting" },
         };
 
         /// <summary>
