@@ -348,5 +348,18 @@ namespace Game.Tests
             Assert.NotNull(SubPanel.Current.transform.Find("LevelUp").GetComponent<TweenPlayAll>());
             Assert.Empty(EngineLoop.Exceptions);
         }
+    
+        [Fact]
+        public void TheFullScreenViewerOpensOnTheCarAndCloses()
+        {
+            OpenGarage();
+            PickCar(601);
+
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("RenTex").gameObject));
+            Assert.True(EngineLoop.RunUntil(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.vehicleDisplay.gameObject.activeSelf, 30));
+            Assert.True(UICamera.Click(FullScreenViewer.Inst.closeButton));
+            Assert.True(EngineLoop.RunUntil(() => null == FullScreenViewer.Inst, 30));
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     }
 }
