@@ -41,7 +41,26 @@ static class Program
 
     static JObject Player(long no, string nickname, long level)
     {
-        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["cargid"] = no * 100, ["carlevel"] = 1L };
+    }
+
+    // A count of recommended (or Facebook-invited) players and its five reward tiers (state 1: claimed), the
+    // first `claimed` of them claimed; a tier gives as much cash as ten times its count.
+    static JObject Tiers(long cnt, long claimed)
+    {
+        return new JObject { ["cnt"] = cnt, ["rewarded"] = new JArray(new[] { 1L, 3L, 5L, 10L, 20L }.Select((n, i) =>
+            new JObject { ["id_cnt"] = n, ["state"] = i < claimed ? 1L : 0L, ["rewardstr"] = "{\"cash\":" + n * 10 + "}" })) };
+    }
+
+    // Claims a reached, unclaimed tier of the counts under `key`: its reward arrives by mail.
+    static JObject Claim(string key, JToken idCnt)
+    {
+        JObject counts = (JObject)account[key];
+        JObject tier = counts["rewarded"].Children<JObject>().FirstOrDefault(t => JToken.DeepEquals(t["id_cnt"], idCnt));
+        if (tier == null || (long)tier["state"] == 1 || (long)counts["cnt"] < (long)tier["id_cnt"]) return null;
+        tier["state"] = 1L;
+        Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["sendername"] = key, ["msgtext"] = key + " reward", ["itemparam"] = tier["rewardstr"] });
+        return new JObject { ["reward"] = tier["rewardstr"] };
     }
 
     static JObject Friend(long no, long state)
@@ -92,8 +111,17 @@ static class Program
                 // the store's licence key and product list; no first-purchase event
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },
+            // Three players recommended by the player (the first tier claimed); none invited through Facebook.
+            ["recommend"] = Tiers(3, 1), ["invite"] = Tiers(0, 0),
             ["data"] = new JObject(),                                             // the player's stored values by data tag
+            // The notice pages of NoticePageRes: one event notice.
+            ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
+        // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
+        account["pricecash"] = 30L;
+        account["pricecash10"] = 270L;
+        account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
@@ -287,6 +315,8 @@ static class Program
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem(req);
+            case "GachaCarReq":
+                return Gacha((long)req["gachatype"]);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -300,6 +330,16 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
+            case "UserInfo2Req":    // another player's card; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "RecommendedCountReq":
+                return (JObject)account["recommend"];
+            case "FacebookInviteCountReq":
+                return (JObject)account["invite"];
+            case "GetRecommendedRewardReq":
+                return Claim("recommend", req["id_cnt"]);
+            case "GetFacebookInviteRewardReq":
+                return Claim("invite", req["id_cnt"]);
             case "ListMainMissionReq":
                 return new JObject { ["missions"] = account["mainmission"] };
             case "ListDailyMissionReq":
@@ -320,6 +360,19 @@ static class Program
             case "SetDataReq":
                 account["data"][(string)req["datatag"]] = req["datavalue"];
                 return null;
+            // The stages (issue 14): every row of the StageList table, its state (0 none, 1 played, 2 cleared) and best run.
+            case "ListStageReq":
+                return new JObject { ["stage"] = Stages() };
+            case "StageRankingReq":   // the player's best on each stage asked for, ranked first
+                return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
+                    new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
+            case "ListEventStageReq":
+                return new JObject { ["stage"] = new JArray(Table("EventStageList").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+            case "StartStageReq":
+                return StartStage(req);
+            case "EndStageReq":
+                return EndStage(req);
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
@@ -369,7 +422,7 @@ static class Program
     {
         string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, name + ".txt"));
         string[] head = lines[0].Split('\t');
-        return lines.Skip(1).Select(line => {
+        return lines.Skip(1).Where(line => line.Length > 0).Select(line => {
             string[] cells = line.Split('\t');
             var row = new Dictionary<string, string>();
             for (int i = 0; i < head.Length; i++) row[head[i]] = i < cells.Length ? cells[i] : "";
@@ -404,6 +457,88 @@ static class Program
             item["cargid"] = 0L;
             item["carslot"] = 0L;
         }
+    }
+
+    static JArray Stages()
+    {
+        if (account["stage"] == null)
+            account["stage"] = new JArray(Table("StageList").Select(r => new JObject { ["id"] = r["id"], ["state"] = 0L, ["best"] = 0L, ["bestdistance"] = 0L }));
+        return (JArray)account["stage"];
+    }
+
+    static JObject Stage(string id)
+    {
+        Stages();
+        return Find("stage", "id", id);
+    }
+
+    // A run starts: the stage's stamina is spent (NotEnoughtStamina, 4, when short); each item taken
+    // along uses one of the player's stack, or is paid for at its Shop price.
+    static JObject StartStage(JObject req)
+    {
+        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        if (row == null) return new JObject { ["errorcode"] = 21L };                  // NotExistStage
+        JObject info = (JObject)account["info"];
+        if ((long)info["stamina"] < long.Parse(row["stamina"])) return new JObject { ["errorcode"] = 4L };
+        info["stamina"] = (long)info["stamina"] - long.Parse(row["stamina"]);
+        long mito = long.Parse(row["price_mito"]), cash = long.Parse(row["price_cash"]);
+        var used = new JArray();
+        foreach (string id in req["item"].Values<string>())
+        {
+            JObject item = account["item"].Children<JObject>().FirstOrDefault(e => (string)e["id"] == id && (long)e["stack"] > 0);
+            if (item != null) { item["stack"] = (long)item["stack"] - 1; used.Add(item); }
+            else mito += long.Parse(Table("Shop").First(r => r["id"] == id)["price_mito"]);
+        }
+        info["gold"] = (long)info["gold"] - mito;
+        info["diamond"] = (long)info["diamond"] - cash;
+        return new JObject { ["price_mito"] = mito, ["price_cash"] = cash, ["item"] = used };
+    }
+
+    // A run ends: the stage is cleared when its quests succeeded, else played; the best run is kept;
+    // the reward is the stage's reward_mito and one exp a point, the character's level following the
+    // ExpLevel table (one level more for each total_exp reached).
+    static JObject EndStage(JObject req)
+    {
+        JObject stage = Stage((string)req["id"]), result = (JObject)req["result"];
+        if (stage != null)
+        {
+            stage["state"] = (long)stage["state"] == 2 || (long)result["questsuccess"] == 1 ? 2L : 1L;
+            stage["best"] = Math.Max((long)stage["best"], (long)result["point"]);
+            stage["bestdistance"] = Math.Max((long)stage["bestdistance"], (long)result["distance"]);
+        }
+        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        long mito = row == null ? 0L : long.Parse(row["reward_mito"]), exp = (long)result["point"];
+        account["info"]["gold"] = (long)account["info"]["gold"] + mito;
+        JObject character = Find("character", "id", account["info"]["curcharacter"]) ?? new JObject { ["level"] = 1L };
+        character["exp"] = (long)(character["exp"] ?? 0L) + exp;
+        long level = 1 + Table("ExpLevel").Count(r => long.Parse(r["total_exp"]) <= (long)character["exp"]);
+        long up = level > (long)character["level"] ? 1L : 0L;
+        character["level"] = level;
+        return new JObject { ["result"] = new JObject { ["bestpoint"] = stage?["best"] ?? 0L },
+            ["reward"] = new JObject { ["levelup"] = up, ["level"] = level, ["exp"] = exp, ["mito"] = mito } };
+    }
+
+    static JObject Season(long id, long start, long end)
+    {
+        return new JObject {
+            ["seasoninfo"] = new JObject { ["season_id"] = id, ["curtime"] = start, ["starttime"] = start, ["endtime"] = end },
+            ["listcash"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "falcon", ["level"] = 61L, ["gachagrade_id"] = "rare", ["mitocash"] = 1L },
+                new JObject { ["season_id"] = id, ["car_id"] = "I_cs_turbo", ["level"] = 0L, ["gachagrade_id"] = "item", ["mitocash"] = 1L }),
+            ["listmito"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "winner", ["level"] = 41L, ["gachagrade_id"] = "normal", ["mitocash"] = 0L }) };
+    }
+
+    // A draw of the current season (0 the mito draw, 1 one cash draw, 10 ten), charged at the season's
+    // prices: each draw gives the first car of its list.
+    static JObject Gacha(long type)
+    {
+        JObject info = (JObject)account["info"];
+        if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
+        else info["diamond"] = (long)info["diamond"] - (long)account[type == 10 ? "pricecash10" : "pricecash"];
+        JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
+        var cars = new JArray();
+        for (int i = 0; i < (type == 10 ? 10 : 1); i++)
+            cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
+        return new JObject { ["newcar"] = cars };
     }
 
     static JObject Add(string list, JObject entry)
