@@ -58,6 +58,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.InventoryOpen, "UI/Garage/InventoryPanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.PartsRetrofitOpend, "UI/Garage/PartsSynthesis.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.OpenSynthesis, "UI/Garage/CarSynthesis.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenDecoration, "UI/Shop/ShopDecoPanel.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");

@@ -361,5 +361,30 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => null == FullScreenViewer.Inst, 30));
             Assert.Empty(EngineLoop.Exceptions);
         }
+    
+        [Fact]
+        public void APaintBoughtLandsInTheCarsPaintSlot()
+        {
+            OpenGarage();
+            PickCar(601);
+
+            // The paint slot offers the decoration shop.
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("PartsPage/Slot8/Widget").gameObject));
+            Yes();
+            Assert.True(EngineLoop.RunUntil(() => SubPanel.Current is ShopDecoPanel && SubPanel.Current.IsVisible, 30));
+            EngineLoop.Step(3);
+
+            // Red paint, 500 mito.
+            ShopDecoPage page = ((ShopDecoPanel)SubPanel.Current).page;
+            Assert.True(UICamera.Click(System.Array.Find(page.grid.GetComponentsInChildren<ItemWidget>(), w => "item_paint_Red" == (w.IContent as RALNEZO.Content.Flyweight.Shop).ID).gameObject));
+            Assert.True(UICamera.Click(page.purchaseButton));
+            Yes();
+
+            Assert.True(NetworkTests.Run(() => null != MyAccount.Inst.vehicle.GetParts(8), 200));
+            Assert.Equal("item_paint_Red", MyAccount.Inst.vehicle.GetParts(8).stock.ID);
+            Assert.Equal(1255000000, MyAccount.Inst.vehicle.GetParts(8).stock.optionVal);
+            Assert.True(NetworkTests.Run(() => 50000 - 500 == MyAccount.Inst.stock.mito, 200));
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     }
 }
