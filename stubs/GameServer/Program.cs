@@ -177,6 +177,7 @@ static class Program
             Console.WriteLine("no answer for packet type " + type);
             return null;
         }
+        account["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();     // the server's clock (UserInfoRes.time, seconds since 1970)
         JObject changed = Apply((string)reqPacket["name"], req);
         JToken schema = resPacket["schema"];
         var res = (JObject)Default(schema);

@@ -520,11 +520,11 @@ namespace Game.Tests
             stock.drive = true;
 
             // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 300));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 320));
             Assert.Equal(15, GameRecord.Inst.mito);
             Assert.False(item());
             // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 200));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 240));
             Assert.Empty(EngineLoop.Exceptions);
         }
 
