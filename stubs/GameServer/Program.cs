@@ -6,12 +6,13 @@
 // errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought or selected, a character, an item equipped, a message read,
+// (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
 // a main mission's reward, a stored data tag); GM settings answer by tag.
 //
-// Usage: dotnet GameServer.dll <port> [nickname]
+// Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
 //   With a nickname the account starts registered under it, else without one.
+//   An account json is merged into the account (its lists replace the account's: cars, items, ...).
 // Lines on standard input:
 //   push <PacketName> [json]   sends a packet nobody asked for (NotifyEventRes, ...) to every client
 //                              (a NotifyEventRes of a daily mission's progress also sets it in the account)
@@ -40,7 +41,26 @@ static class Program
 
     static JObject Player(long no, string nickname, long level)
     {
-        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["carlevel"] = 1L };
+        return new JObject { ["UserNo"] = no, ["nickname"] = nickname, ["charid"] = "Miki", ["charlevel"] = level, ["car"] = "vivace", ["cargid"] = no * 100, ["carlevel"] = 1L };
+    }
+
+    // A count of recommended (or Facebook-invited) players and its five reward tiers (state 1: claimed), the
+    // first `claimed` of them claimed; a tier gives as much cash as ten times its count.
+    static JObject Tiers(long cnt, long claimed)
+    {
+        return new JObject { ["cnt"] = cnt, ["rewarded"] = new JArray(new[] { 1L, 3L, 5L, 10L, 20L }.Select((n, i) =>
+            new JObject { ["id_cnt"] = n, ["state"] = i < claimed ? 1L : 0L, ["rewardstr"] = "{\"cash\":" + n * 10 + "}" })) };
+    }
+
+    // Claims a reached, unclaimed tier of the counts under `key`: its reward arrives by mail.
+    static JObject Claim(string key, JToken idCnt)
+    {
+        JObject counts = (JObject)account[key];
+        JObject tier = counts["rewarded"].Children<JObject>().FirstOrDefault(t => JToken.DeepEquals(t["id_cnt"], idCnt));
+        if (tier == null || (long)tier["state"] == 1 || (long)counts["cnt"] < (long)tier["id_cnt"]) return null;
+        tier["state"] = 1L;
+        Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["sendername"] = key, ["msgtext"] = key + " reward", ["itemparam"] = tier["rewardstr"] });
+        return new JObject { ["reward"] = tier["rewardstr"] };
     }
 
     static JObject Friend(long no, long state)
@@ -91,7 +111,11 @@ static class Program
                 // the store's licence key and product list; no first-purchase event
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },
+            // Three players recommended by the player (the first tier claimed); none invited through Facebook.
+            ["recommend"] = Tiers(3, 1), ["invite"] = Tiers(0, 0),
             ["data"] = new JObject(),                                             // the player's stored values by data tag
+            // The notice pages of NoticePageRes: one event notice.
+            ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
         // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
         long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
@@ -102,6 +126,8 @@ static class Program
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
         account["friend"] = new JArray(Friend(11, 1), Friend(12, 1), Friend(13, 2), Friend(14, 3));
+        if (args.Length > 2)
+            account.Merge(JObject.Parse(args[2]), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
 
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
@@ -201,13 +227,54 @@ static class Program
             case "FenveviaRegisterNicknameReq":
                 account["nickname"] = req["nickname"];
                 return null;
-            case "BuyCarReq":
+            case "BuyCarReq":        // charged its price_mito, else its price_cash; the first free car costs nothing
+                Dictionary<string, string> model = Row("UserCarList", "id", (string)req["id"]);
+                if (model["firstfree"] != "1" || ((JArray)account["car"]).Count > 0)
+                    Charge(long.Parse(model["price_mito"]), long.Parse(model["price_mito"]) == 0 ? long.Parse(model["price_cash"]) : 0);
                 return Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = req["id"], ["level"] = 1L });
+            case "ResellCarReq":     // gives the resell mito of the car's level; its parts come off
+                JObject sold = Find("car", "gid", req["gid"]);
+                if (sold == null) return null;
+                long resell = long.Parse(CarLevel(sold)["resell"]);
+                Charge(-resell, 0);
+                Unequip(sold["gid"]);
+                sold.Remove();
+                return new JObject { ["mito"] = resell, ["cardel"] = sold };
+            case "UpgradeCarReq":    // the base car goes up a level for the price of its level; the material car goes
+                JObject target = Find("car", "gid", req["targetgid"]), material = Find("car", "gid", req["materialgid"]);
+                if (target == null || material == null) return null;
+                long price = long.Parse(CarLevel(target)["price"]);
+                Charge(price, 0);
+                Unequip(material["gid"]);
+                material.Remove();
+                target["level"] = (long)target["level"] + 1;
+                return new JObject { ["success"] = 1L, ["gid"] = target["gid"], ["id"] = target["id"], ["level"] = target["level"], ["price"] = price };
+            case "UpgradeItemReq":   // the base part goes up one grade for its PartsUpgradeStat price; the material goes, an additive loses one
+                JObject part = Find("item", "gid", req["targetgid"]);
+                if (part == null) return null;
+                price = long.Parse(Table("PartsUpgradeStat").First(r => r["id"] == (string)part["id"] && r["upgrade"] == ((long?)part["upgrade"] ?? 0).ToString())["price"]);
+                Charge(price, 0);
+                Find("item", "gid", req["materialgid"])?.Remove();
+                JObject additive = Find("item", "gid", req["additivegid"]);
+                if (additive != null && (long)(additive["stack"] = (long)additive["stack"] - 1) <= 0) additive.Remove();
+                part["upgrade"] = ((long?)part["upgrade"] ?? 0) + 1;
+                return new JObject { ["success"] = 1L, ["gid"] = part["gid"], ["id"] = part["id"], ["upgrade"] = part["upgrade"], ["price"] = price };
+            case "ResellItemReq":    // the stack sold gives its Item sell price each
+                JObject kept = Find("item", "gid", req["gid"]);
+                if (kept == null) return null;
+                long count = Math.Min((long)req["stack"], (long)kept["stack"]);
+                Charge(-count * long.Parse(Row("Item", "id", (string)kept["id"])["sell"]), 0);
+                kept["stack"] = (long)kept["stack"] - count;
+                if ((long)kept["stack"] <= 0) kept.Remove();
+                return new JObject { ["itemdel"] = kept };
             case "SelectCarReq":
                 account["info"]["curcar"] = req["gid"];
                 return Find("car", "gid", req["gid"]);
-            case "BuyCharacterReq":
-                return Add("character", new JObject { ["id"] = req["id"], ["level"] = 1L });
+            case "BuyCharacterReq":  // charged its price_cash; the first free character costs nothing
+                Dictionary<string, string> driver = Row("UserCharacterList", "id", (string)req["id"]);
+                if (driver["firstfree"] != "1" || ((JArray)account["character"]).Count > 0)
+                    Charge(0, long.Parse(driver["price_cash"]));
+                return Add("character", new JObject { ["id"] = req["id"], ["level"] = 1L, ["exp"] = 0L });
             case "SelectCharacterReq":
                 account["info"]["curcharacter"] = req["id"];
                 return Find("character", "id", req["id"]);
@@ -240,6 +307,26 @@ static class Program
                 account["guildmember"]["guildid"] = leave ? 0L : guild["guildid"];
                 account["guildmember"]["state"] = leave ? 0L : 2L;
                 return null;
+            case "GetGuildBattleSlotStateReq":   // in a crew: today's battle against Nightrun, its slots
+                if ((long)account["guildmember"]["state"] <= 2) return null;
+                if (account["slots"] == null)
+                    account["slots"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = account["guild"]["guildid"], ["slot"] = (long)i, ["mode"] = 1L }));
+                return new JObject { ["state"] = Battle(0, 0L), ["guild1"] = account["slots"],
+                    ["guild2"] = new JArray(Enumerable.Range(0, 5).Select(i => new JObject { ["dayid"] = Day(0), ["guildid"] = 12L, ["slot"] = (long)i, ["mode"] = 1L })) };
+            case "GetGuildBattleHistoryReq":   // in a crew: yesterday's battle, which it won
+                return (long)account["guildmember"]["state"] <= 2 ? null : new JObject { ["history"] = new JArray(Battle(-1, 1L)) };
+            case "SetGuildBattleTypeReq":
+                account["guild"]["battletype"] = req["battletype"];
+                return null;
+            case "EnterGuildBattleSlotReq":   // the slot is the player's
+            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box
+                JObject slot = account["slots"] == null ? null : Find("slots", "slot", req["slot"]);
+                if (slot == null) return new JObject { ["errorcode"] = 1L };
+                slot["UserNo"] = account["UserNo"]; slot["nickname"] = account["nickname"]; slot["charid"] = "Miki"; slot["charlevel"] = 1L;
+                slot["startdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
+                slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
+                return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -248,7 +335,7 @@ static class Program
             case "UsePromotionCodeReq":
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
             case "BuyShopItemReq":
-                return BuyShopItem((string)req["shopid"]);
+                return BuyShopItem(req);
             case "GachaCarReq":
                 return Gacha((long)req["gachatype"]);
             case "FindNicknameReq":
@@ -264,6 +351,16 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
+            case "UserInfo2Req":    // another player's card; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "RecommendedCountReq":
+                return (JObject)account["recommend"];
+            case "FacebookInviteCountReq":
+                return (JObject)account["invite"];
+            case "GetRecommendedRewardReq":
+                return Claim("recommend", req["id_cnt"]);
+            case "GetFacebookInviteRewardReq":
+                return Claim("invite", req["id_cnt"]);
             case "ListMainMissionReq":
                 return new JObject { ["missions"] = account["mainmission"] };
             case "ListDailyMissionReq":
@@ -284,6 +381,19 @@ static class Program
             case "SetDataReq":
                 account["data"][(string)req["datatag"]] = req["datavalue"];
                 return null;
+            // The stages (issue 14): every row of the StageList table, its state (0 none, 1 played, 2 cleared) and best run.
+            case "ListStageReq":
+                return new JObject { ["stage"] = Stages() };
+            case "StageRankingReq":   // the player's best on each stage asked for, ranked first
+                return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
+                    new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
+            case "ListEventStageReq":
+                return new JObject { ["stage"] = new JArray(Table("EventStageList").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+            case "StartStageReq":
+                return StartStage(req);
+            case "EndStageReq":
+                return EndStage(req);
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
@@ -299,37 +409,134 @@ static class Program
         return null;
     }
 
-    // The Shop table (src/Resources/Table/Server/Shop.txt, copied beside this program): a purchase is
-    // charged its price_cash/price_mito; a mito pack adds its mito, the stamina good its stamina, any
-    // other good goes into the item list (stacked on an item of the same id).
-    static JObject BuyShopItem(string shopid)
+    // The Shop table: a purchase is charged its price_cash/price_mito; a mito pack adds its mito, the
+    // stamina good its stamina, a good bought for a car's slot (decoration) goes onto that car with its
+    // option value, any other good goes into the item list (stacked on an item of the same id).
+    static JObject BuyShopItem(JObject req)
     {
-        string[] head = null, row = null;
-        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Shop.txt")))
-        {
-            string[] cells = line.Split('\t');
-            if (head == null) head = cells;
-            else if (cells[0] == shopid) row = cells;
-        }
+        Dictionary<string, string> row = Row("Shop", "id", (string)req["shopid"]);
         if (row == null) return null;
-        Func<string, string> cell = name => row[Array.IndexOf(head, name)];
+        Func<string, string> cell = name => row[name];
         JObject info = (JObject)account["info"];
-        info["diamond"] = (long)info["diamond"] - long.Parse(cell("price_cash"));
-        info["gold"] = (long)info["gold"] - long.Parse(cell("price_mito"));
+        Charge(long.Parse(cell("price_mito")), long.Parse(cell("price_cash")));
         long count = long.Parse(cell("item_count"));
         if (cell("shop_type") == "mito")
         {
             info["gold"] = (long)info["gold"] + count;
-            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = shopid, ["stack"] = count }) };
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = req["shopid"], ["stack"] = count }) };
         }
         if (cell("item_id") == "I_stamina")
         {
             info["stamina"] = (long)info["stamina"] + count;
             return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = "I_stamina", ["stack"] = count }) };
         }
+        if ((long?)req["cargid"] > 0)
+            return new JObject { ["item"] = new JArray(Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count,
+                ["cargid"] = req["cargid"], ["carslot"] = req["carslot"], ["optionval"] = req["optionval"] })) };
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };
+    }
+
+    // A table of the client (src/Resources/Table/Server/<name>.txt, copied beside this program), a row to a dictionary.
+    static List<Dictionary<string, string>> Table(string name)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, name + ".txt"));
+        string[] head = lines[0].Split('\t');
+        return lines.Skip(1).Where(line => line.Length > 0).Select(line => {
+            string[] cells = line.Split('\t');
+            var row = new Dictionary<string, string>();
+            for (int i = 0; i < head.Length; i++) row[head[i]] = i < cells.Length ? cells[i] : "";
+            return row;
+        }).ToList();
+    }
+
+    static Dictionary<string, string> Row(string table, string key, string value)
+    {
+        return Table(table).FirstOrDefault(r => r[key] == value);
+    }
+
+    // The CarUpgrade row of a car's level: the last of its upgrade_id at or below the level.
+    static Dictionary<string, string> CarLevel(JObject car)
+    {
+        string upgrade = Row("UserCarList", "id", (string)car["id"])["upgrade_id"];
+        return Table("CarUpgrade").Last(r => r["id"] == upgrade && long.Parse(r["level"]) <= Math.Max(1L, (long)car["level"]));
+    }
+
+    static void Charge(long mito, long cash)
+    {
+        JObject info = (JObject)account["info"];
+        info["gold"] = (long)info["gold"] - mito;
+        info["diamond"] = (long)info["diamond"] - cash;
+    }
+
+    // Takes every part off a car.
+    static void Unequip(JToken cargid)
+    {
+        foreach (JObject item in account["item"].Children<JObject>().Where(e => JToken.DeepEquals(e["cargid"], cargid)))
+        {
+            item["cargid"] = 0L;
+            item["carslot"] = 0L;
+        }
+    }
+
+    static JArray Stages()
+    {
+        if (account["stage"] == null)
+            account["stage"] = new JArray(Table("StageList").Select(r => new JObject { ["id"] = r["id"], ["state"] = 0L, ["best"] = 0L, ["bestdistance"] = 0L }));
+        return (JArray)account["stage"];
+    }
+
+    static JObject Stage(string id)
+    {
+        Stages();
+        return Find("stage", "id", id);
+    }
+
+    // A run starts: the stage's stamina is spent (NotEnoughtStamina, 4, when short); each item taken
+    // along uses one of the player's stack, or is paid for at its Shop price.
+    static JObject StartStage(JObject req)
+    {
+        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        if (row == null) return new JObject { ["errorcode"] = 21L };                  // NotExistStage
+        JObject info = (JObject)account["info"];
+        if ((long)info["stamina"] < long.Parse(row["stamina"])) return new JObject { ["errorcode"] = 4L };
+        info["stamina"] = (long)info["stamina"] - long.Parse(row["stamina"]);
+        long mito = long.Parse(row["price_mito"]), cash = long.Parse(row["price_cash"]);
+        var used = new JArray();
+        foreach (string id in req["item"].Values<string>())
+        {
+            JObject item = account["item"].Children<JObject>().FirstOrDefault(e => (string)e["id"] == id && (long)e["stack"] > 0);
+            if (item != null) { item["stack"] = (long)item["stack"] - 1; used.Add(item); }
+            else mito += long.Parse(Table("Shop").First(r => r["id"] == id)["price_mito"]);
+        }
+        info["gold"] = (long)info["gold"] - mito;
+        info["diamond"] = (long)info["diamond"] - cash;
+        return new JObject { ["price_mito"] = mito, ["price_cash"] = cash, ["item"] = used };
+    }
+
+    // A run ends: the stage is cleared when its quests succeeded, else played; the best run is kept;
+    // the reward is the stage's reward_mito and one exp a point, the character's level following the
+    // ExpLevel table (one level more for each total_exp reached).
+    static JObject EndStage(JObject req)
+    {
+        JObject stage = Stage((string)req["id"]), result = (JObject)req["result"];
+        if (stage != null)
+        {
+            stage["state"] = (long)stage["state"] == 2 || (long)result["questsuccess"] == 1 ? 2L : 1L;
+            stage["best"] = Math.Max((long)stage["best"], (long)result["point"]);
+            stage["bestdistance"] = Math.Max((long)stage["bestdistance"], (long)result["distance"]);
+        }
+        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        long mito = row == null ? 0L : long.Parse(row["reward_mito"]), exp = (long)result["point"];
+        account["info"]["gold"] = (long)account["info"]["gold"] + mito;
+        JObject character = Find("character", "id", account["info"]["curcharacter"]) ?? new JObject { ["level"] = 1L };
+        character["exp"] = (long)(character["exp"] ?? 0L) + exp;
+        long level = 1 + Table("ExpLevel").Count(r => long.Parse(r["total_exp"]) <= (long)character["exp"]);
+        long up = level > (long)character["level"] ? 1L : 0L;
+        character["level"] = level;
+        return new JObject { ["result"] = new JObject { ["bestpoint"] = stage?["best"] ?? 0L },
+            ["reward"] = new JObject { ["levelup"] = up, ["level"] = level, ["exp"] = exp, ["mito"] = mito } };
     }
 
     static JObject Season(long id, long start, long end)
@@ -353,6 +560,22 @@ static class Program
         for (int i = 0; i < (type == 10 ? 10 : 1); i++)
             cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
         return new JObject { ["newcar"] = cars };
+    }
+
+    // A day's id as the client counts it (local yyyyMMdd), days from today.
+    static long Day(int days)
+    {
+        return long.Parse(DateTime.Today.AddDays(days).ToString("yyyyMMdd"));
+    }
+
+    // The player's crew (side 1) against Nightrun on a day, 5 against 5, with its winner (0 while it runs).
+    static JObject Battle(int days, long winner)
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + days * 86400000L;
+        return new JObject { ["dayid"] = Day(days), ["startdate"] = now - 3600000L, ["enddate"] = now + 3600000L, ["matched"] = 1L, ["battletype"] = 5L, ["winner"] = winner,
+            ["guildid1"] = account["guild"]["guildid"], ["guildname1"] = account["guild"]["guildname"], ["level1"] = 1L, ["nation1"] = account["nation"],
+            ["guildid2"] = 12L, ["guildname2"] = "Nightrun", ["level2"] = 1L, ["nation2"] = "TW",
+            ["wincount1"] = winner == 1 ? 3L : 0L, ["wincount2"] = winner == 1 ? 2L : 0L, ["getpoint1"] = winner == 1 ? 30L : 0L };
     }
 
     static JObject Add(string list, JObject entry)

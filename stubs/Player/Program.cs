@@ -42,7 +42,7 @@ namespace Player
             {
                 new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
                 new[] { "Lobby", "RALNEZO.Lobby" },
-                new[] { "FXManager", "RALNEZO.FXManager" },     // the gacha popup's sounds
+                new[] { "FXManager", "RALNEZO.FXManager" },     // the garage's synthesis and the gacha popup's sounds
             },
             // Added by LoadingCon.LoadIngame: the effects and sounds every race call asks for.
             ["Ingame"] = new[]
@@ -59,12 +59,14 @@ namespace Player
         public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
         {
             ["Patch"] = new[] { "Scenes/Patch/AssetBundleProgress" },
+            // The lobby's car on show (ViewCar, its GarageCamera drawing into the garage's textures).
+            ["Lobby"] = new[] { "Scenes/Lobby/ViewCar" },
             // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
             // code finds them by (the track builder, the drift path, the player's car, the in-game UI
-            // root, the deployer of the random and coin boxes), in the order their Awake needs.
+            // root, the deployer of the random and coin boxes, the race buddy's car), in the order their Awake needs.
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
-                "Scenes/Ingame/RandomBoxManager" },
+                "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend" },
         };
 
         /// <summary>
