@@ -62,14 +62,14 @@ static class Program
 
         // Who the player is, what UserInfoRes.info tells, and the lists that the List*Res answers carry.
         account = new JObject {
-            ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1L,
+            ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1001L,
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
             ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
                 new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
             // No crew yet (guildid 0); the crews a search finds.
-            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
+            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1001L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
                 new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
             // The rows of every RankingRes (its total and ranktype echo the request).

@@ -43,6 +43,10 @@ namespace Game.Tests
         static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
         {
             EngineLoop.Reset();
+            // A fresh account as the launcher makes it (its bags and ability container), not one
+            // that another test left.
+            MyAccount.Inst = null;
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
             AccountTests.Start();
             if (Pool.Inst.IsEmpty)
                 foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
@@ -59,6 +63,9 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
                     MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
+                    MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                    MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+                    MonoSingletonUndyingPassive<StageMoveState>.CREATE();
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
@@ -294,6 +301,35 @@ namespace Game.Tests
                 Assert.Equal("Nightrun", rows[0].FindChild<UILabel>("LABEL.RivalName").text);
                 Assert.Equal(1, CrewBattleManager.INST.WeeklyScore.win);
                 Assert.Contains(sent.requests, r => r is GetGuildBattleHistoryReq);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void PlayingABattleSlotRunsARaceInCrewBattleModeWhoseEndSendsEndGuildBattleSlotReq()
+        {
+            PressInTheLobby(sent =>
+            {
+                CrewBattleNode row = BattlePage().GetComponentsInChildren<CrewBattleNode>(false).First(n => "1" == n.FindChild<UILabel>("LABEL.Round").text);
+                Assert.True(UICamera.Click(row.FindChild("BT.Play")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                global::Player.Scenes.PutUp("ABDestroyer");   // from here on each scene the code loads comes up with its roots
+                Assert.True(UICamera.Click(box.yesButton));
+                PlayerStock car = null;
+                Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(0, (sent.requests.Find(r => r is EnterGuildBattleSlotReq) as EnterGuildBattleSlotReq).slot);
+                var mode = Assert.IsType<RALNEZO.GameMode.CrewBattleMode>(IngameAttb.INST.CurrentMode);
+                Assert.Equal(Define.Quest.Distance, mode.MissionMode);
+
+                car.CurMainFuel = 1f;
+                car.drive = true;
+                EndGuildBattleSlotReq end = null;
+                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 1200), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(0, end.slot);
+                Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
+                // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
+                Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
