@@ -33,6 +33,8 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
+            // The stage panel (issue 14): the worlds, a nation's stage list and the equipment screen.
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.StageOpen, "UI/UILobby/Stage/StagePanel");
             // crew
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
             loader.Register(typeof(CrewActionEvent), (int)Define.CrewAction.Guide, "UI/UILobby/Crew/CrewJoinPanel");
@@ -44,6 +46,8 @@ namespace RALNEZO
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.FriendList, "UI/UILobby/06Friend/FriendListPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.SuggestUser, "UI/UILobby/06Friend/AddPlayerPanel.prefab");
             loader.Register(typeof(FriendEvent), (int)Define.FriendAction.AcceptFriend, "UI/UILobby/06Friend/RequestFriendPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.Recommander, "UI/UILobby/06Friend/RecommenderPanel.prefab");
+            loader.Register(typeof(FriendEvent), (int)Define.FriendAction.InviteFriend, "UI/UILobby/06Friend/InviteFriendPanel.prefab");
             // The mailbox.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
             // The lobby chat.
@@ -51,18 +55,21 @@ namespace RALNEZO
             // Garage (issue 15)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
+            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.InventoryOpen, "UI/Garage/InventoryPanel.prefab");
+            loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.PartsRetrofitOpend, "UI/Garage/PartsSynthesis.prefab");
+            loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.OpenSynthesis, "UI/Garage/CarSynthesis.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenItems, "UI/Shop/ShopItemPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCash, "UI/Shop/ShopCashPanel.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenGatha, "UI/Shop/ShopGachaPanel.prefab");
             // The achievement panel (its daily tab or, with extraData 1, its main tab) and its two tabs.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
-            // Options and the lobby chat (issue 20)
+            // Options (issue 20)
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
-            loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/Chatting/ChattingPanel.prefab");
         }
     }
 }
