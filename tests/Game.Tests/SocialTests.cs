@@ -446,10 +446,11 @@ namespace Game.Tests
                 Assert.Equal("Alice", ((OtherAccount)RALNEZO.Friend.Inst.FriendAccount).stock.nickName);
                 Assert.False(Bag.Friend.Inst.Get(11).CanIHelp(DateTime.Now));
 
-                // The car waits hidden until the call button's press brings it beside the player. (The race as put up
-                // has no countdown, whose EngineStart would tween the button into view: it is pressed where it stands.)
+                // The car waits hidden until the call button, in view once the countdown's EngineStart came, brings it beside the player.
                 Assert.False(RALNEZO.Friend.Inst.gameObject.activeSelf);
-                Assert.True(UICamera.Click(UnityEngine.Object.FindObjectOfType<UICallFriend>().gameObject));
+                UICallFriend call = null;
+                Assert.True(Run(() => null != (call = UnityEngine.Object.FindObjectOfType<UICallFriend>()), 900));
+                Assert.True(UICamera.Click(call.gameObject));
                 Assert.True(RALNEZO.Friend.Inst.gameObject.activeSelf);
                 Assert.NotNull(RALNEZO.Friend.Inst.stock.cell);
                 Assert.Same(PlayerStock.Inst.cell, RALNEZO.Friend.Inst.stock.cell);
