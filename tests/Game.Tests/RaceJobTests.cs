@@ -34,10 +34,12 @@ namespace Game.Tests
         /// LoginTests.HasPlayed leaves it), with what SendUserInfoPacket asks for at login; in the
         /// lobby, with its UI root and loaders. Runs body, then stops the stand-in.
         /// </summary>
-        static void InTheLobby(Action<Process> body)
+        internal static void InTheLobby(Action<Process> body)
         {
             EngineLoop.Reset();
             AccountTests.Start();
+            // No stage ranks cached by an earlier test's login: this login asks for its own.
+            new RALNEZO.Content.Instance.Bag.Rank();
             NetworkTests.RegisterSchemas();
             int port;
             using (Process server = NetworkTests.StartServer("Racer", out port))
@@ -147,7 +149,7 @@ namespace Game.Tests
         }
 
         /// <summary>In the lobby, the stage panel open on stage_001's equipment screen, through its nation's list.</summary>
-        static UIEquipment OpenEquipment()
+        internal static UIEquipment OpenEquipment()
         {
             DCPanel panel = PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
