@@ -42,7 +42,7 @@ namespace Game.Tests
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             new GameObject("FXManager").AddComponent<FXManager>();
             Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));
             MonoSingletonUndyingPassive<RTPool>.CREATE();
