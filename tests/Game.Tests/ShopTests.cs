@@ -435,12 +435,20 @@ namespace Game.Tests
             {
                 try
                 {
-                    // What the launcher and the lobby scene put up: the GM settings and the effects.
+                    // The login's request burst (SendUserInfoPacket, with the launcher's singletons it calls)
+                    // asks for the season list, which Receiver.Item keeps; the lobby scene's effects.
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<InAppHelper>.CREATE();
+                    MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
+                    MonoSingletonUndyingPassive<AppConditionManager>.CREATE();
+                    MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
                     new GameObject("FXManager").AddComponent<FXManager>();
-                    // The season list the login asks for (SendUserInfoPacket), kept by Receiver.Item.
-                    RALNEZO.Network.Proxy.Send(GachaListReq.Instance(), false);
-                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0), 2000));
+                    var fsm = new GameObject("FSM");
+                    fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
+                    fsm.AddComponent<RALNEZO.FSM.IdleState>();
+                    RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Clear();
+                    IFSM.ChangeTo(RALNEZO.FSM.SendUserInfoPacket.Inst);
+                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0) && RALNEZO.FSM.IdleState.Inst == IFSM.current, 2000));
                     Tab("Gacha");
                     var season = SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
                     RALNEZO.Content.Flyweight.Vehicle falcon;
@@ -460,6 +468,7 @@ namespace Game.Tests
                 }
                 finally
                 {
+                    IFSM.current = null;     // the login's run ends at IdleState, which holds no handlers
                     Leave(server);
                 }
             }
