@@ -326,6 +326,14 @@ static class Program
                 if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
                 slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
                 return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
+            case "PvpGetPlayersReq":   // the room: the player and two of the ranked players, on cars of the vehicle table
+                return new JObject { ["players"] = new JArray(
+                    new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"], ["charid"] = "Miki", ["charlevel"] = 1L, ["carid"] = "vivace", ["carlevel"] = 1L },
+                    new JObject { ["UserNo"] = 21L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["carid"] = "vivace", ["carlevel"] = 3L, ["rank"] = 1L },
+                    new JObject { ["UserNo"] = 22L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["carid"] = "vivace", ["carlevel"] = 2L, ["rank"] = 2L }) };
+            case "PvpEndReq":   // 300 mito for the race
+                account["info"]["gold"] = (long)account["info"]["gold"] + 300L;
+                return new JObject { ["reward"] = new JArray(new JObject { ["rewardtype"] = 3L, ["rewardvalue"] = 300L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -350,8 +358,9 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
-            case "UserInfo2Req":    // another player's card; none of their items
-                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "UserInfo2Req":    // another player's card, or the player's own; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"]))
+                    ?? (JToken.DeepEquals(account["UserNo"], req["infouserno"]) ? new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"] } : null), ["item"] = new JArray() };
             case "RecommendedCountReq":
                 return (JObject)account["recommend"];
             case "FacebookInviteCountReq":

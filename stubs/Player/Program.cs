@@ -63,10 +63,11 @@ namespace Player
             ["Lobby"] = new[] { "Scenes/Lobby/ViewCar" },
             // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
             // code finds them by (the track builder, the drift path, the player's car, the in-game UI
-            // root, the deployer of the random and coin boxes, the race buddy's car), in the order their Awake needs.
+            // root, the deployer of the random and coin boxes, the race buddy's car, the PvP rivals' spawner), in the order their Awake needs.
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
-                "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend" },
+                "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
+                "Scenes/Ingame/RivalSpawner" },
         };
 
         /// <summary>

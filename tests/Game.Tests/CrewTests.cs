@@ -39,8 +39,8 @@ namespace Game.Tests
             return done();
         }
 
-        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
-        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) or the stage button told, and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew, Define.StageAction stageButton = Define.StageAction.None)
         {
             EngineLoop.Reset();
             // A fresh account as the launcher makes it (its bags and ability container), not one
@@ -66,6 +66,8 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<IngameAttb>.CREATE();
                     MonoSingletonUndyingPassive<GameModeManager>.CREATE();
                     MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<PVPManager>.CREATE();
+                    MonoSingletonUndyingPassive<LeaderBoard>.CREATE();
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
@@ -73,12 +75,18 @@ namespace Game.Tests
                     manager.KeepConnection = true;
                     Assert.True(Run(() => manager.isConnected));
                     manager.KeepConnection = false;
+                    // The account as the login's user info request leaves it (its GID the login's UserNo).
+                    RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
                     new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
 
                     GameObject crewButton = new GameObject("BT.Crew");
                     crewButton.SetActive(false);
                     crewButton.AddComponent<BoxCollider>();
-                    crewButton.AddComponent<LobbyButton>().action = button;
+                    if (Define.StageAction.None == stageButton)
+                        crewButton.AddComponent<LobbyButton>().action = button;
+                    else
+                        crewButton.AddComponent<StageButton>().action = stageButton;
                     crewButton.SetActive(true);
                     SendPacketEvent.Register(sent);
                     Assert.True(UICamera.Click(crewButton));
@@ -332,6 +340,37 @@ namespace Game.Tests
                 Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+
+        [Fact]
+        public void APvpRaceRunsInPVPModeWithItsRivalsOnTheLeaderBoard()
+        {
+            // The settings file of the CDN stand-in holds the PvP room size and drop times.
+            bool bundles = GameStartingInfo.useAssetBundle;
+            using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
+                SettingsTests.RunSettingsStep(cdn.port);
+            GameStartingInfo.useAssetBundle = bundles;
+            Assert.Equal(3, BinaryProperty.GetInt("PVP.RoomSize"));
+            Assert.Equal(3f, BinaryProperty.GetFloat("PVP.FirstDropSec"));
+
+            PressInTheLobby(sent =>
+            {
+                global::Player.Scenes.PutUp("ABDestroyer");
+                PlayerStock car = null;
+                Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
+                PvpGetPlayersReq players = sent.requests.Find(r => r is PvpGetPlayersReq) as PvpGetPlayersReq;
+                Assert.Equal(3, players.roomsize);
+                Assert.Equal(3, players.checktimeinterval);
+                Assert.Contains(sent.requests, r => r is PvpStartReq);
+                var mode = Assert.IsType<RALNEZO.GameMode.PVPMode>(IngameAttb.INST.CurrentMode);
+                Assert.Equal(new[] { "Ace", "Blaze", "Racer" }, mode.Rivals.Select(a => a.nickName).OrderBy(n => n));
+                Assert.Equal(players.mapid, RALNEZO.Content.Helper.StageHelper.ID(IngameAttb.INST.IStageInst));
+
+                // Its two rivals and the player's car race on the leader board.
+                Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                Assert.Empty(EngineLoop.Exceptions);
+            }, stageButton: Define.StageAction.OpenPVPWorld);
         }
     }
 }
