@@ -21,6 +21,14 @@ namespace RALNEZO
             RegisterViews(MonoSingletonUndyingPassive<UIPrefabLoader>.INST);
         }
 
+        void Start()
+        {
+            // The lobby's main view, and over it the main frame (cash, mito, stamina, the panel's title).
+            AppendSimplePanel("UILobby", "UI/UILobby/00Lobby/LobbyMainPanel", "LobbyMain");
+            AppendSimplePanel("UILobby", "UI/UILobby/00Lobby/MainFramePanel", "MainFrame");
+            DoLoad(Loading.Cat.Lobby);
+        }
+
         void OnDestroy()
         {
             Inst = null;
@@ -58,6 +66,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.InventoryOpen, "UI/Garage/InventoryPanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.PartsRetrofitOpend, "UI/Garage/PartsSynthesis.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.OpenSynthesis, "UI/Garage/CarSynthesis.prefab");
+            loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenDecoration, "UI/Shop/ShopDecoPanel.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ShopOpen, "UI/Shop/ShopPanel.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenVehicles, "UI/Shop/ShopVehiclePage.prefab");
             loader.Register(typeof(ShopButtonEvent), (int)Define.ShopAction.OpenCharacters, "UI/Shop/ShopCharacterPage.prefab");

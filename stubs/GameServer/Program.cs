@@ -7,7 +7,7 @@
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
 // (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
-// a main mission's reward, a stored data tag); GM settings answer by tag.
+// a main mission's reward, a friend's reward tier claimed, a stored data tag); GM settings answer by tag.
 //
 // Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
@@ -203,6 +203,7 @@ static class Program
             Console.WriteLine("no answer for packet type " + type);
             return null;
         }
+        account["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();     // the server's clock (UserInfoRes.time, seconds since 1970)
         JObject changed = Apply((string)reqPacket["name"], req);
         JToken schema = resPacket["schema"];
         var res = (JObject)Default(schema);
@@ -395,9 +396,10 @@ static class Program
             case "StageRankingReq":   // the player's best on each stage asked for, ranked first
                 return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
                     new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
-            case "ListEventStageReq":
+            case "ListEventStageReq":   // the EventStageList rows, each with its gift: the first item of its reward1 box
                 return new JObject { ["stage"] = new JArray(Table("EventStageList").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
-                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"],
+                    ["itemparam"] = Table("RandomBox").Where(b => b["id"] == r["reward1"]).Select(b => new JObject { ["id"] = b["item_id"], ["stack"] = long.Parse(b["item_count"]) }.ToString(Formatting.None)).First() })) };
             case "StartStageReq":
                 return StartStage(req);
             case "EndStageReq":

@@ -48,6 +48,10 @@ namespace Player
             ["Ingame"] = new[]
             {
                 new[] { "FXManager", "RALNEZO.FXManager" },
+                // the intro camera, whose end starts the countdown
+                new[] { "CinematicManager", "RALNEZO.CinematicManager" },
+                // the HUV chase's spawner
+                new[] { "HUVManager", "RALNEZO.HUVManager" },
             },
         };
 
@@ -67,7 +71,7 @@ namespace Player
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
                 "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
-                "Scenes/Ingame/RivalSpawner" },
+                "Scenes/Ingame/CarVisualSetting", "Scenes/Ingame/RivalSpawner" },
         };
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace Game.Tests
                     // The account as the login's user info request leaves it (its GID the login's UserNo).
                     RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
                     Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
-                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    LoginTests.LobbyRootAlone();
 
                     GameObject crewButton = new GameObject("BT.Crew");
                     crewButton.SetActive(false);
@@ -343,7 +343,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APvpRaceRunsInPVPModeWithItsRivalsOnTheLeaderBoard()
+        public void APvpRaceRunsInPVPModeWithItsRivalsAndItsEndShowsTheResultWithThePlayersName()
         {
             // The settings file of the CDN stand-in holds the PvP room size and drop times.
             bool bundles = GameStartingInfo.useAssetBundle;
@@ -369,6 +369,11 @@ namespace Game.Tests
                 // Its two rivals and the player's car race on the leader board.
                 Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
+                Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(sent.requests.OfType<PvpCheckpointReq>().Count() >= 2);
+                Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
                 Assert.Empty(EngineLoop.Exceptions);
             }, stageButton: Define.StageAction.OpenPVPWorld);
         }

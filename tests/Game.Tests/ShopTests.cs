@@ -44,7 +44,7 @@ namespace Game.Tests
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
             Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             var shopButton = new GameObject("ShopButton");
             shopButton.SetActive(false);
             shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
@@ -481,7 +481,7 @@ namespace Game.Tests
                     Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
 
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    LoginTests.LobbyRootAlone();
                     ADPopupPanel.OpenAll();
                     ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
                     Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
@@ -520,11 +520,11 @@ namespace Game.Tests
             stock.drive = true;
 
             // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 300));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 320));
             Assert.Equal(15, GameRecord.Inst.mito);
             Assert.False(item());
             // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 200));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 240));
             Assert.Empty(EngineLoop.Exceptions);
         }
 
