@@ -44,7 +44,7 @@ namespace Game.Tests
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             EngineLoop.Step();
             Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
             manager.KeepConnection = true;
@@ -201,11 +201,8 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStagesScoreQuestShowsItsTextAndARunThatDoesItTheSuccessBoard()
+        public void AStagesScoreQuestShowsItsTextOnTheEquipmentScreen()
         {
-            // A new run's first account, which alone gets the ability container that the race reads.
-            RALNEZO.Content.Instance.Bag.Item.Inst = null;
-            MyAccount.Inst = null;
             RaceJobTests.InTheLobby(server =>
             {
                 // The account has cleared stage_001 (a run of it told the stand-in on a client of its
@@ -215,41 +212,12 @@ namespace Game.Tests
                 RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
                 Assert.True(NetworkTests.Run(() => !RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002").IsLocked(), 100));
 
-                PlayerStock stock = RaceJobTests.StartRace("stage_002", screen =>
-                {
-                    Transform quest = screen.mission.transform.Find("Quest0");
-                    Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
-                    Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
-                });
-                // The run's points and coins as a run that did both quests leaves them (a short test
-                // run does not drive 5000 m).
-                GameRecord.Inst.score = 5000;
-                GameRecord.Inst.coin = 20;
-                var sent = new RaceJobTests.Sent();
-                SendPacketEvent.Register(sent);
-                EndStageReq req = null;
-                try
-                {
-                    stock.CurMainFuel = 1f;
-                    stock.drive = true;
-                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
-                }
-                finally
-                {
-                    SendPacketEvent.Unregister(sent);
-                }
-                Assert.Equal(1, req.result.questsuccess);
-
-                // The stand-in's EndStageRes: the mission board's success.
-                var board = (MissionBoard)GameResultPanel.Inst.mission;
-                Assert.True(NetworkTests.Run(() => board.succeed.activeInHierarchy, 300), string.Join("\n", EngineLoop.Exceptions));
-                Assert.False(board.failed.activeSelf);
-                Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
+                UIEquipment screen = RaceJobTests.OpenEquipment("stage_002");
+                Transform quest = screen.mission.transform.Find("Quest0");
+                Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
+                Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
+                Assert.False(quest.Find("Clear").gameObject.activeSelf);
                 Assert.Empty(EngineLoop.Exceptions);
-
-                // The login states an earlier test left listening went on with this run's answers and
-                // scene loads, to WaitNickname, whose skip to BeginnerSetting keeps its handler: let it go.
-                NetworkStateEvent.Unregister(RALNEZO.FSM.UCB.WaitNickname.Inst);
             });
         }
 

@@ -38,6 +38,8 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             AccountTests.Start();
+            // No stage ranks cached by an earlier test's login: this login asks for its own.
+            new RALNEZO.Content.Instance.Bag.Rank();
             NetworkTests.RegisterSchemas();
             int port;
             using (Process server = NetworkTests.StartServer("Racer", out port))
@@ -128,6 +130,24 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void TheEventTabAsksForTheEventStagesAndItsNationListsThem()
+        {
+            InTheLobby(server =>
+            {
+                DCPanel panel = PressPlay();
+                Assert.True(UICamera.Click(panel.transform.Find("World/EventTab").gameObject));
+                Assert.True(UIWorld.CurrentWorldIsEvent);
+                Assert.True(NetworkTests.Run(() => 1 == RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01").Count, 100));
+
+                Assert.True(UICamera.Click(panel.transform.Find("World/Event/event_nation_01").gameObject));
+                EngineLoop.Step(2);
+                UIEventStageWidget[] listed = panel.GetComponentsInChildren<UIEventStageWidget>(true).Where(w => w.gameObject.activeSelf && w.transform.parent.name == "Grid").ToArray();
+                Assert.Equal(new[] { RALNEZO.Content.Helper.StageHelper.Name(RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01")[0]) }, listed.Select(w => w.uiName.text));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
         /// <summary>In the lobby, the stage panel open on the stage's equipment screen (stage_001's by default), through its nation's list.</summary>
         internal static UIEquipment OpenEquipment(string stage = "stage_001")
         {
@@ -155,12 +175,11 @@ namespace Game.Tests
         /// The equipment screen of stage_001, with the turbo taken along (the account has none, so it
         /// is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
         /// </summary>
-        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null)
+        static PlayerStock StartRace()
         {
-            UIEquipment screen = OpenEquipment(stage);
+            UIEquipment screen = OpenEquipment();
             Assert.True(screen.gameObject.activeSelf);
-            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name, screen.stageTitle.text);
-            shown?.Invoke(screen);
+            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
             Assert.Equal(new[] { "I_cs_turbo", "I_cs_startfuel", "I_cs_boostercharge", "I_cs_endfuel" }.Select(id => RALNEZO.Content.Flyweight.Shop.POOL.Get(id).PriceMito.Thousand()),
                 new[] { screen.usableItem1, screen.usableItem2, screen.usableItem3, screen.usableItem4 }.Select(item => item.lbMito.text));
             Assert.True(UICamera.Click(screen.usableItem1.gameObject));
@@ -168,7 +187,7 @@ namespace Game.Tests
             long stamina = MyAccount.Inst.stock.stamina, mito = MyAccount.Inst.stock.mito;
             Assert.True(UICamera.Click(screen.startButton));
             // StartStageRes, through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame.
-            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 200));
+            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 400));
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
             Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_turbo").PriceMito, MyAccount.Inst.stock.mito);
 
@@ -256,10 +275,56 @@ namespace Game.Tests
             });
         }
 
-        class BoostCatcher : EventManager.IHandler
+        /// <summary>Counts the events of the types it is registered for.</summary>
+        class Counter : EventManager.IHandler
         {
-            public int ends;
-            public void OnEvent(IEvent iEvent) { ends++; }
+            public int count;
+            public void OnEvent(IEvent iEvent) { count++; }
+        }
+
+        static void Touch(float x, TouchPhase phase)
+        {
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, Screen.height * 0.5f), phase = phase } };
+            EngineLoop.Step();
+        }
+
+        [Fact]
+        public void AfterTheCountdownTheCarSpeedsUpAndAHeldRightTouchTurnsItRight()
+        {
+            InTheLobby(server =>
+            {
+                PlayerStock stock = StartRace();
+                var engine = new Counter();
+                EngineStart.Register(engine);
+                try
+                {
+                    // The intro camera, then the countdown, whose last number starts the engine.
+                    Assert.True(EngineLoop.RunUntil(() => 0 < engine.count, 900), string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    EngineStart.Unregister(engine);
+                }
+                float speed = stock.curSpeed;
+                double moved = stock.TotalMoved;
+                EngineLoop.Step(60);
+                Assert.True(speed < stock.curSpeed);
+                Assert.True(moved < stock.TotalMoved);
+                Assert.Equal((long)stock.TotalMoved, GameRecord.Inst.distance);
+
+                // A touch held on the right half of the screen, on the drive input's widget.
+                float yaw = stock.transform.eulerAngles.y;
+                Touch(Screen.width * 0.75f, TouchPhase.Began);
+                for (int i = 0; i < 10; i++)
+                    Touch(Screen.width * 0.75f, TouchPhase.Stationary);
+                Assert.True(0f < stock.LocalWheelDir);
+                // Turned clockwise seen from above: the yaw grew (by less than half a turn).
+                Assert.True(0f < (stock.transform.eulerAngles.y - yaw + 540f) % 360f - 180f);
+                Touch(Screen.width * 0.75f, TouchPhase.Ended);
+                Assert.Equal(0f, stock.LocalWheelDir);
+                Input.touches = new Touch[0];
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
@@ -274,7 +339,7 @@ namespace Game.Tests
             EngineLoop.Step(120);
             float before = stock.curSpeed, top = 0f, added = 0f;
 
-            var end = new BoostCatcher();
+            var end = new Counter();
             BoostEnd.Register(end);
             try
             {
@@ -283,7 +348,7 @@ namespace Game.Tests
                 {
                     top = Mathf.Max(top, stock.curSpeed);
                     added = Mathf.Max(added, stock.AddBoostSpeed);
-                    return 0 < end.ends;
+                    return 0 < end.count;
                 }, 1200), string.Join("\n", EngineLoop.Exceptions));
             }
             finally

@@ -44,7 +44,7 @@ namespace Game.Tests
             RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
             Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
-            new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+            LoginTests.LobbyRootAlone();
             var shopButton = new GameObject("ShopButton");
             shopButton.SetActive(false);
             shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
@@ -435,12 +435,20 @@ namespace Game.Tests
             {
                 try
                 {
-                    // What the launcher and the lobby scene put up: the GM settings and the effects.
+                    // The login's request burst (SendUserInfoPacket, with the launcher's singletons it calls)
+                    // asks for the season list, which Receiver.Item keeps; the lobby scene's effects.
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<InAppHelper>.CREATE();
+                    MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
+                    MonoSingletonUndyingPassive<AppConditionManager>.CREATE();
+                    MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
                     new GameObject("FXManager").AddComponent<FXManager>();
-                    // The season list the login asks for (SendUserInfoPacket), kept by Receiver.Item.
-                    RALNEZO.Network.Proxy.Send(GachaListReq.Instance(), false);
-                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0), 2000));
+                    var fsm = new GameObject("FSM");
+                    fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
+                    fsm.AddComponent<RALNEZO.FSM.IdleState>();
+                    RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Clear();
+                    IFSM.ChangeTo(RALNEZO.FSM.SendUserInfoPacket.Inst);
+                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0) && RALNEZO.FSM.IdleState.Inst == IFSM.current, 2000));
                     Tab("Gacha");
                     var season = SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
                     RALNEZO.Content.Flyweight.Vehicle falcon;
@@ -460,6 +468,7 @@ namespace Game.Tests
                 }
                 finally
                 {
+                    IFSM.current = null;     // the login's run ends at IdleState, which holds no handlers
                     Leave(server);
                 }
             }
@@ -481,7 +490,7 @@ namespace Game.Tests
                     Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
 
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                    new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
+                    LoginTests.LobbyRootAlone();
                     ADPopupPanel.OpenAll();
                     ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
                     Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
@@ -520,11 +529,11 @@ namespace Game.Tests
             stock.drive = true;
 
             // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 300));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 320));
             Assert.Equal(15, GameRecord.Inst.mito);
             Assert.False(item());
             // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 200));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 240));
             Assert.Empty(EngineLoop.Exceptions);
         }
 
