@@ -7,8 +7,8 @@
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
 // (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
-// a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended); GM settings
-// answer by tag.
+// a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended,
+// a gacha draw of the current season); GM settings answer by tag.
 //
 // Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".

@@ -19,7 +19,7 @@ namespace Game.Tests
         /// account filled by UserInfoRes), then the lobby's UI root and the shop panel opened by the
         /// lobby's shop button.
         /// </summary>
-        static Process EnterShop()
+        static Process EnterShop(string account = null)
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
@@ -29,7 +29,7 @@ namespace Game.Tests
             TableTests.LoadTables();
             NetworkTests.RegisterSchemas();
             int port;
-            Process server = NetworkTests.StartServer("Shopper", out port);
+            Process server = NetworkTests.StartServer("Shopper", out port, account);
             BinaryProperty.gameServer = "127.0.0.1:" + port;
 
             LoadingCon.CREATE();
@@ -350,48 +350,55 @@ namespace Game.Tests
         [Fact]
         public void VipGuideShowsTheAccountsVipLevel()
         {
-            EngineLoop.Reset();
-            TableTests.LoadTables();
-            if (null == MyAccount.Inst)
-                new MyAccount();
-            MyAccount.Inst.stock.viplevel = 1;
+            // The stand-in's account: VIP 2, 60 cash spent toward VIP 3 (100).
+            using (Process server = EnterShop("{\"info\":{\"viplevel\":2,\"vipexp\":60}}"))
+            {
+                try
+                {
+                    // The lobby's VIP guide, closed, and its open button outside it.
+                    var guide = new GameObject("VIPGuide");
+                    guide.SetActive(false);
+                    VIPGuide vip = guide.AddComponent<VIPGuide>();
+                    System.Func<string, UILabel> label = name => new GameObject(name).AddComponent<UILabel>();
+                    vip.openButton = new GameObject("Open");
+                    vip.closeButton = new GameObject("Close");
+                    vip.rightButton = new GameObject("Right");
+                    vip.leftButton = new GameObject("Left");
+                    vip.description = label("Description");
+                    vip.licenseVIP = label("License");
+                    vip.topVIP = label("Top");
+                    vip.rightVIP = label("RightVIP");
+                    vip.leftVIP = label("LeftVIP");
+                    vip.licenseLine = new GameObject("Line").AddComponent<UISprite>();
+                    vip.nextPoint = label("Next");
+                    var slider = new GameObject("Slider");
+                    slider.SetActive(false);
+                    slider.transform.parent = guide.transform;
+                    vip.vipSlider = slider.AddComponent<DCSlider>();
+                    vip.vipSlider.lblTitle = label("Title");
+                    vip.vipSlider.lblBase = label("Base");
+                    vip.vipSlider.lblPlus = label("Plus");
+                    vip.vipSlider.sldBase = new GameObject("SliderBase").AddComponent<UISlider>();
+                    vip.vipSlider.sldPlus = new GameObject("SliderPlus").AddComponent<UISlider>();
+                    vip.vipSlider.texPlus = new GameObject("TexPlus").AddComponent<UIWidget>();
+                    slider.SetActive(true);
+                    guide.SetActive(true);
+                    EngineLoop.Step();
+                    Assert.False(guide.activeSelf);
 
-            // The lobby's VIP guide, closed, and its open button outside it.
-            var guide = new GameObject("VIPGuide");
-            guide.SetActive(false);
-            VIPGuide vip = guide.AddComponent<VIPGuide>();
-            System.Func<string, UILabel> label = name => new GameObject(name).AddComponent<UILabel>();
-            vip.openButton = new GameObject("Open");
-            vip.closeButton = new GameObject("Close");
-            vip.rightButton = new GameObject("Right");
-            vip.leftButton = new GameObject("Left");
-            vip.description = label("Description");
-            vip.licenseVIP = label("License");
-            vip.topVIP = label("Top");
-            vip.rightVIP = label("RightVIP");
-            vip.leftVIP = label("LeftVIP");
-            vip.licenseLine = new GameObject("Line").AddComponent<UISprite>();
-            vip.nextPoint = label("Next");
-            var slider = new GameObject("Slider");
-            slider.SetActive(false);
-            slider.transform.parent = guide.transform;
-            vip.vipSlider = slider.AddComponent<DCSlider>();
-            vip.vipSlider.lblTitle = label("Title");
-            vip.vipSlider.lblBase = label("Base");
-            vip.vipSlider.lblPlus = label("Plus");
-            vip.vipSlider.sldBase = new GameObject("SliderBase").AddComponent<UISlider>();
-            vip.vipSlider.sldPlus = new GameObject("SliderPlus").AddComponent<UISlider>();
-            vip.vipSlider.texPlus = new GameObject("TexPlus").AddComponent<UIWidget>();
-            slider.SetActive(true);
-            guide.SetActive(true);
-            EngineLoop.Step();
-            Assert.False(guide.activeSelf);
-
-            Assert.True(UICamera.Click(vip.openButton));
-            Assert.True(guide.activeSelf);
-            Assert.Equal("VIP 1", vip.vipSlider.lblTitle.text);
-            Assert.Equal("VIP 1", vip.topVIP.text);
-            Assert.Empty(EngineLoop.Exceptions);
+                    Assert.True(UICamera.Click(vip.openButton));
+                    Assert.True(guide.activeSelf);
+                    // The guide opens at VIP 1; its gauge is the account's own level, from UserInfoRes.
+                    Assert.Equal("VIP 1", vip.topVIP.text);
+                    Assert.Equal("VIP 2", vip.vipSlider.lblTitle.text);
+                    Assert.Equal("Next Level : 40", vip.nextPoint.text);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    Leave(server);
+                }
+            }
         }
 
         [Fact]
