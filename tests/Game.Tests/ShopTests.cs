@@ -526,7 +526,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RandomBoxesAndCoinBoxesMetInARaceCountInGameRecord()
+        public void CoinBoxesMetInARaceCountInGameRecordAndARandomBoxGivesItsItem()
         {
             MonoSingletonUndyingPassive<StageMoveState>.CREATE();     // as the launcher does; the pause menu reads it
             PlayerStock stock = RaceTests.PutUpRace();
