@@ -40,9 +40,12 @@ namespace Game.Tests
             new MyAccount();
             MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
             LoadingCon.CREATE();
+            MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            LoginTests.LobbyRootAlone();
+            // The lobby's root, its main view (whose bars name the car and the driver's level), its
+            // effects and its car on show.
+            NGUITools.AddChild(LoginTests.LobbyRootAlone().gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
             new GameObject("FXManager").AddComponent<FXManager>();
             Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));
             MonoSingletonUndyingPassive<RTPool>.CREATE();
@@ -120,18 +123,10 @@ namespace Game.Tests
             Assert.True(UICamera.Click(box.yesButton));
         }
 
-        /// <summary>A bar of the lobby's main frame, naming its car and its driver's level.</summary>
+        /// <summary>The bar of the lobby's main view (LobbyMainPanel) for that page.</summary>
         static AbilityPage Bar(Define.AbilityPage which)
         {
-            GameObject bar = new GameObject(which.ToString());
-            bar.SetActive(false);
-            AbilityPage page = bar.AddComponent<AbilityPage>();
-            page.page = which;
-            page.vehicle = new AbilityVehicle { vehicleName = new GameObject("Name").AddComponent<UILabel>(), ability = new AbilityBar() };
-            page.character = new AbilityCharacter { characterLevel = new GameObject("Level").AddComponent<UILabel>(), licence = new AbilityCharacter.AbilityLicence(), ability = new AbilityBar() };
-            page.rank = new AbilityRank();
-            bar.SetActive(true);
-            return page;
+            return System.Array.Find(LobbyUIRoot.Inst.GetComponentsInChildren<AbilityPage>(), p => which == p.page);
         }
 
         [Fact]
