@@ -446,11 +446,11 @@ namespace Game.Tests
                 Assert.Equal("Alice", ((OtherAccount)RALNEZO.Friend.Inst.FriendAccount).stock.nickName);
                 Assert.False(Bag.Friend.Inst.Get(11).CanIHelp(DateTime.Now));
 
-                // The car waits hidden until the call button, in view once the countdown's EngineStart came, brings it beside the player.
+                // The car waits hidden until the call button's press brings it beside the player; the countdown's
+                // EngineStart (the accelerator goes down) brings the button into view.
                 Assert.False(RALNEZO.Friend.Inst.gameObject.activeSelf);
-                UICallFriend call = null;
-                Assert.True(Run(() => null != (call = UnityEngine.Object.FindObjectOfType<UICallFriend>()), 900));
-                Assert.True(UICamera.Click(call.gameObject));
+                Assert.True(EngineLoop.RunUntil(() => PlayerStock.Inst.drive, 900));
+                Assert.True(UICamera.Click(UnityEngine.Object.FindObjectOfType<UICallFriend>().gameObject));
                 Assert.True(RALNEZO.Friend.Inst.gameObject.activeSelf);
                 Assert.NotNull(RALNEZO.Friend.Inst.stock.cell);
                 Assert.Same(PlayerStock.Inst.cell, RALNEZO.Friend.Inst.stock.cell);
