@@ -177,7 +177,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void ApplyingToACrewShowsThePendingNoticeAndTheCancelButton()
+        public void ApplyingToACrewShowsThePendingNoticeAndItsCancelListsTheCrewsToJoinAgain()
         {
             PressInTheLobby(sent =>
             {
@@ -194,6 +194,18 @@ namespace Game.Tests
                 Assert.True(Rows()[0].FindChild("LABEL.NoticeJoin").activeInHierarchy);
                 Assert.True(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
                 Assert.Equal(11, (sent.requests.Find(r => r is ApplyGuildReq) as ApplyGuildReq).guildid);
+
+                // Its cancel: gone from the crew (state 0), the search lists both crews to join again.
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(Rows()[0].FindChild("BT.CancelJoin")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => Rows().Count == 2 && Rows().All(n => n.FindChild("BT.JoinCrew").activeInHierarchy)), string.Join("\n", EngineLoop.Exceptions));
+                ApplyGuildReq cancel = sent.requests.FindLast(r => r is ApplyGuildReq) as ApplyGuildReq;
+                Assert.Equal(1, cancel.leave);
+                Assert.Equal(11, cancel.guildid);
+                Assert.True(MyAccount.Inst.crewMyInfo.stock.permission < (long)Define.CrewGrade.Pending);
+                Assert.False(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
@@ -268,6 +280,31 @@ namespace Game.Tests
                 Assert.Equal("15 vs 15", info.FindChild<UILabel>("LABEL.SetCount").text);
                 Assert.True(UICamera.Click(box.noButton));
                 Assert.True(Run(() => !popup.gameObject.activeSelf, 5));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheMastersLeaveShowsItsNoticeAndDisbandingSendsGuildDestroyAndClosesTheCrewScreen()
+        {
+            PressInTheLobby(sent =>
+            {
+                CrewWidget crew = MasterOfAlpha();
+                Assert.True(UICamera.Click(crew.FindChild("BT.LeaveCrew")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Master_Leave").ToString(), box.lblContent.text);
+                Assert.True(UICamera.Click(box.noButton));
+                Assert.True(Run(() => null == box, 5));
+                Assert.DoesNotContain(sent.requests, r => r is ApplyGuildReq);
+
+                Assert.True(UICamera.Click(crew.FindChild("BT.DisperseCrew")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Disperse").ToString(), box.lblContent.text);
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => null == Object.FindObjectOfType<CrewUIManager>() && sent.requests.Any(r => r is UserInfoReq && sent.requests.IndexOf(r) > sent.requests.FindIndex(g => g is GeneralCmdReq))),
+                    string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("/guild destroy", (sent.requests.Find(r => r is GeneralCmdReq) as GeneralCmdReq).cmd);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
