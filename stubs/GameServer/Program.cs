@@ -360,8 +360,8 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
-            case "UserInfo2Req":    // another player's card, or the player's own; none of their items
-                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"]))
+            case "UserInfo2Req":    // another player's card (a ranked one's too), or the player's own; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().Concat(account["ranking"].Children<JObject>()).FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"]))
                     ?? (JToken.DeepEquals(account["UserNo"], req["infouserno"]) ? new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"] } : null), ["item"] = new JArray() };
             case "RecommendedCountReq":
                 return (JObject)account["recommend"];

@@ -211,7 +211,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void TheRankPanelListsTheAnswersRows()
+        public void TheRankPanelListsTheAnswersRowsAndARowsTapOpensThatPlayersCard()
         {
             PressInTheLobby(sent =>
             {
@@ -223,6 +223,13 @@ namespace Game.Tests
                 Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
                 Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
                 Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Total_Server_Ranking").ToString(), list.descLabel.text);
+
+                // A row's tap opens that player's card (UserInfo2Req).
+                AbilityRankNode ace = list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Ace" == n.lbNickName.text);
+                Assert.True(UICamera.Click(ace.gameObject));
+                Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
+                    && "Ace" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(21, sent.requests.OfType<UserInfo2Req>().Last().infouserno);
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
