@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs the chain from LoadABScene for an account registered under nickname ("" for a new player).</summary>
-        static void Login(string nickname, Action<Process> behind, Action<int> before = null)
+        internal static void Login(string nickname, Action<Process> behind, Action<int> before = null)
         {
             int port;
             using (var cdn = new SettingsTests.Cdn(Path.Combine(Root(), "stubs", "cdn")))
@@ -127,10 +127,13 @@ namespace Game.Tests
         /// <summary>
         /// The lobby's UI root alone, for a test that puts up its own pieces of the lobby: it registers
         /// the lobby's views, but stays disabled, so its Start does not load the lobby main and the
-        /// main frame (which the login's Lobby scene has).
+        /// main frame (which the login's Lobby scene has). As in a fresh lobby, no attendance window is
+        /// loading: an earlier test's lobby main may have ended while its window loaded, which leaves
+        /// AttendUIManager waiting (isLoad) for a load that nothing finishes.
         /// </summary>
         internal static LobbyUIRoot LobbyRootAlone()
         {
+            typeof(AttendUIManager).GetField("isLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             LobbyUIRoot root = new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             root.enabled = false;
             return root;
@@ -162,9 +165,12 @@ namespace Game.Tests
 
                 LoginManager screen = Screen();
 
-                // No country yet: LoginManager asks for one and the screen stays.
+                var sent = new RaceJobTests.Sent();     // the requests the screen's presses send
+                SendPacketEvent.Register(sent);
+                // No country yet: LoginManager asks for one, sends nothing and the screen stays.
                 Enter(screen, "Racer");
                 Assert.Equal(Text("Set_country_section"), screen.title.text);
+                Assert.DoesNotContain(sent.requests, r => r is FenveviaRegisterNicknameReq);
                 Assert.Same(WaitNickname.Inst, IFSM.current);
 
                 // The country drop-down's own toggle, then the first country of its list.
@@ -178,6 +184,8 @@ namespace Game.Tests
                 Enter(screen, "Racer");
                 Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
                 Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
+                SendPacketEvent.Unregister(sent);
+                Assert.Equal(screen.countrys.Value.ID, ((FenveviaRegisterNicknameReq)sent.requests.Find(r => r is FenveviaRegisterNicknameReq)).nation);
                 // The server took it: the screen goes on to its next page, whose button opens the lobby.
                 Assert.True(screen.selectPage.activeSelf);
                 Assert.True(UICamera.Click(screen.startButton));

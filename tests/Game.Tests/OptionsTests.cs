@@ -162,6 +162,36 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A returning player idle in the lobby: the server drops the socket, and the game logs in again and comes back to IdleState.</summary>
+        [Fact]
+        public void DroppedSocketInIdleLogsInAgainAndReturnsToIdle()
+        {
+            LoginTests.Login("Racer", server =>
+            {
+                Assert.True(NetworkTests.Run(() => RALNEZO.FSM.IdleState.Inst == IFSM.current && null != Lobby.Inst, 3000), "stopped at " + IFSM.current);
+                Lobby lobby = Lobby.Inst;
+                var heard = new Heard();
+                FenveviaLoginRes.Register(heard);
+                bool disconnected = false;
+                try
+                {
+                    server.StandardInput.WriteLine("drop");
+
+                    Assert.True(NetworkTests.Run(() => (disconnected |= RALNEZO.FSM.Disconnected.Inst == IFSM.current) && 0 < heard.seen.Count && RALNEZO.FSM.IdleState.Inst == IFSM.current, 1000), "stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions));
+                    Assert.Equal(new[] { "login:Racer" }, heard.seen);
+                    Assert.True(Zenbeto.Network.Manager.INST.isConnected);
+                    // Back where it was: the same lobby, not loaded again.
+                    EngineLoop.Step(30);
+                    Assert.Same(lobby, Lobby.Inst);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    FenveviaLoginRes.Unregister(heard);
+                }
+            }, LoginTests.HasPlayed);
+        }
+
         /// <summary>In the race, the in-game panel's pause button stops time and the music.</summary>
         [Fact]
         public void PauseButtonStopsTimeAndMusic()
@@ -205,28 +235,30 @@ namespace Game.Tests
             EngineLoop.Reset();
         }
 
-        /// <summary>A notice page of one notice, answered to the request SendUserInfoPacket sends, fills the notice bag.</summary>
+        /// <summary>The notice page request SendUserInfoPacket sends, answered by the stand-in with its one notice, fills the notice bag.</summary>
         [Fact]
         public void OneNoticePageFillsTheNoticeBag()
         {
             EngineLoop.Reset();
-            AccountTests.Start();
-            MonoSingletonUndyingPassive<RALNEZO.Network.Receiver.Etc>.CREATE();
-            EngineLoop.Step();
+            int port;
+            Process server = Online("Racer", out port);
+            try
+            {
+                RALNEZO.Content.Instance.Bag.Notice.Inst.Clear();
+                RALNEZO.Network.Proxy.Send(NoticePageReq.Instance(), false);
 
-            NoticePageRes res = NoticePageRes.Instance();
-            var item = new NoticePageRes.Noticearray();
-            item.title = "Winter event";
-            item.text = "Double rewards";
-            item.noticetype = 1;
-            res.noticearray.Add(item);
-            AccountTests.Answer(res, NoticePageReq.Instance());
-
-            RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
-            Assert.Equal("Winter event", notice.stock.title);
-            Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
-            Assert.Empty(EngineLoop.Exceptions);
-            EngineLoop.Reset();
+                Assert.True(NetworkTests.Run(() => 0 < RALNEZO.Content.Instance.Bag.Notice.Inst.Count, 2000));
+                RALNEZO.Content.Instance.Notice notice = Assert.Single(RALNEZO.Content.Instance.Bag.Notice.Inst);
+                Assert.Equal("Winter event", notice.stock.title);
+                Assert.Equal(RALNEZO.Content.Instance.Notice.Type.Event, notice.stock.type);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
         }
 
         class Heard : EventManager.IHandler
@@ -236,6 +268,7 @@ namespace Game.Tests
             {
                 if (iEvent is ConsoleEvent console) seen.Add("console:" + console.command + ":" + string.Join(" ", console.args));
                 else if (iEvent is ChatRes chat) seen.Add("chat:" + chat.nickname + ":" + chat.chattext);
+                else if (iEvent is FenveviaLoginRes login) seen.Add("login:" + login.nickname);
             }
         }
 
@@ -283,6 +316,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The chat window's out-channel button sends "/leave" as a GeneralCmdReq; the stand-in's answer makes the account receiver ask for the user info again.</summary>
+        [Fact]
+        public void LeavingTheChatChannelSendsGeneralCmdAndAsksTheUserInfoAgain()
+        {
+            SocialTests.WithLobby(() =>
+            {
+                SocialTests.Press(Define.LobbyAction.ChattingOpen);
+                LobbyChatting chat = null;
+                Assert.True(NetworkTests.Run(() => null != (chat = Object.FindObjectOfType<LobbyChatting>()), 100));
+                var sent = new RaceJobTests.Sent();
+                SendPacketEvent.Register(sent);
+                try
+                {
+                    Assert.True(UICamera.Click(chat.outChannelBtn));
+                    Assert.True(NetworkTests.Run(() => sent.requests.Exists(r => r is UserInfoReq), 200));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal("/leave", Assert.IsType<GeneralCmdReq>(sent.requests[0]).cmd);
+                Assert.IsType<UserInfoReq>(Assert.Single(sent.requests, r => !(r is GeneralCmdReq)));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
         class DataAnswers : EventManager.IHandler
         {
             public GetDataRes last;
@@ -294,27 +353,152 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The game-server stand-in for an account under nickname, and the client online to it: the account, the proxy and its connection.</summary>
+        static Process Online(string nickname, out int port)
+        {
+            TableTests.LoadTables();
+            NetworkTests.RegisterSchemas();
+            Process server = NetworkTests.StartServer(nickname, out port);
+            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            MonoSingletonUndyingPassive<GPManager>.CREATE();
+            if (null == RALNEZO.Content.Instance.MyAccount.Inst)
+                new RALNEZO.Content.Instance.MyAccount();
+            MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
+            MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
+            return server;
+        }
+
+        /// <summary>
+        /// A "Packet." line of the settings file names packets to watch: behind the licence check a
+        /// PacketAlarm logs each of them, sent or received, and no other packet.
+        /// </summary>
+        [Fact]
+        public void PacketLineOfTheSettingsLogsThatPacketOnly()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "cdn-alarm-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(root, "Binary", "1.0.0", "Android", "BinaryProperty.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, Cryptography.AESEncrypt256(File.ReadAllText(Path.Combine(StartTests.CdnFolder(), "BinaryProperty.plain.txt")) + "Packet.UserInfo\n"));
+            var alarms = new System.Collections.Generic.List<string>();
+            Process server = null;
+            try
+            {
+                using (var cdn = new SettingsTests.Cdn(root))
+                    SettingsTests.RunSettingsStep(cdn.port);
+                Assert.Equal(new[] { "userinfo" }, DevSetup.Inst.packetAlarms);
+                // As Launcher does once the licence is confirmed.
+                if (DevSetup.Inst.packetAlarms.Count != 0)
+                    new GameObject("PacketAlarm").AddComponent<PacketAlarm>();
+                int port;
+                server = Online("Racer", out port);
+                Application.RegisterLogCallback((text, trace, type) => { int at = text.IndexOf("PacketAlarm ["); if (at >= 0) alarms.Add(text.Substring(at, text.IndexOf(']', at) + 1 - at)); });
+
+                RALNEZO.Network.Proxy.Send(ListCarReq.Instance());
+                RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+                Assert.True(NetworkTests.Run(() => 2 == alarms.Count, 2000));
+                EngineLoop.Step(5);
+
+                Assert.Equal(new[] { "PacketAlarm [RALNEZO.UserInfoReq]", "PacketAlarm [RALNEZO.UserInfoRes]" }, alarms);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                Application.RegisterLogCallback(null);
+                DevSetup.Inst.packetAlarms.Clear();
+                server?.Kill();
+                server?.WaitForExit();
+                Directory.Delete(root, true);
+                EngineLoop.Reset();
+            }
+        }
+
+        class RateData : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                if (iEvent is GetDataRes get && "RateUs" == get.datatag) seen.Add("get:" + get.datavalue);
+                else if (iEvent is SetDataRes set && set.trigger is SetDataReq req && "RateUs" == req.datatag) seen.Add("set:" + req.datavalue);
+            }
+        }
+
+        /// <summary>
+        /// The settings file names the stage after which the player is asked to rate the game: its
+        /// EndStageRes from the server, then the attendance step closing in the lobby, opens the rate dialog
+        /// (RateUs.TryOpen has no caller in the code: the test makes it, as the settings allow).
+        /// </summary>
+        [Fact]
+        public void RateUsOpensAfterItsStageIsCleared()
+        {
+            EngineLoop.Reset();
+            int port;
+            Process server = Online("Racer", out port);
+            BinaryProperty.Add("RateAfterThisStage", "stage_001");
+            AndroidRateUsPopUp.Last = null;
+            var data = new RateData();
+            GetDataRes.Register(data);
+            SetDataRes.Register(data);
+            try
+            {
+                // A player who has played: the account's character and car, as the login asks for them.
+                LoginTests.HasPlayed(port);
+                RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance());
+                RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+                Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.MyAccount.Inst.character, 2000));
+                RateUs.TryOpen();
+                Assert.True(NetworkTests.Run(() => 1 == data.seen.Count, 2000));
+                Assert.Equal("get:", data.seen[0]);
+
+                // The race on stage_001, as the equipment screen's Start sets it; its end, as GameResultPanel sends it.
+                var race = RALNEZO.GameMode.StoryMode.Create();
+                race.StageInst = new RALNEZO.Content.Instance.NormalStage("stage_001");
+                MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = race;
+                EndStageReq end = EndStageReq.Instance();
+                end.id = "stage_001";
+                RALNEZO.Network.Proxy.Send(end);
+                Assert.True(NetworkTests.Run(() => 2 == data.seen.Count, 2000));
+                Assert.Equal("set:Satisfied", data.seen[1]);
+                Assert.Null(AndroidRateUsPopUp.Last);
+
+                // Back in the lobby, the attendance of the day already given.
+                RALNEZO.Content.Instance.MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
+                AttendUIManager.TryOpen();
+
+                Assert.NotNull(AndroidRateUsPopUp.Last);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("If_you_enjoy_using_DriftCity").ToString(), AndroidRateUsPopUp.Last.message);
+
+                // Rated: once the server holds it, the reward is marked and RateUs goes.
+                AndroidRateUsPopUp.Last.Press(AndroidDialogResult.RATED);
+                Assert.True(NetworkTests.Run(() => 4 == data.seen.Count, 2000));
+                Assert.Equal(new[] { "set:Rated", "set:Rewarded" }, data.seen.GetRange(2, 2));
+                Assert.Null(GameObject.Find("RateUs"));
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                GetDataRes.Unregister(data);
+                SetDataRes.Unregister(data);
+                BinaryProperty.Remove("RateAfterThisStage");
+                server.Kill();
+                server.WaitForExit();
+                EngineLoop.Reset();
+            }
+        }
+
         /// <summary>Turning push off in the options view stores it, sends an empty device id, and the server then holds an empty one.</summary>
         [Fact]
         public void PushOffStoresItAndClearsTheServersDeviceId()
         {
             DCPanel panel = OpenOptions();
-            TableTests.LoadTables();
-            NetworkTests.RegisterSchemas();
             int port;
-            Process server = NetworkTests.StartServer("Pusher", out port);
-            BinaryProperty.gameServer = "127.0.0.1:" + port;
+            Process server = Online("Pusher", out port);
             var answers = new DataAnswers();
             GetDataRes.Register(answers);
             SendPacketEvent.Register(answers);
             try
             {
-                MonoSingletonUndyingPassive<GPManager>.CREATE();
-                if (null == RALNEZO.Content.Instance.MyAccount.Inst)
-                    new RALNEZO.Content.Instance.MyAccount();
                 MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
-                MonoSingletonUndyingPassive<RALNEZO.Network.Proxy>.CREATE();
-                MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.KeepConnection = true;
                 Assert.True(Child(panel, "PushNotify/Check").activeSelf);
 
                 Assert.True(UICamera.Click(Child(panel, "PushNotify")));
