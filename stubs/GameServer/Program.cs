@@ -7,7 +7,8 @@
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
 // (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
-// a main mission's reward, a stored data tag); GM settings answer by tag.
+// a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended); GM settings
+// answer by tag.
 //
 // Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
@@ -82,14 +83,14 @@ static class Program
 
         // Who the player is, what UserInfoRes.info tells, and the lists that the List*Res answers carry.
         account = new JObject {
-            ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1L,
+            ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1001L,
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
             ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
                 new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
             // No crew yet (guildid 0); the crews a search finds.
-            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1L, ["state"] = 0L },
+            ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1001L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
                 new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
             // The rows of every RankingRes (its total and ranktype echo the request).
@@ -203,6 +204,7 @@ static class Program
             Console.WriteLine("no answer for packet type " + type);
             return null;
         }
+        account["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();     // the server's clock (UserInfoRes.time, seconds since 1970)
         JObject changed = Apply((string)reqPacket["name"], req);
         JToken schema = resPacket["schema"];
         var res = (JObject)Default(schema);
@@ -326,6 +328,14 @@ static class Program
                 if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
                 slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
                 return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
+            case "PvpGetPlayersReq":   // the room: the player and two of the ranked players, on cars of the vehicle table
+                return new JObject { ["players"] = new JArray(
+                    new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"], ["charid"] = "Miki", ["charlevel"] = 1L, ["carid"] = "vivace", ["carlevel"] = 1L },
+                    new JObject { ["UserNo"] = 21L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["carid"] = "vivace", ["carlevel"] = 3L, ["rank"] = 1L },
+                    new JObject { ["UserNo"] = 22L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["carid"] = "vivace", ["carlevel"] = 2L, ["rank"] = 2L }) };
+            case "PvpEndReq":   // 300 mito for the race
+                account["info"]["gold"] = (long)account["info"]["gold"] + 300L;
+                return new JObject { ["reward"] = new JArray(new JObject { ["rewardtype"] = 3L, ["rewardvalue"] = 300L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
@@ -350,8 +360,9 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
-            case "UserInfo2Req":    // another player's card; none of their items
-                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"])), ["item"] = new JArray() };
+            case "UserInfo2Req":    // another player's card, or the player's own; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"]))
+                    ?? (JToken.DeepEquals(account["UserNo"], req["infouserno"]) ? new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"] } : null), ["item"] = new JArray() };
             case "RecommendedCountReq":
                 return (JObject)account["recommend"];
             case "FacebookInviteCountReq":
@@ -386,9 +397,10 @@ static class Program
             case "StageRankingReq":   // the player's best on each stage asked for, ranked first
                 return new JObject { ["stages"] = new JArray(req["stageid"].Select(id => Stage((string)id)).Where(e => e != null).Select(e =>
                     new JObject { ["stageid"] = e["id"], ["myscore"] = e["best"], ["mydistance"] = e["bestdistance"], ["myrank"] = 1L })) };
-            case "ListEventStageReq":
+            case "ListEventStageReq":   // the EventStageList rows, each with its gift: the first item of its reward1 box
                 return new JObject { ["stage"] = new JArray(Table("EventStageList").Select(r => new JObject { ["id"] = r["id"], ["nation_id"] = r["nation_id"],
-                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"] })) };
+                    ["stamina"] = long.Parse(r["stamina"]), ["quest_id"] = r["quest_id"], ["req_clear_id"] = r["req_clear_id"],
+                    ["itemparam"] = Table("RandomBox").Where(b => b["id"] == r["reward1"]).Select(b => new JObject { ["id"] = b["item_id"], ["stack"] = long.Parse(b["item_count"]) }.ToString(Formatting.None)).First() })) };
             case "StartStageReq":
                 return StartStage(req);
             case "EndStageReq":

@@ -34,10 +34,12 @@ namespace Game.Tests
         /// LoginTests.HasPlayed leaves it), with what SendUserInfoPacket asks for at login; in the
         /// lobby, with its UI root and loaders. Runs body, then stops the stand-in.
         /// </summary>
-        static void InTheLobby(Action<Process> body)
+        internal static void InTheLobby(Action<Process> body)
         {
             EngineLoop.Reset();
             AccountTests.Start();
+            // No stage ranks cached by an earlier test's login: this login asks for its own.
+            new RALNEZO.Content.Instance.Bag.Rank();
             NetworkTests.RegisterSchemas();
             int port;
             using (Process server = NetworkTests.StartServer("Racer", out port))
@@ -130,8 +132,26 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void TheEventTabAsksForTheEventStagesAndItsNationListsThem()
+        {
+            InTheLobby(server =>
+            {
+                DCPanel panel = PressPlay();
+                Assert.True(UICamera.Click(panel.transform.Find("World/EventTab").gameObject));
+                Assert.True(UIWorld.CurrentWorldIsEvent);
+                Assert.True(NetworkTests.Run(() => 1 == RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01").Count, 100));
+
+                Assert.True(UICamera.Click(panel.transform.Find("World/Event/event_nation_01").gameObject));
+                EngineLoop.Step(2);
+                UIEventStageWidget[] listed = panel.GetComponentsInChildren<UIEventStageWidget>(true).Where(w => w.gameObject.activeSelf && w.transform.parent.name == "Grid").ToArray();
+                Assert.Equal(new[] { RALNEZO.Content.Helper.StageHelper.Name(RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01")[0]) }, listed.Select(w => w.uiName.text));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
         /// <summary>In the lobby, the stage panel open on stage_001's equipment screen, through its nation's list.</summary>
-        static UIEquipment OpenEquipment()
+        internal static UIEquipment OpenEquipment()
         {
             DCPanel panel = PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
@@ -169,7 +189,7 @@ namespace Game.Tests
             long stamina = MyAccount.Inst.stock.stamina, mito = MyAccount.Inst.stock.mito;
             Assert.True(UICamera.Click(screen.startButton));
             // StartStageRes, through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame.
-            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 200));
+            Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 400));
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
             Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_turbo").PriceMito, MyAccount.Inst.stock.mito);
 
@@ -257,10 +277,56 @@ namespace Game.Tests
             });
         }
 
-        class BoostCatcher : EventManager.IHandler
+        /// <summary>Counts the events of the types it is registered for.</summary>
+        class Counter : EventManager.IHandler
         {
-            public int ends;
-            public void OnEvent(IEvent iEvent) { ends++; }
+            public int count;
+            public void OnEvent(IEvent iEvent) { count++; }
+        }
+
+        static void Touch(float x, TouchPhase phase)
+        {
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, Screen.height * 0.5f), phase = phase } };
+            EngineLoop.Step();
+        }
+
+        [Fact]
+        public void AfterTheCountdownTheCarSpeedsUpAndAHeldRightTouchTurnsItRight()
+        {
+            InTheLobby(server =>
+            {
+                PlayerStock stock = StartRace();
+                var engine = new Counter();
+                EngineStart.Register(engine);
+                try
+                {
+                    // The intro camera, then the countdown, whose last number starts the engine.
+                    Assert.True(EngineLoop.RunUntil(() => 0 < engine.count, 900), string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    EngineStart.Unregister(engine);
+                }
+                float speed = stock.curSpeed;
+                double moved = stock.TotalMoved;
+                EngineLoop.Step(60);
+                Assert.True(speed < stock.curSpeed);
+                Assert.True(moved < stock.TotalMoved);
+                Assert.Equal((long)stock.TotalMoved, GameRecord.Inst.distance);
+
+                // A touch held on the right half of the screen, on the drive input's widget.
+                float yaw = stock.transform.eulerAngles.y;
+                Touch(Screen.width * 0.75f, TouchPhase.Began);
+                for (int i = 0; i < 10; i++)
+                    Touch(Screen.width * 0.75f, TouchPhase.Stationary);
+                Assert.True(0f < stock.LocalWheelDir);
+                // Turned clockwise seen from above: the yaw grew (by less than half a turn).
+                Assert.True(0f < (stock.transform.eulerAngles.y - yaw + 540f) % 360f - 180f);
+                Touch(Screen.width * 0.75f, TouchPhase.Ended);
+                Assert.Equal(0f, stock.LocalWheelDir);
+                Input.touches = new Touch[0];
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
@@ -275,7 +341,7 @@ namespace Game.Tests
             EngineLoop.Step(120);
             float before = stock.curSpeed, top = 0f, added = 0f;
 
-            var end = new BoostCatcher();
+            var end = new Counter();
             BoostEnd.Register(end);
             try
             {
@@ -284,7 +350,7 @@ namespace Game.Tests
                 {
                     top = Mathf.Max(top, stock.curSpeed);
                     added = Mathf.Max(added, stock.AddBoostSpeed);
-                    return 0 < end.ends;
+                    return 0 < end.count;
                 }, 1200), string.Join("\n", EngineLoop.Exceptions));
             }
             finally

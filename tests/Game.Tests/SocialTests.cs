@@ -6,6 +6,7 @@ using RALNEZO;
 using RALNEZO.Content.Instance;
 using Bag = RALNEZO.Content.Instance.Bag;
 using UnityEngine;
+using RALNEZO.UI.Lobby.Stage.Equipment;
 using Xunit;
 
 namespace Game.Tests
@@ -418,6 +419,41 @@ namespace Game.Tests
                 Assert.True(Run(() => Bag.Message.Inst.MessageList.All(m => 3 == m.stock.msgState)));
                 Assert.Equal(cash + 30, MyAccount.Inst.stock.cash);
                 Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>(), n => n.gameObject.activeInHierarchy && "" != n.senderName.text);
+            });
+        }
+
+        [Fact]
+        public void ARaceBegunWithAFriendAsHelperAsksForThatFriendAndTheCallButtonBringsTheCarIn()
+        {
+            RaceJobTests.InTheLobby(server =>
+            {
+                RALNEZO.Network.Proxy.Send(ListFriendReq.Instance(), false);
+                Assert.True(Run(() => null != Bag.Friend.Inst.Get(11)));
+                UIEquipment screen = RaceJobTests.OpenEquipment();
+                HelperNode alice = screen.GetComponentsInChildren<HelperNode>(true).First(n => n.gameObject.activeSelf && "Alice" == n.nameLB.text);
+                Assert.True(alice.IsHelp);
+                Assert.True(UICamera.Click(alice.gameObject));
+                Assert.True(alice.checkBox.activeSelf);
+
+                // Start, the stand-in's StartStageRes, the Ingame scene; there the buddy's car asks who its driver is.
+                Sent sent = Sending(() =>
+                {
+                    Assert.True(UICamera.Click(screen.startButton));
+                    Assert.True(Run(() => null != RALNEZO.Friend.Inst && null != RALNEZO.Friend.Inst.FriendAccount, 600));
+                });
+                Assert.Equal(11, sent.requests.OfType<StartStageReq>().Single().friendhelp);
+                Assert.Equal(11, sent.requests.OfType<UserInfo2Req>().Single().infouserno);
+                Assert.Equal("Alice", ((OtherAccount)RALNEZO.Friend.Inst.FriendAccount).stock.nickName);
+                Assert.False(Bag.Friend.Inst.Get(11).CanIHelp(DateTime.Now));
+
+                // The car waits hidden until the call button's press brings it beside the player; the countdown's
+                // EngineStart (the accelerator goes down) brings the button into view.
+                Assert.False(RALNEZO.Friend.Inst.gameObject.activeSelf);
+                Assert.True(EngineLoop.RunUntil(() => PlayerStock.Inst.drive, 900));
+                Assert.True(UICamera.Click(UnityEngine.Object.FindObjectOfType<UICallFriend>().gameObject));
+                Assert.True(RALNEZO.Friend.Inst.gameObject.activeSelf);
+                Assert.NotNull(RALNEZO.Friend.Inst.stock.cell);
+                Assert.Same(PlayerStock.Inst.cell, RALNEZO.Friend.Inst.stock.cell);
             });
         }
     }
