@@ -59,6 +59,9 @@ namespace Game.Tests
                     CloseCurrent();
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
+                    // As a fresh start has them (earlier tests' logins set them).
+                    GameStartingInfo.registeredNickname = string.Empty;
+                    GameStartingInfo.beginnerSettingStep = GameStartingInfo.BeginnerStep.SettingEnd;
                     BinaryProperty.debugVars.Clear();
 
                     // The Launcher scene's objects but the Launcher and the licence checker, whose answer always refuses.
