@@ -59,6 +59,9 @@ namespace Game.Tests
                     CloseCurrent();
                     EngineLoop.Reset();
                     BinaryProperty.isReady = false;
+                    // As a fresh start has them (earlier tests' logins set them).
+                    GameStartingInfo.registeredNickname = string.Empty;
+                    GameStartingInfo.beginnerSettingStep = GameStartingInfo.BeginnerStep.SettingEnd;
                     BinaryProperty.debugVars.Clear();
 
                     // The Launcher scene's objects but the Launcher and the licence checker, whose answer always refuses.
@@ -127,10 +130,13 @@ namespace Game.Tests
         /// <summary>
         /// The lobby's UI root alone, for a test that puts up its own pieces of the lobby: it registers
         /// the lobby's views, but stays disabled, so its Start does not load the lobby main and the
-        /// main frame (which the login's Lobby scene has).
+        /// main frame (which the login's Lobby scene has). As in a fresh lobby, no attendance window is
+        /// loading: an earlier test's lobby main may have ended while its window loaded, which leaves
+        /// AttendUIManager waiting (isLoad) for a load that nothing finishes.
         /// </summary>
         internal static LobbyUIRoot LobbyRootAlone()
         {
+            typeof(AttendUIManager).GetField("isLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             LobbyUIRoot root = new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             root.enabled = false;
             return root;

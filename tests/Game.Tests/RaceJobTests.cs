@@ -63,6 +63,8 @@ namespace Game.Tests
                     Assert.True(NetworkTests.Run(() => manager.isConnected, 300));
                     manager.KeepConnection = false;
                     global::Player.Scenes.PutUp("Lobby");
+                    // Without its own loading (the lobby main and the main frame): these tests press the lobby's pieces.
+                    LobbyUIRoot.Inst.enabled = false;
 
                     Proxy.Send(ListCharacterReq.Instance(), false);
                     Proxy.Send(ListCarReq.Instance(), false);
