@@ -50,8 +50,6 @@ namespace Player
                 new[] { "FXManager", "RALNEZO.FXManager" },
                 // the intro camera, whose end starts the countdown
                 new[] { "CinematicManager", "RALNEZO.CinematicManager" },
-                // the HUV chase's spawner
-                new[] { "HUVManager", "RALNEZO.HUVManager" },
             },
         };
 

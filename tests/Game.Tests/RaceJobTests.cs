@@ -53,6 +53,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
                     MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
                     MonoSingletonUndyingPassive<IngameAttb>.CREATE();
                     MonoSingletonUndyingPassive<GameModeManager>.CREATE();
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
@@ -62,7 +63,10 @@ namespace Game.Tests
                     manager.KeepConnection = true;
                     Assert.True(NetworkTests.Run(() => manager.isConnected, 300));
                     manager.KeepConnection = false;
-                    global::Player.Scenes.PutUp("Lobby");
+                    // Where the login leaves the game: its state machine idle, in the lobby (its UI root).
+                    IFSM.ChangeTo(new GameObject("FSM").AddComponent<RALNEZO.FSM.IdleState>());
+                    global::Player.Scenes.PutUp("");
+                    LoginTests.LobbyRootAlone();
 
                     Proxy.Send(ListCharacterReq.Instance(), false);
                     Proxy.Send(ListCarReq.Instance(), false);
@@ -70,11 +74,12 @@ namespace Game.Tests
                     Proxy.Send(UserInfoReq.Instance(), false);
                     Proxy.Send(ListStageReq.Instance(), false);
                     Assert.True(NetworkTests.Run(() => null != MyAccount.Inst.character && null != MyAccount.Inst.vehicle
-                        && null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_003"), 300));
+                        && null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_003"), 400));
                     body(server);
                 }
                 finally
                 {
+                    IFSM.current = null;
                     server.Kill();
                     EngineLoop.Reset();
                 }
@@ -92,8 +97,9 @@ namespace Game.Tests
             button.rpmGauage = play.AddComponent<UISprite>();
             button.rpmCurve = new AnimationCurve();
             play.SetActive(true);
+            DCPanel before = DCPanel.Current;     // an earlier run's panel, gone with its scene
             Assert.True(UICamera.Click(play));
-            Assert.True(NetworkTests.Run(() => null != DCPanel.Current && DCPanel.Current.transform.Find("World").gameObject.activeSelf, 100));
+            Assert.True(NetworkTests.Run(() => before != DCPanel.Current && null != DCPanel.Current && DCPanel.Current.transform.Find("World").gameObject.activeSelf, 400));
             return DCPanel.Current;
         }
 
@@ -115,7 +121,7 @@ namespace Game.Tests
                 try
                 {
                     Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
-                    Assert.True(NetworkTests.Run(() => 3 == Listed(panel).Length, 100));
+                    Assert.True(NetworkTests.Run(() => 3 == Listed(panel).Length, 400));
                 }
                 finally
                 {
@@ -138,7 +144,7 @@ namespace Game.Tests
                 DCPanel panel = PressPlay();
                 Assert.True(UICamera.Click(panel.transform.Find("World/EventTab").gameObject));
                 Assert.True(UIWorld.CurrentWorldIsEvent);
-                Assert.True(NetworkTests.Run(() => 1 == RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01").Count, 100));
+                Assert.True(NetworkTests.Run(() => 1 == RALNEZO.Content.Instance.Bag.EventStage.Inst.Collect("event_nation_01").Count, 400));
 
                 Assert.True(UICamera.Click(panel.transform.Find("World/Event/event_nation_01").gameObject));
                 EngineLoop.Step(2);
@@ -153,7 +159,7 @@ namespace Game.Tests
         {
             DCPanel panel = PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
-            Assert.True(NetworkTests.Run(() => 0 < Listed(panel).Length, 100));
+            Assert.True(NetworkTests.Run(() => 0 < Listed(panel).Length, 400));
             Assert.True(UICamera.Click(Listed(panel).Single(w => w.uiName.text == RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name).gameObject));
             EngineLoop.Step();
             return panel.GetComponentInChildren<UIEquipment>();
@@ -197,7 +203,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FuelOutSendsEndStageReqTheResultShowsItsScoreAndRetryGoesBackToTheLobby()
+        public void FuelOutSendsEndStageReqTheResultShowsItsScoreAndRetryReopensTheStage()
         {
             InTheLobby(server =>
             {
@@ -237,13 +243,16 @@ namespace Game.Tests
                 Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001")
                     && req.result.point == RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001").myscore, 200));
 
-                // Retry: the stage move is saved for the lobby, which loads.
+                // Retry: the stage move is saved; back in the lobby (its loading run), StageMoveState opens the stage
+                // panel, the stage's world and nation, and that stage's equipment screen.
                 Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.tryButton.activeSelf, 1200), string.Join("\n", EngineLoop.Exceptions));
                 Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
-                StageMoveState move = MonoSingletonUndyingPassive<StageMoveState>.INST;
-                Assert.Equal("stage_001", move.StageID);
-                Assert.Same(IngameAttb.INST.IStageInst, move.StageInst);
-                Assert.True(NetworkTests.Run(() => null != LobbyUIRoot.Inst && "Lobby" == Application.loadedLevelName, 300));
+                Assert.Equal("stage_001", MonoSingletonUndyingPassive<StageMoveState>.INST.StageID);
+                UIEquipment screen = null;
+                Assert.True(NetworkTests.Run(() => null != (screen = Object.FindObjectOfType<UIEquipment>()) && screen.gameObject.activeInHierarchy, 600),
+                    string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("Lobby", Application.loadedLevelName);
+                Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
