@@ -39,8 +39,8 @@ namespace Game.Tests
             return done();
         }
 
-        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
-        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) or the stage button told, and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew, Define.StageAction stageButton = Define.StageAction.None)
         {
             EngineLoop.Reset();
             // A fresh account as the launcher makes it (its bags and ability container), not one
@@ -66,6 +66,8 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<IngameAttb>.CREATE();
                     MonoSingletonUndyingPassive<GameModeManager>.CREATE();
                     MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<PVPManager>.CREATE();
+                    MonoSingletonUndyingPassive<LeaderBoard>.CREATE();
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
@@ -73,12 +75,18 @@ namespace Game.Tests
                     manager.KeepConnection = true;
                     Assert.True(Run(() => manager.isConnected));
                     manager.KeepConnection = false;
+                    // The account as the login's user info request leaves it (its GID the login's UserNo).
+                    RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
                     LoginTests.LobbyRootAlone();
 
                     GameObject crewButton = new GameObject("BT.Crew");
                     crewButton.SetActive(false);
                     crewButton.AddComponent<BoxCollider>();
-                    crewButton.AddComponent<LobbyButton>().action = button;
+                    if (Define.StageAction.None == stageButton)
+                        crewButton.AddComponent<LobbyButton>().action = button;
+                    else
+                        crewButton.AddComponent<StageButton>().action = stageButton;
                     crewButton.SetActive(true);
                     SendPacketEvent.Register(sent);
                     Assert.True(UICamera.Click(crewButton));
@@ -169,7 +177,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void ApplyingToACrewShowsThePendingNoticeAndTheCancelButton()
+        public void ApplyingToACrewShowsThePendingNoticeAndItsCancelListsTheCrewsToJoinAgain()
         {
             PressInTheLobby(sent =>
             {
@@ -186,12 +194,24 @@ namespace Game.Tests
                 Assert.True(Rows()[0].FindChild("LABEL.NoticeJoin").activeInHierarchy);
                 Assert.True(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
                 Assert.Equal(11, (sent.requests.Find(r => r is ApplyGuildReq) as ApplyGuildReq).guildid);
+
+                // Its cancel: gone from the crew (state 0), the search lists both crews to join again.
+                EngineLoop.Step();
+                Assert.True(UICamera.Click(Rows()[0].FindChild("BT.CancelJoin")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => Rows().Count == 2 && Rows().All(n => n.FindChild("BT.JoinCrew").activeInHierarchy)), string.Join("\n", EngineLoop.Exceptions));
+                ApplyGuildReq cancel = sent.requests.FindLast(r => r is ApplyGuildReq) as ApplyGuildReq;
+                Assert.Equal(1, cancel.leave);
+                Assert.Equal(11, cancel.guildid);
+                Assert.True(MyAccount.Inst.crewMyInfo.stock.permission < (long)Define.CrewGrade.Pending);
+                Assert.False(JoinPanel().transform.Find("WIDGET.SearchCrew/LABEL.NoticeJoinCrew").gameObject.activeInHierarchy);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
     
         [Fact]
-        public void TheRankPanelListsTheAnswersRows()
+        public void TheRankPanelListsTheAnswersRowsAndARowsTapOpensThatPlayersCard()
         {
             PressInTheLobby(sent =>
             {
@@ -203,6 +223,13 @@ namespace Game.Tests
                 Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
                 Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
                 Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Total_Server_Ranking").ToString(), list.descLabel.text);
+
+                // A row's tap opens that player's card (UserInfo2Req).
+                AbilityRankNode ace = list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Ace" == n.lbNickName.text);
+                Assert.True(UICamera.Click(ace.gameObject));
+                Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
+                    && "Ace" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(21, sent.requests.OfType<UserInfo2Req>().Last().infouserno);
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
@@ -260,6 +287,31 @@ namespace Game.Tests
                 Assert.Equal("15 vs 15", info.FindChild<UILabel>("LABEL.SetCount").text);
                 Assert.True(UICamera.Click(box.noButton));
                 Assert.True(Run(() => !popup.gameObject.activeSelf, 5));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void TheMastersLeaveShowsItsNoticeAndDisbandingSendsGuildDestroyAndClosesTheCrewScreen()
+        {
+            PressInTheLobby(sent =>
+            {
+                CrewWidget crew = MasterOfAlpha();
+                Assert.True(UICamera.Click(crew.FindChild("BT.LeaveCrew")));
+                MessageBox box = null;
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Master_Leave").ToString(), box.lblContent.text);
+                Assert.True(UICamera.Click(box.noButton));
+                Assert.True(Run(() => null == box, 5));
+                Assert.DoesNotContain(sent.requests, r => r is ApplyGuildReq);
+
+                Assert.True(UICamera.Click(crew.FindChild("BT.DisperseCrew")));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Disperse").ToString(), box.lblContent.text);
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => null == Object.FindObjectOfType<CrewUIManager>() && sent.requests.Any(r => r is UserInfoReq && sent.requests.IndexOf(r) > sent.requests.FindIndex(g => g is GeneralCmdReq))),
+                    string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("/guild destroy", (sent.requests.Find(r => r is GeneralCmdReq) as GeneralCmdReq).cmd);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
@@ -332,6 +384,42 @@ namespace Game.Tests
                 Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+
+        [Fact]
+        public void APvpRaceRunsInPVPModeWithItsRivalsAndItsEndShowsTheResultWithThePlayersName()
+        {
+            // The settings file of the CDN stand-in holds the PvP room size and drop times.
+            bool bundles = GameStartingInfo.useAssetBundle;
+            using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
+                SettingsTests.RunSettingsStep(cdn.port);
+            GameStartingInfo.useAssetBundle = bundles;
+            Assert.Equal(3, BinaryProperty.GetInt("PVP.RoomSize"));
+            Assert.Equal(3f, BinaryProperty.GetFloat("PVP.FirstDropSec"));
+
+            PressInTheLobby(sent =>
+            {
+                global::Player.Scenes.PutUp("ABDestroyer");
+                PlayerStock car = null;
+                Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
+                PvpGetPlayersReq players = sent.requests.Find(r => r is PvpGetPlayersReq) as PvpGetPlayersReq;
+                Assert.Equal(3, players.roomsize);
+                Assert.Equal(3, players.checktimeinterval);
+                Assert.Contains(sent.requests, r => r is PvpStartReq);
+                var mode = Assert.IsType<RALNEZO.GameMode.PVPMode>(IngameAttb.INST.CurrentMode);
+                Assert.Equal(new[] { "Ace", "Blaze", "Racer" }, mode.Rivals.Select(a => a.nickName).OrderBy(n => n));
+                Assert.Equal(players.mapid, RALNEZO.Content.Helper.StageHelper.ID(IngameAttb.INST.IStageInst));
+
+                // Its two rivals and the player's car race on the leader board.
+                Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
+                Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(sent.requests.OfType<PvpCheckpointReq>().Count() >= 2);
+                Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
+                Assert.Empty(EngineLoop.Exceptions);
+            }, stageButton: Define.StageAction.OpenPVPWorld);
         }
     }
 }
