@@ -201,22 +201,54 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStagesScoreQuestShowsItsTextOnTheEquipmentScreen()
+        public void AStagesScoreQuestShowsItsTextAndARunThatDoesItTheSuccessBoard()
         {
+            // A new run's first account, which alone gets the ability container that the race reads.
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
+            MyAccount.Inst = null;
             RaceJobTests.InTheLobby(server =>
             {
                 // The account has cleared stage_001 (a run of it told the stand-in on a client of its
                 // own: EndStageReq, 215), which opens stage_002: quest_score_5000, then quest_coin_20.
                 int port = int.Parse(BinaryProperty.gameServer.Split(':')[1]);
+                // An earlier test's login left its OpenLoginUI listening, and this login's answers opened it:
+                // it would go on to WaitNickname at the next scene load. It stops listening.
+                SceneLoadCompleted.Unregister(RALNEZO.FSM.UCB.OpenLoginUI.Inst);
                 Ask(port, "{\"type\":215,\"context\":1,\"id\":\"stage_001\",\"result\":{\"questsuccess\":1,\"point\":0,\"distance\":0}}");
                 RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
                 Assert.True(NetworkTests.Run(() => !RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002").IsLocked(), 100));
 
-                UIEquipment screen = RaceJobTests.OpenEquipment("stage_002");
-                Transform quest = screen.mission.transform.Find("Quest0");
-                Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
-                Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
-                Assert.False(quest.Find("Clear").gameObject.activeSelf);
+                PlayerStock stock = RaceJobTests.StartRace("stage_002", screen =>
+                {
+                    Transform quest = screen.mission.transform.Find("Quest0");
+                    Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
+                    Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
+                    Assert.False(quest.Find("Clear").gameObject.activeSelf);
+                });
+                // The run's points and coins as a run that did both quests leaves them (a short test
+                // run does not drive 5000 m).
+                GameRecord.Inst.score = 5000;
+                GameRecord.Inst.coin = 20;
+                var sent = new RaceJobTests.Sent();
+                SendPacketEvent.Register(sent);
+                EndStageReq req = null;
+                try
+                {
+                    stock.CurMainFuel = 1f;
+                    stock.drive = true;
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal(1, req.result.questsuccess);
+
+                // The stand-in's EndStageRes: the mission board's success.
+                var board = (MissionBoard)GameResultPanel.Inst.mission;
+                Assert.True(NetworkTests.Run(() => board.succeed.activeInHierarchy, 300), string.Join("\n", EngineLoop.Exceptions));
+                Assert.False(board.failed.activeSelf);
+                Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
