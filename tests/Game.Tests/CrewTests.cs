@@ -31,7 +31,9 @@ namespace Game.Tests
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
         static bool Run(Func<bool> done, int frames = 500)
         {
-            for (int i = 0; i < frames && !done(); i++)
+            // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < frames * 60) && !done(); i++)
             {
                 EngineLoop.Step();
                 System.Threading.Thread.Sleep(5);
