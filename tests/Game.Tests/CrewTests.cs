@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Schema;
 using RALNEZO;
 using RALNEZO.Content.Instance;
 using RALNEZO.Network;
-using RALNEZO.Network.PacketSchema;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -48,9 +44,7 @@ namespace Game.Tests
             MyAccount.Inst = null;
             RALNEZO.Content.Instance.Bag.Item.Inst = null;
             AccountTests.Start();
-            if (Pool.Inst.IsEmpty)
-                foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
-                    Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
+            NetworkTests.RegisterSchemas();
             int port;
             using (Process server = NetworkTests.StartServer("Racer", out port))
             {
@@ -80,16 +74,16 @@ namespace Game.Tests
                     Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
                     LoginTests.LobbyRootAlone();
 
-                    GameObject crewButton = new GameObject("BT.Crew");
-                    crewButton.SetActive(false);
-                    crewButton.AddComponent<BoxCollider>();
+                    GameObject pressed = new GameObject("BT.Lobby");
+                    pressed.SetActive(false);
+                    pressed.AddComponent<BoxCollider>();
                     if (Define.StageAction.None == stageButton)
-                        crewButton.AddComponent<LobbyButton>().action = button;
+                        pressed.AddComponent<LobbyButton>().action = button;
                     else
-                        crewButton.AddComponent<StageButton>().action = stageButton;
-                    crewButton.SetActive(true);
+                        pressed.AddComponent<StageButton>().action = stageButton;
+                    pressed.SetActive(true);
                     SendPacketEvent.Register(sent);
-                    Assert.True(UICamera.Click(crewButton));
+                    Assert.True(UICamera.Click(pressed));
                     body(sent);
                 }
                 finally
@@ -211,7 +205,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void TheRankPanelListsTheAnswersRowsAndARowsTapOpensThatPlayersCard()
+        public void TheRankPanelListsTheAnswersRowsOpensARowsCardAndItsCrewTabListsCrews()
         {
             PressInTheLobby(sent =>
             {
@@ -230,6 +224,15 @@ namespace Game.Tests
                 Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
                     && "Ace" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(21, sent.requests.OfType<UserInfo2Req>().Last().infouserno);
+
+                // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
+                string crews = RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Ranking_Label").ToString();
+                Assert.True(Run(() => crews == list.descLabel.text), list.descLabel.text + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal((long)Define.RANKINGTYPE.CREWLEVEL, sent.requests.OfType<RankingReq>().Last().ranktype);
+                var cache = RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(2L, (long)Define.RANKINGTYPE.CREWLEVEL));
+                Assert.Equal(new[] { "Ace", "Blaze" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
+                Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
