@@ -35,8 +35,8 @@ namespace Game.Tests
             return done();
         }
 
-        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) or the stage button told, and runs body.</summary>
-        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew, Define.StageAction stageButton = Define.StageAction.None)
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
         {
             EngineLoop.Reset();
             // A fresh account as the launcher makes it (its bags and ability container), not one
@@ -77,10 +77,7 @@ namespace Game.Tests
                     GameObject pressed = new GameObject("BT.Lobby");
                     pressed.SetActive(false);
                     pressed.AddComponent<BoxCollider>();
-                    if (Define.StageAction.None == stageButton)
-                        pressed.AddComponent<LobbyButton>().action = button;
-                    else
-                        pressed.AddComponent<StageButton>().action = stageButton;
+                    pressed.AddComponent<LobbyButton>().action = button;
                     pressed.SetActive(true);
                     SendPacketEvent.Register(sent);
                     Assert.True(UICamera.Click(pressed));
@@ -402,7 +399,11 @@ namespace Game.Tests
 
             PressInTheLobby(sent =>
             {
+                // The stage panel's PvP button.
+                DCPanel stages = null;
+                Assert.True(Run(() => null != (stages = DCPanel.Current) && null != stages.transform.Find("World/PVP"), 100), string.Join("\n", EngineLoop.Exceptions));
                 global::Player.Scenes.PutUp("ABDestroyer");
+                Assert.True(UICamera.Click(stages.transform.Find("World/PVP").gameObject));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
                 PvpGetPlayersReq players = sent.requests.Find(r => r is PvpGetPlayersReq) as PvpGetPlayersReq;
@@ -422,7 +423,7 @@ namespace Game.Tests
                 Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
                 Assert.Empty(EngineLoop.Exceptions);
-            }, stageButton: Define.StageAction.OpenPVPWorld);
+            }, Define.LobbyAction.StageOpen);
         }
     }
 }
