@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Schema;
 using RALNEZO;
 using RALNEZO.Content.Instance;
 using RALNEZO.Network;
-using RALNEZO.Network.PacketSchema;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -31,7 +27,9 @@ namespace Game.Tests
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
         static bool Run(Func<bool> done, int frames = 500)
         {
-            for (int i = 0; i < frames && !done(); i++)
+            // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < frames * 60) && !done(); i++)
             {
                 EngineLoop.Step();
                 System.Threading.Thread.Sleep(5);
@@ -39,8 +37,8 @@ namespace Game.Tests
             return done();
         }
 
-        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) or the stage button told, and runs body.</summary>
-        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew, Define.StageAction stageButton = Define.StageAction.None)
+        /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>
+        static void PressInTheLobby(Action<Sent> body, Define.LobbyAction button = Define.LobbyAction.OpenCrew)
         {
             EngineLoop.Reset();
             // A fresh account as the launcher makes it (its bags and ability container), not one
@@ -48,9 +46,7 @@ namespace Game.Tests
             MyAccount.Inst = null;
             RALNEZO.Content.Instance.Bag.Item.Inst = null;
             AccountTests.Start();
-            if (Pool.Inst.IsEmpty)
-                foreach (JObject packet in JArray.Parse(Resources.Load<TextAsset>("PacketSchema").text))
-                    Pool.Inst.Register((string)packet["name"], (int)packet["type"], JsonSchema.Parse(packet["schema"].ToString()));
+            NetworkTests.RegisterSchemas();
             int port;
             using (Process server = NetworkTests.StartServer("Racer", out port))
             {
@@ -80,16 +76,13 @@ namespace Game.Tests
                     Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
                     LoginTests.LobbyRootAlone();
 
-                    GameObject crewButton = new GameObject("BT.Crew");
-                    crewButton.SetActive(false);
-                    crewButton.AddComponent<BoxCollider>();
-                    if (Define.StageAction.None == stageButton)
-                        crewButton.AddComponent<LobbyButton>().action = button;
-                    else
-                        crewButton.AddComponent<StageButton>().action = stageButton;
-                    crewButton.SetActive(true);
+                    GameObject pressed = new GameObject("BT.Lobby");
+                    pressed.SetActive(false);
+                    pressed.AddComponent<BoxCollider>();
+                    pressed.AddComponent<LobbyButton>().action = button;
+                    pressed.SetActive(true);
                     SendPacketEvent.Register(sent);
-                    Assert.True(UICamera.Click(crewButton));
+                    Assert.True(UICamera.Click(pressed));
                     body(sent);
                 }
                 finally
@@ -211,7 +204,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void TheRankPanelListsTheAnswersRowsAndARowsTapOpensThatPlayersCard()
+        public void TheRankPanelListsTheAnswersRowsOpensARowsCardAndItsCrewTabListsCrews()
         {
             PressInTheLobby(sent =>
             {
@@ -230,6 +223,15 @@ namespace Game.Tests
                 Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
                     && "Ace" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(21, sent.requests.OfType<UserInfo2Req>().Last().infouserno);
+
+                // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
+                string crews = RALNEZO.Content.Flyweight.Localize.POOL.Create("Crew_Ranking_Label").ToString();
+                Assert.True(Run(() => crews == list.descLabel.text), list.descLabel.text + string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal((long)Define.RANKINGTYPE.CREWLEVEL, sent.requests.OfType<RankingReq>().Last().ranktype);
+                var cache = RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(2L, (long)Define.RANKINGTYPE.CREWLEVEL));
+                Assert.Equal(new[] { "Ace", "Blaze" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
+                Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
@@ -399,7 +401,11 @@ namespace Game.Tests
 
             PressInTheLobby(sent =>
             {
+                // The stage panel's PvP button.
+                DCPanel stages = null;
+                Assert.True(Run(() => null != (stages = DCPanel.Current) && null != stages.transform.Find("World/PVP"), 100), string.Join("\n", EngineLoop.Exceptions));
                 global::Player.Scenes.PutUp("ABDestroyer");
+                Assert.True(UICamera.Click(stages.transform.Find("World/PVP").gameObject));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
                 PvpGetPlayersReq players = sent.requests.Find(r => r is PvpGetPlayersReq) as PvpGetPlayersReq;
@@ -419,7 +425,7 @@ namespace Game.Tests
                 Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
                 Assert.Empty(EngineLoop.Exceptions);
-            }, stageButton: Define.StageAction.OpenPVPWorld);
+            }, Define.LobbyAction.StageOpen);
         }
     }
 }
