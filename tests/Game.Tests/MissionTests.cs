@@ -269,6 +269,17 @@ namespace Game.Tests
             return (string)Ask(port, "{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}")["datavalue"];
         }
 
+        /// <summary>The lobby main comes up (as the Lobby scene has it), with the notice closed and the ETC root for the tutorial.</summary>
+        static void LobbyMainUp()
+        {
+            NoticeUIManager.isClosed = true;
+            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+            MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+            var main = new GameObject("LobbyMain");
+            main.AddComponent<UIPanel>();
+            main.AddComponent<LobbyMain>();
+        }
+
         [Fact]
         public void AFreshAccountsTutorialTalksFirstAndStoresItsNextStep()
         {
@@ -280,12 +291,7 @@ namespace Game.Tests
                 try
                 {
                     Lobby(port);
-                    NoticeUIManager.isClosed = true;
-                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    var main = new GameObject("LobbyMain");
-                    main.AddComponent<UIPanel>();
-                    main.AddComponent<LobbyMain>();
+                    LobbyMainUp();
                     Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
                     EngineLoop.Step();
 
@@ -307,6 +313,56 @@ namespace Game.Tests
                     server.Kill();
                     EngineLoop.Reset();
                     Singleton<TutorialProcess>.Inst.OnDestroy();
+                }
+            }
+        }
+
+        [Fact]
+        public void WithACarAndADriverOwnedTheTutorialTalksThroughItsBuyStepsAndSavesTheFirstStageStep()
+        {
+            EngineLoop.Reset();
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            int port;
+            using (Process server = NetworkTests.StartServer("Tester", out port))
+            {
+                try
+                {
+                    LoginTests.HasPlayed(port);
+                    Lobby(port);
+                    // The lists SendUserInfoPacket asks for at login.
+                    RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+                    Assert.True(Run(() => 0 < RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count && null != RALNEZO.Content.Instance.Bag.Character.Inst.Get("Miki")));
+                    LobbyMainUp();
+                    Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
+                    EngineLoop.Step();
+                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
+                    Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+
+                    // BuyFirstCar and BuyFirstCharacter, with both owned: each says so, and its close moves on.
+                    Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal("You has a Vehicle. Start next step...", NPCDialog.Inst.contentLabel.text);
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+                    Assert.True(Run(() => "tutorial_003" == Singleton<TutorialProcess>.Inst.ID && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal("You has a Character. Start next step...", NPCDialog.Inst.contentLabel.text);
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+
+                    // tutorial_003 is a check point: the next step, StartFirstStage, is stored, with the car and driver found.
+                    Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
+                    Assert.Equal("tutorial_004", Stored(port, "TutorialID"));
+                    Assert.StartsWith("tutorial_002:", Stored(port, "TutorialData"));
+                    Assert.Contains("tutorial_003:Miki,;", Stored(port, "TutorialData"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
+                    // StartFirstStage's practice track lives in the process-wide DevSetup.
+                    DevSetup.Inst.dev.debug.scheduledCell = false;
+                    DevSetup.Inst.dev.debug.trackList = null;
                 }
             }
         }
@@ -334,12 +390,7 @@ namespace Game.Tests
 
                     Lobby(port);
                     Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
-                    NoticeUIManager.isClosed = true;
-                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    var main = new GameObject("LobbyMain");
-                    main.AddComponent<UIPanel>();
-                    main.AddComponent<LobbyMain>();
+                    LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
                     Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);
 
