@@ -254,7 +254,7 @@ namespace Game.Tests
         }
 
         /// <summary>One request to the stand-in on a client of its own; its answer.</summary>
-        static JObject Ask(int port, string line)
+        internal static JObject Ask(int port, string line)
         {
             using (var other = new TcpClient("127.0.0.1", port))
             {
@@ -278,43 +278,6 @@ namespace Game.Tests
             var main = new GameObject("LobbyMain");
             main.AddComponent<UIPanel>();
             main.AddComponent<LobbyMain>();
-        }
-
-        [Fact]
-        public void AFreshAccountsTutorialTalksFirstAndStoresItsNextStep()
-        {
-            EngineLoop.Reset();
-            Singleton<TutorialProcess>.Inst.OnDestroy();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
-            {
-                try
-                {
-                    Lobby(port);
-                    LobbyMainUp();
-                    Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
-                    EngineLoop.Step();
-
-                    // The attendance window closes: the first step talks.
-                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
-                    RALNEZO.Content.Flyweight.Tutorial first = RALNEZO.Content.Flyweight.Tutorial.POOL.GetFirst();
-                    Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
-                    Assert.Equal(first.npc, NPCDialog.Inst.npcImage.spriteName);
-                    Assert.False(string.IsNullOrEmpty(first.content));
-                    Assert.Equal(first.content, NPCDialog.Inst.contentLabel.text);
-
-                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
-                    Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
-                    Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
-                    Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                    Singleton<TutorialProcess>.Inst.OnDestroy();
-                }
-            }
         }
 
         [Fact]
@@ -361,6 +324,116 @@ namespace Game.Tests
                     EngineLoop.Reset();
                     Singleton<TutorialProcess>.Inst.OnDestroy();
                     // StartFirstStage's practice track lives in the process-wide DevSetup.
+                    DevSetup.Inst.dev.debug.scheduledCell = false;
+                    DevSetup.Inst.dev.debug.trackList = null;
+                }
+            }
+        }
+
+        /// <summary>Presses the yes button of the popup that the press opens.</summary>
+        static void Confirm(GameObject button)
+        {
+            Assert.True(UICamera.Click(button));
+            Assert.True(Run(() => null != DCPopup.Inst && DCPopup.Inst.gameObject.activeInHierarchy && 100 == DCPopup.Inst.Panel.depth, 60));
+            Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+        }
+
+        /// <summary>Presses the one button of the message box that shows that text.</summary>
+        static void Ok(string key)
+        {
+            string text = RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString();
+            MessageBox box = null;
+            Assert.True(Run(() => null != (box = Boxes().FirstOrDefault(b => b.gameObject.activeInHierarchy && text == b.lblContent.text)), 100));
+            Assert.True(UICamera.Click(box.noButton));
+        }
+
+        [Fact]
+        public void AFreshAccountsTutorialBuysTheFirstCarAndDriverThenHighlightsPlay()
+        {
+            EngineLoop.Reset();
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            // No car or driver from an earlier test's account.
+            new RALNEZO.Content.Instance.Bag.Vehicle();
+            new RALNEZO.Content.Instance.Bag.Character();
+            int port;
+            using (Process server = NetworkTests.StartServer("Tester", out port))
+            {
+                try
+                {
+                    Lobby(port);
+                    NoticeUIManager.isClosed = true;
+                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+                    // The lobby's main view, with its Play button.
+                    GameObject lobby = NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
+                    Transform play = lobby.transform.Find("Play");
+                    Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
+                    EngineLoop.Step();
+
+                    // The attendance window closes: the first step talks; closing it stores the next step.
+                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
+                    RALNEZO.Content.Flyweight.Tutorial first = RALNEZO.Content.Flyweight.Tutorial.POOL.GetFirst();
+                    Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal(first.npc, NPCDialog.Inst.npcImage.spriteName);
+                    Assert.False(string.IsNullOrEmpty(first.content));
+                    Assert.Equal(first.content, NPCDialog.Inst.contentLabel.text);
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+                    Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
+                    Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
+
+                    // BuyFirstCar: the shop's first car, free, and getting into it.
+                    Press(Define.LobbyAction.ShopOpen, 0);
+                    Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("VehiclesTab"), 60));
+                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("VehiclesTab").gameObject));
+                    Assert.True(Run(() => SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 60));
+                    EngineLoop.Step(3);
+                    ShopVehicleKey key = SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>().First(k => null != k.Vehicle && "vivace" == k.Vehicle.ID);
+                    Assert.True(UICamera.Click(key.gameObject));
+                    Confirm(SubPanel.Current.transform.Find("BuyButton").gameObject);
+                    Ok("Riding_on_the_car");
+                    Assert.True(Run(() => "tutorial_003" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
+
+                    // BuyFirstCharacter: the first driver, free, and driving with her.
+                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CharactersTab").gameObject));
+                    Assert.True(Run(() => SubPanel.Current is ShopCharacterPage && SubPanel.Current.IsVisible, 60));
+                    EngineLoop.Step(3);
+                    var page = (ShopCharacterPage)SubPanel.Current;
+                    for (int i = 0; i < 5 && "Miki" != page.Shown.ID; i++)
+                        Assert.True(UICamera.Click(page.transform.Find("Next").gameObject));
+                    Assert.Equal("Miki", page.Shown.ID);
+                    Confirm(SubPanel.Current.transform.Find("BuyButton").gameObject);
+                    Ok("Character_selected");
+                    Press(Define.LobbyAction.ClosePanel, 0);
+
+                    // tutorial_003 is a check point: StartFirstStage is stored, and its element lifts the lobby's Play button.
+                    Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && play.parent == TutorialManager.Inst.Holder));
+                    Assert.Equal("tutorial_004", Stored(port, "TutorialID"));
+                    // The step lends its test car, keeping the account's own.
+                    Assert.Equal(1, RALNEZO.Content.Instance.MyAccount.Inst.vehicle.stock.GID);
+                    Assert.Equal("vivace", Singleton<TutorialProcess>.Inst.AccountVehicle.stock.ID);
+
+                    // Pressed, it is the last step: the tutorial ends and stores its own step, and Play opens the stages.
+                    var sent = new RaceJobTests.Sent();
+                    SendPacketEvent.Register(sent);
+                    try
+                    {
+                        Assert.True(UICamera.Click(play.gameObject));
+                        Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish && play.parent == lobby.transform && null == play.GetComponent<UITutorialElement>()));
+                        Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("World"), 60));
+                    }
+                    finally
+                    {
+                        SendPacketEvent.Unregister(sent);
+                    }
+                    SetDataReq save = sent.requests.OfType<SetDataReq>().Single();
+                    Assert.Equal(new[] { "TutorialID", "tutorial_004" }, new[] { save.datatag, save.datavalue });
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
                     DevSetup.Inst.dev.debug.scheduledCell = false;
                     DevSetup.Inst.dev.debug.trackList = null;
                 }

@@ -47,6 +47,8 @@ namespace Game.Tests
                 try
                 {
                     LoginTests.HasPlayed(port);
+                    // It has done its tutorial (the last step stored), which would talk in a story-mode run otherwise.
+                    MissionTests.Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
                     BinaryProperty.gameServer = "127.0.0.1:" + port;
                     // As Launcher.CreateSingletones and the network proxy's Awake.
                     LoadingCon.CREATE();
@@ -86,17 +88,10 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The lobby's Play button pressed: the stage panel comes up on the normal world.</summary>
+        /// <summary>The Play button of the lobby's main view pressed: the stage panel comes up on the normal world.</summary>
         static DCPanel PressPlay()
         {
-            var play = new GameObject("BT.Play");
-            play.SetActive(false);
-            play.AddComponent<BoxCollider>();
-            StageButtonClick button = play.AddComponent<StageButtonClick>();
-            button.action = Define.LobbyAction.StageOpen;
-            button.rpmGauage = play.AddComponent<UISprite>();
-            button.rpmCurve = new AnimationCurve();
-            play.SetActive(true);
+            GameObject play = NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject).transform.Find("Play").gameObject;
             DCPanel before = DCPanel.Current;     // an earlier run's panel, gone with its scene
             Assert.True(UICamera.Click(play));
             Assert.True(NetworkTests.Run(() => before != DCPanel.Current && null != DCPanel.Current && DCPanel.Current.transform.Find("World").gameObject.activeSelf, 400));
