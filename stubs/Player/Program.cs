@@ -50,6 +50,8 @@ namespace Player
                 new[] { "FXManager", "RALNEZO.FXManager" },
                 // the intro camera, whose end starts the countdown
                 new[] { "CinematicManager", "RALNEZO.CinematicManager" },
+                // the HUV chase's spawner
+                new[] { "HUVManager", "RALNEZO.HUVManager" },
             },
         };
 
@@ -69,7 +71,8 @@ namespace Player
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
                 "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
-                "Scenes/Ingame/CarVisualSetting", "Scenes/Ingame/RivalSpawner" },
+                "Scenes/Ingame/CarVisualSetting", "Scenes/Ingame/RivalSpawner",
+                "Scenes/Ingame/FXFactory" },     // the particle effects (a HUV hit's)
         };
 
         /// <summary>

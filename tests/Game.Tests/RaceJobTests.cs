@@ -373,5 +373,65 @@ namespace Game.Tests
             Assert.Equal(before, stock.curSpeed);
             Assert.Empty(EngineLoop.Exceptions);
         }
+
+        class Spawned : EventManager.IHandler
+        {
+            public GameObject huv;
+            public void OnEvent(IEvent iEvent) { var e = iEvent as NPCVehicleSpawned; if (e.isHUV) huv = e.go; }
+        }
+
+        [Fact]
+        public void AHuvBroughtToZeroHpCountsAKill()
+        {
+            // A straight road, laid through the debug schedule the tutorial lays its own with, so the
+            // car stays on it until the HUV manager's first deploy (after 30 s, and the warning's 3 s).
+            DevSetup.Inst.dev.debug.scheduledCell = true;
+            DevSetup.Inst.dev.debug.trackList = new[] { Define.Track.Line };
+            try
+            {
+                InTheLobby(server =>
+                {
+                    PlayerStock stock = StartRace();
+                    stock.drive = true;
+                    var spawned = new Spawned();
+                    NPCVehicleSpawned.Register(spawned);
+                    try
+                    {
+                        Assert.True(EngineLoop.RunUntil(() => null != spawned.huv, 1100), string.Join("\n", EngineLoop.Exceptions));
+                    }
+                    finally
+                    {
+                        NPCVehicleSpawned.Unregister(spawned);
+                    }
+                    HUVStock huv = spawned.huv.GetComponent<HUV>().stock;
+                    Assert.Equal(1, GameRecord.Inst.huvSpawned);
+                    Assert.True(0 < huv.curHitPoint);
+                    long score = GameRecord.Inst.score;
+
+                    // The player catches up with the slower HUV and steers into it (touches on the left
+                    // or right half), ramming it until its HP is gone.
+                    Assert.True(EngineLoop.RunUntil(() =>
+                    {
+                        float dx = huv.transform.position.x - stock.transform.position.x;
+                        float yaw = (stock.transform.eulerAngles.y + 540f) % 360f - 180f, aim = Mathf.Clamp(dx * 2f, -10f, 10f);
+                        Input.touches = Mathf.Abs(yaw - aim) < 1f ? new Touch[0]
+                            : new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * (yaw > aim ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Stationary } };
+                        return 0 < GameRecord.Inst.huvkillcnt;
+                    }, 600), huv.curHitPoint + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                    Input.touches = new Touch[0];
+                    Assert.Equal(1, GameRecord.Inst.huvkillcnt);
+                    Assert.Equal(0, huv.curHitPoint);
+                    Assert.True(huv.dead);
+                    // The kill's points: ten a hit point of the HUV.
+                    Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
+                    Assert.Empty(EngineLoop.Exceptions);
+                });
+            }
+            finally
+            {
+                DevSetup.Inst.dev.debug.scheduledCell = false;
+                DevSetup.Inst.dev.debug.trackList = null;
+            }
+        }
     }
 }
