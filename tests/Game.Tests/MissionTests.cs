@@ -7,6 +7,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using RALNEZO;
 using RALNEZO.Content.Instance;
+using RALNEZO.UI.Lobby.Stage.Equipment;
 using UnityEngine;
 using Xunit;
 
@@ -199,14 +200,84 @@ namespace Game.Tests
             }
         }
 
-        static string Stored(int port, string tag)
+        [Fact]
+        public void AStagesScoreQuestShowsItsTextAndARunThatDoesItTheSuccessBoard()
+        {
+            // A new run's first account, which alone gets the ability container that the race reads.
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
+            MyAccount.Inst = null;
+            RaceJobTests.InTheLobby(server =>
+            {
+                // The account has cleared stage_001 (a run of it told the stand-in on a client of its
+                // own: EndStageReq, 215), which opens stage_002: quest_score_5000, then quest_coin_20.
+                int port = int.Parse(BinaryProperty.gameServer.Split(':')[1]);
+                // An earlier test's login left its OpenLoginUI listening, and this login's answers opened it:
+                // it would go on to WaitNickname at the next scene load. It stops listening.
+                SceneLoadCompleted.Unregister(RALNEZO.FSM.UCB.OpenLoginUI.Inst);
+                Ask(port, "{\"type\":215,\"context\":1,\"id\":\"stage_001\",\"result\":{\"questsuccess\":1,\"point\":0,\"distance\":0}}");
+                RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
+                Assert.True(NetworkTests.Run(() => !RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002").IsLocked(), 100));
+
+                PlayerStock stock = RaceJobTests.StartRace("stage_002", screen =>
+                {
+                    Transform quest = screen.mission.transform.Find("Quest0");
+                    Assert.Equal("Score 5000 points", quest.Find("Desc").GetComponent<UILabel>().text);
+                    Assert.Equal("quest_score", quest.Find("Image").GetComponent<UISprite>().spriteName);
+                    Assert.False(quest.Find("Clear").gameObject.activeSelf);
+                });
+                // The run's points and coins as a run that did both quests leaves them (a short test
+                // run does not drive 5000 m).
+                GameRecord.Inst.score = 5000;
+                GameRecord.Inst.coin = 20;
+                var sent = new RaceJobTests.Sent();
+                SendPacketEvent.Register(sent);
+                EndStageReq req = null;
+                try
+                {
+                    stock.CurMainFuel = 1f;
+                    stock.drive = true;
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.OfType<EndStageReq>().FirstOrDefault()), 1200));
+                }
+                finally
+                {
+                    SendPacketEvent.Unregister(sent);
+                }
+                Assert.Equal(1, req.result.questsuccess);
+
+                // The stand-in's EndStageRes: the mission board's success.
+                var board = (MissionBoard)GameResultPanel.Inst.mission;
+                Assert.True(NetworkTests.Run(() => board.succeed.activeInHierarchy, 300), string.Join("\n", EngineLoop.Exceptions));
+                Assert.False(board.failed.activeSelf);
+                Assert.Equal(Define.StageState.Cleared, RALNEZO.Content.Helper.StageHelper.State(RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002")));
+                Assert.Empty(EngineLoop.Exceptions);
+            });
+        }
+
+        /// <summary>One request to the stand-in on a client of its own; its answer.</summary>
+        static JObject Ask(int port, string line)
         {
             using (var other = new TcpClient("127.0.0.1", port))
             {
-                byte[] line = Encoding.UTF8.GetBytes("{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}\n");
-                other.GetStream().Write(line, 0, line.Length);
-                return (string)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["datavalue"];
+                byte[] bytes = Encoding.UTF8.GetBytes(line + "\n");
+                other.GetStream().Write(bytes, 0, bytes.Length);
+                return JObject.Parse(new StreamReader(other.GetStream()).ReadLine());
             }
+        }
+
+        static string Stored(int port, string tag)
+        {
+            return (string)Ask(port, "{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}")["datavalue"];
+        }
+
+        /// <summary>The lobby main comes up (as the Lobby scene has it), with the notice closed and the ETC root for the tutorial.</summary>
+        static void LobbyMainUp()
+        {
+            NoticeUIManager.isClosed = true;
+            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+            MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+            var main = new GameObject("LobbyMain");
+            main.AddComponent<UIPanel>();
+            main.AddComponent<LobbyMain>();
         }
 
         [Fact]
@@ -220,12 +291,7 @@ namespace Game.Tests
                 try
                 {
                     Lobby(port);
-                    NoticeUIManager.isClosed = true;
-                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    var main = new GameObject("LobbyMain");
-                    main.AddComponent<UIPanel>();
-                    main.AddComponent<LobbyMain>();
+                    LobbyMainUp();
                     Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
                     EngineLoop.Step();
 
@@ -251,6 +317,56 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void WithACarAndADriverOwnedTheTutorialTalksThroughItsBuyStepsAndSavesTheFirstStageStep()
+        {
+            EngineLoop.Reset();
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            int port;
+            using (Process server = NetworkTests.StartServer("Tester", out port))
+            {
+                try
+                {
+                    LoginTests.HasPlayed(port);
+                    Lobby(port);
+                    // The lists SendUserInfoPacket asks for at login.
+                    RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+                    Assert.True(Run(() => 0 < RALNEZO.Content.Instance.Bag.Vehicle.Inst.Count && null != RALNEZO.Content.Instance.Bag.Character.Inst.Get("Miki")));
+                    LobbyMainUp();
+                    Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
+                    EngineLoop.Step();
+                    Assert.True(UICamera.Click(AttendUIManager.Inst.yesButton));
+                    Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+
+                    // BuyFirstCar and BuyFirstCharacter, with both owned: each says so, and its close moves on.
+                    Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal("You has a Vehicle. Start next step...", NPCDialog.Inst.contentLabel.text);
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+                    Assert.True(Run(() => "tutorial_003" == Singleton<TutorialProcess>.Inst.ID && NPCDialog.Inst.gameObject.activeInHierarchy));
+                    Assert.Equal("You has a Character. Start next step...", NPCDialog.Inst.contentLabel.text);
+                    Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
+
+                    // tutorial_003 is a check point: the next step, StartFirstStage, is stored, with the car and driver found.
+                    Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
+                    Assert.Equal("tutorial_004", Stored(port, "TutorialID"));
+                    Assert.StartsWith("tutorial_002:", Stored(port, "TutorialData"));
+                    Assert.Contains("tutorial_003:Miki,;", Stored(port, "TutorialData"));
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                    Singleton<TutorialProcess>.Inst.OnDestroy();
+                    // StartFirstStage's practice track lives in the process-wide DevSetup.
+                    DevSetup.Inst.dev.debug.scheduledCell = false;
+                    DevSetup.Inst.dev.debug.trackList = null;
+                }
+            }
+        }
+
         class Finished : EventManager.IHandler
         {
             public int count;
@@ -270,21 +386,11 @@ namespace Game.Tests
                 try
                 {
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
-                    using (var other = new TcpClient("127.0.0.1", port))
-                    {
-                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}\n");
-                        other.GetStream().Write(line, 0, line.Length);
-                        new StreamReader(other.GetStream()).ReadLine();
-                    }
+                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
 
                     Lobby(port);
                     Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
-                    NoticeUIManager.isClosed = true;
-                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    var main = new GameObject("LobbyMain");
-                    main.AddComponent<UIPanel>();
-                    main.AddComponent<LobbyMain>();
+                    LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
                     Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);
 
@@ -358,12 +464,7 @@ namespace Game.Tests
                     MissionWidget widget = OpenMainTab();
 
                     // The reward is taken meanwhile on another device.
-                    using (var other = new TcpClient("127.0.0.1", port))
-                    {
-                        byte[] line = Encoding.UTF8.GetBytes("{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}\n");
-                        other.GetStream().Write(line, 0, line.Length);
-                        Assert.Equal(0, (int)JObject.Parse(new StreamReader(other.GetStream()).ReadLine())["errorcode"]);
-                    }
+                    Assert.Equal(0, (int)Ask(port, "{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}")["errorcode"]);
 
                     int boxes = MessageBox.Count;
                     Assert.True(UICamera.Click(widget.rewardButton.gameObject));

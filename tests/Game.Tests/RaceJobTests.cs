@@ -154,13 +154,13 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>In the lobby, the stage panel open on stage_001's equipment screen, through its nation's list.</summary>
-        internal static UIEquipment OpenEquipment()
+        /// <summary>In the lobby, the stage panel open on the stage's equipment screen (stage_001's by default), through its nation's list.</summary>
+        internal static UIEquipment OpenEquipment(string stage = "stage_001")
         {
             DCPanel panel = PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
             Assert.True(NetworkTests.Run(() => 0 < Listed(panel).Length, 400));
-            Assert.True(UICamera.Click(Listed(panel).Single(w => w.uiName.text == RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name).gameObject));
+            Assert.True(UICamera.Click(Listed(panel).Single(w => w.uiName.text == RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name).gameObject));
             EngineLoop.Step();
             return panel.GetComponentInChildren<UIEquipment>();
         }
@@ -181,11 +181,12 @@ namespace Game.Tests
         /// The equipment screen of stage_001, with the turbo taken along (the account has none, so it
         /// is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
         /// </summary>
-        static PlayerStock StartRace()
+        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null)
         {
-            UIEquipment screen = OpenEquipment();
+            UIEquipment screen = OpenEquipment(stage);
             Assert.True(screen.gameObject.activeSelf);
-            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
+            Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name, screen.stageTitle.text);
+            shown?.Invoke(screen);
             Assert.Equal(new[] { "I_cs_turbo", "I_cs_startfuel", "I_cs_boostercharge", "I_cs_endfuel" }.Select(id => RALNEZO.Content.Flyweight.Shop.POOL.Get(id).PriceMito.Thousand()),
                 new[] { screen.usableItem1, screen.usableItem2, screen.usableItem3, screen.usableItem4 }.Select(item => item.lbMito.text));
             Assert.True(UICamera.Click(screen.usableItem1.gameObject));
