@@ -135,7 +135,8 @@ namespace RALNEZO
         }
 
         /// <summary>
-        /// A strip of the road's full width from start (world) along the track for length, made of
+        /// A strip of the road's full width from start (world) back along the track for length (the
+        /// drift entrance's areas lie before their corner, its gates met from "0" to "3"), made of
         /// rects rectHeight long, in cell's space when transformToLocal, else in world space.
         /// pos and endCell tell where the strip ends.
         /// </summary>
@@ -154,7 +155,7 @@ namespace RALNEZO
                 if (0 < i && null != endCell)
                 {
                     Cell next;
-                    pos = endCell.ParallelMove(pos, length / rects, out next);
+                    pos = endCell.ParallelMoveInverse(pos, length / rects, out next);
                     if (null != next)
                     {
                         endCell = next;

@@ -434,5 +434,66 @@ namespace Game.Tests
                 DevSetup.Inst.dev.debug.trackList = null;
             }
         }
+
+        /// <summary>Records the drift notice zones ("0".."3", on their layer) the player's car enters.</summary>
+        class Zones : EventManager.IHandler
+        {
+            public readonly List<string> entered = new List<string>();
+            public void OnEvent(IEvent iEvent)
+            {
+                var col = iEvent as PlayerCollision;
+                if (!col.collision && Define.ColState.Enter == col.colState && col.col.layer == Layers.Inst.driftNoticeZoneLayer) entered.Add(col.col.name);
+            }
+        }
+
+        [Fact]
+        public void APerfectDriftCountsInGameRecordWithItsScoreAndCombo()
+        {
+            // Three straights and a right corner, in the debug schedule the tutorial lays its road with.
+            DevSetup.Inst.dev.debug.scheduledCell = true;
+            DevSetup.Inst.dev.debug.trackList = new[] { Define.Track.Line, Define.Track.Line, Define.Track.Line, Define.Track.ShortRight };
+            try
+            {
+                InTheLobby(server =>
+                {
+                    PlayerStock stock = StartRace();
+                    stock.drive = true;
+                    var zones = new Zones();
+                    PlayerCollision.Register(zones);
+                    try
+                    {
+                        // Before the corner the drift sign shows; a touch on the right half goes down in the
+                        // entrance's first zone and swipes once the car is in the perfect one ("1"). The
+                        // drift runs through the corner; its end adds to the combo.
+                        Assert.True(EngineLoop.RunUntil(() =>
+                        {
+                            int at = zones.entered.Count;
+                            var phase = 1 == at ? TouchPhase.Began : 2 == at ? TouchPhase.Moved : TouchPhase.Ended;
+                            if (at < 4)
+                                Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
+                                    position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
+                            return 0 < GameRecord.Inst.totalComboCount;
+                        }, 600), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                    }
+                    finally
+                    {
+                        PlayerCollision.Unregister(zones);
+                        Input.touches = new Touch[0];
+                    }
+                    Assert.Equal(new[] { "0", "1", "2", "3" }, zones.entered.Take(4));
+                    Assert.Equal(1, GameRecord.Inst.driftcntperfect);
+                    Assert.Equal(0, GameRecord.Inst.driftcntbad);
+                    Assert.Equal(800, GameRecord.Inst.driftScore);
+                    Assert.Equal(1, GameRecord.Inst.totalComboCount);
+                    Assert.Equal(1, stock.CurComboCount);
+                    Assert.Empty(EngineLoop.Exceptions);
+                });
+            }
+            finally
+            {
+                DevSetup.Inst.dev.debug.scheduledCell = false;
+                DevSetup.Inst.dev.debug.trackList = null;
+            }
+        }
     }
 }
