@@ -375,6 +375,30 @@ namespace Game.Tests
             Assert.Empty(EngineLoop.Exceptions);
         }
 
+        /// <summary>
+        /// In the lobby, the race of stage_001 started with its road laid from the given cells over and
+        /// over (the debug schedule the tutorial lays its road with), the accelerator held; runs body.
+        /// </summary>
+        static void RaceOnScheduledRoad(Define.Track[] cells, Action<PlayerStock> body)
+        {
+            DevSetup.Inst.dev.debug.scheduledCell = true;
+            DevSetup.Inst.dev.debug.trackList = cells;
+            try
+            {
+                InTheLobby(server =>
+                {
+                    PlayerStock stock = StartRace();
+                    stock.drive = true;
+                    body(stock);
+                });
+            }
+            finally
+            {
+                DevSetup.Inst.dev.debug.scheduledCell = false;
+                DevSetup.Inst.dev.debug.trackList = null;
+            }
+        }
+
         class Spawned : EventManager.IHandler
         {
             public GameObject huv;
@@ -384,55 +408,43 @@ namespace Game.Tests
         [Fact]
         public void AHuvBroughtToZeroHpCountsAKill()
         {
-            // A straight road, laid through the debug schedule the tutorial lays its own with, so the
-            // car stays on it until the HUV manager's first deploy (after 30 s, and the warning's 3 s).
-            DevSetup.Inst.dev.debug.scheduledCell = true;
-            DevSetup.Inst.dev.debug.trackList = new[] { Define.Track.Line };
-            try
+            // A straight road, so the car stays on it until the HUV manager's first deploy (after 30 s,
+            // and the warning's 3 s).
+            RaceOnScheduledRoad(new[] { Define.Track.Line }, stock =>
             {
-                InTheLobby(server =>
+                var spawned = new Spawned();
+                NPCVehicleSpawned.Register(spawned);
+                try
                 {
-                    PlayerStock stock = StartRace();
-                    stock.drive = true;
-                    var spawned = new Spawned();
-                    NPCVehicleSpawned.Register(spawned);
-                    try
-                    {
-                        Assert.True(EngineLoop.RunUntil(() => null != spawned.huv, 1100), string.Join("\n", EngineLoop.Exceptions));
-                    }
-                    finally
-                    {
-                        NPCVehicleSpawned.Unregister(spawned);
-                    }
-                    HUVStock huv = spawned.huv.GetComponent<HUV>().stock;
-                    Assert.Equal(1, GameRecord.Inst.huvSpawned);
-                    Assert.True(0 < huv.curHitPoint);
-                    long score = GameRecord.Inst.score;
+                    Assert.True(EngineLoop.RunUntil(() => null != spawned.huv, 1100), string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    NPCVehicleSpawned.Unregister(spawned);
+                }
+                HUVStock huv = spawned.huv.GetComponent<HUV>().stock;
+                Assert.Equal(1, GameRecord.Inst.huvSpawned);
+                Assert.True(0 < huv.curHitPoint);
+                long score = GameRecord.Inst.score;
 
-                    // The player catches up with the slower HUV and steers into it (touches on the left
-                    // or right half), ramming it until its HP is gone.
-                    Assert.True(EngineLoop.RunUntil(() =>
-                    {
-                        float dx = huv.transform.position.x - stock.transform.position.x;
-                        float yaw = (stock.transform.eulerAngles.y + 540f) % 360f - 180f, aim = Mathf.Clamp(dx * 2f, -10f, 10f);
-                        Input.touches = Mathf.Abs(yaw - aim) < 1f ? new Touch[0]
-                            : new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * (yaw > aim ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Stationary } };
-                        return 0 < GameRecord.Inst.huvkillcnt;
-                    }, 600), huv.curHitPoint + "\n" + string.Join("\n", EngineLoop.Exceptions));
-                    Input.touches = new Touch[0];
-                    Assert.Equal(1, GameRecord.Inst.huvkillcnt);
-                    Assert.Equal(0, huv.curHitPoint);
-                    Assert.True(huv.dead);
-                    // The kill's points: ten a hit point of the HUV.
-                    Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
-                    Assert.Empty(EngineLoop.Exceptions);
-                });
-            }
-            finally
-            {
-                DevSetup.Inst.dev.debug.scheduledCell = false;
-                DevSetup.Inst.dev.debug.trackList = null;
-            }
+                // The player catches up with the slower HUV and steers into it (touches on the left
+                // or right half), ramming it until its HP is gone.
+                Assert.True(EngineLoop.RunUntil(() =>
+                {
+                    float dx = huv.transform.position.x - stock.transform.position.x;
+                    float yaw = (stock.transform.eulerAngles.y + 540f) % 360f - 180f, aim = Mathf.Clamp(dx * 2f, -10f, 10f);
+                    Input.touches = Mathf.Abs(yaw - aim) < 1f ? new Touch[0]
+                        : new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * (yaw > aim ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Stationary } };
+                    return 0 < GameRecord.Inst.huvkillcnt;
+                }, 600), huv.curHitPoint + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                Input.touches = new Touch[0];
+                Assert.Equal(1, GameRecord.Inst.huvkillcnt);
+                Assert.Equal(0, huv.curHitPoint);
+                Assert.True(huv.dead);
+                // The kill's points: ten a hit point of the HUV.
+                Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         /// <summary>Records the drift notice zones ("0".."3", on their layer) the player's car enters.</summary>
@@ -449,51 +461,39 @@ namespace Game.Tests
         [Fact]
         public void APerfectDriftCountsInGameRecordWithItsScoreAndCombo()
         {
-            // Three straights and a right corner, in the debug schedule the tutorial lays its road with.
-            DevSetup.Inst.dev.debug.scheduledCell = true;
-            DevSetup.Inst.dev.debug.trackList = new[] { Define.Track.Line, Define.Track.Line, Define.Track.Line, Define.Track.ShortRight };
-            try
+            // Three straights and a right corner.
+            RaceOnScheduledRoad(new[] { Define.Track.Line, Define.Track.Line, Define.Track.Line, Define.Track.ShortRight }, stock =>
             {
-                InTheLobby(server =>
+                var zones = new Zones();
+                PlayerCollision.Register(zones);
+                try
                 {
-                    PlayerStock stock = StartRace();
-                    stock.drive = true;
-                    var zones = new Zones();
-                    PlayerCollision.Register(zones);
-                    try
+                    // Before the corner the drift sign shows; a touch on the right half goes down in the
+                    // entrance's first zone and swipes once the car is in the perfect one ("1"). The
+                    // drift runs through the corner; its end adds to the combo.
+                    Assert.True(EngineLoop.RunUntil(() =>
                     {
-                        // Before the corner the drift sign shows; a touch on the right half goes down in the
-                        // entrance's first zone and swipes once the car is in the perfect one ("1"). The
-                        // drift runs through the corner; its end adds to the combo.
-                        Assert.True(EngineLoop.RunUntil(() =>
-                        {
-                            int at = zones.entered.Count;
-                            var phase = 1 == at ? TouchPhase.Began : 2 == at ? TouchPhase.Moved : TouchPhase.Ended;
-                            if (at < 4)
-                                Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
-                                    position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
-                            return 0 < GameRecord.Inst.totalComboCount;
-                        }, 600), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
-                    }
-                    finally
-                    {
-                        PlayerCollision.Unregister(zones);
-                        Input.touches = new Touch[0];
-                    }
-                    Assert.Equal(new[] { "0", "1", "2", "3" }, zones.entered.Take(4));
-                    Assert.Equal(1, GameRecord.Inst.driftcntperfect);
-                    Assert.Equal(0, GameRecord.Inst.driftcntbad);
-                    Assert.Equal(800, GameRecord.Inst.driftScore);
-                    Assert.Equal(1, GameRecord.Inst.totalComboCount);
-                    Assert.Equal(1, stock.CurComboCount);
-                    Assert.Empty(EngineLoop.Exceptions);
-                });
-            }
-            finally
-            {
-                DevSetup.Inst.dev.debug.scheduledCell = false;
-                DevSetup.Inst.dev.debug.trackList = null;
-            }
+                        int at = zones.entered.Count;
+                        var phase = 1 == at ? TouchPhase.Began : 2 == at ? TouchPhase.Moved : TouchPhase.Ended;
+                        if (at < 4)
+                            Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
+                                position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
+                        return 0 < GameRecord.Inst.totalComboCount;
+                    }, 600), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                }
+                finally
+                {
+                    PlayerCollision.Unregister(zones);
+                    Input.touches = new Touch[0];
+                }
+                Assert.Equal(new[] { "0", "1", "2", "3" }, zones.entered.Take(4));
+                Assert.Equal(1, GameRecord.Inst.driftcntperfect);
+                Assert.Equal(0, GameRecord.Inst.driftcntbad);
+                Assert.Equal(800, GameRecord.Inst.driftScore);
+                Assert.Equal(1, GameRecord.Inst.totalComboCount);
+                Assert.Equal(1, stock.CurComboCount);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
     }
 }
