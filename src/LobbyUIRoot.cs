@@ -41,7 +41,7 @@ namespace RALNEZO
         /// </summary>
         static void RegisterViews(UIPrefabLoader loader)
         {
-            // The stage panel (issue 14): the worlds, a nation's stage list and the equipment screen.
+            // The stage panel: the worlds, a nation's stage list and the equipment screen.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.StageOpen, "UI/UILobby/Stage/StagePanel");
             // crew
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OpenCrew, "UI/UILobby/Crew/CrewUIManager");
@@ -60,7 +60,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.MessageOpen, "UI/UILobby/08Message/MessagePanel.prefab");
             // The lobby chat.
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.ChattingOpen, "UI/UILobby/07Chatting/ChattingPanel.prefab");
-            // Garage (issue 15)
+            // Garage
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.GarageOpen, "UI/Garage/GaragePanel.prefab");
             loader.Register(typeof(GarageButtonEvent), (int)Define.GarageAction.VehiclePanelOpened, "UI/Garage/GarageCar.prefab");
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.InventoryOpen, "UI/Garage/InventoryPanel.prefab");
@@ -77,7 +77,7 @@ namespace RALNEZO
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.AchieveOpen, "UI/UILobby/05Achievement/AchievementPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.DailyMission, "UI/UILobby/05Achievement/DailyMissionPanel.prefab");
             loader.Register(typeof(AchieveButtonEvent), (int)Define.AchieveAction.MainMission, "UI/UILobby/05Achievement/MainMissionPanel.prefab");
-            // Options (issue 20)
+            // Options
             loader.Register(typeof(LobbyButtonEvent), (int)Define.LobbyAction.OptionOpen, "UI/UILobby/Option/OptionPanel.prefab");
         }
     }

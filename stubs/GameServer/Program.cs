@@ -391,7 +391,7 @@ static class Program
             case "SetDataReq":
                 account["data"][(string)req["datatag"]] = req["datavalue"];
                 return null;
-            // The stages (issue 14): every row of the StageList table, its state (0 none, 1 played, 2 cleared) and best run.
+            // The stages: every row of the StageList table, its state (0 none, 1 played, 2 cleared) and best run.
             case "ListStageReq":
                 return new JObject { ["stage"] = Stages() };
             case "StageRankingReq":   // the player's best on each stage asked for, ranked first
