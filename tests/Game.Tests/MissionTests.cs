@@ -74,6 +74,24 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().ToArray();
         }
 
+        /// <summary>Runs body against a game-server stand-in of its own, then stops it and resets the engine.</summary>
+        static void WithServer(Action<Process, int> body)
+        {
+            int port;
+            using (Process server = NetworkTests.StartServer("Tester", out port))
+            {
+                try
+                {
+                    body(server, port);
+                }
+                finally
+                {
+                    server.Kill();
+                    EngineLoop.Reset();
+                }
+            }
+        }
+
         static MissionWidget OpenMainTab()
         {
             Press(Define.LobbyAction.AchieveOpen, 1);
@@ -85,119 +103,92 @@ namespace Game.Tests
         public void AchieveOpenShowsTheDailyTabAndItsMainButtonTheMainTab()
         {
             EngineLoop.Reset();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            WithServer((server, port) =>
             {
-                try
-                {
-                    Lobby(port);
-                    Press(Define.LobbyAction.AchieveOpen, 0);
-                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
-                    Assert.IsType<AchieveUIManager>(DCPanel.Current);
-                    var toggles = DCPanel.Current.GetComponent<AchieveToggleButton>();
-                    Assert.True(Run(() => toggles.dailyMission.value));
-                    Assert.Equal(new[] { "1/3", "1200/5000" }, Shown(SubPanel.Current).Select(w => w.progressLabel.text).OrderBy(t => t).ToArray());
+                Lobby(port);
+                Press(Define.LobbyAction.AchieveOpen, 0);
+                Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
+                Assert.IsType<AchieveUIManager>(DCPanel.Current);
+                var toggles = DCPanel.Current.GetComponent<AchieveToggleButton>();
+                Assert.True(Run(() => toggles.dailyMission.value));
+                Assert.Equal(new[] { "1/3", "1200/5000" }, Shown(SubPanel.Current).Select(w => w.progressLabel.text).OrderBy(t => t).ToArray());
 
-                    // The main-mission button of the panel.
-                    GameObject main = DCPanel.Current.transform.Find("Main").gameObject;
-                    Assert.True(UICamera.Click(main));
-                    Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value));
-                    Assert.Contains(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar");
-                    Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                }
-            }
+                // The main-mission button of the panel.
+                GameObject main = DCPanel.Current.transform.Find("Main").gameObject;
+                Assert.True(UICamera.Click(main));
+                Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value));
+                Assert.Contains(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar");
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
         public void APushedProgressAdvancesADailyMission()
         {
             EngineLoop.Reset();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            WithServer((server, port) =>
             {
-                try
-                {
-                    Lobby(port);
-                    Press(Define.LobbyAction.AchieveOpen, 0);
-                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
+                Lobby(port);
+                Press(Define.LobbyAction.AchieveOpen, 0);
+                Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && 2 == Shown(SubPanel.Current).Length));
 
-                    // The server tells of a daily mission's progress (NotifyEventType.DailyMission).
-                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":1,\"sparam\":\"mis_daily_play_001\",\"nparam\":2}");
-                    Assert.True(Run(() => 2 == RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_daily_play_001").stock.curValue));
+                // The server tells of a daily mission's progress (NotifyEventType.DailyMission).
+                server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":1,\"sparam\":\"mis_daily_play_001\",\"nparam\":2}");
+                Assert.True(Run(() => 2 == RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_daily_play_001").stock.curValue));
 
-                    // Shown the next time the panel lists them.
-                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
-                    Assert.True(Run(() => null == DCPanel.Current));
-                    Press(Define.LobbyAction.AchieveOpen, 0);
-                    Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && Shown(SubPanel.Current).Any(w => "2/3" == w.progressLabel.text)));
-                    Assert.Contains(Shown(SubPanel.Current), w => "1200/5000" == w.progressLabel.text);
-                    Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                }
-            }
+                // Shown the next time the panel lists them.
+                Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
+                Assert.True(Run(() => null == DCPanel.Current));
+                Press(Define.LobbyAction.AchieveOpen, 0);
+                Assert.True(Run(() => SubPanel.Current is DailyMissionPanel && Shown(SubPanel.Current).Any(w => "2/3" == w.progressLabel.text)));
+                Assert.Contains(Shown(SubPanel.Current), w => "1200/5000" == w.progressLabel.text);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
         public void APushedAttendanceStreakOfThreeOpensTheWindowOnce()
         {
             EngineLoop.Reset();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            WithServer((server, port) =>
             {
-                try
-                {
-                    Singleton<TutorialProcess>.Inst.OnDestroy();
-                    Lobby(port);
-                    NoticeUIManager.isClosed = true;
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    // As Launcher creates it and SendUserInfoPacket asks at login.
-                    GMSettingListener gm = MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    gm.ReqAttendRewardList();
-                    GMSettingListener.GMValues seventh;
-                    Assert.True(Run(() => gm.Get("attendance_streak_7_reward", out seventh)));
+                Singleton<TutorialProcess>.Inst.OnDestroy();
+                Lobby(port);
+                NoticeUIManager.isClosed = true;
+                MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+                // As Launcher creates it and SendUserInfoPacket asks at login.
+                GMSettingListener gm = MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                gm.ReqAttendRewardList();
+                GMSettingListener.GMValues seventh;
+                Assert.True(Run(() => gm.Get("attendance_streak_7_reward", out seventh)));
 
-                    server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":4,\"sparam\":\"attendance\",\"nparam\":3}");
-                    Assert.True(Run(() => 3 == MyAccount.Inst.AttendBook.AttendStreakCount));
+                server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":4,\"sparam\":\"attendance\",\"nparam\":3}");
+                Assert.True(Run(() => 3 == MyAccount.Inst.AttendBook.AttendStreakCount));
 
-                    // The lobby main comes up (as the Lobby scene has it).
-                    var main = new GameObject("LobbyMain");
-                    main.AddComponent<UIPanel>();
-                    main.AddComponent<LobbyMain>();
-                    Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.gameObject.activeInHierarchy));
-                    EngineLoop.Step();                                          // its Start
-                    AttendUIManager window = AttendUIManager.Inst;
-                    Func<int, UISprite> check = i => window.dailyCheckers[i].GetComponent<UISprite>();
-                    Assert.Equal(new[] { 1f, 1f }, new[] { check(1).alpha, check(2).alpha });
-                    Assert.True(window.dailyCheckers[3].GetComponent<TweenScale>().enabled);
-                    Assert.Equal(0f, check(4).alpha);
-                    Assert.Equal("02BigIcon_Mito", window.rewardSlots[2].sprite.spriteName);
-                    Assert.Equal("MITO", window.rewardSlots[2].rewardName.text);
+                // The lobby main comes up (as the Lobby scene has it).
+                var main = new GameObject("LobbyMain");
+                main.AddComponent<UIPanel>();
+                main.AddComponent<LobbyMain>();
+                Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.gameObject.activeInHierarchy));
+                EngineLoop.Step();                                          // its Start
+                AttendUIManager window = AttendUIManager.Inst;
+                Func<int, UISprite> check = i => window.dailyCheckers[i].GetComponent<UISprite>();
+                Assert.Equal(new[] { 1f, 1f }, new[] { check(1).alpha, check(2).alpha });
+                Assert.True(window.dailyCheckers[3].GetComponent<TweenScale>().enabled);
+                Assert.Equal(0f, check(4).alpha);
+                Assert.Equal("02BigIcon_Mito", window.rewardSlots[2].sprite.spriteName);
+                Assert.Equal("MITO", window.rewardSlots[2].rewardName.text);
 
-                    Assert.True(UICamera.Click(window.yesButton));
-                    Assert.True(Run(() => null == AttendUIManager.Inst));
-                    Assert.True(MyAccount.Inst.AttendBook.IsAttendStreakRewarded);
+                Assert.True(UICamera.Click(window.yesButton));
+                Assert.True(Run(() => null == AttendUIManager.Inst));
+                Assert.True(MyAccount.Inst.AttendBook.IsAttendStreakRewarded);
 
-                    // A panel closes and the lobby main shows again: no second window.
-                    Press(Define.LobbyAction.ClosePanel, 0);
-                    for (int i = 0; i < 20; i++) EngineLoop.Step();
-                    Assert.Null(AttendUIManager.Inst);
-                    Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                }
-            }
+                // A panel closes and the lobby main shows again: no second window.
+                Press(Define.LobbyAction.ClosePanel, 0);
+                for (int i = 0; i < 20; i++) EngineLoop.Step();
+                Assert.Null(AttendUIManager.Inst);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
@@ -285,10 +276,9 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             Singleton<TutorialProcess>.Inst.OnDestroy();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            try
             {
-                try
+                WithServer((server, port) =>
                 {
                     LoginTests.HasPlayed(port);
                     Lobby(port);
@@ -317,16 +307,14 @@ namespace Game.Tests
                     Assert.StartsWith("tutorial_002:", Stored(port, "TutorialData"));
                     Assert.Contains("tutorial_003:Miki,;", Stored(port, "TutorialData"));
                     Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                    Singleton<TutorialProcess>.Inst.OnDestroy();
-                    // StartFirstStage's practice track lives in the process-wide DevSetup.
-                    DevSetup.Inst.dev.debug.scheduledCell = false;
-                    DevSetup.Inst.dev.debug.trackList = null;
-                }
+                });
+            }
+            finally
+            {
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            // StartFirstStage's practice track lives in the process-wide DevSetup.
+            DevSetup.Inst.dev.debug.scheduledCell = false;
+            DevSetup.Inst.dev.debug.trackList = null;
             }
         }
 
@@ -355,10 +343,9 @@ namespace Game.Tests
             // No car or driver from an earlier test's account.
             new RALNEZO.Content.Instance.Bag.Vehicle();
             new RALNEZO.Content.Instance.Bag.Character();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            try
             {
-                try
+                WithServer((server, port) =>
                 {
                     Lobby(port);
                     NoticeUIManager.isClosed = true;
@@ -428,15 +415,13 @@ namespace Game.Tests
                     SetDataReq save = sent.requests.OfType<SetDataReq>().Single();
                     Assert.Equal(new[] { "TutorialID", "tutorial_004" }, new[] { save.datatag, save.datavalue });
                     Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                    Singleton<TutorialProcess>.Inst.OnDestroy();
-                    DevSetup.Inst.dev.debug.scheduledCell = false;
-                    DevSetup.Inst.dev.debug.trackList = null;
-                }
+                });
+            }
+            finally
+            {
+            Singleton<TutorialProcess>.Inst.OnDestroy();
+            DevSetup.Inst.dev.debug.scheduledCell = false;
+            DevSetup.Inst.dev.debug.trackList = null;
             }
         }
 
@@ -453,10 +438,9 @@ namespace Game.Tests
             Singleton<TutorialProcess>.Inst.OnDestroy();
             var finished = new Finished();
             FinishTutorial.Register(finished);
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            try
             {
-                try
+                WithServer((server, port) =>
                 {
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
                     Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
@@ -473,14 +457,12 @@ namespace Game.Tests
                     for (int i = 0; i < 20; i++) EngineLoop.Step();
                     Assert.False(NPCDialog.Inst.gameObject.activeInHierarchy);
                     Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    FinishTutorial.Unregister(finished);
-                    server.Kill();
-                    EngineLoop.Reset();
-                    Singleton<TutorialProcess>.Inst.OnDestroy();
-                }
+                });
+            }
+            finally
+            {
+            FinishTutorial.Unregister(finished);
+            Singleton<TutorialProcess>.Inst.OnDestroy();
             }
         }
 
@@ -488,74 +470,56 @@ namespace Game.Tests
         public void ClaimingAClearedMainMissionAddsItsMitoAndHidesItsButton()
         {
             EngineLoop.Reset();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            WithServer((server, port) =>
             {
-                try
-                {
-                    Lobby(port);
-                    long mito = MyAccount.Inst.stock.mito;
-                    MissionWidget widget = OpenMainTab();
-                    Assert.True(widget.rewardButton.gameObject.activeSelf);
+                Lobby(port);
+                long mito = MyAccount.Inst.stock.mito;
+                MissionWidget widget = OpenMainTab();
+                Assert.True(widget.rewardButton.gameObject.activeSelf);
 
-                    int boxes = MessageBox.Count;
-                    Assert.True(UICamera.Click(widget.rewardButton.gameObject));
-                    MessageBox confirm = Boxes().Last();
-                    Assert.Equal(boxes + 1, MessageBox.Count);
-                    Assert.True(UICamera.Click(confirm.yesButton));
-                    Assert.True(Run(() => mito + 1000 == MyAccount.Inst.stock.mito));
+                int boxes = MessageBox.Count;
+                Assert.True(UICamera.Click(widget.rewardButton.gameObject));
+                MessageBox confirm = Boxes().Last();
+                Assert.Equal(boxes + 1, MessageBox.Count);
+                Assert.True(UICamera.Click(confirm.yesButton));
+                Assert.True(Run(() => mito + 1000 == MyAccount.Inst.stock.mito));
 
-                    Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
-                    Assert.DoesNotContain(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar" && w.rewardButton.gameObject.activeSelf);
+                Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+                Assert.DoesNotContain(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar" && w.rewardButton.gameObject.activeSelf);
 
-                    // The next login's list still has it rewarded.
-                    new RALNEZO.Content.Instance.Bag.Mission();
-                    RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
-                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar")));
-                    Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
-                    Assert.Empty(EngineLoop.Exceptions);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                }
-            }
+                // The next login's list still has it rewarded.
+                new RALNEZO.Content.Instance.Bag.Mission();
+                RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
+                Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar")));
+                Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
         public void AClaimTheServerRefusesShowsItsResultAndKeepsMito()
         {
             EngineLoop.Reset();
-            int port;
-            using (Process server = NetworkTests.StartServer("Tester", out port))
+            WithServer((server, port) =>
             {
-                try
-                {
-                    Lobby(port);
-                    long mito = MyAccount.Inst.stock.mito;
-                    MissionWidget widget = OpenMainTab();
+                Lobby(port);
+                long mito = MyAccount.Inst.stock.mito;
+                MissionWidget widget = OpenMainTab();
 
-                    // The reward is taken meanwhile on another device.
-                    Assert.Equal(0, (int)Ask(port, "{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}")["errorcode"]);
+                // The reward is taken meanwhile on another device.
+                Assert.Equal(0, (int)Ask(port, "{\"type\":255,\"context\":1,\"missionid\":\"mis_getcar\"}")["errorcode"]);
 
-                    int boxes = MessageBox.Count;
-                    Assert.True(UICamera.Click(widget.rewardButton.gameObject));
-                    Assert.True(UICamera.Click(Boxes().Last().yesButton));
-                    // The text of the code's AlreadyGotRewardMission result (45 in Table/Server/PacketError), in the language set.
-                    string text = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(45, PacketResultConsts.AlreadyGotRewardMission).ToString();
-                    Assert.True(Run(() => Boxes().Any(b => b.lblContent.text == text)));
-                    MessageBox error = Boxes().First(b => b.lblContent.text == text);
-                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("NetError").ToString(), error.lblTitle.text);
-                    Assert.Equal(mito, MyAccount.Inst.stock.mito);
-                    Assert.False(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
-                }
-                finally
-                {
-                    server.Kill();
-                    EngineLoop.Reset();
-                }
-            }
+                int boxes = MessageBox.Count;
+                Assert.True(UICamera.Click(widget.rewardButton.gameObject));
+                Assert.True(UICamera.Click(Boxes().Last().yesButton));
+                // The text of the code's AlreadyGotRewardMission result (45 in Table/Server/PacketError), in the language set.
+                string text = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(45, PacketResultConsts.AlreadyGotRewardMission).ToString();
+                Assert.True(Run(() => Boxes().Any(b => b.lblContent.text == text)));
+                MessageBox error = Boxes().First(b => b.lblContent.text == text);
+                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("NetError").ToString(), error.lblTitle.text);
+                Assert.Equal(mito, MyAccount.Inst.stock.mito);
+                Assert.False(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
+            });
         }
     }
 }
