@@ -67,10 +67,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
-                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
-                    manager.KeepConnection = true;
-                    Assert.True(Run(() => manager.isConnected));
-                    manager.KeepConnection = false;
+                    NetworkTests.Connect();
                     // The account as the login's user info request leaves it (its GID the login's UserNo).
                     RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
                     Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));

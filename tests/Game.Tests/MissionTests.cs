@@ -46,10 +46,7 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             LoginTests.LobbyRootAlone();
             EngineLoop.Step();
-            Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
-            manager.KeepConnection = true;
-            Assert.True(Run(() => manager.isConnected));
-            manager.KeepConnection = false;
+            NetworkTests.Connect();
 
             RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
             Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_combo")));

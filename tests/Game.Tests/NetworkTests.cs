@@ -124,6 +124,15 @@ namespace Game.Tests
         }
 
         // Frames at a pace a player keeps, so that the server's answers arrive between them.
+        /// <summary>Has the network proxy's manager connect to the game server set, and waits until it is.</summary>
+        internal static void Connect()
+        {
+            Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
+            manager.KeepConnection = true;
+            Assert.True(Run(() => manager.isConnected, 400));
+            manager.KeepConnection = false;
+        }
+
         internal static bool Run(Func<bool> done, int frames)
         {
             // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.

@@ -61,10 +61,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
-                    Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
-                    manager.KeepConnection = true;
-                    Assert.True(NetworkTests.Run(() => manager.isConnected, 300));
-                    manager.KeepConnection = false;
+                    NetworkTests.Connect();
                     // Where the login leaves the game: its state machine idle, in the lobby (its UI root).
                     IFSM.ChangeTo(new GameObject("FSM").AddComponent<RALNEZO.FSM.IdleState>());
                     global::Player.Scenes.PutUp("");

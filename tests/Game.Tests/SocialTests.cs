@@ -49,10 +49,7 @@ namespace Game.Tests
             Singleton<Chatting>.INST();
             MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
             EngineLoop.Step();
-            Zenbeto.Network.Manager manager = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST;
-            manager.KeepConnection = true;
-            Assert.True(Run(() => manager.isConnected));
-            manager.KeepConnection = false;
+            NetworkTests.Connect();
 
             RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
