@@ -185,6 +185,12 @@ namespace RALNEZO
                 }
             }
 
+            return NewMesh(vertices, uv, triangles);
+        }
+
+        /// <summary>A mesh of these vertices, texture coordinates and triangles, its normals and bounds worked out.</summary>
+        static Mesh NewMesh(Vector3[] vertices, Vector2[] uv, int[] triangles)
+        {
             Mesh mesh = new Mesh();
             mesh.vertices = vertices;
             mesh.uv = uv;
@@ -228,12 +234,7 @@ namespace RALNEZO
                 }
             }
 
-            Mesh mesh = new Mesh();
-            mesh.vertices = vertices;
-            mesh.uv = uv;
-            mesh.triangles = triangles;
-            mesh.RecalculateNormals();
-            mesh.RecalculateBounds();
+            Mesh mesh = NewMesh(vertices, uv, triangles);
             if (null == mf)
             {
                 mf = new GameObject("SkyDome").AddComponent<MeshFilter>();
@@ -248,12 +249,9 @@ namespace RALNEZO
         public static void CreateBoosterScreenGeom(GameObject go, float size, int texRepeat)
         {
             float h = size * 0.5f;
-            Mesh mesh = new Mesh();
-            mesh.vertices = new Vector3[] { new Vector3(-h, -h, 0f), new Vector3(h, -h, 0f), new Vector3(-h, h, 0f), new Vector3(h, h, 0f) };
-            mesh.uv = new Vector2[] { new Vector2(0f, 0f), new Vector2(texRepeat, 0f), new Vector2(0f, texRepeat), new Vector2(texRepeat, texRepeat) };
-            mesh.triangles = new int[] { 0, 2, 1, 1, 2, 3 };
-            mesh.RecalculateNormals();
-            mesh.RecalculateBounds();
+            Mesh mesh = NewMesh(new Vector3[] { new Vector3(-h, -h, 0f), new Vector3(h, -h, 0f), new Vector3(-h, h, 0f), new Vector3(h, h, 0f) },
+                new Vector2[] { new Vector2(0f, 0f), new Vector2(texRepeat, 0f), new Vector2(0f, texRepeat), new Vector2(texRepeat, texRepeat) },
+                new int[] { 0, 2, 1, 1, 2, 3 });
 
             MeshFilter mf = go.GetComponent<MeshFilter>();
             if (null == mf)
