@@ -334,12 +334,12 @@ static class Program
                     new JObject { ["UserNo"] = 21L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["carid"] = "vivace", ["carlevel"] = 3L, ["rank"] = 1L },
                     new JObject { ["UserNo"] = 22L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["carid"] = "vivace", ["carlevel"] = 2L, ["rank"] = 2L }) };
             case "PvpEndReq":   // 300 mito for the race
-                account["info"]["gold"] = (long)account["info"]["gold"] + 300L;
+                Charge(-300L, 0);
                 return new JObject { ["reward"] = new JArray(new JObject { ["rewardtype"] = 3L, ["rewardvalue"] = 300L }) };
             case "BuyFriendPointItemReq":
                 // The gift box costs 100 friend points and gives 1000 mito.
                 account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
-                account["info"]["gold"] = (long)account["info"]["gold"] + 1000L;
+                Charge(-1000L, 0);
                 return new JObject { ["item"] = new JArray(new JObject { ["rewardstr"] = "{\"rewardtype\":3,\"mito\":1000}" }) };
             case "UsePromotionCodeReq":
                 return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
@@ -433,7 +433,7 @@ static class Program
         long count = long.Parse(cell("item_count"));
         if (cell("shop_type") == "mito")
         {
-            info["gold"] = (long)info["gold"] + count;
+            Charge(-count, 0);
             return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = req["shopid"], ["stack"] = count }) };
         }
         if (cell("item_id") == "I_stamina")
@@ -504,11 +504,17 @@ static class Program
         return Find("stage", "id", id);
     }
 
+    // A stage's row, normal or event.
+    static Dictionary<string, string> StageRow(string id)
+    {
+        return Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == id);
+    }
+
     // A run starts: the stage's stamina is spent (NotEnoughtStamina, 4, when short); each item taken
     // along uses one of the player's stack, or is paid for at its Shop price.
     static JObject StartStage(JObject req)
     {
-        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        Dictionary<string, string> row = StageRow((string)req["id"]);
         if (row == null) return new JObject { ["errorcode"] = 21L };                  // NotExistStage
         JObject info = (JObject)account["info"];
         if ((long)info["stamina"] < long.Parse(row["stamina"])) return new JObject { ["errorcode"] = 4L };
@@ -519,10 +525,9 @@ static class Program
         {
             JObject item = account["item"].Children<JObject>().FirstOrDefault(e => (string)e["id"] == id && (long)e["stack"] > 0);
             if (item != null) { item["stack"] = (long)item["stack"] - 1; used.Add(item); }
-            else mito += long.Parse(Table("Shop").First(r => r["id"] == id)["price_mito"]);
+            else mito += long.Parse(Row("Shop", "id", id)["price_mito"]);
         }
-        info["gold"] = (long)info["gold"] - mito;
-        info["diamond"] = (long)info["diamond"] - cash;
+        Charge(mito, cash);
         return new JObject { ["price_mito"] = mito, ["price_cash"] = cash, ["item"] = used };
     }
 
@@ -538,9 +543,9 @@ static class Program
             stage["best"] = Math.Max((long)stage["best"], (long)result["point"]);
             stage["bestdistance"] = Math.Max((long)stage["bestdistance"], (long)result["distance"]);
         }
-        Dictionary<string, string> row = Table("StageList").Concat(Table("EventStageList")).FirstOrDefault(r => r["id"] == (string)req["id"]);
+        Dictionary<string, string> row = StageRow((string)req["id"]);
         long mito = row == null ? 0L : long.Parse(row["reward_mito"]), exp = (long)result["point"];
-        account["info"]["gold"] = (long)account["info"]["gold"] + mito;
+        Charge(-mito, 0);
         JObject character = Find("character", "id", account["info"]["curcharacter"]) ?? new JObject { ["level"] = 1L };
         character["exp"] = (long)(character["exp"] ?? 0L) + exp;
         long level = 1 + Table("ExpLevel").Count(r => long.Parse(r["total_exp"]) <= (long)character["exp"]);
@@ -565,7 +570,7 @@ static class Program
     {
         JObject info = (JObject)account["info"];
         if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
-        else info["diamond"] = (long)info["diamond"] - (long)account[type == 10 ? "pricecash10" : "pricecash"];
+        else Charge(0, (long)account[type == 10 ? "pricecash10" : "pricecash"]);
         JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
         var cars = new JArray();
         for (int i = 0; i < (type == 10 ? 10 : 1); i++)
