@@ -24,17 +24,9 @@ namespace Game.Tests
             public void OnEvent(IEvent iEvent) { requests.Add((iEvent as SendPacketEvent).trigger); }
         }
 
-        // Frames at a pace a player keeps, so that the server's answers arrive between them.
         static bool Run(Func<bool> done, int frames = 500)
         {
-            // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < frames * 60) && !done(); i++)
-            {
-                EngineLoop.Step();
-                System.Threading.Thread.Sleep(5);
-            }
-            return done();
+            return NetworkTests.Run(done, frames);
         }
 
         /// <summary>Logged in and connected, in the lobby; presses the lobby button (the crew button unless told) and runs body.</summary>

@@ -29,17 +29,9 @@ namespace Game.Tests
             throw new DirectoryNotFoundException("Game.sln");
         }
 
-        // Frames at a pace a player keeps, so that the servers' answers arrive between them.
         static bool Run(Func<bool> done, int frames)
         {
-            // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < frames * 60) && !done(); i++)
-            {
-                EngineLoop.Step();
-                Thread.Sleep(15);
-            }
-            return done();
+            return NetworkTests.Run(done, frames);
         }
 
         static GameObject Download()

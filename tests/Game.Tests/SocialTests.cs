@@ -17,14 +17,7 @@ namespace Game.Tests
     {
         static bool Run(Func<bool> done, int frames = 400)
         {
-            // A loaded machine answers late: the frames count, and at least 60 ms a frame of wall time.
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            for (int i = 0; (i < frames || clock.ElapsedMilliseconds < frames * 60) && !done(); i++)
-            {
-                EngineLoop.Step();
-                System.Threading.Thread.Sleep(15);
-            }
-            return done();
+            return NetworkTests.Run(done, frames);
         }
 
         /// <summary>
