@@ -56,6 +56,8 @@ namespace RALNEZO
         if (evt.step == Loading.Step.Finished1)
         {
           Network.Proxy.Send(ListMessageboxReq.Instance(), false);
+          // The popup ads that the CDN's ad list names come up as the lobby is entered.
+          ADPopupPanel.OpenAll();
         }
       }
       else if (typeof(ContentChanged) == iEvent.GetType())

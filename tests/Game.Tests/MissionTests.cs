@@ -175,6 +175,8 @@ namespace Game.Tests
                 Assert.Equal(0f, check(4).alpha);
                 Assert.Equal("02BigIcon_Mito", window.rewardSlots[2].sprite.spriteName);
                 Assert.Equal("MITO", window.rewardSlots[2].rewardName.text);
+                // Its one button is the one AttendUIManager handles.
+                Assert.Equal(new[] { window.yesButton }, window.GetComponentsInChildren<BoxCollider>().Select(c => c.gameObject));
 
                 Assert.True(UICamera.Click(window.yesButton));
                 Assert.True(Run(() => null == AttendUIManager.Inst));

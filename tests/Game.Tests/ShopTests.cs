@@ -496,14 +496,24 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<ADManager>.CREATE();
                     Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
 
+                    // The lobby main as the lobby's loading puts it up, at the loading's end (Finished1).
+                    TableTests.LoadTables();
+                    new MyAccount().AttendBook.IsAttendStreakRewarded = true;
+                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                    LoginTests.LobbyRootAlone();
-                    ADPopupPanel.OpenAll();
+                    LobbyUIRoot root = LoginTests.LobbyRootAlone();
+                    NGUITools.AddChild(root.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
+                    root.OnLoadComplete(RALNEZO.Loading.Step.Finished1);
                     ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
                     Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
                     Assert.Equal(64, panel.adImage.mainTexture.width);
                     Assert.True(UICamera.Click(panel.adImage.gameObject));
                     Assert.Contains("http://www.game.example/sale", EngineLoop.OpenedUrls);
+                    // "Don't show again", then its close: the ad is kept from the next lobby.
+                    Assert.True(UICamera.Click(panel.checkBox));
+                    Assert.True(UICamera.Click(panel.transform.Find("Close").gameObject));
+                    Assert.False(panel.gameObject.activeSelf);
+                    Assert.True(PlayerPrefs.HasKey("Popup/ad_sale.png"));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
