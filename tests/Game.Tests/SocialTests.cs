@@ -255,8 +255,11 @@ namespace Game.Tests
             {
                 var sent = new Sent();
                 LobbyChatting chat = Chat("Hello racers", sent);
-                Assert.Single(sent.requests.OfType<ChatReq>());
+                // The to-whom popup starts at ALL: all-chat (0); its CREW entry sends crew chat (1).
+                Assert.Equal(0, sent.requests.OfType<ChatReq>().Single().chattype);
                 Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers")));
+                chat.messageToBtn.value = chat.messageToBtn.items[1];
+                Sending(() => { chat.input.value = "Crew only"; chat.input.Submit(); }).requests.OfType<ChatReq>().Single(r => 1 == r.chattype);
             });
         }
 
