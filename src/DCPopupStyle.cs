@@ -26,11 +26,16 @@ namespace RALNEZO
         public abstract Define.Contents Content { get; }
 
         /// <summary>
-        /// The text in the input label, which the input updates as the player types.
+        /// The value of the input whose label inputText is (the label shows a placeholder while
+        /// the input is empty).
         /// </summary>
         public string Get
         {
-            get { return (null == inputText) ? string.Empty : inputText.text; }
+            get
+            {
+                UIInput input = (null == inputText) ? null : inputText.GetComponentInParent<UIInput>();
+                return (null == input) ? string.Empty : input.value;
+            }
         }
 
         public virtual void SetOption(DCPopup.Optionable option)

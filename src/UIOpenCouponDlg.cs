@@ -36,6 +36,9 @@ namespace RALNEZO
             {
                 // Reads the text the player typed into the open popup.
                 var textCouponCode = RALNEZO.DCPopup.Inst.Get;
+                // An empty field sends nothing.
+                if (string.IsNullOrEmpty(textCouponCode))
+                    return;
                 var req = UsePromotionCodeReq.Instance();
 
                 req.promotioncode = textCouponCode.ToString();

@@ -95,6 +95,12 @@ namespace Game.Tests
             return RALNEZO.Content.Instance.Bag.Item.Inst.ItemList.Where(i => i.stock.ID == id).Sum(i => (long)i.stock.stack);
         }
 
+        /// <summary>The lobby's main frame, put up under the lobby's UI root as the lobby's loading puts it up.</summary>
+        static Transform Frame()
+        {
+            return NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/MainFramePanel") as GameObject).transform;
+        }
+
         [Fact]
         public void BuyingAnItemPutsItInTheBagAndLowersMitoByItsPrice()
         {
@@ -282,9 +288,24 @@ namespace Game.Tests
                 try
                 {
                     BinaryProperty.Add("PromotionCodeEnable", "true");
-                    var button = new GameObject("Coupon").AddComponent<UIOpenCouponDlg>();
-                    Assert.True(button.gameObject.activeSelf);
-                    Assert.True(UICamera.Click(button.gameObject));
+                    GameObject button = Frame().Find("Coupon").gameObject;
+                    // Left empty (its label shows the placeholder), the field sends no code.
+                    var sent = new RaceJobTests.Sent();
+                    SendPacketEvent.Register(sent);
+                    try
+                    {
+                        Assert.True(UICamera.Click(button));
+                        Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                        Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                    }
+                    finally
+                    {
+                        SendPacketEvent.Unregister(sent);
+                    }
+                    Assert.DoesNotContain(sent.requests, r => r is UsePromotionCodeReq);
+                    Assert.True(EngineLoop.RunUntil(() => null == DCPopup.Inst, 30));
+
+                    Assert.True(UICamera.Click(button));
                     Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
                     PopupCoupon coupon = DCPopup.Inst.GetComponentInChildren<PopupCoupon>();
                     coupon.GetComponentInChildren<UIInput>().value = "SPRING26";
@@ -309,25 +330,13 @@ namespace Game.Tests
                 try
                 {
                     BinaryProperty.Add("FriendShipPoint", "true");
-                    // The lobby's gift box gauge and the box that shows what it gave.
-                    var shown = new GameObject("GiftBox");
-                    shown.SetActive(false);
-                    FriendShipGiftBox box = shown.AddComponent<FriendShipGiftBox>();
-                    box.icon = new GameObject("Icon").AddComponent<UISprite>();
-                    box.vehicleTex = new GameObject("Vehicle").AddComponent<UITexture>();
-                    box.amountLabel = new GameObject("Amount").AddComponent<UILabel>();
-                    box.closeButton = new GameObject("Close");
-                    shown.SetActive(true);
-                    var gauge = new GameObject("FriendShipGift");
-                    gauge.SetActive(false);
-                    gauge.AddComponent<BoxCollider>();
-                    FriendShipGift gift = gauge.AddComponent<FriendShipGift>();
-                    gift.sliderSprite = new GameObject("Slider").AddComponent<UISprite>();
-                    gift.label = new GameObject("Label").AddComponent<UILabel>();
-                    gauge.SetActive(true);
+                    // The main frame's gift box gauge and the box that shows what it gave.
+                    Transform frame = Frame();
+                    FriendShipGiftBox box = frame.Find("GiftBox").GetComponent<FriendShipGiftBox>();
+                    FriendShipGift gift = frame.Find("FriendShipGift").GetComponent<FriendShipGift>();
                     Assert.Equal("100%", gift.label.text);
 
-                    Assert.True(UICamera.Click(gauge));
+                    Assert.True(UICamera.Click(gift.gameObject));
                     // A box with one button: the right one runs the yes answer.
                     Assert.True(UICamera.Click(Object.FindObjectOfType<MessageBox>().noButton));
 
@@ -355,38 +364,14 @@ namespace Game.Tests
             {
                 try
                 {
-                    // The lobby's VIP guide, closed, and its open button outside it.
-                    var guide = new GameObject("VIPGuide");
-                    guide.SetActive(false);
-                    VIPGuide vip = guide.AddComponent<VIPGuide>();
-                    System.Func<string, UILabel> label = name => new GameObject(name).AddComponent<UILabel>();
-                    vip.openButton = new GameObject("Open");
-                    vip.closeButton = new GameObject("Close");
-                    vip.rightButton = new GameObject("Right");
-                    vip.leftButton = new GameObject("Left");
-                    vip.description = label("Description");
-                    vip.licenseVIP = label("License");
-                    vip.topVIP = label("Top");
-                    vip.rightVIP = label("RightVIP");
-                    vip.leftVIP = label("LeftVIP");
-                    vip.licenseLine = new GameObject("Line").AddComponent<UISprite>();
-                    vip.nextPoint = label("Next");
-                    var slider = new GameObject("Slider");
-                    slider.SetActive(false);
-                    slider.transform.parent = guide.transform;
-                    vip.vipSlider = slider.AddComponent<DCSlider>();
-                    vip.vipSlider.lblTitle = label("Title");
-                    vip.vipSlider.lblBase = label("Base");
-                    vip.vipSlider.lblPlus = label("Plus");
-                    vip.vipSlider.sldBase = new GameObject("SliderBase").AddComponent<UISlider>();
-                    vip.vipSlider.sldPlus = new GameObject("SliderPlus").AddComponent<UISlider>();
-                    vip.vipSlider.texPlus = new GameObject("TexPlus").AddComponent<UIWidget>();
-                    slider.SetActive(true);
-                    guide.SetActive(true);
+                    // The main frame's VIP guide, closed, and its open button outside it.
+                    Transform frame = Frame();
+                    VIPGuide vip = frame.Find("VIPGuide").GetComponent<VIPGuide>();
+                    GameObject guide = vip.gameObject;
                     EngineLoop.Step();
                     Assert.False(guide.activeSelf);
 
-                    Assert.True(UICamera.Click(vip.openButton));
+                    Assert.True(UICamera.Click(frame.Find("VIPButton").gameObject));
                     Assert.True(guide.activeSelf);
                     // The guide opens at VIP 1; its gauge is the account's own level, from UserInfoRes.
                     Assert.Equal("VIP 1", vip.topVIP.text);
@@ -408,15 +393,8 @@ namespace Game.Tests
             {
                 try
                 {
-                    // The lobby's banner strip: its background and tween, and the template line under it.
-                    var strip = new GameObject("Banner");
-                    strip.SetActive(false);
-                    strip.AddComponent<UISprite>().width = 400;
-                    strip.AddComponent<TweenAlpha>();
-                    BannerControl control = strip.AddComponent<BannerControl>();
-                    control.template = new GameObject("Template").AddComponent<UILabel>();
-                    control.template.transform.parent = strip.transform;
-                    strip.SetActive(true);
+                    // The main frame's banner strip.
+                    GameObject strip = Frame().Find("Banner").gameObject;
                     EngineLoop.Step();
 
                     server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":6,\"text\":\"Grand opening sale\"}");
