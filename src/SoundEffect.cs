@@ -18,13 +18,14 @@ namespace RALNEZO
 
         public override void Play()
         {
-            source.Play();
+            // Through SoundManager, as FX does, so the SFX option reaches the effect.
+            SoundManager.Play(source, SoundManager.Type.FX);
             endAt = Time.time + (null != source.clip ? source.clip.length : 0f);
         }
 
         public override void Stop()
         {
-            source.Stop();
+            SoundManager.Stop(source, SoundManager.Type.FX);
         }
 
         public override bool IsPlaying()

@@ -46,9 +46,12 @@ namespace Game.Tests
         public void SfxAtHalfHalvesAPlayedEffect()
         {
             DCPanel panel = OpenOptions();
-            var effect = new GameObject("Effect").AddComponent<AudioSource>();
-            effect.volume = 0.8f;
-            SoundManager.Play(effect, SoundManager.Type.FX);
+            // A sound effect as the race's countdown plays it (FXManager's effect, opened and played).
+            Effect sound = new GameObject("FXManager").AddComponent<FXManager>().Create(Define.EffectType.COUNTDOWN);
+            sound.SetVolume(0.8f);
+            sound.Open(new EffectInput());
+            sound.Play();
+            AudioSource effect = sound.GetComponent<AudioSource>();
             Assert.Equal(0.8f, effect.volume, 3);
 
             Child(panel, "SFXSlider").GetComponent<UISlider>().value = 0.5f;
