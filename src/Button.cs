@@ -39,4 +39,37 @@ namespace RALNEZO
             evt.Execute();
         }
     }
+
+    /// <summary>
+    /// The free mito draw: as GachaCashButton, with MitoMachineButton.
+    /// </summary>
+    public class GachaMitoButton : MonoBehaviour
+    {
+        public GameObject buttonGuard;
+
+        public void OnClick()
+        {
+            buttonGuard.SetActive(true);
+            GachaMachineEvent evt = GachaMachineEvent.Instance();
+            evt.action = Define.GachaMachineAction.MitoMachineButton;
+            evt.buttonGuard = buttonGuard;
+            evt.Execute();
+        }
+    }
+
+    /// <summary>
+    /// A slot of the season lists: its tap asks for the info of its car or item. The slot is named
+    /// after its index in its list (GachaSeasonListRenewal.CreateGacha), which rides as gachaName.
+    /// </summary>
+    public class GachaInfoButton : MonoBehaviour
+    {
+        public void OnClick()
+        {
+            GachaMachineEvent evt = GachaMachineEvent.Instance();
+            bool mito = GetComponentInParent<GachaSeasonListRenewal>().mitoGrid == transform.parent.gameObject;
+            evt.action = mito ? Define.GachaMachineAction.MitoGachaInfoButton : Define.GachaMachineAction.CashGachaInfoButton;
+            evt.gachaName = gameObject.name;
+            evt.Execute();
+        }
+    }
 }

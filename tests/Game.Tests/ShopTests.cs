@@ -449,6 +449,13 @@ namespace Game.Tests
                     Assert.Contains(RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList, v => v.stock.flyweight.ID == "falcon");
                     Assert.True(NetworkTests.Run(() => 70 == MyAccount.Inst.stock.cash, 2000));
                     Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+
+                    // A tap on the falcon's slot shows its car info; the free mito draw gives the mito list's winner.
+                    Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(0).gameObject));
+                    Assert.True(season.gachaPopupInfo.activeSelf && season.carPopup.activeSelf);
+                    Assert.True(UICamera.Click(SubPanel.Current.transform.Find("MitoButton").gameObject));
+                    Assert.True(NetworkTests.Run(() => RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList.Any(v => v.stock.flyweight.ID == "winner"), 2000));
+                    Assert.True(NetworkTests.Run(() => popup.oneName.text == RALNEZO.Content.Flyweight.Vehicle.POOL.Get("winner").Name, 200));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
