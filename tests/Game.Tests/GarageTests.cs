@@ -379,6 +379,24 @@ namespace Game.Tests
             Assert.Equal("item_paint_Red", MyAccount.Inst.vehicle.GetParts(8).stock.ID);
             Assert.Equal(1255000000, MyAccount.Inst.vehicle.GetParts(8).stock.optionVal);
             Assert.True(NetworkTests.Run(() => 50000 - 500 == MyAccount.Inst.stock.mito, 200));
+
+            // Blue paint, 5 cash, offers its colour page: set to red (hue 0, full saturation and brightness), it is bought red.
+            long cash = MyAccount.Inst.stock.cash;
+            Assert.False(page.colorButton.activeSelf);
+            Assert.True(UICamera.Click(System.Array.Find(page.grid.GetComponentsInChildren<ItemWidget>(), w => "item_paint_Blue" == (w.IContent as RALNEZO.Content.Flyweight.Shop).ID).gameObject));
+            Assert.True(UICamera.Click(page.colorButton));
+            ColorCustomizing colour = page.colorSettingPage.GetComponent<ColorCustomizing>();
+            Assert.True(colour.gameObject.activeInHierarchy);
+            colour.hue.value = 0f;
+            colour.saturation.value = colour.brightness.value = 1f;
+            EngineLoop.Step();
+            Assert.True(UICamera.Click(colour.okButton));
+            Assert.False(colour.gameObject.activeSelf);
+            Assert.True(UICamera.Click(page.purchaseButton));
+            Yes();
+            Assert.True(NetworkTests.Run(() => "item_paint_Blue" == MyAccount.Inst.vehicle.GetParts(8).stock.ID, 200));
+            Assert.Equal(1255000000, MyAccount.Inst.vehicle.GetParts(8).stock.optionVal);
+            Assert.True(NetworkTests.Run(() => cash - 5 == MyAccount.Inst.stock.cash, 200));
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
