@@ -483,7 +483,9 @@ namespace Game.Tests
 
                     // The lobby main as the lobby's loading puts it up, at the loading's end (Finished1).
                     TableTests.LoadTables();
-                    new MyAccount().AttendBook.IsAttendStreakRewarded = true;
+                    if (null == MyAccount.Inst)
+                        new MyAccount();
+                    MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
                     MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
                     LobbyUIRoot root = LoginTests.LobbyRootAlone();
