@@ -37,6 +37,11 @@ namespace RALNEZO
 				PlayerPrefs.Save();
 			}
 			evt.Execute();
+			// The options view has no script of its own that would close it on ClosePanel: the button closes the view it is on.
+			if( Define.OptionAction.ClosePanel == action )
+			{
+				NGUITools.FindInParents<DCPanel>(gameObject).Close();
+			}
 		}
 	}
 }

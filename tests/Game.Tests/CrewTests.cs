@@ -60,18 +60,17 @@ namespace Game.Tests
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
                     NetworkTests.Connect();
-                    // The account as the login's user info request leaves it (its GID the login's UserNo).
+                    // The account of a player who has played (Play asks for a car and a driver), as the
+                    // login's requests leave it (its GID the login's UserNo).
+                    LoginTests.HasPlayed(port);
+                    RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
                     RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
-                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
+                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID && null != MyAccount.Inst.vehicle && null != MyAccount.Inst.character));
                     LoginTests.LobbyRootAlone();
-
-                    GameObject pressed = new GameObject("BT.Lobby");
-                    pressed.SetActive(false);
-                    pressed.AddComponent<BoxCollider>();
-                    pressed.AddComponent<LobbyButton>().action = button;
-                    pressed.SetActive(true);
+                    LoginTests.LobbyViews();
                     SendPacketEvent.Register(sent);
-                    Assert.True(UICamera.Click(pressed));
+                    LoginTests.Tap(button);
                     body(sent);
                 }
                 finally
@@ -92,6 +91,30 @@ namespace Game.Tests
         {
             return JoinPanel().GetComponentsInChildren<CrewTeamNode>(false)
                 .Where(n => n.FindChild<UILabel>("LABEL.CrewName").text != "").ToList();
+        }
+
+        /// <summary>Each of the lobby's buttons in turn (the crew's first): its screen comes up, and its close brings back the lobby.</summary>
+        [Fact]
+        public void EachLobbyButtonOpensItsScreenAndItsCloseBringsBackTheLobby()
+        {
+            PressInTheLobby(sent =>
+            {
+                UISprite title = LobbyUIRoot.Inst.GetComponentInChildren<MainFrameUIManager>().panelNameImage;
+                foreach (Define.LobbyAction action in new[] { Define.LobbyAction.OpenCrew, Define.LobbyAction.GarageOpen, Define.LobbyAction.InventoryOpen, Define.LobbyAction.ShopOpen,
+                    Define.LobbyAction.FriendOpen, Define.LobbyAction.MessageOpen, Define.LobbyAction.ChattingOpen, Define.LobbyAction.RankOpen, Define.LobbyAction.AchieveOpen, Define.LobbyAction.OptionOpen })
+                {
+                    if (Define.LobbyAction.OpenCrew != action)
+                        LoginTests.Tap(action);
+                    var key = new UIKey(typeof(LobbyButtonEvent), (int)action);
+                    Assert.True(Run(() => DCPanel.CompareCurrent(key) && DCPanel.Current.OpenDone || DCFloatingPanel.CompareCurrent(key) && DCFloatingPanel.Current.IsVisible, 100), action + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                    // The crew screen asks the server, then puts up its join panel: it closes once that is up.
+                    Assert.True(Define.LobbyAction.OpenCrew != action || Run(() => null != JoinPanel()));
+                    Component screen = DCPanel.CompareCurrent(key) ? (Component)DCPanel.Current : DCFloatingPanel.Current;
+                    Assert.True(UICamera.Click(screen.transform.Find(Define.LobbyAction.OpenCrew == action ? "BT.Close" : "Close").gameObject));
+                    Assert.True(Run(() => null == screen && "00Title_Lobby" == title.spriteName, 50), action.ToString());
+                }
+                Assert.Empty(EngineLoop.Exceptions);
+            });
         }
 
         [Fact]
@@ -318,7 +341,7 @@ namespace Game.Tests
             CrewUIManager screen = Object.FindObjectOfType<CrewUIManager>();
             Assert.True(UICamera.Click(screen.transform.Find("BT.Close").gameObject));
             Assert.True(Run(() => null == screen, 5));
-            Assert.True(UICamera.Click(Object.FindObjectOfType<LobbyButton>().gameObject));
+            LoginTests.Tap(Define.LobbyAction.OpenCrew);
             CrewBattleInfo info = null;
             Assert.True(Run(() => null != (info = Object.FindObjectOfType<CrewBattleInfo>()), 50), string.Join("\n", EngineLoop.Exceptions));
             Assert.True(Run(() => info.FindChild("BT.BattleStart").activeInHierarchy, 50), string.Join("\n", EngineLoop.Exceptions));

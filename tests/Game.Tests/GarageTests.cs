@@ -43,9 +43,10 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-            // The lobby's root, its main view (whose bars name the car and the driver's level), its
-            // effects and its car on show.
-            NGUITools.AddChild(LoginTests.LobbyRootAlone().gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
+            // The lobby's root and its views (the main view's bars name the car and the driver's
+            // level), its effects and its car on show.
+            LoginTests.LobbyRootAlone();
+            LoginTests.LobbyViews();
             new GameObject("FXManager").AddComponent<FXManager>();
             Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));
             MonoSingletonUndyingPassive<RTPool>.CREATE();
@@ -66,10 +67,7 @@ namespace Game.Tests
 
         static void OpenGarage()
         {
-            GameObject go = new GameObject("GarageButton");
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<LobbyButton>().action = Define.LobbyAction.GarageOpen;
-            Assert.True(UICamera.Click(go));
+            LoginTests.Tap(Define.LobbyAction.GarageOpen);
             Assert.True(EngineLoop.RunUntil(() => null != GarageVehicleList.Inst && null != DCPanel.Current, 30));
             EngineLoop.Step(3);
         }
@@ -181,10 +179,7 @@ namespace Game.Tests
 
         static void OpenShop(string tab)
         {
-            GameObject go = new GameObject("ShopButton");
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
-            Assert.True(UICamera.Click(go));
+            LoginTests.Tap(Define.LobbyAction.ShopOpen);
             Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find(tab), 30));
             Assert.True(UICamera.Click(DCPanel.Current.transform.Find(tab).gameObject));
             Assert.True(EngineLoop.RunUntil(() => null != SubPanel.Current && SubPanel.Current.IsVisible && (SubPanel.Current is ShopVehiclePage || SubPanel.Current is ShopCharacterPage), 30));
@@ -284,10 +279,7 @@ namespace Game.Tests
         [Fact]
         public void ResellingAPartRemovesItAndAddsItsPrice()
         {
-            GameObject go = new GameObject("InventoryButton");
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<LobbyButton>().action = Define.LobbyAction.InventoryOpen;
-            Assert.True(UICamera.Click(go));
+            LoginTests.Tap(Define.LobbyAction.InventoryOpen);
             PlayerItemList list = null;
             Assert.True(EngineLoop.RunUntil(() => null != (list = Object.FindObjectOfType<PlayerItemList>()) && null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
 
@@ -307,7 +299,8 @@ namespace Game.Tests
             OpenGarage();
             Tab<PartsSynthesis>("PartsTab");
 
-            // The parts owned: the +2 speed part as the base, the +0 one as the material.
+            // The parts owned (after the parts in use): the +2 speed part as the base, the +0 one as the material.
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/InUse").gameObject));
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/Possession").gameObject));
             EngineLoop.Step();
             PartsWidget[] widgets = SubPanel.Current.GetComponentsInChildren<PartsWidget>();
@@ -321,6 +314,7 @@ namespace Game.Tests
             Assert.Equal(3, Bag.Item.Inst.Get(9101).stock.upgrade);
             Assert.Equal(50000 - 300, MyAccount.Inst.stock.mito);
             Assert.Equal("+3", SubPanel.Current.transform.Find("Base/Upgrade").GetComponent<UILabel>().text);
+            Assert.False(SubPanel.Current.transform.Find("List/InUse").GetComponent<UIToggle>().value);     // the list stays on the parts owned
             Assert.Empty(EngineLoop.Exceptions);
         }
     

@@ -126,14 +126,35 @@ namespace Game.Tests
         /// the lobby's views, but stays disabled, so its Start does not load the lobby main and the
         /// main frame (which the login's Lobby scene has). As in a fresh lobby, no attendance window is
         /// loading: an earlier test's lobby main may have ended while its window loaded, which leaves
-        /// AttendUIManager waiting (isLoad) for a load that nothing finishes.
+        /// AttendUIManager waiting (isLoad) for a load that nothing finishes; nor has the notice closed.
         /// </summary>
         internal static LobbyUIRoot LobbyRootAlone()
         {
             typeof(AttendUIManager).GetField("isLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            NoticeUIManager.isClosed = false;
             LobbyUIRoot root = new GameObject("LobbyUIRoot").AddComponent<LobbyUIRoot>();
             root.enabled = false;
             return root;
+        }
+
+        /// <summary>
+        /// The two views that the lobby root's Start appends under it (the lobby main, and over it the
+        /// main frame with the lobby's buttons), named as LoadSimplePanel names them.
+        /// </summary>
+        internal static void LobbyViews()
+        {
+            MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();     // as the launcher: the lobby main's tutorial comes up there
+            NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject).name = "LobbyMain.prefab";
+            NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/MainFramePanel") as GameObject).name = "MainFrame.prefab";
+        }
+
+        /// <summary>Taps the lobby's button for the action (and extra data) among the lobby's views (StageOpen: Play).</summary>
+        internal static void Tap(Define.LobbyAction action, int extraData = 0)
+        {
+            Component button = System.Linq.Enumerable.FirstOrDefault(LobbyUIRoot.Inst.GetComponentsInChildren<LobbyButton>(), b => action == b.action && extraData == b.extraData);
+            if (null == button)
+                button = System.Linq.Enumerable.First(LobbyUIRoot.Inst.GetComponentsInChildren<StageButtonClick>(), b => action == b.action);
+            Assert.True(UICamera.Click(button.gameObject));
         }
 
         /// <summary>The nickname on the lobby main's licence, once the lobby has loaded it (null before).</summary>

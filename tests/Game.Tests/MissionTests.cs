@@ -33,7 +33,7 @@ namespace Game.Tests
         /// receivers and manager connected to the stand-in, the loaders and LobbyUIRoot; then the
         /// main mission list that SendUserInfoPacket asks for at login.
         /// </summary>
-        static void Lobby(int port)
+        static void Lobby(int port, bool views = true)
         {
             TableTests.LoadTables();
             new GameObject("Parser").AddComponent<RALNEZO.Network.PacketSchema.Parser>();
@@ -45,6 +45,8 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             LoginTests.LobbyRootAlone();
+            if (views)
+                LoginTests.LobbyViews();
             EngineLoop.Step();
             NetworkTests.Connect();
 
@@ -54,11 +56,7 @@ namespace Game.Tests
 
         static void Press(Define.LobbyAction action, int extraData)
         {
-            var go = new GameObject("LobbyButton");
-            LobbyButton button = go.AddComponent<LobbyButton>();
-            button.action = action;
-            button.extraData = extraData;
-            Assert.True(UICamera.Click(go));
+            LoginTests.Tap(action, extraData);
         }
 
         static MissionWidget[] Shown(SubPanel panel)
@@ -113,7 +111,7 @@ namespace Game.Tests
                 // The main-mission button of the panel.
                 GameObject main = DCPanel.Current.transform.Find("Main").gameObject;
                 Assert.True(UICamera.Click(main));
-                Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value));
+                Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value && !toggles.dailyMission.value));
                 Assert.Contains(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar");
                 Assert.Empty(EngineLoop.Exceptions);
             });
@@ -150,7 +148,7 @@ namespace Game.Tests
             WithServer((server, port) =>
             {
                 Singleton<TutorialProcess>.Inst.OnDestroy();
-                Lobby(port);
+                Lobby(port, false);
                 NoticeUIManager.isClosed = true;
                 MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
                 // As Launcher creates it and SendUserInfoPacket asks at login.
@@ -162,10 +160,8 @@ namespace Game.Tests
                 server.StandardInput.WriteLine("push NotifyEventRes {\"eventtype\":4,\"sparam\":\"attendance\",\"nparam\":3}");
                 Assert.True(Run(() => 3 == MyAccount.Inst.AttendBook.AttendStreakCount));
 
-                // The lobby main comes up (as the Lobby scene has it).
-                var main = new GameObject("LobbyMain");
-                main.AddComponent<UIPanel>();
-                main.AddComponent<LobbyMain>();
+                // The lobby's views come up (as the lobby root's Start puts them up).
+                LoginTests.LobbyViews();
                 Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.gameObject.activeInHierarchy));
                 EngineLoop.Step();                                          // its Start
                 AttendUIManager window = AttendUIManager.Inst;
@@ -181,7 +177,9 @@ namespace Game.Tests
                 Assert.True(MyAccount.Inst.AttendBook.IsAttendStreakRewarded);
 
                 // A panel closes and the lobby main shows again: no second window.
-                Press(Define.LobbyAction.ClosePanel, 0);
+                Press(Define.LobbyAction.OptionOpen, 0);
+                Assert.True(Run(() => null != DCPanel.Current && DCPanel.Current.OpenDone));
+                Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
                 for (int i = 0; i < 20; i++) EngineLoop.Step();
                 Assert.Null(AttendUIManager.Inst);
                 Assert.Empty(EngineLoop.Exceptions);
@@ -257,15 +255,13 @@ namespace Game.Tests
             return (string)Ask(port, "{\"type\":423,\"context\":1,\"datatag\":\"" + tag + "\"}")["datavalue"];
         }
 
-        /// <summary>The lobby main comes up (as the Lobby scene has it), with the notice closed and the ETC root for the tutorial.</summary>
+        /// <summary>The lobby's views come up (as the lobby root's Start puts them up), with the notice closed and the ETC root for the tutorial.</summary>
         static void LobbyMainUp()
         {
             NoticeUIManager.isClosed = true;
             MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
             MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-            var main = new GameObject("LobbyMain");
-            main.AddComponent<UIPanel>();
-            main.AddComponent<LobbyMain>();
+            LoginTests.LobbyViews();
         }
 
         [Fact]
@@ -278,7 +274,7 @@ namespace Game.Tests
                 WithServer((server, port) =>
                 {
                     LoginTests.HasPlayed(port);
-                    Lobby(port);
+                    Lobby(port, false);
                     // The lists SendUserInfoPacket asks for at login.
                     RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
                     RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
@@ -344,13 +340,14 @@ namespace Game.Tests
             {
                 WithServer((server, port) =>
                 {
-                    Lobby(port);
+                    Lobby(port, false);
                     NoticeUIManager.isClosed = true;
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
                     MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    // The lobby's main view, with its Play button.
-                    GameObject lobby = NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
-                    Transform play = lobby.transform.Find("Play");
+                    // The lobby's views, its main view with its Play button.
+                    LoginTests.LobbyViews();
+                    Transform lobby = LobbyUIRoot.Inst.transform.Find("LobbyMain.prefab");
+                    Transform play = lobby.Find("Play");
                     Assert.True(Run(() => null != AttendUIManager.Inst && Singleton<TutorialProcess>.Inst.IsLoaded));
                     EngineLoop.Step();
 
@@ -387,7 +384,7 @@ namespace Game.Tests
                     Assert.Equal("Miki", page.Shown.ID);
                     Confirm(SubPanel.Current.transform.Find("BuyButton").gameObject);
                     Ok("Character_selected");
-                    Press(Define.LobbyAction.ClosePanel, 0);
+                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
 
                     // tutorial_003 is a check point: StartFirstStage is stored, and its element lifts the lobby's Play button.
                     Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && play.parent == TutorialManager.Inst.Holder));
@@ -402,7 +399,7 @@ namespace Game.Tests
                     try
                     {
                         Assert.True(UICamera.Click(play.gameObject));
-                        Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish && play.parent == lobby.transform && null == play.GetComponent<UITutorialElement>()));
+                        Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish && play.parent == lobby && null == play.GetComponent<UITutorialElement>()));
                         Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("World"), 60));
                     }
                     finally
@@ -442,7 +439,7 @@ namespace Game.Tests
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
                     Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
 
-                    Lobby(port);
+                    Lobby(port, false);
                     Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
                     LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));

@@ -17,22 +17,21 @@ namespace Game.Tests
     [Collection("Engine")]
     public class OptionsTests
     {
-        /// <summary>The loaders and the sound manager the start creates, the lobby's UI root, and the options view opened by the lobby's button.</summary>
+        /// <summary>The tables, account, loaders and sound manager the start creates, the lobby's views, and the options view opened by the lobby's button.</summary>
         static DCPanel OpenOptions()
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
             GameStartingInfo.quality = Define.Quality.High;
+            TableTests.LoadTables();
+            new RALNEZO.Content.Instance.MyAccount();
             LoadingCon.CREATE();
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<SoundManager>.CREATE();
             LoginTests.LobbyRootAlone();
-            var optionButton = new GameObject("OptionButton");
-            optionButton.SetActive(false);
-            optionButton.AddComponent<LobbyButton>().action = Define.LobbyAction.OptionOpen;
-            optionButton.SetActive(true);
-            Assert.True(UICamera.Click(optionButton));
+            LoginTests.LobbyViews();
+            LoginTests.Tap(Define.LobbyAction.OptionOpen);
             Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
             return DCPanel.Current;
         }
@@ -293,11 +292,8 @@ namespace Game.Tests
                 MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
                 MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
                 LoginTests.LobbyRootAlone();
-                var chatButton = new GameObject("ChattingButton");
-                chatButton.SetActive(false);
-                chatButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ChattingOpen;
-                chatButton.SetActive(true);
-                Assert.True(UICamera.Click(chatButton));
+                LoginTests.LobbyViews();
+                LoginTests.Tap(Define.LobbyAction.ChattingOpen);
                 LobbyChatting chat = null;
                 Assert.True(EngineLoop.RunUntil(() => null != (chat = Object.FindObjectOfType<LobbyChatting>()), 30), string.Join("\n", EngineLoop.Exceptions));
 
@@ -461,7 +457,8 @@ namespace Game.Tests
                 Assert.Equal("set:Satisfied", data.seen[1]);
                 Assert.Null(AndroidRateUsPopUp.Last);
 
-                // Back in the lobby, the attendance of the day already given.
+                // Back in the lobby, the notice closed and the attendance of the day already given.
+                NoticeUIManager.isClosed = true;
                 RALNEZO.Content.Instance.MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
                 AttendUIManager.TryOpen();
 

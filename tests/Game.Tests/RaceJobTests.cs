@@ -66,6 +66,7 @@ namespace Game.Tests
                     IFSM.ChangeTo(new GameObject("FSM").AddComponent<RALNEZO.FSM.IdleState>());
                     global::Player.Scenes.PutUp("");
                     LoginTests.LobbyRootAlone();
+                    LoginTests.LobbyViews();
 
                     Proxy.Send(ListCharacterReq.Instance(), false);
                     Proxy.Send(ListCarReq.Instance(), false);
@@ -88,9 +89,8 @@ namespace Game.Tests
         /// <summary>The Play button of the lobby's main view pressed: the stage panel comes up on the normal world.</summary>
         static DCPanel PressPlay()
         {
-            GameObject play = NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject).transform.Find("Play").gameObject;
             DCPanel before = DCPanel.Current;     // an earlier run's panel, gone with its scene
-            Assert.True(UICamera.Click(play));
+            LoginTests.Tap(Define.LobbyAction.StageOpen);
             Assert.True(NetworkTests.Run(() => before != DCPanel.Current && null != DCPanel.Current && DCPanel.Current.transform.Find("World").gameObject.activeSelf, 400));
             return DCPanel.Current;
         }
@@ -124,6 +124,19 @@ namespace Game.Tests
                 Assert.Equal(new[] { "stage_001", "stage_002", "stage_003" }.Select(id => RALNEZO.Content.Flyweight.NormalStage.POOL.Get(id).Name).OrderBy(n => n),
                     Listed(panel).Select(w => w.uiName.text).OrderBy(n => n));
                 Assert.All(Listed(panel), w => Assert.Equal("1", w.uiRank.text));
+
+                // A stage's equipment screen; back to the nation's list, back to the world, and the panel closes to the lobby.
+                Assert.True(UICamera.Click(Listed(panel)[0].gameObject));
+                Assert.True(panel.transform.Find("Equipment").gameObject.activeSelf);
+                Assert.True(UICamera.Click(panel.transform.Find("Equipment/Back").gameObject));
+                Assert.False(panel.transform.Find("Equipment").gameObject.activeSelf);
+                Assert.True(NetworkTests.Run(() => 3 == Listed(panel).Length, 10));
+                Assert.True(UICamera.Click(panel.transform.Find("Nation/Back").gameObject));
+                Assert.True(panel.transform.Find("World/Normal").gameObject.activeInHierarchy);
+                Assert.False(panel.transform.Find("Nation").gameObject.activeSelf);
+                Assert.True(UICamera.Click(panel.transform.Find("Close").gameObject));
+                Assert.True(NetworkTests.Run(() => null == panel, 10));
+                Assert.Equal("00Title_Lobby", LobbyUIRoot.Inst.GetComponentInChildren<MainFrameUIManager>().panelNameImage.spriteName);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }

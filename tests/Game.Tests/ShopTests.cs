@@ -45,11 +45,8 @@ namespace Game.Tests
             Assert.True(NetworkTests.Run(() => 10000 == MyAccount.Inst.stock.mito, 2000));
 
             LoginTests.LobbyRootAlone();
-            var shopButton = new GameObject("ShopButton");
-            shopButton.SetActive(false);
-            shopButton.AddComponent<LobbyButton>().action = Define.LobbyAction.ShopOpen;
-            shopButton.SetActive(true);
-            Assert.True(UICamera.Click(shopButton));
+            LoginTests.LobbyViews();
+            LoginTests.Tap(Define.LobbyAction.ShopOpen);
             Assert.True(EngineLoop.RunUntil(() => null != DCPanel.Current && DCPanel.Current.OpenDone, 30));
             return server;
         }

@@ -39,6 +39,7 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
             MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
             LoginTests.LobbyRootAlone();
+            LoginTests.LobbyViews();
             Singleton<Chatting>.INST();
             MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
             EngineLoop.Step();
@@ -53,9 +54,7 @@ namespace Game.Tests
 
         internal static void Press(Define.LobbyAction action)
         {
-            var go = new GameObject("LobbyButton");
-            go.AddComponent<LobbyButton>().action = action;
-            Assert.True(UICamera.Click(go));
+            LoginTests.Tap(action);
         }
 
         static void Tab(string name)

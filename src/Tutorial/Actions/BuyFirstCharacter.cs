@@ -61,9 +61,11 @@ namespace RALNEZO.Tutorial.Actions{
 					}
 				}
 				else if(cc.contents == Define.Contents.MainCharacter){
-					// Not type-checked: if another packet arrives, scr is null and the comparison
-					// below throws.
+					// Only a character selected by SelectCharacterRes counts; another packet's change
+					// (the main frame's stamina refresh, UserInfoRes) is not this step's.
 					SelectCharacterRes scr = cc.triggerPacket as SelectCharacterRes;
+					if(null == scr)
+						return;
 					
 					System.Collections.Generic.List<string> listID = null;
 					if(Singleton<TutorialProcess>.Inst.Get (tutorial.compareID, out listID) == false){

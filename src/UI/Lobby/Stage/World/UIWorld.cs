@@ -116,6 +116,16 @@ namespace RALNEZO.UI.Lobby.Stage.World
 			{
 				gameObject.SetActive(false);
 			}
+			// Back from a nation's stage list to its world, and from the equipment screen to the list
+			// it was opened from (UINation keeps its nation on an open without an ID).
+			else if (evt.action == Define.StageAction.CloseNationDialog)
+			{
+				OpenWorld(CurrentWorldIsEvent ? Define.StageAction.OpenEventWorld : Define.StageAction.OpenNormalWorld);
+			}
+			else if (evt.action == Define.StageAction.CloseEquiqDialog)
+			{
+				OpenNation(CurrentWorldIsEvent ? Define.StageAction.OpenEventNation : Define.StageAction.OpenNormalNation, null);
+			}
 		}
 	}
 }
