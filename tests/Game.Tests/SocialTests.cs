@@ -325,6 +325,7 @@ namespace Game.Tests
                 Assert.Equal(11, sent.requests.OfType<SendMessageboxReq>().Single().FriendUserNo);
                 Assert.True(Run(() => alice.button2ndCollor == gift.color));
                 Assert.NotEqual(Color.white, gift.color);
+                Assert.Empty(EngineLoop.Exceptions);
             });
         }
     
