@@ -88,6 +88,12 @@ namespace RALNEZO
 
 		private void Draw(long gachatype)
 		{
+			var season = Content.Instance.Bag.GachaSeason.Inst.Get(0);
+			if (0 != gachatype && null != season && !Content.Helper.PageHelper.CanPay(true, 10 == gachatype ? season.stock.priceCash10 : season.stock.priceCash1))
+			{
+				this.ReleaseGuard();
+				return;
+			}
 			var req = GachaCarReq.Instance();
 			req.season_id = IGacha.seasonID.GetValueOrDefault();
 			req.gachatype = gachatype;

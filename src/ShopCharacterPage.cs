@@ -88,6 +88,10 @@ namespace RALNEZO
             optionable.iContent = Shown;
             optionable.useCssh = true;
             optionable.isFree = IsFree;
+            if (!IsFree && !Content.Helper.PageHelper.CanPay(true, Shown.PriceCash))
+            {
+                return;
+            }
             DCPopup.Create(Define.Contents.Character, QueryBuy, optionable);
         }
 

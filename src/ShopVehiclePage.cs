@@ -98,6 +98,10 @@ namespace RALNEZO
             optionable.iContent = selected;
             optionable.useCssh = (0 == selected.PriceMito && 0 != selected.PriceCash);
             optionable.isFree = IsFree;
+            if (!IsFree && !Content.Helper.PageHelper.CanPay(optionable.useCssh, optionable.useCssh ? selected.PriceCash : selected.PriceMito))
+            {
+                return;
+            }
             DCPopup.Create(Define.Contents.Vehicle, QueryBuy, optionable);
         }
 

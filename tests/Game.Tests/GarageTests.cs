@@ -115,6 +115,17 @@ namespace Game.Tests
             Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
         }
 
+        /// <summary>Presses buy holding too little: the box that names it comes up, no popup asks; then its cancel.</summary>
+        static void TooLittle(GameObject buy, string key)
+        {
+            Assert.True(UICamera.Click(buy));
+            MessageBox box = null;
+            Assert.True(NetworkTests.Run(() => null != (box = Object.FindObjectOfType<MessageBox>()), 100));
+            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString(), box.lblContent.text);
+            Assert.Null(DCPopup.Inst);
+            Assert.True(UICamera.Click(box.noButton));
+        }
+
         /// <summary>Presses yes on the message box the last step opened.</summary>
         static void Yes()
         {
@@ -200,6 +211,9 @@ namespace Game.Tests
             ShopVehicleKey key = System.Array.Find(SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>(), k => null != k.Vehicle && "winner" == k.Vehicle.ID);
             Assert.NotNull(key);
             Assert.True(UICamera.Click(key.gameObject));
+            MyAccount.Inst.stock.mito = 19900;
+            TooLittle(SubPanel.Current.transform.Find("BuyButton").gameObject, "not_enough_mito");
+            MyAccount.Inst.stock.mito = 50000;
             Confirm(SubPanel.Current.transform.Find("BuyButton").gameObject);
 
             Assert.True(NetworkTests.Run(() => 3 == Bag.Vehicle.Inst.Count, 200));
@@ -258,6 +272,9 @@ namespace Game.Tests
             for (int i = 0; i < 5 && "Jina" != page.Shown.ID; i++)
                 Assert.True(UICamera.Click(page.transform.Find("Next").gameObject));
             Assert.Equal("Jina", page.Shown.ID);
+            MyAccount.Inst.stock.cash = 99;
+            TooLittle(page.transform.Find("BuyButton").gameObject, "not_enough_cash");
+            MyAccount.Inst.stock.cash = 500;
             Confirm(page.transform.Find("BuyButton").gameObject);
 
             Assert.True(NetworkTests.Run(() => 2 == Bag.Character.Inst.Count, 200));

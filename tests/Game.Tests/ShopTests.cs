@@ -464,6 +464,12 @@ namespace Game.Tests
                     Assert.Equal(falcon.Name, season.cashGrid.transform.GetChild(0).GetComponent<GachaChild>().uiName.text);
                     Assert.Equal("30", season.gachaCash1.text);
 
+                    // With 20 cash the draw shows not_enough_cash and asks nothing.
+                    MyAccount.Inst.stock.cash = 20;
+                    Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_cash").ToString(), Object.FindObjectOfType<MessageBox>().lblContent.text);
+                    Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+                    MyAccount.Inst.stock.cash = 100;
                     Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
                     GachaPopupChild popup = SubPanel.Current.transform.Find("Popup/GachaPopUpPanel").GetComponent<GachaPopupChild>();
                     Assert.True(NetworkTests.Run(() => popup.gameObject.activeSelf, 2000));
