@@ -407,9 +407,8 @@ namespace RALNEZO
 			var endTime = new DateTime(1970, 1, 1).AddMilliseconds(this.gachaEndTime);
 			var timeSpan = Singleton<DCTime>.Inst.DeltaServerTimeSpan(endTime);
 		
-			// Hours and days are dropped, so 1h05m30s shows as 05:30 (330 seconds); the display is
-			// only correct when less than an hour remains.
-			this.refreshSec = timeSpan.Minutes * 60 + timeSpan.Seconds;
+			// The whole time left in seconds, hours and days included: 1h05m30s is 3930 (65:30).
+			this.refreshSec = (Int32)timeSpan.TotalSeconds;
 
 			return refreshSec;
 		}	

@@ -463,6 +463,8 @@ namespace Game.Tests
                     // The stand-in's season: falcon and a turbo item for cash, at 30 cash a draw.
                     Assert.Equal(falcon.Name, season.cashGrid.transform.GetChild(0).GetComponent<GachaChild>().uiName.text);
                     Assert.Equal("30", season.gachaCash1.text);
+                    // The season runs for a day more: its clock counts the hours as minutes.
+                    Assert.True(int.Parse(season.refreshTimeUI.text.Split(':')[0]) > 23 * 60, season.refreshTimeUI.text);
 
                     // With 20 cash the draw shows not_enough_cash and asks nothing.
                     MyAccount.Inst.stock.cash = 20;
