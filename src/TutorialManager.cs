@@ -137,14 +137,12 @@ namespace RALNEZO {
         public void OnEvent(IEvent iEvent) {
             if (iEvent is DailyAttendState) {
                 DailyAttendState evt = iEvent as DailyAttendState;
-                // Starts only when the daily attendance popup closes, while active and before the
-                // tutorial has finished.
-                if (!gameObject.activeSelf || evt.action != Define.DailyAttendAction.Close || notifyTutorialFinish) {
+                // Starts only when the daily attendance popup first closes (each return to the lobby's
+                // main view closes it again), while active and before the tutorial has finished.
+                if (!gameObject.activeSelf || evt.action != Define.DailyAttendAction.Close || notifyTutorialFinish || IsReady) {
                     return;
                 }
 
-                // Each qualifying close starts another waiting coroutine, so more than one can
-                // run.
                 StartCoroutine( WaitingForStart() );
                 if (IsReady == false) {
                     IsReady = true;

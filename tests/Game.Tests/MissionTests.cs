@@ -359,16 +359,17 @@ namespace Game.Tests
                     RALNEZO.Content.Flyweight.Tutorial first = RALNEZO.Content.Flyweight.Tutorial.POOL.GetFirst();
                     Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
                     Assert.Equal(first.npc, NPCDialog.Inst.npcImage.spriteName);
-                    Assert.False(string.IsNullOrEmpty(first.content));
-                    Assert.Equal(first.content, NPCDialog.Inst.contentLabel.text);
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("tutorial_001_talk").ToString(), NPCDialog.Inst.contentLabel.text);
+                    Assert.NotEqual("tutorial_001_talk", NPCDialog.Inst.contentLabel.text);
                     Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
                     Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
                     Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
 
-                    // BuyFirstCar: the shop's first car, free, and getting into it.
+                    // BuyFirstCar: the shop's first car, free, and getting into it; the step lifts the shop's car tab.
                     Press(Define.LobbyAction.ShopOpen, 0);
-                    Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("VehiclesTab"), 60));
-                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("VehiclesTab").gameObject));
+                    Transform tab = null;
+                    Assert.True(Run(() => null != DCPanel.Current && null != (tab = TutorialManager.Inst.Holder.Find("VehiclesTab")), 60));
+                    Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 60));
                     EngineLoop.Step(3);
                     ShopVehicleKey key = SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>().First(k => null != k.Vehicle && "vivace" == k.Vehicle.ID);
@@ -377,8 +378,10 @@ namespace Game.Tests
                     Ok("Riding_on_the_car");
                     Assert.True(Run(() => "tutorial_003" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
 
-                    // BuyFirstCharacter: the first driver, free, and driving with her.
-                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CharactersTab").gameObject));
+                    // BuyFirstCharacter: the first driver, free, and driving with her; the car tab is back, the driver tab lifted.
+                    Assert.True(Run(() => tab.parent == DCPanel.Current.transform));
+                    Assert.True(Run(() => null != (tab = TutorialManager.Inst.Holder.Find("CharactersTab"))));
+                    Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => SubPanel.Current is ShopCharacterPage && SubPanel.Current.IsVisible, 60));
                     EngineLoop.Step(3);
                     var page = (ShopCharacterPage)SubPanel.Current;
@@ -392,9 +395,11 @@ namespace Game.Tests
                     // tutorial_003 is a check point: StartFirstStage is stored, and its element lifts the lobby's Play button.
                     Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && play.parent == TutorialManager.Inst.Holder));
                     Assert.Equal("tutorial_004", Stored(port, "TutorialID"));
-                    // The step lends its test car, keeping the account's own.
+                    // The step lends its test car (gid 1), keeping the account's own; a return to the lobby's main view does not run it again.
                     Assert.Equal(1, RALNEZO.Content.Instance.MyAccount.Inst.vehicle.stock.GID);
-                    Assert.Equal("vivace", Singleton<TutorialProcess>.Inst.AccountVehicle.stock.ID);
+                    Press(Define.LobbyAction.ClosePanel, 0);
+                    EngineLoop.Step(3);
+                    Assert.NotEqual(1, Singleton<TutorialProcess>.Inst.AccountVehicle.stock.GID);
 
                     // Pressed, it is the last step: the tutorial ends and stores its own step, and Play opens the stages.
                     var sent = new RaceJobTests.Sent();
