@@ -204,7 +204,7 @@ namespace Game.Tests
                 Assert.Equal(1, req.total);
                 Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
                 Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
-                Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Total_Server_Ranking").ToString(), list.descLabel.text);
+                Assert.Equal("Total server ranking", list.descLabel.text);
 
                 // A row's tap opens that player's card (UserInfo2Req).
                 AbilityRankNode ace = list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Ace" == n.lbNickName.text);

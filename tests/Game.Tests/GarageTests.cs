@@ -323,6 +323,12 @@ namespace Game.Tests
         {
             OpenGarage();
             Tab<PartsSynthesis>("PartsTab");
+            // Nothing chosen: the button asks for the base part.
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Retrofit/Button").gameObject));
+            MessageBox box = Object.FindObjectOfType<MessageBox>();
+            Assert.Equal("Choose the base part", box.lblContent.text);
+            Assert.True(UICamera.Click(box.noButton));
+            EngineLoop.Step();
 
             // The parts owned: the +2 speed part as the base, the +0 one as the material.
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/Possession").gameObject));

@@ -316,6 +316,7 @@ namespace Game.Tests
                 OpenFriends();
                 FriendNode alice = Row<FriendNode>("Alice");
                 UISprite gift = alice.mitronButton.GetComponent<UISprite>();
+                Assert.StartsWith("Logged in ", alice.lbLastDate.text);
                 Assert.Equal(Color.white, gift.color);
                 Sent sent = Sending(() =>
                 {
