@@ -70,6 +70,14 @@ namespace RALNEZO.FSM
 			}
 			
 			sequentialDisconnectedCount++;
+			// The first loss of a row puts up the network wait (its box after connectionTimeout);
+			// ConnectToServer lifts it once connected.
+			if (1 == sequentialDisconnectedCount)
+			{
+				WaitNetwork wait = WaitNetwork.Instance();
+				wait.waiting = true;
+				wait.Execute();
+			}
 			
 			Zenbeto.Network.ConnectionError err = MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.LastConnectionError;
 			// A server timeout always shows the retry or quit box, no matter the count.

@@ -287,6 +287,7 @@ namespace Game.Tests
             try
             {
                 PutUpScene("127.0.0.1:" + port);
+                LoadingCon.CREATE();
                 IFSM.ChangeTo(RALNEZO.FSM.StartNet.Inst);
                 Assert.Same(RALNEZO.FSM.UCB.ConnectToServer.Inst, IFSM.current);
 
@@ -295,6 +296,11 @@ namespace Game.Tests
                 Assert.False(manager.isConnected);
                 Assert.Equal(Zenbeto.Network.ConnectionError.Type.TryConnectionTimeout, manager.LastConnectionError.reason);
                 Assert.Equal(-1, manager.sessionID);
+
+                // The loss puts up the network wait; a connection timeout later, still retrying, its box.
+                Assert.True(LoadingCon.Inst.net.activeSelf);
+                string text = RALNEZO.Content.Flyweight.Localize.POOL.Create("Cannot_connect_to_server").ToString();
+                Assert.True(Run(() => System.Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)), b => text == ((MessageBox)b).lblContent.text), 200));
             }
             finally
             {

@@ -172,12 +172,14 @@ namespace Game.Tests
                 Lobby lobby = Lobby.Inst;
                 var heard = new Heard();
                 FenveviaLoginRes.Register(heard);
-                bool disconnected = false;
+                bool disconnected = false, waited = false;
                 try
                 {
                     server.StandardInput.WriteLine("drop");
 
-                    Assert.True(NetworkTests.Run(() => (disconnected |= RALNEZO.FSM.Disconnected.Inst == IFSM.current) && 0 < heard.seen.Count && RALNEZO.FSM.IdleState.Inst == IFSM.current, 1000), "stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions));
+                    Assert.True(NetworkTests.Run(() => (disconnected |= RALNEZO.FSM.Disconnected.Inst == IFSM.current) & (waited |= LoadingCon.Inst.net.activeSelf) && 0 < heard.seen.Count && RALNEZO.FSM.IdleState.Inst == IFSM.current, 1000), "stopped at " + IFSM.current + " " + string.Join(" | ", EngineLoop.Exceptions));
+                    // The network wait went up with the loss and is lifted, connected again.
+                    Assert.False(LoadingCon.Inst.net.activeSelf);
                     Assert.Equal(new[] { "login:Racer" }, heard.seen);
                     Assert.True(Zenbeto.Network.Manager.INST.isConnected);
                     // Back where it was: the same lobby, not loaded again.

@@ -41,6 +41,8 @@ namespace RALNEZO.FSM.UCB
 			
 			// 정말 소켓 연결이 완료 되었을 때에만 호출, 다른 FSM(InGameState모드 전환)과는 다르게 반드시 호출해 주어야 한다.
 			RALNEZO.FSM.Disconnected.Connected();
+			// Lifts the network wait that a loss put up (waiting false).
+			RALNEZO.WaitNetwork.EXECUTE();
             IFSM.ChangeTo(RALNEZO.FSM.UCB.SendUCBLoginPacket.Inst);
 		}
 
