@@ -31,7 +31,6 @@ namespace RALNEZO
             Evaluation.ASSERT(contentLabel);
             Evaluation.ASSERT(closeButton);
 
-            home = transform.parent;
             UIEventListener.Get(closeButton).onClick += OnClickClose;
             gameObject.SetActive(false);
         }
@@ -58,6 +57,12 @@ namespace RALNEZO
         public void Open(string id, string npc, string content, int depth, Transform holder)
         {
             stepID = id;
+            // Awake ran at Instantiate, before the loader parented the dialog: its home is the
+            // parent it has when first opened, which it keeps across scene loads.
+            if (null == home)
+            {
+                home = transform.parent;
+            }
             transform.parent = (null == holder) ? home : holder;
             panel.depth = depth + 1;
 

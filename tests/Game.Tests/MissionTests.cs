@@ -401,13 +401,13 @@ namespace Game.Tests
                     EngineLoop.Step(3);
                     Assert.NotEqual(1, Singleton<TutorialProcess>.Inst.AccountVehicle.stock.GID);
 
-                    // Pressed, it is the last step: the tutorial ends and stores its own step, and Play opens the stages.
+                    // Pressed, Play ends its step (the booster's step stored) and opens the stages.
                     var sent = new RaceJobTests.Sent();
                     SendPacketEvent.Register(sent);
                     try
                     {
                         Assert.True(UICamera.Click(play.gameObject));
-                        Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish && play.parent == lobby.transform && null == play.GetComponent<UITutorialElement>()));
+                        Assert.True(Run(() => "tutorial_005" == Singleton<TutorialProcess>.Inst.ID && play.parent == lobby.transform && null == play.GetComponent<UITutorialElement>()));
                         Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("World"), 60));
                     }
                     finally
@@ -415,7 +415,28 @@ namespace Game.Tests
                         SendPacketEvent.Unregister(sent);
                     }
                     SetDataReq save = sent.requests.OfType<SetDataReq>().Single();
-                    Assert.Equal(new[] { "TutorialID", "tutorial_004" }, new[] { save.datatag, save.datavalue });
+                    Assert.Equal(new[] { "TutorialID", "tutorial_005" }, new[] { save.datatag, save.datavalue });
+
+                    // The first race, on the lent car: the lifted booster button ends its step, the boost's end the next; the run
+                    // ends (fuel out, then retry), and back in the lobby the tutorial is over, the player on their own car.
+                    long own = Singleton<TutorialProcess>.Inst.AccountVehicle.stock.GID;
+                    MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                    MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+                    global::Player.Scenes.PutUp("");
+                    RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001") && 0 < RALNEZO.Content.Instance.MyAccount.Inst.stock.stamina));
+                    PlayerStock stock = RaceJobTests.StartRace(panel: DCPanel.Current);
+                    BoosterButton booster = null;
+                    Assert.True(Run(() => null != (booster = UnityEngine.Object.FindObjectOfType<BoosterButton>()) && booster.transform.parent == TutorialManager.Inst.Holder, 600));
+                    Assert.True(UICamera.Click(booster.gameObject));
+                    Assert.True(Run(() => "tutorial_007" == Singleton<TutorialProcess>.Inst.ID, 1200));
+                    stock.CurMainFuel = 3f;
+                    Assert.True(Run(() => null != GameResultPanel.Inst && GameResultPanel.Inst.tryButton.activeSelf, 2400), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
+                    Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish, 600));
+                    Assert.Equal(own, RALNEZO.Content.Instance.MyAccount.Inst.vehicle.stock.GID);
                     Assert.Empty(EngineLoop.Exceptions);
                 });
             }
@@ -445,10 +466,10 @@ namespace Game.Tests
                 WithServer((server, port) =>
                 {
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
-                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
+                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_007\"}");
 
                     Lobby(port);
-                    Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
+                    Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_007").next);
                     LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
                     Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);

@@ -48,7 +48,7 @@ namespace Game.Tests
                 {
                     LoginTests.HasPlayed(port);
                     // It has done its tutorial (the last step stored), which would talk in a story-mode run otherwise.
-                    MissionTests.Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
+                    MissionTests.Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_007\"}");
                     BinaryProperty.gameServer = "127.0.0.1:" + port;
                     // As Launcher.CreateSingletones and the network proxy's Awake.
                     LoadingCon.CREATE();
@@ -146,10 +146,10 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>In the lobby, the stage panel open on the stage's equipment screen (stage_001's by default), through its nation's list.</summary>
-        internal static UIEquipment OpenEquipment(string stage = "stage_001")
+        /// <summary>In the lobby, the stage panel (Play's, unless open) on the stage's equipment screen (stage_001's by default), through its nation's list.</summary>
+        internal static UIEquipment OpenEquipment(string stage = "stage_001", DCPanel panel = null)
         {
-            DCPanel panel = PressPlay();
+            panel = panel ?? PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
             Assert.True(NetworkTests.Run(() => 0 < Listed(panel).Length, 400));
             Assert.True(UICamera.Click(Listed(panel).Single(w => w.uiName.text == RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name).gameObject));
@@ -173,9 +173,9 @@ namespace Game.Tests
         /// The equipment screen of stage_001, with the turbo taken along (the account has none, so it
         /// is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
         /// </summary>
-        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null)
+        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null, DCPanel panel = null)
         {
-            UIEquipment screen = OpenEquipment(stage);
+            UIEquipment screen = OpenEquipment(stage, panel);
             Assert.True(screen.gameObject.activeSelf);
             Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name, screen.stageTitle.text);
             shown?.Invoke(screen);
