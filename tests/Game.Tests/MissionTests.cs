@@ -337,9 +337,8 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             Singleton<TutorialProcess>.Inst.OnDestroy();
-            // No car or driver from an earlier test's account.
-            new RALNEZO.Content.Instance.Bag.Vehicle();
-            new RALNEZO.Content.Instance.Bag.Character();
+            // A new run's first account (no car or driver from an earlier test's), with the ability container its race reads.
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
             try
             {
                 WithServer((server, port) =>

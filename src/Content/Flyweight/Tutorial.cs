@@ -2,8 +2,8 @@ namespace RALNEZO.Content.Flyweight
 {
     /// <summary>
     /// A step of the tutorial: its type (a TutorialReceiver.TutorialConsts name), who talks and
-    /// what (contents, a localize key; content is its text), and the step after it. check_point marks a step the
-    /// tutorial can resume from.
+    /// what (contents, a localize key; content is its text), and the step after it. check_point
+    /// marks a step the tutorial can resume from.
     /// </summary>
     public class Tutorial : Entity
     {
