@@ -335,9 +335,8 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             Singleton<TutorialProcess>.Inst.OnDestroy();
-            // No car or driver from an earlier test's account.
-            new RALNEZO.Content.Instance.Bag.Vehicle();
-            new RALNEZO.Content.Instance.Bag.Character();
+            // A new run's first account (no car or driver from an earlier test's), with the ability container its race reads.
+            RALNEZO.Content.Instance.Bag.Item.Inst = null;
             try
             {
                 WithServer((server, port) =>
@@ -358,16 +357,17 @@ namespace Game.Tests
                     RALNEZO.Content.Flyweight.Tutorial first = RALNEZO.Content.Flyweight.Tutorial.POOL.GetFirst();
                     Assert.True(Run(() => null != NPCDialog.Inst && NPCDialog.Inst.gameObject.activeInHierarchy));
                     Assert.Equal(first.npc, NPCDialog.Inst.npcImage.spriteName);
-                    Assert.False(string.IsNullOrEmpty(first.content));
-                    Assert.Equal(first.content, NPCDialog.Inst.contentLabel.text);
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("tutorial_001_talk").ToString(), NPCDialog.Inst.contentLabel.text);
+                    Assert.NotEqual("tutorial_001_talk", NPCDialog.Inst.contentLabel.text);
                     Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
                     Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
                     Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
 
-                    // BuyFirstCar: the shop's first car, free, and getting into it.
+                    // BuyFirstCar: the shop's first car, free, and getting into it; the step lifts the shop's car tab.
                     Press(Define.LobbyAction.ShopOpen, 0);
-                    Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("VehiclesTab"), 60));
-                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("VehiclesTab").gameObject));
+                    Transform tab = null;
+                    Assert.True(Run(() => null != DCPanel.Current && null != (tab = TutorialManager.Inst.Holder.Find("VehiclesTab")), 60));
+                    Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 60));
                     EngineLoop.Step(3);
                     ShopVehicleKey key = SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>().First(k => null != k.Vehicle && "vivace" == k.Vehicle.ID);
@@ -376,8 +376,10 @@ namespace Game.Tests
                     Ok("Riding_on_the_car");
                     Assert.True(Run(() => "tutorial_003" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
 
-                    // BuyFirstCharacter: the first driver, free, and driving with her.
-                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("CharactersTab").gameObject));
+                    // BuyFirstCharacter: the first driver, free, and driving with her; the car tab is back, the driver tab lifted.
+                    Assert.True(Run(() => tab.parent == DCPanel.Current.transform));
+                    Assert.True(Run(() => null != (tab = TutorialManager.Inst.Holder.Find("CharactersTab"))));
+                    Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => SubPanel.Current is ShopCharacterPage && SubPanel.Current.IsVisible, 60));
                     EngineLoop.Step(3);
                     var page = (ShopCharacterPage)SubPanel.Current;
@@ -391,17 +393,21 @@ namespace Game.Tests
                     // tutorial_003 is a check point: StartFirstStage is stored, and its element lifts the lobby's Play button.
                     Assert.True(Run(() => "tutorial_004" == Singleton<TutorialProcess>.Inst.ID && play.parent == TutorialManager.Inst.Holder));
                     Assert.Equal("tutorial_004", Stored(port, "TutorialID"));
-                    // The step lends its test car, keeping the account's own.
+                    // The step lends its test car (gid 1), keeping the account's own; a return to the lobby's main view does not run it again.
                     Assert.Equal(1, RALNEZO.Content.Instance.MyAccount.Inst.vehicle.stock.GID);
-                    Assert.Equal("vivace", Singleton<TutorialProcess>.Inst.AccountVehicle.stock.ID);
+                    Press(Define.LobbyAction.OptionOpen, 0);
+                    Assert.True(Run(() => null != DCPanel.Current && DCPanel.Current.OpenDone));
+                    Assert.True(UICamera.Click(DCPanel.Current.transform.Find("Close").gameObject));
+                    EngineLoop.Step(3);
+                    Assert.NotEqual(1, Singleton<TutorialProcess>.Inst.AccountVehicle.stock.GID);
 
-                    // Pressed, it is the last step: the tutorial ends and stores its own step, and Play opens the stages.
+                    // Pressed, Play ends its step (the booster's step stored) and opens the stages.
                     var sent = new RaceJobTests.Sent();
                     SendPacketEvent.Register(sent);
                     try
                     {
                         Assert.True(UICamera.Click(play.gameObject));
-                        Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish && play.parent == lobby && null == play.GetComponent<UITutorialElement>()));
+                        Assert.True(Run(() => "tutorial_005" == Singleton<TutorialProcess>.Inst.ID && play.parent == lobby && null == play.GetComponent<UITutorialElement>()));
                         Assert.True(Run(() => null != DCPanel.Current && null != DCPanel.Current.transform.Find("World"), 60));
                     }
                     finally
@@ -409,7 +415,28 @@ namespace Game.Tests
                         SendPacketEvent.Unregister(sent);
                     }
                     SetDataReq save = sent.requests.OfType<SetDataReq>().Single();
-                    Assert.Equal(new[] { "TutorialID", "tutorial_004" }, new[] { save.datatag, save.datavalue });
+                    Assert.Equal(new[] { "TutorialID", "tutorial_005" }, new[] { save.datatag, save.datavalue });
+
+                    // The first race, on the lent car: the lifted booster button ends its step, the boost's end the next; the run
+                    // ends (fuel out, then retry), and back in the lobby the tutorial is over, the player on their own car.
+                    long own = Singleton<TutorialProcess>.Inst.AccountVehicle.stock.GID;
+                    MonoSingletonUndyingPassive<StageMoveState>.CREATE();
+                    MonoSingletonUndyingPassive<IngameAttb>.CREATE();
+                    MonoSingletonUndyingPassive<GameModeManager>.CREATE();
+                    global::Player.Scenes.PutUp("");
+                    RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
+                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001") && 0 < RALNEZO.Content.Instance.MyAccount.Inst.stock.stamina));
+                    PlayerStock stock = RaceJobTests.StartRace(panel: DCPanel.Current);
+                    BoosterButton booster = null;
+                    Assert.True(Run(() => null != (booster = UnityEngine.Object.FindObjectOfType<BoosterButton>()) && booster.transform.parent == TutorialManager.Inst.Holder, 600));
+                    Assert.True(UICamera.Click(booster.gameObject));
+                    Assert.True(Run(() => "tutorial_007" == Singleton<TutorialProcess>.Inst.ID, 1200));
+                    stock.CurMainFuel = 3f;
+                    Assert.True(Run(() => null != GameResultPanel.Inst && GameResultPanel.Inst.tryButton.activeSelf, 2400), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
+                    Assert.True(Run(() => Singleton<TutorialProcess>.Inst.IsFinish, 600));
+                    Assert.Equal(own, RALNEZO.Content.Instance.MyAccount.Inst.vehicle.stock.GID);
                     Assert.Empty(EngineLoop.Exceptions);
                 });
             }
@@ -439,10 +466,10 @@ namespace Game.Tests
                 WithServer((server, port) =>
                 {
                     // A past session ended the tutorial: its last step (no next) saved its own ID.
-                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_004\"}");
+                    Ask(port, "{\"type\":421,\"context\":1,\"datatag\":\"TutorialID\",\"datavalue\":\"tutorial_007\"}");
 
                     Lobby(port, false);
-                    Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_004").next);
+                    Assert.Null(RALNEZO.Content.Flyweight.Tutorial.POOL.Get("tutorial_007").next);
                     LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
                     Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);

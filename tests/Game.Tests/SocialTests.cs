@@ -318,6 +318,7 @@ namespace Game.Tests
                 OpenFriends();
                 FriendNode alice = Row<FriendNode>("Alice");
                 UISprite gift = alice.mitronButton.GetComponent<UISprite>();
+                Assert.StartsWith("Logged in ", alice.lbLastDate.text);
                 Assert.Equal(Color.white, gift.color);
                 Sent sent = Sending(() =>
                 {
@@ -327,6 +328,7 @@ namespace Game.Tests
                 Assert.Equal(11, sent.requests.OfType<SendMessageboxReq>().Single().FriendUserNo);
                 Assert.True(Run(() => alice.button2ndCollor == gift.color));
                 Assert.NotEqual(Color.white, gift.color);
+                Assert.Empty(EngineLoop.Exceptions);
             });
         }
     
