@@ -6,9 +6,10 @@
 // errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read,
-// a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended,
-// a gacha draw of the current season); GM settings answer by tag.
+// (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read
+// or taken, a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended,
+// a gacha draw of the season asked for, a coupon used, a crew's notice, intro or end); GM settings answer by tag.
+// The login's answer is followed by the day's attendance event.
 //
 // Usage: dotnet GameServer.dll <port> [nickname] [account json]
 //   port 0 takes a free port. The first line written is "listening 127.0.0.1:<port>".
@@ -39,6 +40,7 @@ static class Program
     static JObject account;
     static long nextGid = 1000;
     static JArray players;
+    static JObject pushed;      // a packet that follows the answer (the attendance event after the login's)
 
     static JObject Player(long no, string nickname, long level)
     {
@@ -93,9 +95,9 @@ static class Program
             ["guild"] = new JObject { ["guildid"] = 0L }, ["guildmember"] = new JObject { ["UserNo"] = 1001L, ["state"] = 0L },
             ["guilds"] = new JArray(new JObject { ["guildid"] = 11L, ["guildname"] = "Drifters", ["level"] = 3L, ["membercount"] = 12L, ["nation"] = "TW" },
                 new JObject { ["guildid"] = 12L, ["guildname"] = "Nightrun", ["level"] = 1L, ["membercount"] = 4L, ["nation"] = "TW" }),
-            // The rows of every RankingRes (its total and ranktype echo the request).
-            ["ranking"] = new JArray(new JObject { ["rank"] = 1L, ["UserNo"] = 21L, ["score"] = 90000L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["nation"] = "TW" },
-                new JObject { ["rank"] = 2L, ["UserNo"] = 22L, ["score"] = 70000L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["nation"] = "TW" }),
+            // The rows of the server's RankingRes (its total and ranktype echo the request), each player on a car.
+            ["ranking"] = new JArray(new JObject { ["rank"] = 1L, ["UserNo"] = 21L, ["score"] = 90000L, ["nickname"] = "Ace", ["charid"] = "Miki", ["charlevel"] = 9L, ["nation"] = "TW", ["car"] = "vivace", ["cargid"] = 2100L, ["carlevel"] = 3L },
+                new JObject { ["rank"] = 2L, ["UserNo"] = 22L, ["score"] = 70000L, ["nickname"] = "Blaze", ["charid"] = "Jina", ["charlevel"] = 7L, ["nation"] = "TW", ["car"] = "vivace", ["cargid"] = 2200L, ["carlevel"] = 2L }),
             // Missions: the main ones (a cleared one whose reward waits, one under way) and today's daily ones.
             ["mainmission"] = new JArray(
                 new JObject { ["missionid"] = "mis_getcar", ["curvalue"] = 1L, ["endvalue"] = 1L, ["rewarded"] = 0L, ["rewardmito"] = 1000L, ["rewardcash"] = 0L },
@@ -115,6 +117,7 @@ static class Program
             // Three players recommended by the player (the first tier claimed); none invited through Facebook.
             ["recommend"] = Tiers(3, 1), ["invite"] = Tiers(0, 0),
             ["data"] = new JObject(),                                             // the player's stored values by data tag
+            ["coupon"] = new JObject { ["SPRING26"] = "{\"cash\":20}", ["WELCOME"] = "{\"mito\":5000}" },  // the coupon codes and their gifts ("" once used)
             // The notice pages of NoticePageRes: one event notice.
             ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
@@ -123,6 +126,8 @@ static class Program
         account["pricecash"] = 30L;
         account["pricecash10"] = 270L;
         account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
+        // The attendance streak: the second day of it was yesterday.
+        account["attendance"] = new JObject { ["streak"] = 2L, ["day"] = Day(-1) };
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
@@ -153,12 +158,9 @@ static class Program
                 lock (gate) { foreach (TcpClient c in clients) c.Close(); clients.Clear(); }
                 Console.WriteLine("dropped");
             }
-            else if (words[0] == "push" && words.Length > 1 && byName.TryGetValue(words[1], out JObject packet))
+            else if (words[0] == "push" && words.Length > 1 && byName.ContainsKey(words[1]))
             {
-                JObject res = (JObject)Default(packet["schema"]);
-                if (words.Length > 2)
-                    Fill(res, packet["schema"], JObject.Parse(words[2]));
-                res["type"] = packet["type"];
+                JObject res = Packet(words[1], words.Length > 2 ? JObject.Parse(words[2]) : new JObject());
                 if (words[1] == "NotifyEventRes" && (long)res["eventtype"] == 1)     // a daily mission's progress, kept for the next list
                     lock (gate) { JObject daily = Find("dailymission", "missionid", res["sparam"]); if (daily != null) daily["curvalue"] = res["nparam"]; }
                 lock (gate) foreach (TcpClient c in clients.ToList()) Send(c, res);
@@ -179,9 +181,13 @@ static class Program
             while ((line = reader.ReadLine()) != null)
             {
                 if (line.Length == 0) continue;
-                JObject res;
-                lock (gate) res = Answer(JObject.Parse(line));
-                if (res != null) lock (gate) Send(c, res);
+                lock (gate)
+                {
+                    JObject res = Answer(JObject.Parse(line));
+                    if (res != null) Send(c, res);
+                    if (pushed != null) Send(c, pushed);
+                    pushed = null;
+                }
             }
         }
         catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
@@ -219,13 +225,42 @@ static class Program
         return res;
     }
 
+    // A packet nobody asked for: its schema's defaults, filled from fields.
+    static JObject Packet(string name, JObject fields)
+    {
+        JObject packet = byName[name], res = (JObject)Default(packet["schema"]);
+        Fill(res, packet["schema"], fields);
+        res["type"] = packet["type"];
+        return res;
+    }
+
     // What a request changes in the account; returns what the answer is about, if anything.
     static JObject Apply(string name, JObject req)
     {
         switch (name)
         {
+            case "FenveviaLoginReq":
+                // The day's attendance: the streak goes on from yesterday (else starts again), its
+                // attendance_streak_N_reward ("mito:1000") comes by mail; the login's answer is followed by the
+                // attendance event with the streak (the seventh day as 0, as AttendUIManager counts it) and,
+                // on the day's first login, the reward (empty once given).
+                JObject attend = (JObject)account["attendance"];
+                string given = "";
+                if ((long)attend["day"] != Day(0))
+                {
+                    attend["streak"] = (long)attend["day"] == Day(-1) ? (long)attend["streak"] % 7 + 1 : 1L;
+                    attend["day"] = Day(0);
+                    given = (string)account["gmsetting"]["attendance_streak_" + attend["streak"] + "_reward"];
+                    Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["msgtext"] = "attendancestreak",
+                        ["itemparam"] = new JObject { [given.Split(':')[0]] = long.Parse(given.Split(':')[1]) }.ToString(Formatting.None) });
+                }
+                pushed = Packet("NotifyEventRes", new JObject { ["eventtype"] = 4L, ["nparam"] = (long)attend["streak"] % 7, ["sparam"] = given });
+                return null;
             case "RegisterReq":
             case "FenveviaRegisterNicknameReq":
+                // Refused when empty (RegisterFailNickname, 2) or another player's (NicknameAlreadyInUse, 46).
+                if ((string)req["nickname"] == "") return new JObject { ["errorcode"] = 2L };
+                if (players.Children<JObject>().Any(e => JToken.DeepEquals(e["nickname"], req["nickname"]))) return new JObject { ["errorcode"] = 46L };
                 account["nickname"] = req["nickname"];
                 return null;
             case "BuyCarReq":        // charged its price_mito, else its price_cash; the first free car costs nothing
@@ -294,13 +329,22 @@ static class Program
                 return null;
             case "ListGuildMemberReq":   // the crew's members: the player and, in its own crew, an applicant
                 if (account["applicant"] == null)
-                    account["applicant"] = new JObject { ["UserNo"] = 31L, ["guildid"] = account["guild"]["guildid"], ["state"] = 2L, ["nickname"] = "Rookie", ["charid"] = "Jina", ["charlevel"] = 3L };
+                    account["applicant"] = new JObject { ["UserNo"] = 31L, ["guildid"] = account["guild"]["guildid"], ["state"] = 2L, ["nickname"] = "Rookie", ["charid"] = "Jina", ["charlevel"] = 3L, ["car"] = "vivace", ["cargid"] = 3100L, ["carlevel"] = 1L };
                 return new JObject { ["guildmembers"] = (long)account["guild"]["guildid"] == 0 ? new JArray()
                     : (long)account["guildmember"]["state"] == 5 ? new JArray(account["guildmember"], account["applicant"]) : new JArray(account["guildmember"]) };
             case "GrantGuildMemberPositionReq":   // the member's new grade, echoed
                 if (account["applicant"] != null && JToken.DeepEquals(account["applicant"]["UserNo"], req["memberuserno"]))
                     account["applicant"]["state"] = req["position"];
                 return new JObject { ["guildmember"] = new JObject { ["UserNo"] = req["memberuserno"], ["state"] = req["position"] } };
+            case "FindGuildByNameReq":   // the crews whose name holds the one asked for (is it, when exact)
+                return new JObject { ["guilds"] = new JArray(account["guilds"].Where(g => (long)req["exact"] != 0 ? (string)g["guildname"] == (string)req["guildname"]
+                    : ((string)g["guildname"]).Contains((string)req["guildname"], StringComparison.OrdinalIgnoreCase))) };
+            case "GeneralCmdReq":    // the crew's commands: "/guild destroy", "/guild notice <text>", "/guild intro <text>"
+                string[] cmd = ((string)req["cmd"]).Split(' ', 3);
+                if (cmd[0] != "/guild" || cmd.Length < 2) return null;
+                if (cmd[1] == "destroy") { account["guild"] = new JObject { ["guildid"] = 0L }; account["guildmember"]["guildid"] = 0L; account["guildmember"]["state"] = 0L; }
+                else if (cmd.Length > 2) account["guild"][cmd[1] == "intro" ? "introduce" : "notice"] = cmd[2];
+                return null;
             case "ApplyGuildReq":    // an applicant (state 2), or gone (0) on leave
                 JObject guild = Find("guilds", "guildid", req["guildid"]) ?? (JObject)account["guild"];
                 bool leave = (long)req["leave"] != 0;
@@ -337,16 +381,23 @@ static class Program
                 Charge(-300L, 0);
                 return new JObject { ["reward"] = new JArray(new JObject { ["rewardtype"] = 3L, ["rewardvalue"] = 300L }) };
             case "BuyFriendPointItemReq":
-                // The gift box costs 100 friend points and gives 1000 mito.
-                account["info"]["friendpoint"] = Math.Max(0L, (long)account["info"]["friendpoint"] - 100L);
+                // The gift box costs 100 friend points (else NotEnoughFriendPoint, 6) and gives 1000 mito.
+                if ((long)account["info"]["friendpoint"] < 100) return new JObject { ["errorcode"] = 6L };
+                account["info"]["friendpoint"] = (long)account["info"]["friendpoint"] - 100L;
                 Charge(-1000L, 0);
                 return new JObject { ["item"] = new JArray(new JObject { ["rewardstr"] = "{\"rewardtype\":3,\"mito\":1000}" }) };
             case "UsePromotionCodeReq":
-                return new JObject { ["msgstr"] = "Coupon " + req["promotioncode"] + " accepted." };
+                // A code of the account's list, once (else NotExistPromotionCode, 55, or AlreadyUsedPromotionCode, 56): its gift by mail.
+                string code = (string)req["promotioncode"], gift = (string)account["coupon"][code];
+                if (gift == null) return new JObject { ["errorcode"] = 55L };
+                if (gift == "") return new JObject { ["errorcode"] = 56L };
+                account["coupon"][code] = "";
+                Add("msg", new JObject { ["gid"] = ++nextGid, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Coupon " + code, ["itemparam"] = gift });
+                return new JObject { ["msgstr"] = "Coupon " + code + " accepted." };
             case "BuyShopItemReq":
                 return BuyShopItem(req);
             case "GachaCarReq":
-                return Gacha((long)req["gachatype"]);
+                return Gacha((long)req["gachatype"], req["season_id"]);
             case "FindNicknameReq":
                 // "" lists the other players; a nickname finds that one player, or no one.
                 return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
@@ -360,9 +411,15 @@ static class Program
                 if ((long)req["operation"] == 3) entry["state"] = 1L;
                 else entry.Remove();
                 return new JObject { ["friend"] = entry };
-            case "UserInfo2Req":    // another player's card (a ranked one's too), or the player's own; none of their items
-                return new JObject { ["info"] = players.Children<JObject>().Concat(account["ranking"].Children<JObject>()).FirstOrDefault(e => JToken.DeepEquals(e["UserNo"], req["infouserno"]))
+            case "UserInfo2Req":    // another player's card (a ranked one's or the crew's applicant's too), or the player's own; none of their items
+                return new JObject { ["info"] = players.Children<JObject>().Concat(account["ranking"].Children<JObject>()).Append(account["applicant"] as JObject).FirstOrDefault(e => e != null && JToken.DeepEquals(e["UserNo"], req["infouserno"]))
                     ?? (JToken.DeepEquals(account["UserNo"], req["infouserno"]) ? new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"] } : null), ["item"] = new JArray() };
+            case "RankingReq":   // the crews' (ranktype 7: a crew in the user fields, UserNo its id, nickname its name, charlevel
+                                 // its level) lists the crews; the friends' (total 0) the friends; the server's the ranked players
+                if ((long)req["ranktype"] == 7)
+                    return new JObject { ["ranking"] = new JArray(account["guilds"].Select((g, i) => new JObject { ["rank"] = i + 1L, ["UserNo"] = g["guildid"], ["nickname"] = g["guildname"], ["charlevel"] = g["level"], ["nation"] = g["nation"] })) };
+                return (long)req["total"] != 0 ? null : new JObject { ["ranking"] = new JArray(account["friend"].Where(f => (long)f["state"] == 1)
+                    .Select((f, i) => { var row = (JObject)f.DeepClone(); row["rank"] = i + 1L; return row; })) };
             case "RecommendedCountReq":
                 return (JObject)account["recommend"];
             case "FacebookInviteCountReq":
@@ -408,11 +465,13 @@ static class Program
             case "ModifyMessageboxReq":
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
-                // Taking a message gives its gift: the amounts of its itemparam (Gift JSON).
+                // Taking a message gives its gift: the amounts of its itemparam (Gift JSON); it is gone from the box.
+                if (msg != null && (long)req["msgstate"] == 0) msg.Remove();
                 if (msg != null && msg["itemparam"] != null && (long)req["msgstate"] == 0)
                 {
                     var taken = (JObject)msg.DeepClone();
                     taken.Merge(JObject.Parse((string)msg["itemparam"]));
+                    Charge(-((long?)taken["mito"] ?? 0L), -((long?)taken["cash"] ?? 0L));
                     return taken;
                 }
                 return msg;
@@ -421,7 +480,7 @@ static class Program
     }
 
     // The Shop table: a purchase is charged its price_cash/price_mito; a mito pack adds its mito, the
-    // stamina good its stamina, a good bought for a car's slot (decoration) goes onto that car with its
+    // stamina good its stamina, an Expand good to the capacity that UserInfoRes carries, a good bought for a car's slot (decoration) goes onto that car with its
     // option value, any other good goes into the item list (stacked on an item of the same id).
     static JObject BuyShopItem(JObject req)
     {
@@ -436,10 +495,12 @@ static class Program
             Charge(-count, 0);
             return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = req["shopid"], ["stack"] = count }) };
         }
-        if (cell("item_id") == "I_stamina")
+        string field = new Dictionary<string, string> { ["I_stamina"] = "stamina", ["I_expand_inven"] = "inven_size_add_cash",
+            ["I_expand_garage"] = "garage_size_add_cash", ["I_expand_friend"] = "friend_count_add_cash" }.GetValueOrDefault(cell("item_id"));
+        if (field != null)
         {
-            info["stamina"] = (long)info["stamina"] + count;
-            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = "I_stamina", ["stack"] = count }) };
+            info[field] = ((long?)info[field] ?? 0L) + count;
+            return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count }) };
         }
         if ((long?)req["cargid"] > 0)
             return new JObject { ["item"] = new JArray(Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count,
@@ -564,16 +625,16 @@ static class Program
             ["listmito"] = new JArray(new JObject { ["season_id"] = id, ["car_id"] = "winner", ["level"] = 41L, ["gachagrade_id"] = "normal", ["mitocash"] = 0L }) };
     }
 
-    // A draw of the current season (0 the mito draw, 1 one cash draw, 10 ten), charged at the season's
-    // prices: each draw gives the first car of its list.
-    static JObject Gacha(long type)
+    // A draw of the season asked for (0 the mito draw, 1 one cash draw, 10 ten, which gives eleven cars),
+    // charged at the season's prices: each draw gives the first car of its list.
+    static JObject Gacha(long type, JToken season)
     {
         JObject info = (JObject)account["info"];
         if (type == 0) info["dailyreset_mitogachacount"] = ((long?)info["dailyreset_mitogachacount"] ?? 0L) + 1L;
         else Charge(0, (long)account[type == 10 ? "pricecash10" : "pricecash"]);
-        JObject first = account["seasons"][0][type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
+        JObject first = account["seasons"].First(s => JToken.DeepEquals(s["seasoninfo"]["season_id"], season))[type == 0 ? "listmito" : "listcash"].Children<JObject>().First(e => (long)e["level"] > 0);
         var cars = new JArray();
-        for (int i = 0; i < (type == 10 ? 10 : 1); i++)
+        for (int i = 0; i < (type == 10 ? 11 : 1); i++)
             cars.Add(Add("car", new JObject { ["gid"] = ++nextGid, ["id"] = first["car_id"], ["level"] = first["level"] }));
         return new JObject { ["newcar"] = cars };
     }

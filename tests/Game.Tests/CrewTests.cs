@@ -104,6 +104,12 @@ namespace Game.Tests
                 Assert.Contains(sent.requests, r => r is FindGuildByNameReq);
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, Rows().Select(n => n.FindChild<UILabel>("LABEL.CrewName").text).OrderBy(s => s));
                 Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+
+                // A name searched for: only the crew that has it.
+                JoinPanel().GetComponentInChildren<CrewSearchWidget>().FindChild<UIInput>("INPUT.FindCrew").value = "drift";
+                Assert.True(UICamera.Click(JoinPanel().GetComponentInChildren<CrewSearchWidget>().FindChild("BT.FindCrew")));
+                Assert.True(Run(() => Rows().Count == 1 && "Drifters" == Rows()[0].FindChild<UILabel>("LABEL.CrewName").text), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("drift", sent.requests.OfType<FindGuildByNameReq>().Last().guildname);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
@@ -197,6 +203,7 @@ namespace Game.Tests
         {
             PressInTheLobby(sent =>
             {
+                Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which a card draws too
                 RankListControl list = null;
                 Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),
                     string.Join("\n", EngineLoop.Exceptions));
@@ -212,6 +219,18 @@ namespace Game.Tests
                 Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
                     && "Ace" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(21, sent.requests.OfType<UserInfo2Req>().Last().infouserno);
+                // Closed, then another row's card: the car of each shows.
+                Assert.True(UICamera.Click(UserInfoViewer.Inst.transform.Find("Close").gameObject));
+                Assert.True(Run(() => null == UserInfoViewer.Inst));
+                Assert.True(UICamera.Click(list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Blaze" == n.lbNickName.text).gameObject));
+                Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
+                    && "Blaze" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(UserInfoViewer.Inst.transform.Find("Close").gameObject));
+
+                // The friends' tab: the friends' ranking (total 0), its rows the two friends.
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/FriendRank").gameObject));
+                Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => 0 == r.total) && new[] { "Alice", "Bob" }.SequenceEqual(
+                    list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t))), string.Join("\n", EngineLoop.Exceptions));
 
                 // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
@@ -219,8 +238,8 @@ namespace Game.Tests
                 Assert.True(Run(() => crews == list.descLabel.text), list.descLabel.text + string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal((long)Define.RANKINGTYPE.CREWLEVEL, sent.requests.OfType<RankingReq>().Last().ranktype);
                 var cache = RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(2L, (long)Define.RANKINGTYPE.CREWLEVEL));
-                Assert.Equal(new[] { "Ace", "Blaze" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
-                Assert.Equal(new[] { "Ace", "Blaze" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
+                Assert.Equal(new[] { "Drifters", "Nightrun" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
+                Assert.Equal(new[] { "Drifters", "Nightrun" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
@@ -249,6 +268,11 @@ namespace Game.Tests
                 CrewMemberNode applicant = null;
                 Assert.True(Run(() => null != (applicant = crew.GetComponentsInChildren<CrewMemberNode>(false).FirstOrDefault(n => "Rookie" == n.FindChild<UILabel>("LABEL.UserName").text))), string.Join("\n", EngineLoop.Exceptions));
                 EngineLoop.Step();
+                // The applicant's card.
+                Assert.True(UICamera.Click(applicant.gameObject));
+                Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
+                    && "Rookie" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(UserInfoViewer.Inst.transform.Find("Close").gameObject));
                 Assert.True(UICamera.Click(applicant.FindChild("BT.Aceppt")));
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
                 Assert.True(UICamera.Click(box.yesButton));
@@ -287,7 +311,16 @@ namespace Game.Tests
         {
             PressInTheLobby(sent =>
             {
-                CrewWidget crew = MasterOfAlpha();
+                MasterOfAlpha();
+                // A notice typed in: the crew screen opened again reads it back from the server.
+                UIInput notice = Object.FindObjectOfType<CrewNoticeWidget>().FindChild<UIInput>("BT.EditNotice");
+                notice.value = "Meet at nine";
+                notice.Submit();
+                RALNEZO.Content.Instance.Bag.Crew.Inst.Clear();     // as the next login finds it: no crew known yet
+                Reopen();
+                Assert.True(Run(() => "Meet at nine" == Object.FindObjectOfType<CrewNoticeWidget>()?.FindChild<UILabel>("LABEL.CrewNotice").text, 50));
+                CrewWidget crew = null;
+                Assert.True(Run(() => null != (crew = Object.FindObjectOfType<CrewWidget>()), 50));
                 Assert.True(UICamera.Click(crew.FindChild("BT.LeaveCrew")));
                 MessageBox box = null;
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
@@ -302,9 +335,21 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.yesButton));
                 Assert.True(Run(() => null == Object.FindObjectOfType<CrewUIManager>() && sent.requests.Any(r => r is UserInfoReq && sent.requests.IndexOf(r) > sent.requests.FindIndex(g => g is GeneralCmdReq))),
                     string.Join("\n", EngineLoop.Exceptions));
-                Assert.Equal("/guild destroy", (sent.requests.Find(r => r is GeneralCmdReq) as GeneralCmdReq).cmd);
+                Assert.Equal("/guild destroy", sent.requests.OfType<GeneralCmdReq>().Last().cmd);
+                // Opened again: no crew, the crews to join.
+                Assert.True(UICamera.Click(Object.FindObjectOfType<LobbyButton>().gameObject));
+                Assert.True(Run(() => null != JoinPanel() && Rows().Count == 2), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+
+        /// <summary>The crew screen's close, then the lobby's crew button again.</summary>
+        static void Reopen()
+        {
+            CrewUIManager screen = Object.FindObjectOfType<CrewUIManager>();
+            Assert.True(UICamera.Click(screen.transform.Find("BT.Close").gameObject));
+            Assert.True(Run(() => null == screen, 5));
+            Assert.True(UICamera.Click(Object.FindObjectOfType<LobbyButton>().gameObject));
         }
 
         /// <summary>
@@ -315,10 +360,7 @@ namespace Game.Tests
         {
             MasterOfAlpha();
             Assert.True(Run(() => CrewBattleManager.INST.IsBattle, 50), string.Join("\n", EngineLoop.Exceptions));
-            CrewUIManager screen = Object.FindObjectOfType<CrewUIManager>();
-            Assert.True(UICamera.Click(screen.transform.Find("BT.Close").gameObject));
-            Assert.True(Run(() => null == screen, 5));
-            Assert.True(UICamera.Click(Object.FindObjectOfType<LobbyButton>().gameObject));
+            Reopen();
             CrewBattleInfo info = null;
             Assert.True(Run(() => null != (info = Object.FindObjectOfType<CrewBattleInfo>()), 50), string.Join("\n", EngineLoop.Exceptions));
             Assert.True(Run(() => info.FindChild("BT.BattleStart").activeInHierarchy, 50), string.Join("\n", EngineLoop.Exceptions));

@@ -178,6 +178,12 @@ namespace Game.Tests
                 UICamera.Click(first.gameObject);
                 Assert.Equal(first.Value, screen.countrys.Value.Name);
 
+                // Another player's nickname, then none: the server refuses it and the screen asks for another.
+                foreach (string refused in new[] { "Alice", "" })
+                {
+                    Enter(screen, refused);
+                    Assert.True(Run(() => Text("Please_choice_another_one") == screen.title.text && WaitNickname.Inst == IFSM.current, 300), "stopped at " + IFSM.current);
+                }
                 Enter(screen, "Racer");
                 Assert.True(Run(() => "Racer" == GameStartingInfo.registeredNickname, 300), "stopped at " + IFSM.current);
                 Assert.Same(SendUCBNicknamePacket.Inst, IFSM.current);
@@ -252,6 +258,9 @@ namespace Game.Tests
                 Assert.True(Run(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.NotNull(Lobby.Inst);
+                // The login's attendance event: the streak's third day (yesterday's the second) shows, its 2000 mito came by mail.
+                Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.dailyCheckers[3].GetComponent<TweenScale>().enabled, 300));
+                Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value);
             }, HasPlayed);
         }
     }

@@ -173,12 +173,13 @@ namespace Game.Tests
                     manager.KeepConnection = false;                             // as ConnectToServer does once connected
 
                     Send(UserInfoReq.Instance());
-                    Assert.True(Run(() => 2 <= catcher.seen.Count, 1000));
-                    Assert.Equal("132:UserInfoReq:", catcher.seen[1]);
+                    Assert.True(Run(() => 3 <= catcher.seen.Count, 1000));
+                    Assert.Equal("402::", catcher.seen[1]);                     // the login's attendance event, asked by no one
+                    Assert.Equal("132:UserInfoReq:", catcher.seen[2]);
 
                     server.StandardInput.WriteLine("drop");                    // the server goes away
-                    Assert.True(Run(() => 3 <= catcher.seen.Count, 1000));
-                    Assert.Equal("999::", catcher.seen[2]);
+                    Assert.True(Run(() => 4 <= catcher.seen.Count, 1000));
+                    Assert.Equal("999::", catcher.seen[3]);
                     Assert.False(manager.isConnected);
                     Assert.Equal(Zenbeto.Network.ConnectionError.Type.ConnectionLost, manager.LastConnectionError.reason);
                 }

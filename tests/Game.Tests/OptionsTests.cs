@@ -430,10 +430,11 @@ namespace Game.Tests
         [Fact]
         public void RateUsOpensAfterItsStageIsCleared()
         {
-            EngineLoop.Reset();
+            // The settings step reads the CDN stand-in's file, which names the stage.
+            using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
+                SettingsTests.RunSettingsStep(cdn.port);
             int port;
             Process server = Online("Racer", out port);
-            BinaryProperty.Add("RateAfterThisStage", "stage_001");
             AndroidRateUsPopUp.Last = null;
             var data = new RateData();
             GetDataRes.Register(data);

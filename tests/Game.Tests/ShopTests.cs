@@ -110,6 +110,17 @@ namespace Game.Tests
                     // I_cs_turbo costs 300 mito in the Shop table.
                     Assert.True(NetworkTests.Run(() => 9700 == MyAccount.Inst.stock.mito, 2000));
                     Assert.Equal(before + 1, Stack("I_cs_turbo"));
+
+                    // The inventory's Expand good (5 slots): the capacity stays 25 after the next user info.
+                    PressBuy("I_expand_inven");
+                    Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                    Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                    Assert.True(NetworkTests.Run(() => 25 == RALNEZO.Content.Instance.Bag.Item.Inst.Capacity, 2000));
+                    MyAccount.Inst.stock.mito = 0;
+                    RALNEZO.Network.Proxy.Send(UserInfoReq.Instance());
+                    Assert.True(NetworkTests.Run(() => 9700 == MyAccount.Inst.stock.mito, 2000));
+                    Assert.Equal(25, RALNEZO.Content.Instance.Bag.Item.Inst.Capacity);
+                    Assert.Equal(0, Stack("I_expand_inven"));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
@@ -291,6 +302,17 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
 
                     Assert.True(NetworkTests.Run(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == "Coupon SPRING26 accepted."), 2000));
+
+                    // The same code again, then one the server does not know: each refused with its result.
+                    foreach (string refused in new[] { "AlreadyUsedPromotionCode", "NotExistPromotionCode" })
+                    {
+                        Assert.True(UICamera.Click(button.gameObject));
+                        Assert.True(EngineLoop.RunUntil(() => null != DCPopup.Inst && 100 == DCPopup.Inst.Panel.depth, 30));
+                        DCPopup.Inst.GetComponentInChildren<PopupCoupon>().GetComponentInChildren<UIInput>().value = refused == "NotExistPromotionCode" ? "NOSUCHCODE" : "SPRING26";
+                        Assert.True(UICamera.Click(DCPopup.Inst.yesButton));
+                        string text = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(refused == "NotExistPromotionCode" ? 55 : 56, refused).ToString();
+                        Assert.True(NetworkTests.Run(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == text), 2000), text);
+                    }
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
@@ -327,9 +349,15 @@ namespace Game.Tests
                     gauge.SetActive(true);
                     Assert.Equal("100%", gift.label.text);
 
-                    Assert.True(UICamera.Click(gauge));
-                    // A box with one button: the right one runs the yes answer.
-                    Assert.True(UICamera.Click(Object.FindObjectOfType<MessageBox>().noButton));
+                    // Tapped twice before the answer: the second box is refused at 0 points left.
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Assert.True(UICamera.Click(gauge));
+                        // A box with one button: the right one runs the yes answer.
+                        Assert.True(UICamera.Click(Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().Last().noButton));
+                    }
+                    string refused = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(6, "NotEnoughFriendPoint").ToString();
+                    Assert.True(NetworkTests.Run(() => Object.FindObjectsOfType(typeof(MessageBox)).Any(b => ((MessageBox)b).lblContent.text == refused), 2000));
 
                     // The stand-in's gift: 1000 mito.
                     Assert.True(NetworkTests.Run(() => box.gameObject.activeSelf, 2000));
@@ -438,7 +466,10 @@ namespace Game.Tests
         [Fact]
         public void GachaTabListsTheSeasonAndADrawAddsTheCarAndThePopupNamesIt()
         {
-            using (Process server = EnterShop())
+            // The season on show listed second (the next one first, its car another), and cash for a ten draw.
+            long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
+            string listed = "{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":61,\"gachagrade_id\":\"rare\",\"mitocash\":1}}]}}";
+            using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + string.Format(listed, 2, now + day, now + 8 * day, "winner") + "," + string.Format(listed, 1, now - day, now + day, "falcon") + "]}"))
             {
                 try
                 {
@@ -469,8 +500,15 @@ namespace Game.Tests
                     Assert.True(NetworkTests.Run(() => popup.gameObject.activeSelf, 2000));
                     Assert.Equal(falcon.Name, popup.oneName.text);
                     Assert.Contains(RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList, v => v.stock.flyweight.ID == "falcon");
-                    Assert.True(NetworkTests.Run(() => 70 == MyAccount.Inst.stock.cash, 2000));
+                    Assert.True(NetworkTests.Run(() => 370 == MyAccount.Inst.stock.cash, 2000));
                     Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+
+                    // The ten draw: its reveal uncovers eleven falcons, one a slot.
+                    Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Cash10Button").gameObject));
+                    Assert.True(NetworkTests.Run(() => 12 == RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList.Count(v => v.stock.flyweight.ID == "falcon"), 2000));
+                    Assert.True(NetworkTests.Run(() => 11 == popup.tenGrid.Cast<Transform>().Count(t => t.gameObject.activeSelf) && popup.okButton.activeSelf, 2000), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.True(popup.popupTenRoot.gameObject.activeSelf);
+                    Assert.True(NetworkTests.Run(() => 100 == MyAccount.Inst.stock.cash, 2000));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally

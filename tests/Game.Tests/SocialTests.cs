@@ -291,6 +291,11 @@ namespace Game.Tests
                 Assert.True(Run(() => !UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
                     .Any(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text)));
                 Assert.Equal(3, Bag.Message.Inst.Get(2).stock.msgState);
+
+                // Opened again: the server's list has it no more.
+                Press(Define.LobbyAction.ClosePanel);
+                Press(Define.LobbyAction.MessageOpen);
+                Assert.True(Run(() => null != Bag.Message.Inst.Get(1) && null == Bag.Message.Inst.Get(2)));
             });
         }
 
