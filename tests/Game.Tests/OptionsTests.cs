@@ -425,7 +425,7 @@ namespace Game.Tests
         /// <summary>
         /// The settings file names the stage after which the player is asked to rate the game: its
         /// EndStageRes from the server, then the attendance step closing in the lobby, opens the rate dialog
-        /// (RateUs.TryOpen has no caller in the code: the test makes it, as the settings allow).
+        /// (the test calls RateUs.TryOpen as the lobby main does when it shows).
         /// </summary>
         [Fact]
         public void RateUsOpensAfterItsStageIsCleared()
@@ -433,6 +433,12 @@ namespace Game.Tests
             // The settings step reads the CDN stand-in's file, which names the stage.
             using (var cdn = new SettingsTests.Cdn(StartTests.CdnFolder()))
                 SettingsTests.RunSettingsStep(cdn.port);
+            // As a fresh start has it: an earlier test's lobby main put one up (the settings name the stage), which the
+            // engine's reset took away without its DestroyRate: its count and its handlers go.
+            typeof(RateUs).GetField("allocCount", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 0);
+            foreach (var list in ((System.Collections.Generic.Dictionary<Type, System.Collections.Generic.List<RALNEZO.EventManager.IHandler>>)typeof(RALNEZO.EventManager)
+                .GetField("handlers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Singleton<RALNEZO.EventManager>.Inst)).Values)
+                list.RemoveAll(h => h is RateUs);
             int port;
             Process server = Online("Racer", out port);
             AndroidRateUsPopUp.Last = null;
