@@ -472,6 +472,7 @@ static class Program
                     var taken = (JObject)msg.DeepClone();
                     taken.Merge(JObject.Parse((string)msg["itemparam"]));
                     Charge(-((long?)taken["mito"] ?? 0L), -((long?)taken["cash"] ?? 0L));
+                    account["info"]["stamina"] = (long)account["info"]["stamina"] + ((long?)taken["stamina"] ?? 0L);
                     return taken;
                 }
                 return msg;
@@ -480,8 +481,9 @@ static class Program
     }
 
     // The Shop table: a purchase is charged its price_cash/price_mito; a mito pack adds its mito, the
-    // stamina good its stamina, an Expand good to the capacity that UserInfoRes carries, a good bought for a car's slot (decoration) goes onto that car with its
-    // option value, any other good goes into the item list (stacked on an item of the same id).
+    // stamina good its stamina, an Expand good to the capacity field that UserInfoRes carries, a good
+    // bought for a car's slot (decoration) goes onto that car with its option value, any other good
+    // goes into the item list (stacked on an item of the same id).
     static JObject BuyShopItem(JObject req)
     {
         Dictionary<string, string> row = Row("Shop", "id", (string)req["shopid"]);

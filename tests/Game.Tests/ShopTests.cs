@@ -466,10 +466,11 @@ namespace Game.Tests
         [Fact]
         public void GachaTabListsTheSeasonAndADrawAddsTheCarAndThePopupNamesIt()
         {
-            // The season on show listed second (the next one first, its car another), and cash for a ten draw.
+            // The season on show listed second (the next one first, its car another; the one on show ending off the whole hour, where the
+            // tab's countdown, which drops the hours, reads 0), and cash for a ten draw.
             long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
             string listed = "{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":61,\"gachagrade_id\":\"rare\",\"mitocash\":1}}]}}";
-            using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + string.Format(listed, 2, now + day, now + 8 * day, "winner") + "," + string.Format(listed, 1, now - day, now + day, "falcon") + "]}"))
+            using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + string.Format(listed, 2, now + day, now + 8 * day, "winner") + "," + string.Format(listed, 1, now - day, now + 5000000, "falcon") + "]}"))
             {
                 try
                 {
