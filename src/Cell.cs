@@ -378,10 +378,12 @@ namespace RALNEZO
 		
 		public float RemainedAbs(Vector3 worldPoint)
 		{
-			// The point is first snapped to the centre line; if it lies outside the bounds,
-			// Remained is taken at the origin.
+			// The point is first snapped to the centre line; if it lies outside the bounds (a
+			// gate puts the car in the cell while its point lies a few metres before the start
+			// line), Remained is taken at the point itself, not at the origin.
 			Vector3 snapped, _;
-			SnapToCenter(worldPoint, out snapped, out _);
+			if (!SnapToCenter(worldPoint, out snapped, out _))
+				snapped = worldPoint;
 			return Remained(snapped);
 		}
 		

@@ -235,7 +235,12 @@ public class LineArc : ITrack {
 		}
 
 		// Reached when the point is on no piece or the move overshoots all three; the leftover
-		// move is then applied to the end line.
+		// move is then applied to the end line, unless the point lies before the start line (a
+		// gate puts a car in the cell a few metres early, a drifting one too): it moves along that.
+		if (localTrack == null && _startLine.lengthAbs < _startLine.Remained(localPoint)) {
+			localTrack = _startLine;
+			accumulateModeScalar = 0f;
+		}
 		if (localTrack == null) {
 			Dev.Log.Warning("[DC] something....  Local : " + localPoint + ", endLinePoint : " + _endLine.end);
 			localTrack = _endLine;

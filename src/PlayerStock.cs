@@ -38,6 +38,7 @@ namespace RALNEZO
         private float curBooster;
         private bool ranOutOfFuel;
         private bool gameOver;
+        private int curKM = -1;
 
         /// <summary>The booster gauge, kept between 0 and PlayerPref.booster.maxBooster.</summary>
         public float CurBooster
@@ -53,6 +54,8 @@ namespace RALNEZO
             mType = Define.Car.Player;
 
             var pref = MonoSingletonUndying<Pref>.Inst;
+            // The car's top speed is its speed stat (car level, parts, driver) in km/h.
+            maxSpeed = Utility.KMH2MSec(PlayerAbilityWrapper.GetStat().speedAbstract);
             MaxMainFuel = CurMainFuel = pref.player.fuel.startingCapacity;
             nextCheckPontPos = pref.checkPoint.distance;
         }
@@ -120,6 +123,15 @@ namespace RALNEZO
             float top = Mathf.Min(maxSpeed * speedModifyFactor, forcedMaxSpeed);
             curSpeed = top * accelPedal + Utility.KMH2MSec(AddBoostSpeed);
             SpeedFactor = 0f < maxSpeed ? curSpeed / maxSpeed : 0f;
+            // The speed label hears of each whole km/h the speed changes by.
+            if ((int)(curSpeed * 3.6f) != curKM)
+            {
+                curKM = (int)(curSpeed * 3.6f);
+                SpeedChanged speedChanged = SpeedChanged.Instance();
+                speedChanged.maxKM = maxSpeed * 3.6f;
+                speedChanged.curKM = curKM;
+                speedChanged.Execute();
+            }
         }
 
         private void FixedUpdate()

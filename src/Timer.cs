@@ -5,7 +5,8 @@ using UnityEngine;
 namespace RALNEZO
 {
 	/// <summary>
-	/// Calls an action after a delay in game time, once or again every interval. Register gives an
+	/// Calls an action after a delay in real time (it runs on while the game is paused, as the
+	/// game-over banner and the result boards need), once or again every interval. Register gives an
 	/// id (never 0, so 0 can mean "none") that Unregister takes. Launcher makes the instance.
 	/// </summary>
 	public class Timer : MonoSingletonUndyingPassive<Timer>
@@ -52,7 +53,7 @@ namespace RALNEZO
 				// An action may unregister this or another entry.
 				if( false == entries.Contains( e ) ) continue;
 
-				e.remain -= Time.deltaTime;
+				e.remain -= RealTime.deltaTime;
 				if( 0f < e.remain ) continue;
 
 				if( e.repeat )

@@ -18,6 +18,12 @@ namespace Game.Tests
     [Collection("Engine")]
     public class CrewTests
     {
+        class Dropped : EventManager.IHandler
+        {
+            public readonly List<string> names = new List<string>();
+            public void OnEvent(IEvent iEvent) { names.Add((iEvent as RivalDropped).stock.name.Replace("Rival:", "")); }
+        }
+
         class Sent : EventManager.IHandler
         {
             public readonly List<IEvent> requests = new List<IEvent>();
@@ -45,6 +51,7 @@ namespace Game.Tests
                 var sent = new Sent();
                 try
                 {
+                    LoginTests.HasPlayed(port);
                     BinaryProperty.gameServer = "127.0.0.1:" + port;
                     // As Launcher.CreateSingletones and the network proxy's Awake.
                     LoadingCon.CREATE();
@@ -60,9 +67,11 @@ namespace Game.Tests
                     EngineLoop.Step();
                     AccountTests.LogIn("Racer");
                     NetworkTests.Connect();
-                    // The account as the login's user info request leaves it (its GID the login's UserNo).
+                    // The account as the login's requests leave it (its GID the login's UserNo, its car and driver).
+                    RALNEZO.Network.Proxy.Send(ListCharacterReq.Instance(), false);
+                    RALNEZO.Network.Proxy.Send(ListCarReq.Instance(), false);
                     RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
-                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID));
+                    Assert.True(Run(() => 1001 == MyAccount.Inst.stock.GID && null != MyAccount.Inst.vehicle));
                     LoginTests.LobbyRootAlone();
 
                     GameObject pressed = new GameObject("BT.Lobby");
@@ -365,10 +374,8 @@ namespace Game.Tests
                 var mode = Assert.IsType<RALNEZO.GameMode.CrewBattleMode>(IngameAttb.INST.CurrentMode);
                 Assert.Equal(Define.Quest.Distance, mode.MissionMode);
 
-                car.CurMainFuel = 1f;
-                car.drive = true;
                 EndGuildBattleSlotReq end = null;
-                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 1200), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 2400), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(0, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
@@ -408,11 +415,22 @@ namespace Game.Tests
                 // Its two rivals and the player's car race on the leader board.
                 Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                var dropped = new Dropped();
+                RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
                 Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
                 Assert.True(sent.requests.OfType<PvpCheckpointReq>().Count() >= 2);
                 Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
-                Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
+                // Each racer at its car's speed; each name at its place (the first dropped third; a winner, the last left, first).
+                Func<string, float> speed = n => LeaderBoard.INST.Racers.First(r => r.racerName == n).stock.maxSpeed;
+                Assert.True(speed("Blaze") < speed("Ace"));     // Ace's car and driver are of higher levels
+                Assert.Equal(speed("Ace"), car.maxSpeed);       // the player's, as its own car and driver give it
+                var places = dropped.names.Append(LeaderBoard.INST.Winner?.racerName).Where(n => null != n).Select(n => "Player" == n ? "[ffff00]Racer[-]" : n).ToList();
+                Assert.Equal(new[] { 2, 1, 0 }.Select(i => i < places.Count ? places[i] : "-"),
+                    new[] { "Rank1", "Rank2", "Rank3" }.Select(n => PvpResultPanel.Inst.transform.Find(n).GetComponent<UILabel>().text));
+                // Its button back to the lobby.
+                Assert.True(UICamera.Click(PvpResultPanel.Inst.transform.Find("Main").gameObject));
+                Assert.True(Run(() => "Lobby" == Application.loadedLevelName && !PvpResultPanel.Inst, 600), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.StageOpen);
         }

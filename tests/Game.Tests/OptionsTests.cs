@@ -197,17 +197,17 @@ namespace Game.Tests
         public void PauseButtonStopsTimeAndMusic()
         {
             RaceTests.PutUpRace();
-            // No file adds Pause: the scene carries it, as the race scene's objects above are put up.
-            new GameObject("Pause").AddComponent<Pause>();
             MonoSingletonUndyingPassive<SoundManager>.CREATE();
             var music = new GameObject("Music").AddComponent<AudioSource>();
             SoundManager.Play(music, SoundManager.Type.BGM);
             Assert.True(music.isPlaying);
             Assert.Equal(1f, Time.timeScale);
+            Assert.Null(Object.FindObjectOfType<StageMoveSave>());      // the pause menu shows only when paused
 
             Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
 
             Assert.Equal(0f, Time.timeScale);
+            Assert.NotNull(Object.FindObjectOfType<StageMoveSave>());
             Assert.False(music.isPlaying);
             Assert.True(Pause.Inst.IsPause);
             Assert.Empty(EngineLoop.Exceptions);
@@ -219,7 +219,6 @@ namespace Game.Tests
         public void PauseMenuMainButtonStartsTimeAndMusicAgain()
         {
             RaceTests.PutUpRace();
-            new GameObject("Pause").AddComponent<Pause>();
             MonoSingletonUndyingPassive<SoundManager>.CREATE();
             var music = new GameObject("Music").AddComponent<AudioSource>();
             SoundManager.Play(music, SoundManager.Type.BGM);

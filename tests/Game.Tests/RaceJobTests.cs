@@ -207,11 +207,9 @@ namespace Game.Tests
                 EndStageReq req = null;
                 try
                 {
-                    // Fuel for a run whose points (one exp each at the stand-in) make a level.
-                    stock.CurMainFuel = 3f;
-                    stock.drive = true;
+                    // A full tank at the car's speed, whose points (one exp each at the stand-in) make a level;
                     // GameOver, then the game-over banner's 4 s on real time, then EndGame.
-                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 1200),
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 2400),
                         string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
@@ -404,6 +402,8 @@ namespace Game.Tests
             // and the warning's 3 s).
             RaceOnScheduledRoad(new[] { Define.Track.Line }, stock =>
             {
+                // A car fast enough to catch a HUV (never slower than 20 m/s): an upgraded car's speed stat, 216 km/h.
+                stock.maxSpeed = Utility.KMH2MSec(216f);
                 var spawned = new Spawned();
                 NPCVehicleSpawned.Register(spawned);
                 try
@@ -471,7 +471,7 @@ namespace Game.Tests
                             Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
                                 position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
                         return 0 < GameRecord.Inst.totalComboCount;
-                    }, 600), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                    }, 1200), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
                 {

@@ -44,6 +44,10 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<IngameAttb>.CREATE();
             MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = mode;
             MonoSingletonUndyingPassive<StageMoveState>.CREATE();       // as Launcher.CreateSingletones (the result panel's StageMoveSave reads it)
+            // As LoadingCon.LoadIngame: the car's abilities (a level 1 vivace, as the tutorial lends it), whose speed the car drives at.
+            if (null == MyAccount.Inst) new MyAccount();
+            var car = new Vehicle.Stock { ID = "vivace", GID = 1, level = 1, flyweight = RALNEZO.Content.Flyweight.Vehicle.POOL.Get("vivace") };
+            PlayerAbilityWrapper.SetVehicle(new Vehicle(ref car));
 
             // The car is not steered, so the stretch is the game's debug schedule of straight cells.
             MonoSingletonUndying<Pref>.Inst.debug.scheduledCell = true;
@@ -90,7 +94,7 @@ namespace Game.Tests
             Assert.Equal(0f, stock.curSpeed);
 
             stock.drive = true;
-            EngineLoop.Step(90);
+            EngineLoop.Step(660);
 
             Assert.True(0f < stock.curSpeed);
             Assert.True(10.0 < stock.TotalMoved);
@@ -103,6 +107,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMoveFromJustBeforeALineArcsStartRunsAlongItsStartLine()
+        {
+            // A right corner whose start line a drifting car's point lies 3 m before once its gate put it in the cell.
+            var track = new LineArc(new Vector3(0f, 0f, -50f), new Vector3(43.3f, 0f, 25f), new Vector3(81.6f, 0f, -45f), Define.Track.LineLongRight);
+            var info = new CarStock.PositionInfo();
+            Quaternion rotation;
+            Vector3 moved = track.ParallelMove(new Vector3(1f, 0f, -53f), 0.5f, out rotation, ref info);
+            Assert.True(Vector3.Distance(new Vector3(1f, 0f, -52.5f), moved) < 0.01f, moved.ToString());
+        }
+
+        [Fact]
         public void RunningOutOfFuelEndsTheRun()
         {
             PlayerStock stock = PutUpRace();
@@ -111,9 +126,10 @@ namespace Game.Tests
             GameOver.Register(catcher);
             try
             {
-                stock.CurMainFuel = 1f;
                 stock.drive = true;
-                Assert.True(EngineLoop.RunUntil(() => 0 < catcher.gameOver, 300));
+                // A full tank takes the car (at its speed stat) short of the first checkpoint.
+                Assert.True(EngineLoop.RunUntil(() => 0 < catcher.gameOver, 1800));
+                Assert.Equal(0u, stock.nextCheckPontIndex);
                 // RunOutFuel let the pedal go, and the run ended once the car stood still.
                 Assert.Equal(1, catcher.runOutFuel);
                 Assert.Equal(0f, stock.CurMainFuel + stock.CurSubFuel);
