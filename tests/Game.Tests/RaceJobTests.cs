@@ -311,6 +311,11 @@ namespace Game.Tests
                 Assert.True(speed < stock.curSpeed);
                 Assert.True(moved < stock.TotalMoved);
                 Assert.Equal((long)stock.TotalMoved, GameRecord.Inst.distance);
+                // The race screen: the speed in km/h, the distance, the fuel gauge going down, the turbo taken along in its slot.
+                Assert.Equal(((int)(stock.curSpeed * 3.6f)).ToString("D4"), Object.FindObjectOfType<SpeedInfo>().GetComponent<UILabel>().text);
+                Assert.Equal(GameRecord.Inst.distance.Thousand(), Object.FindObjectOfType<Distance>().GetComponent<UILabel>().text);
+                Assert.True(Object.FindObjectOfType<FuelInfo>().GetComponent<UISlider>().value < 1f);
+                Assert.Equal(new[] { "I_cs_turbo" }, Object.FindObjectsOfType(typeof(UIIngameUsableItem)).Select(i => (i as UIIngameUsableItem).GetComponent<UISprite>().spriteName));
 
                 // A touch held on the right half of the screen, on the drive input's widget.
                 float yaw = stock.transform.eulerAngles.y;
@@ -435,6 +440,8 @@ namespace Game.Tests
                 Assert.True(huv.dead);
                 // The kill's points: ten a hit point of the HUV.
                 Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
+                // On the way, the random boxes the car ran through: the race screen shows what the last one gave.
+                Assert.Single(Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>(), t => t.gameObject.activeSelf);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
