@@ -320,13 +320,14 @@ static class Program
                 account["guild"]["battletype"] = req["battletype"];
                 return null;
             case "EnterGuildBattleSlotReq":   // the slot is the player's
-            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box
+            case "EndGuildBattleSlotReq":     // its result, a win, and 500 mito in the box (on the account)
                 JObject slot = account["slots"] == null ? null : Find("slots", "slot", req["slot"]);
                 if (slot == null) return new JObject { ["errorcode"] = 1L };
                 slot["UserNo"] = account["UserNo"]; slot["nickname"] = account["nickname"]; slot["charid"] = "Miki"; slot["charlevel"] = 1L;
                 slot["startdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
                 if (name == "EnterGuildBattleSlotReq") return new JObject { ["slotstate"] = slot };
                 slot["resultpoint"] = req["resultpoint"]; slot["winner"] = 1L; slot["getpoint"] = 10L;
+                Charge(-500L, 0);
                 return new JObject { ["slotstate"] = slot, ["boxreward"] = new JArray(new JObject { ["id"] = "mito", ["type"] = "mito", ["count"] = 500L }) };
             case "PvpGetPlayersReq":   // the room: the player and two of the ranked players, on cars of the vehicle table
                 return new JObject { ["players"] = new JArray(

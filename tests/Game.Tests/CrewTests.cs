@@ -375,11 +375,19 @@ namespace Game.Tests
                 Assert.Equal(Define.Quest.Distance, mode.MissionMode);
 
                 EndGuildBattleSlotReq end = null;
+                long mito = MyAccount.Inst.stock.mito;
                 Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 2400), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(0, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
                 Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
+                // The result's boards run to the reward's cards; a card tapped, the chain ends at Close.
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.reward.gameObject.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click((GameResultPanel.Inst.reward as RewardBoard).cover[0]));
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.closeButton.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
+                // The box's mito is the account's: the user info asked for after the answer (long since back) keeps it.
+                Assert.Contains(sent.requests, r => r is UserInfoReq);
+                Assert.Equal(mito + 500, MyAccount.Inst.stock.mito);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
