@@ -72,7 +72,9 @@ namespace Player
                 "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
                 "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
                 "Scenes/Ingame/CarVisualSetting", "Scenes/Ingame/RivalSpawner",
-                "Scenes/Ingame/FXFactory" },     // the particle effects (a HUV hit's)
+                "Scenes/Ingame/FXFactory",       // the particle effects (a HUV hit's)
+                "Scenes/Ingame/WeatherControl",     // the weather (one picked at random), its light, sky, landmarks, rain and snow
+                "Scenes/Ingame/TrafficManager" },   // the traffic, its car and head light prefabs
         };
 
         /// <summary>

@@ -316,6 +316,12 @@ namespace Game.Tests
                 Assert.Equal(GameRecord.Inst.distance.Thousand(), Object.FindObjectOfType<Distance>().GetComponent<UILabel>().text);
                 Assert.True(Object.FindObjectOfType<FuelInfo>().GetComponent<UISlider>().value < 1f);
                 Assert.Equal(new[] { "I_cs_turbo" }, Object.FindObjectsOfType(typeof(UIIngameUsableItem)).Select(i => (i as UIIngameUsableItem).GetComponent<UISprite>().spriteName));
+                // Traffic on the road ahead, driving; the weather set.
+                Traffic car = Object.FindObjectOfType<Traffic>();
+                Vector3 at = car.transform.position;
+                EngineLoop.Step(2);
+                Assert.NotEqual(at, car.transform.position);
+                Assert.Equal("Clear", WeatherControl.Inst.currentWeather.name);
 
                 // A touch held on the right half of the screen, on the drive input's widget.
                 float yaw = stock.transform.eulerAngles.y;

@@ -45,7 +45,11 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = mode;
             MonoSingletonUndyingPassive<StageMoveState>.CREATE();       // as Launcher.CreateSingletones (the result panel's StageMoveSave reads it)
             // As LoadingCon.LoadIngame: the car's abilities (a level 1 vivace, as the tutorial lends it), whose speed the car drives at.
-            if (null == MyAccount.Inst) new MyAccount();
+            if (null == MyAccount.Inst || null == MyAccount.Inst.ability)
+            {
+                RALNEZO.Content.Instance.Bag.Item.Inst = null;      // a fresh account, with its bags and ability container
+                new MyAccount();
+            }
             var car = new Vehicle.Stock { ID = "vivace", GID = 1, level = 1, flyweight = RALNEZO.Content.Flyweight.Vehicle.POOL.Get("vivace") };
             PlayerAbilityWrapper.SetVehicle(new Vehicle(ref car));
 

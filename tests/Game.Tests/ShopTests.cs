@@ -533,14 +533,16 @@ namespace Game.Tests
             // The race scene's deployer of the boxes, as stubs/Player puts it up with the race's roots.
             Object.Instantiate(Resources.Load("Scenes/Ingame/RandomBoxManager"));
             System.Func<bool> item = () => new[] { RALNEZO.Ability.Type.BoosterCharge, RALNEZO.Ability.Type.Magnetic, RALNEZO.Ability.Type.Shield, RALNEZO.Ability.Type.SkidRush }.Any(PlayerAbilityWrapper.IsExist);
+            stock.maxSpeed = Utility.KMH2MSec(216f);      // an upgraded car's speed stat, to reach the box past 800 m on a tank
             stock.drive = true;
 
             // A row of 15 coins past 300 m, and a random box past 800 m, each 80 m ahead of the car.
             Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return 15 <= GameRecord.Inst.coin; }, 320));
             Assert.Equal(15, GameRecord.Inst.mito);
             Assert.False(item());
-            // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return item(); }, 240));
+            // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car
+            // (a booster charge is used up at once), and the race screen shows which.
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>().Any(t => t.gameObject.activeSelf); }, 240));
             Assert.Empty(EngineLoop.Exceptions);
         }
 
