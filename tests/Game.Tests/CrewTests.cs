@@ -426,15 +426,19 @@ namespace Game.Tests
                 var dropped = new Dropped();
                 RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
+                // The player boosts at the start and leaves the others behind.
+                Assert.True(EngineLoop.RunUntil(() => LeaderBoard.INST.NextDropAt < float.MaxValue, 900), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
                 Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
+                RivalDropped.Unregister(dropped);
                 Assert.True(sent.requests.OfType<PvpCheckpointReq>().Count() >= 2);
                 Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
-                // Each racer at its car's speed; each name at its place (the first dropped third; a winner, the last left, first).
+                // Each racer at its car's speed; each name at its place (the winner first, the first dropped third).
                 Func<string, float> speed = n => LeaderBoard.INST.Racers.First(r => r.racerName == n).stock.maxSpeed;
                 Assert.True(speed("Blaze") < speed("Ace"));     // Ace's car and driver are of higher levels
                 Assert.Equal(speed("Ace"), car.maxSpeed);       // the player's, as its own car and driver give it
-                var places = dropped.names.Append(LeaderBoard.INST.Winner?.racerName).Where(n => null != n).Select(n => "Player" == n ? "[ffff00]Racer[-]" : n).ToList();
-                Assert.Equal(new[] { 2, 1, 0 }.Select(i => i < places.Count ? places[i] : "-"),
+                Assert.Equal("Player", LeaderBoard.INST.Winner.racerName);
+                Assert.Equal(new[] { "[ffff00]Racer[-]", dropped.names[1], dropped.names[0] },
                     new[] { "Rank1", "Rank2", "Rank3" }.Select(n => PvpResultPanel.Inst.transform.Find(n).GetComponent<UILabel>().text));
                 // Its button back to the lobby.
                 Assert.True(UICamera.Click(PvpResultPanel.Inst.transform.Find("Main").gameObject));
