@@ -18,6 +18,12 @@ namespace Game.Tests
     [Collection("Engine")]
     public class CrewTests
     {
+        class Dropped : EventManager.IHandler
+        {
+            public readonly List<string> names = new List<string>();
+            public void OnEvent(IEvent iEvent) { names.Add((iEvent as RivalDropped).stock.name.Replace("Rival:", "")); }
+        }
+
         class Sent : EventManager.IHandler
         {
             public readonly List<IEvent> requests = new List<IEvent>();
@@ -430,14 +436,20 @@ namespace Game.Tests
                 var mode = Assert.IsType<RALNEZO.GameMode.CrewBattleMode>(IngameAttb.INST.CurrentMode);
                 Assert.Equal(Define.Quest.Distance, mode.MissionMode);
 
-                car.CurMainFuel = 1f;
-                car.drive = true;
                 EndGuildBattleSlotReq end = null;
-                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 1200), string.Join("\n", EngineLoop.Exceptions));
+                long mito = MyAccount.Inst.stock.mito;
+                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 2400), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(0, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
                 Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
+                // The result's boards run to the reward's cards; a card tapped, the chain ends at Close.
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.reward.gameObject.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click((GameResultPanel.Inst.reward as RewardBoard).cover[0]));
+                Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.closeButton.activeInHierarchy, 600), string.Join("\n", EngineLoop.Exceptions));
+                // The box's mito is the account's: the user info asked for after the answer (long since back) keeps it.
+                Assert.Contains(sent.requests, r => r is UserInfoReq);
+                Assert.Equal(mito + 500, MyAccount.Inst.stock.mito);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
@@ -473,11 +485,26 @@ namespace Game.Tests
                 // Its two rivals and the player's car race on the leader board.
                 Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                var dropped = new Dropped();
+                RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
+                // The player boosts at the start and leaves the others behind.
+                Assert.True(EngineLoop.RunUntil(() => LeaderBoard.INST.NextDropAt < float.MaxValue, 900), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
                 Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
+                RivalDropped.Unregister(dropped);
                 Assert.True(sent.requests.OfType<PvpCheckpointReq>().Count() >= 2);
                 Assert.True(Run(() => null != PvpResultPanel.Inst && PvpResultPanel.Inst.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
-                Assert.Contains("[ffff00]Racer[-]", PvpResultPanel.Inst.rankLabels.Select(l => l.text));
+                // Each racer at its car's speed; each name at its place (the winner first, the first dropped third).
+                Func<string, float> speed = n => LeaderBoard.INST.Racers.First(r => r.racerName == n).stock.maxSpeed;
+                Assert.True(speed("Blaze") < speed("Ace"));     // Ace's car and driver are of higher levels
+                Assert.Equal(speed("Ace"), car.maxSpeed);       // the player's, as its own car and driver give it
+                Assert.Equal("Player", LeaderBoard.INST.Winner.racerName);
+                Assert.Equal(new[] { "[ffff00]Racer[-]", dropped.names[1], dropped.names[0] },
+                    new[] { "Rank1", "Rank2", "Rank3" }.Select(n => PvpResultPanel.Inst.transform.Find(n).GetComponent<UILabel>().text));
+                // Its button back to the lobby.
+                Assert.True(UICamera.Click(PvpResultPanel.Inst.transform.Find("Main").gameObject));
+                Assert.True(Run(() => "Lobby" == Application.loadedLevelName && !PvpResultPanel.Inst, 600), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.StageOpen);
         }

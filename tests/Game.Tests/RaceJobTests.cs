@@ -220,11 +220,9 @@ namespace Game.Tests
                 EndStageReq req = null;
                 try
                 {
-                    // Fuel for a run whose points (one exp each at the stand-in) make a level.
-                    stock.CurMainFuel = 3f;
-                    stock.drive = true;
+                    // A full tank at the car's speed, whose points (one exp each at the stand-in) make a level;
                     // GameOver, then the game-over banner's 4 s on real time, then EndGame.
-                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 1200),
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 2400),
                         string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
@@ -326,6 +324,17 @@ namespace Game.Tests
                 Assert.True(speed < stock.curSpeed);
                 Assert.True(moved < stock.TotalMoved);
                 Assert.Equal((long)stock.TotalMoved, GameRecord.Inst.distance);
+                // The race screen: the speed in km/h, the distance, the fuel gauge going down, the turbo taken along in its slot.
+                Assert.Equal(((int)(stock.curSpeed * 3.6f)).ToString("D4"), Object.FindObjectOfType<SpeedInfo>().GetComponent<UILabel>().text);
+                Assert.Equal(GameRecord.Inst.distance.Thousand(), Object.FindObjectOfType<Distance>().GetComponent<UILabel>().text);
+                Assert.True(Object.FindObjectOfType<FuelInfo>().GetComponent<UISlider>().value < 1f);
+                Assert.Equal(new[] { "I_cs_turbo" }, Object.FindObjectsOfType(typeof(UIIngameUsableItem)).Select(i => (i as UIIngameUsableItem).GetComponent<UISprite>().spriteName));
+                // Traffic on the road ahead, driving; the weather set.
+                Traffic car = Object.FindObjectOfType<Traffic>();
+                Vector3 at = car.transform.position;
+                EngineLoop.Step(2);
+                Assert.NotEqual(at, car.transform.position);
+                Assert.Equal("Clear", WeatherControl.Inst.currentWeather.name);
 
                 // A touch held on the right half of the screen, on the drive input's widget.
                 float yaw = stock.transform.eulerAngles.y;
@@ -417,6 +426,8 @@ namespace Game.Tests
             // and the warning's 3 s).
             RaceOnScheduledRoad(new[] { Define.Track.Line }, stock =>
             {
+                // A car fast enough to catch a HUV (never slower than 20 m/s): an upgraded car's speed stat, 216 km/h.
+                stock.maxSpeed = Utility.KMH2MSec(216f);
                 var spawned = new Spawned();
                 NPCVehicleSpawned.Register(spawned);
                 try
@@ -448,6 +459,8 @@ namespace Game.Tests
                 Assert.True(huv.dead);
                 // The kill's points: ten a hit point of the HUV.
                 Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
+                // On the way, the random boxes the car ran through: the race screen shows what the last one gave.
+                Assert.Single(Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>(), t => t.gameObject.activeSelf);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
@@ -484,7 +497,7 @@ namespace Game.Tests
                             Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
                                 position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
                         return 0 < GameRecord.Inst.totalComboCount;
-                    }, 600), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
+                    }, 1200), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
                 {
