@@ -76,9 +76,9 @@ public partial class UICamera : MonoBehaviour
 	static bool BeginTouch(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
-		// A touch only lands on an object whose collider is on.
+		// A touch only lands on an object with a collider that is on.
 		Collider col = go.GetComponent<Collider>();
-		if (col != null && !col.enabled) return false;
+		if (col == null || !col.enabled) return false;
 		current = list.Count > 0 ? list[0] : null;
 		currentCamera = current != null ? current.cachedCamera : null;
 		currentTouchID = -1;

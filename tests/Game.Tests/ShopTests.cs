@@ -92,10 +92,10 @@ namespace Game.Tests
             return RALNEZO.Content.Instance.Bag.Item.Inst.ItemList.Where(i => i.stock.ID == id).Sum(i => (long)i.stock.stack);
         }
 
-        /// <summary>The lobby's main frame, put up under the lobby's UI root as the lobby's loading puts it up.</summary>
+        /// <summary>The lobby's main frame that the lobby's views put up.</summary>
         static Transform Frame()
         {
-            return NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/MainFramePanel") as GameObject).transform;
+            return LobbyUIRoot.Inst.transform.Find("MainFrame.prefab");
         }
 
         [Fact]
@@ -263,16 +263,7 @@ namespace Game.Tests
                 try
                 {
                     // The lobby frame's stamina gauge and its charge button.
-                    var gauge = new GameObject("Stamina");
-                    gauge.SetActive(false);
-                    StaminaCon stamina = gauge.AddComponent<StaminaCon>();
-                    stamina.lbValue = new GameObject("Value").AddComponent<UILabel>();
-                    stamina.lbTimer = new GameObject("Timer").AddComponent<UILabel>();
-                    stamina.chargeBtn = new GameObject("Charge");
-                    gauge.SetActive(true);
-                    EngineLoop.Step();
-
-                    Assert.True(UICamera.Click(stamina.chargeBtn));
+                    Assert.True(UICamera.Click(Frame().Find("Stamina/Charge").gameObject));
                     MessageBox box = Object.FindObjectOfType<MessageBox>();
                     Assert.True(UICamera.Click(box.yesButton));
 
