@@ -363,9 +363,10 @@ namespace Game.Tests
                     Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
                     Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
 
-                    // BuyFirstCar: the shop's first car, free, and getting into it; the step lifts the shop's car tab.
-                    Press(Define.LobbyAction.ShopOpen, 0);
+                    // BuyFirstCar: the shop's first car, free, and getting into it; the step lifts the lobby's shop button, then the shop's car tab.
                     Transform tab = null;
+                    Assert.True(Run(() => null != (tab = TutorialManager.Inst.Holder.Find("Shop")), 60));
+                    Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => null != DCPanel.Current && null != (tab = TutorialManager.Inst.Holder.Find("VehiclesTab")), 60));
                     Assert.True(UICamera.Click(tab.gameObject));
                     Assert.True(Run(() => SubPanel.Current is ShopVehiclePage && SubPanel.Current.IsVisible, 60));
