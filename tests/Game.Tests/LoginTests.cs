@@ -283,6 +283,8 @@ namespace Game.Tests
                 // The login's attendance event: the streak's third day (yesterday's the second) shows, its 2000 mito came by mail.
                 Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.dailyCheckers[3].GetComponent<TweenScale>().enabled, 300));
                 Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value);
+                // The CDN's popup ad came up as the lobby was entered.
+                Assert.NotNull(Object.FindObjectOfType<ADPopupPanel>());
             }, HasPlayed);
         }
     }
