@@ -467,14 +467,17 @@ static class Program
                 JObject msg = Find("msg", "gid", req["gid"]);
                 if (msg != null) msg["msgstate"] = req["msgstate"];
                 // Taking a message gives its gift: the amounts of its itemparam (Gift JSON); it is gone from the box.
-                if (msg != null && (long)req["msgstate"] == 0) msg.Remove();
-                if (msg != null && msg["itemparam"] != null && (long)req["msgstate"] == 0)
+                if (msg != null && (long)req["msgstate"] == 0)
                 {
-                    var taken = (JObject)msg.DeepClone();
-                    taken.Merge(JObject.Parse((string)msg["itemparam"]));
-                    Charge(-((long?)taken["mito"] ?? 0L), -((long?)taken["cash"] ?? 0L));
-                    account["info"]["stamina"] = (long)account["info"]["stamina"] + ((long?)taken["stamina"] ?? 0L);
-                    return taken;
+                    msg.Remove();
+                    if (msg["itemparam"] != null)
+                    {
+                        var taken = (JObject)msg.DeepClone();
+                        taken.Merge(JObject.Parse((string)msg["itemparam"]));
+                        Charge(-((long?)taken["mito"] ?? 0L), -((long?)taken["cash"] ?? 0L));
+                        account["info"]["stamina"] = (long)account["info"]["stamina"] + ((long?)taken["stamina"] ?? 0L);
+                        return taken;
+                    }
                 }
                 return msg;
         }
