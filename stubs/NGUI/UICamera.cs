@@ -1,7 +1,7 @@
 // Part of the NGUI stand-in (the user-interface kit): the event dispatcher. Nothing is drawn;
 // Click and Press are the stand-in's entries for a touch on a given object, and send the messages
-// NGUI sends to it (which reach UIEventListener, UIButton and the scripts); Raycast finds the
-// widget collider under a screen point.
+// NGUI sends to it (which reach UIEventListener, UIButton and the scripts), Drag a drag across
+// it; Raycast finds the widget collider under a screen point.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -104,6 +104,30 @@ public partial class UICamera : MonoBehaviour
 		selectedObject = go;
 		Notify(go, "OnClick", null);
 		currentTouch.pressed = null;
+		return true;
+	}
+
+	/// <summary>
+	/// A drag on the object from the middle of its collider's box to a point of it, given as fractions
+	/// (0..1) of its width and height from the lower left: "OnPress", "OnDrag" with the move and the
+	/// release there, the touch's position being that point on the screen (as Raycast reads it).
+	/// False when the object could not be touched.
+	/// </summary>
+	public static bool Drag(GameObject go, Vector2 to)
+	{
+		if (!BeginTouch(go)) return false;
+		Bounds b = go.GetComponent<Collider>().bounds;
+		Vector2 screen = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+		currentTouch.pos = currentTouch.lastPos = new Vector2(b.center.x, b.center.y) + screen;
+		Press(go, true);
+		currentTouch.pos = new Vector2(b.min.x + b.size.x * to.x, b.min.y + b.size.y * to.y) + screen;
+		currentTouch.delta = currentTouch.totalDelta = currentTouch.pos - currentTouch.lastPos;
+		currentTouch.dragged = go;
+		isDragging = true;
+		Notify(go, "OnDrag", currentTouch.delta);
+		isDragging = false;
+		currentTouch.dragged = null;
+		Press(go, false);
 		return true;
 	}
 

@@ -1,5 +1,7 @@
 // Part of the NGUI stand-in (the user-interface kit): a drop-down list. Setting value runs
-// onChange (UIPopupList.current set) when it changes and shows it on the text label.
+// onChange (UIPopupList.current set) when it changes and shows it on the text label. A tap opens
+// the list: a "Drop-down List" beside it with a label per entry, named by its text, whose tap
+// selects that entry and closes the list.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +15,7 @@ public partial class UIPopupList : MonoBehaviour
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] string mSelectedItem;
-	bool mOpen;
+	GameObject mChild;
 
 	public string value
 	{
@@ -41,7 +43,7 @@ public partial class UIPopupList : MonoBehaviour
 		}
 	}
 
-	public bool isOpen { get { return mOpen; } }
+	public bool isOpen { get { return mChild != null; } }
 
 	public void Clear()
 	{
@@ -57,10 +59,30 @@ public partial class UIPopupList : MonoBehaviour
 		itemData.Add(data);
 	}
 
-	public void Close() { mOpen = false; }
+	void Show()
+	{
+		if (mChild != null) return;
+		mChild = NGUITools.AddChild(transform.parent.gameObject);
+		mChild.name = "Drop-down List";
+		foreach (string item in items)
+		{
+			UILabel label = NGUITools.AddWidget<UILabel>(mChild);
+			label.name = label.text = item;
+			label.gameObject.AddComponent<BoxCollider>();
+			UIEventListener.Get(label.gameObject).onClick = go => { value = item; Close(); };
+		}
+	}
+
+	public void Close()
+	{
+		if (mChild != null) Destroy(mChild);
+		mChild = null;
+	}
 
 	protected virtual void OnClick()
 	{
-		if (enabled) mOpen = !mOpen;
+		if (!enabled) return;
+		if (mChild == null) Show();
+		else Close();
 	}
 }

@@ -1,5 +1,6 @@
 // Part of the NGUI stand-in (the user-interface kit): progress bars, sliders and scroll bars.
-// Setting value (0..1) runs onChange (UIProgressBar.current set) when it changes.
+// Setting value (0..1) runs onChange (UIProgressBar.current set) when it changes; a drag on a
+// slider's collider sets its value from the touch.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -62,6 +63,15 @@ public partial class UIProgressBar : MonoBehaviour
 
 public partial class UISlider : UIProgressBar
 {
+	/// <summary>The value is where the touch is along the collider's box, in the fill direction.</summary>
+	void OnDrag(Vector2 delta)
+	{
+		Bounds b = GetComponent<Collider>().bounds;
+		Vector2 p = UICamera.currentTouch.pos - new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+		bool vertical = mFill == FillDirection.BottomToTop || mFill == FillDirection.TopToBottom;
+		float f = vertical ? (p.y - b.min.y) / b.size.y : (p.x - b.min.x) / b.size.x;
+		value = mFill == FillDirection.RightToLeft || mFill == FillDirection.TopToBottom ? 1f - f : f;
+	}
 }
 
 public partial class UIScrollBar : UISlider

@@ -287,7 +287,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMasterAcceptingAnApplicantMakesTheMemberCountTwo()
+        public void TheMasterAcceptingAnApplicantMakesTheMemberCountTwoAndPicksTheirGrade()
         {
             PressInTheLobby(sent =>
             {
@@ -307,6 +307,19 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.yesButton));
                 Assert.True(Run(() => "2/50" == crew.FindChild<UILabel>("LABEL.MemberCountOn").text), crew.FindChild<UILabel>("LABEL.MemberCountOn").text + string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal((long)Define.CrewGrade.Driver, (sent.requests.Find(r => r is GrantGuildMemberPositionReq) as GrantGuildMemberPositionReq).position);
+
+                // On the new member's card the master picks MANAGER from the grade list.
+                Assert.True(UICamera.Click(crew.FindChild("BT.ViewMember")));
+                CrewMemberNode member = null;
+                Assert.True(Run(() => null != (member = crew.GetComponentsInChildren<CrewMemberNode>(false).FirstOrDefault(n => "Rookie" == n.FindChild<UILabel>("LABEL.UserName").text))), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(UICamera.Click(member.gameObject));
+                Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.memberPos.Active), string.Join("\n", EngineLoop.Exceptions));
+                UIPopupList grade = UserInfoViewer.Inst.memberPos.popupList;
+                Assert.True(UICamera.Click(grade.gameObject));
+                Assert.True(UICamera.Click(grade.transform.parent.Find("Drop-down List/" + RALNEZO.Content.Flyweight.Localize.POOL.Create("MANAGER")).gameObject));
+                Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
+                Assert.True(UICamera.Click(box.yesButton));
+                Assert.True(Run(() => sent.requests.OfType<GrantGuildMemberPositionReq>().Any(r => (long)Define.CrewGrade.Manager == r.position)), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }

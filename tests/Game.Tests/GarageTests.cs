@@ -397,15 +397,16 @@ namespace Game.Tests
             Assert.Equal(1255000000, MyAccount.Inst.vehicle.GetParts(8).stock.optionVal);
             Assert.True(NetworkTests.Run(() => 50000 - 500 == MyAccount.Inst.stock.mito, 200));
 
-            // Blue paint, 5 cash, offers its colour page: set to red (hue 0, full saturation and brightness), it is bought red.
+            // Blue paint, 5 cash, offers its colour page: its sliders dragged to red (hue 0, full saturation and brightness), it is bought red.
             long cash = MyAccount.Inst.stock.cash;
             Assert.False(page.colorButton.activeSelf);
             Assert.True(UICamera.Click(System.Array.Find(page.grid.GetComponentsInChildren<ItemWidget>(), w => "item_paint_Blue" == (w.IContent as RALNEZO.Content.Flyweight.Shop).ID).gameObject));
             Assert.True(UICamera.Click(page.colorButton));
             ColorCustomizing colour = page.colorSettingPage.GetComponent<ColorCustomizing>();
             Assert.True(colour.gameObject.activeInHierarchy);
-            colour.hue.value = 0f;
-            colour.saturation.value = colour.brightness.value = 1f;
+            Assert.True(UICamera.Drag(colour.hue.gameObject, new Vector2(0f, 0.5f)));
+            Assert.True(UICamera.Drag(colour.saturation.gameObject, new Vector2(1f, 0.5f)));
+            Assert.True(UICamera.Drag(colour.brightness.gameObject, new Vector2(1f, 0.5f)));
             EngineLoop.Step();
             Assert.True(UICamera.Click(colour.okButton));
             Assert.False(colour.gameObject.activeSelf);

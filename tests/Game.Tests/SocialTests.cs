@@ -257,7 +257,9 @@ namespace Game.Tests
                 // The to-whom popup starts at ALL: all-chat (0); its CREW entry sends crew chat (1).
                 Assert.Equal(0, sent.requests.OfType<ChatReq>().Single().chattype);
                 Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers")));
-                chat.messageToBtn.value = chat.messageToBtn.items[1];
+                Assert.True(UICamera.Click(chat.messageToBtn.gameObject));
+                Assert.True(UICamera.Click(chat.messageToBtn.transform.parent.Find("Drop-down List/" + chat.messageToBtn.items[1]).gameObject));
+                Assert.False(chat.messageToBtn.isOpen);
                 Sending(() => { chat.input.value = "Crew only"; chat.input.Submit(); }).requests.OfType<ChatReq>().Single(r => 1 == r.chattype);
             });
         }
