@@ -4,8 +4,8 @@ namespace RALNEZO
 {
 	/// <summary>
 	/// A button of the options view: raises OptionButtonEvent with its action, as LobbyButton does
-	/// for the lobby. The volume buttons send the value of their slider and keep it under the
-	/// GameSetting key that SoundManager reads at start.
+	/// for the lobby. The volume buttons start their slider at the value kept under the GameSetting
+	/// key that SoundManager reads at start, then send its value and keep it there.
 	/// </summary>
 	public class OptionButton : MonoBehaviour
 	{
@@ -15,6 +15,10 @@ namespace RALNEZO
 		void Awake()
 		{
 			Evaluation.ASSERT( Define.OptionAction.None != action, gameObject.name );
+			if( null != slider && ( Define.OptionAction.SFXVolume == action || Define.OptionAction.BGMVolume == action ) )
+			{
+				slider.value = PlayerPrefs.GetFloat( Define.OptionAction.SFXVolume == action ? "GameSetting.SFX" : "GameSetting.BGM", 1 );
+			}
 		}
 
 		public void OnClick()

@@ -83,11 +83,11 @@ static class Program
             byName[(string)p["name"]] = p;
         }
 
-        // Who the player is, what UserInfoRes.info tells, and the lists that the List*Res answers carry.
+        // Who the player is, what UserInfoRes.info tells (stamina at the lobby gauge's maximum, 5), and the lists that the List*Res answers carry.
         account = new JObject {
             ["userid"] = "user1", ["sessionid"] = 1001L, ["UserNo"] = 1001L,
             ["nickname"] = args.Length > 1 ? args[1] : "", ["nation"] = "TW",
-            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 30L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
+            ["info"] = new JObject { ["gold"] = 10000L, ["diamond"] = 100L, ["stamina"] = 5L, ["friendpoint"] = 100L, ["curcar"] = 0L, ["curcharacter"] = "", ["nation"] = "TW" },
             ["car"] = new JArray(), ["character"] = new JArray(), ["item"] = new JArray(),
             ["msg"] = new JArray(new JObject { ["gid"] = 1L, ["msgtype"] = 1L, ["sendername"] = "GM", ["msgtext"] = "Welcome" },
                 new JObject { ["gid"] = 2L, ["msgtype"] = 1L, ["senderuserno"] = 11L, ["sendername"] = "Alice", ["senderchar"] = "Miki", ["itemparam"] = "{\"cash\":30}" }),
@@ -121,6 +121,8 @@ static class Program
             // The notice pages of NoticePageRes: one event notice.
             ["noticearray"] = new JArray(new JObject { ["title"] = "Winter event", ["text"] = "Double rewards", ["noticetype"] = 1L }),
         };
+        // The PvP ranking: the same players, in the order of their PvP score.
+        account["pvpranking"] = new JArray(account["ranking"].Reverse().Select((r, i) => { var row = (JObject)r.DeepClone(); row["rank"] = i + 1L; row["score"] = 40L - 10L * i; return row; }));
         // The car gacha: its prices, the current season (running since a day ago, for a day more) and the next.
         long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
         account["pricecash"] = 30L;
@@ -130,7 +132,7 @@ static class Program
         account["attendance"] = new JObject { ["streak"] = 2L, ["day"] = Day(-1) };
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
-            Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3));
+            Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3), Player(16, "Frank", 6));
         account["friend"] = new JArray(Friend(11, 1), Friend(12, 1), Friend(13, 2), Friend(14, 3));
         if (args.Length > 2)
             account.Merge(JObject.Parse(args[2]), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
@@ -258,10 +260,11 @@ static class Program
                 return null;
             case "RegisterReq":
             case "FenveviaRegisterNicknameReq":
-                // Refused when empty (RegisterFailNickname, 2) or another player's (NicknameAlreadyInUse, 46).
+                // Refused when empty (RegisterFailNickname, 2) or another player's (NicknameAlreadyInUse, 46); the nation chosen is kept.
                 if ((string)req["nickname"] == "") return new JObject { ["errorcode"] = 2L };
                 if (players.Children<JObject>().Any(e => JToken.DeepEquals(e["nickname"], req["nickname"]))) return new JObject { ["errorcode"] = 46L };
                 account["nickname"] = req["nickname"];
+                if ((string)req["nation"] != "") account["nation"] = account["info"]["nation"] = req["nation"];
                 return null;
             case "BuyCarReq":        // charged its price_mito, else its price_cash; the first free car costs nothing
                 Dictionary<string, string> model = Row("UserCarList", "id", (string)req["id"]);
@@ -320,7 +323,9 @@ static class Program
                 item["cargid"] = req["cargid"];
                 item["carslot"] = req["carslot"];
                 return new JObject { ["item"] = new JArray(item) };
-            case "CreateGuildReq":   // the player's own crew, as its master (state 5)
+            case "CreateGuildReq":   // the player's own crew, as its master (state 5); refused when empty (RegisterFail, 1) or another crew's (GuildnameAlreadyInUse, 59)
+                if ((string)req["guildname"] == "") return new JObject { ["errorcode"] = 1L };
+                if (Find("guilds", "guildname", req["guildname"]) != null) return new JObject { ["errorcode"] = 59L };
                 account["guild"] = new JObject { ["guildid"] = ++nextGid, ["guildname"] = req["guildname"], ["introduce"] = req["introduce"], ["level"] = 1L, ["membercount"] = 1L, ["nation"] = account["nation"] };
                 account["guildmember"]["guildid"] = nextGid;
                 account["guildmember"]["state"] = 5L;
@@ -400,8 +405,9 @@ static class Program
             case "GachaCarReq":
                 return Gacha((long)req["gachatype"], req["season_id"]);
             case "FindNicknameReq":
-                // "" lists the other players; a nickname finds that one player, or no one.
-                return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" || (string)e["nickname"] == (string)req["nickname"])) };
+                // "" lists the other players but the player's friends and requests; a nickname finds that one player, or no one.
+                return new JObject { ["user"] = new JArray(players.Children<JObject>().Where(e => (string)req["nickname"] == "" ? Find("friend", "FriendUserNo", e["UserNo"]) == null
+                    : (string)e["nickname"] == (string)req["nickname"])) };
             case "AddFriendReq":
                 if (!players.Children<JObject>().Any(e => JToken.DeepEquals(e["UserNo"], req["userno"]))) return null;
                 return new JObject { ["friend"] = Add("friend", Friend((long)req["userno"], 2)) };
@@ -416,10 +422,13 @@ static class Program
                 return new JObject { ["info"] = players.Children<JObject>().Concat(account["ranking"].Children<JObject>()).Append(account["applicant"] as JObject).FirstOrDefault(e => e != null && JToken.DeepEquals(e["UserNo"], req["infouserno"]))
                     ?? (JToken.DeepEquals(account["UserNo"], req["infouserno"]) ? new JObject { ["UserNo"] = account["UserNo"], ["nickname"] = account["nickname"] } : null), ["item"] = new JArray() };
             case "RankingReq":   // the crews' (ranktype 7: a crew in the user fields, UserNo its id, nickname its name, charlevel
-                                 // its level) lists the crews; the friends' (total 0) the friends; the server's the ranked players
+                                 // its level) lists the crews; the friends' (total 0) the friends; the server's the ranked players,
+                                 // by their PvP score for ranktype 6
                 if ((long)req["ranktype"] == 7)
                     return new JObject { ["ranking"] = new JArray(account["guilds"].Select((g, i) => new JObject { ["rank"] = i + 1L, ["UserNo"] = g["guildid"], ["nickname"] = g["guildname"], ["charlevel"] = g["level"], ["nation"] = g["nation"] })) };
-                return (long)req["total"] != 0 ? null : new JObject { ["ranking"] = new JArray(account["friend"].Where(f => (long)f["state"] == 1)
+                if ((long)req["total"] != 0)
+                    return (long)req["ranktype"] == 6 ? new JObject { ["ranking"] = account["pvpranking"] } : null;
+                return new JObject { ["ranking"] = new JArray(account["friend"].Where(f => (long)f["state"] == 1)
                     .Select((f, i) => { var row = (JObject)f.DeepClone(); row["rank"] = i + 1L; return row; })) };
             case "RecommendedCountReq":
                 return (JObject)account["recommend"];
@@ -484,16 +493,20 @@ static class Program
         return null;
     }
 
-    // The Shop table: a purchase is charged its price_cash/price_mito; a mito pack adds its mito, the
-    // stamina good its stamina, an Expand good to the capacity field that UserInfoRes carries, a good
-    // bought for a car's slot (decoration) goes onto that car with its option value, any other good
-    // goes into the item list (stacked on an item of the same id).
+    // The Shop table: a purchase is charged its price_cash/price_mito (refused when the account holds
+    // less: NotEnoughMito, 3, NotEnoughCash, 5); a mito pack adds its mito, the stamina good its stamina
+    // (counted in the day's stamina purchases), an Expand good to the capacity field that UserInfoRes
+    // carries, a good bought for a car's slot (decoration) goes onto that car with its option value in
+    // the place of the one that the slot held (gone, in itemdel), any other good goes into the item
+    // list (stacked on an item of the same id).
     static JObject BuyShopItem(JObject req)
     {
         Dictionary<string, string> row = Row("Shop", "id", (string)req["shopid"]);
         if (row == null) return null;
         Func<string, string> cell = name => row[name];
         JObject info = (JObject)account["info"];
+        if ((long)info["gold"] < long.Parse(cell("price_mito"))) return new JObject { ["errorcode"] = 3L };
+        if ((long)info["diamond"] < long.Parse(cell("price_cash"))) return new JObject { ["errorcode"] = 5L };
         Charge(long.Parse(cell("price_mito")), long.Parse(cell("price_cash")));
         long count = long.Parse(cell("item_count"));
         if (cell("shop_type") == "mito")
@@ -506,11 +519,16 @@ static class Program
         if (field != null)
         {
             info[field] = ((long?)info[field] ?? 0L) + count;
+            if (field == "stamina") info["dailyreset_buystamina"] = ((long?)info["dailyreset_buystamina"] ?? 0L) + 1L;
             return new JObject { ["item"] = new JArray(new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count }) };
         }
         if ((long?)req["cargid"] > 0)
-            return new JObject { ["item"] = new JArray(Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count,
+        {
+            List<JObject> replaced = account["item"].Children<JObject>().Where(e => JToken.DeepEquals(e["cargid"], req["cargid"]) && JToken.DeepEquals(e["carslot"], req["carslot"])).ToList();
+            replaced.ForEach(old => old.Remove());
+            return new JObject { ["itemdel"] = new JArray(replaced), ["item"] = new JArray(Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = count,
                 ["cargid"] = req["cargid"], ["carslot"] = req["carslot"], ["optionval"] = req["optionval"] })) };
+        }
         JObject item = Find("item", "id", cell("item_id")) ?? Add("item", new JObject { ["gid"] = ++nextGid, ["id"] = cell("item_id"), ["stack"] = 0L });
         item["stack"] = (long)item["stack"] + count;
         return new JObject { ["item"] = new JArray(item) };

@@ -176,6 +176,7 @@ namespace Player
                     System.Threading.Thread.Sleep(ahead);
                 }
             }
+            EngineLoop.Quit();     // the player quits: OnApplicationQuit, and PlayerPrefs saved
             return 0;
         }
     }

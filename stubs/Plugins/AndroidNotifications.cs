@@ -1,6 +1,7 @@
 // Stand-in for the Android native plugin's notification services (AndroidNotificationManager for local
 // notifications, GoogleCloudMessageService for cloud push): not rebuilt. Local notifications are accepted
-// and do nothing; the cloud message service cannot be reached here, so a device registration fails.
+// and do nothing; the cloud message service is not reached: a device registration gives this device an
+// id of its own (the same for each registration of the run), and no cloud message ever arrives.
 using UnionAssets.FLE;
 
 public class AndroidNotificationManager : EventDispatcher
@@ -26,7 +27,7 @@ public class AndroidNotificationManager : EventDispatcher
 
 public class GoogleCloudMessageService : EventDispatcher
 {
-	public const string CLOUD_MESSAGE_SERVICE_REGISTRATION_FAILED = "cloud_message_service_registration_failed";
+	public const string CLOUD_MESSAGE_SERVICE_REGISTRATION_RECEIVED = "cloud_message_service_registration_recived";
 
 	static GoogleCloudMessageService _instance;
 	public static GoogleCloudMessageService instance
@@ -34,14 +35,19 @@ public class GoogleCloudMessageService : EventDispatcher
 		get { return _instance ?? (_instance = new GoogleCloudMessageService()); }
 	}
 
-	/// <summary>Empty: no device is ever registered here.</summary>
-	public string registrationId { get { return string.Empty; } }
+	/// <summary>The device's id once it is registered, else empty.</summary>
+	public string registrationId { get; private set; } = string.Empty;
 
 	public void InitPushNotifications() { }
 
-	/// <summary>The registration fails on the next frame, through the registration-failed event.</summary>
+	/// <summary>The device is registered on the next frame: its id is set and the registration-received event follows.</summary>
 	public void RgisterDevice()
 	{
-		Plugins.NextFrame.Run(() => dispatch(CLOUD_MESSAGE_SERVICE_REGISTRATION_FAILED));
+		Plugins.NextFrame.Run(() =>
+		{
+			if (string.IsNullOrEmpty(registrationId))
+				registrationId = "device-" + System.Guid.NewGuid().ToString("N");
+			dispatch(CLOUD_MESSAGE_SERVICE_REGISTRATION_RECEIVED);
+		});
 	}
 }

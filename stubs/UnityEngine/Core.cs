@@ -51,7 +51,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
-    public enum SystemLanguage { Chinese, English, Korean }
+    public enum SystemLanguage { Chinese, English, Korean, Unknown }
 
     public static partial class Application
     {
@@ -72,7 +72,20 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Sub("persistent"); } }
         public static string dataPath { get { return Sub("data"); } }
         public static string loadedLevelName = "";
-        public static SystemLanguage systemLanguage = SystemLanguage.Korean;
+        /// <summary>The machine's user-interface language, as Unity reads the device's (Unknown for one not listed).</summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                switch (System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                {
+                    case "zh": return SystemLanguage.Chinese;
+                    case "en": return SystemLanguage.English;
+                    case "ko": return SystemLanguage.Korean;
+                    default: return SystemLanguage.Unknown;
+                }
+            }
+        }
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
         public static void LoadLevel(string name) { EngineLoop.QueueScene(name, false); }

@@ -97,8 +97,8 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationPause(paused) to every live behaviour.</summary>
         public static void Pause(bool paused) { foreach (MonoBehaviour m in Behaviours().ToArray()) m.Message("OnApplicationPause", paused, true); }
 
-        /// <summary>Sends OnApplicationQuit to every live behaviour (once; the frame after Application.Quit does it too).</summary>
-        public static void Quit() { if (quitSent) return; quitSent = true; foreach (MonoBehaviour m in Behaviours().ToArray()) m.Call("OnApplicationQuit"); }
+        /// <summary>Sends OnApplicationQuit to every live behaviour, then saves PlayerPrefs, as Unity does on quitting (once; the frame after Application.Quit does it too).</summary>
+        public static void Quit() { if (quitSent) return; quitSent = true; foreach (MonoBehaviour m in Behaviours().ToArray()) m.Call("OnApplicationQuit"); PlayerPrefs.Save(); }
 
         static readonly List<KeyValuePair<string, bool>> loads = new List<KeyValuePair<string, bool>>();
         /// <summary>Loads a scene at the end of the frame, as Unity does.</summary>

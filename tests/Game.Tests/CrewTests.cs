@@ -160,9 +160,19 @@ namespace Game.Tests
         {
             PressInTheLobby(sent =>
             {
-                TypeCrewName("Alpha");
-                Assert.Equal("Alpha", (sent.requests.Find(r => r is CreateGuildReq) as CreateGuildReq).guildname);
                 MessageBox box = null;
+                // No name, then another crew's: the server refuses each, its box tells why, and no crew is made.
+                foreach (var refused in new[] { Tuple.Create("", 1, PacketResultConsts.RegisterFail), Tuple.Create("Drifters", 59, PacketResultConsts.GuildnameAlreadyInUse) })
+                {
+                    TypeCrewName(refused.Item1);
+                    Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.Equal(RALNEZO.Content.Flyweight.PacketResult.POOL.Create(refused.Item2, refused.Item3).ToString(), box.lblContent.text);
+                    Assert.True(UICamera.Click(box.noButton));
+                    Assert.True(Run(() => null == Object.FindObjectOfType<MessageBox>()));
+                    Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+                }
+                TypeCrewName("Alpha");
+                Assert.Equal("Alpha", (sent.requests.FindLast(r => r is CreateGuildReq) as CreateGuildReq).guildname);
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())), string.Join("\n", EngineLoop.Exceptions));
                 Assert.True(UICamera.Click(box.noButton));   // its one button carries the OK
                 CrewWidget crew = null;
@@ -255,6 +265,12 @@ namespace Game.Tests
                 Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
                     && "Blaze" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text), string.Join("\n", EngineLoop.Exceptions));
                 Assert.True(UICamera.Click(UserInfoViewer.Inst.transform.Find("Close").gameObject));
+
+                // The PvP tab (ranktype 6): the ranked players by their PvP score, Blaze first.
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/PvpScore").gameObject));
+                Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => (long)Define.RankType.PVPScore == r.ranktype && 1 == r.total)
+                    && list.GetComponentsInChildren<AbilityRankNode>(false).Any(n => "Blaze" == n.lbNickName.text && "1" == n.lbRank.text)), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal("2", list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Ace" == n.lbNickName.text).lbRank.text);
 
                 // The friends' tab: the friends' ranking (total 0), its rows the two friends.
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/FriendRank").gameObject));

@@ -20,7 +20,7 @@ namespace Game.Tests
             + "\"item\":[{\"gid\":9101,\"id\":\"item_parts_speed_vivace\",\"stack\":1,\"upgrade\":2},{\"gid\":9102,\"id\":\"item_parts_speed_vivace\",\"stack\":1,\"upgrade\":0},"
             + "{\"gid\":9103,\"id\":\"I_cs_turbo\",\"stack\":2,\"upgrade\":0}]}";
 
-        readonly System.Diagnostics.Process server;
+        System.Diagnostics.Process server;
 
         /// <summary>
         /// What the login leaves standing: tables, account, the network proxy with its receivers
@@ -29,11 +29,16 @@ namespace Game.Tests
         /// </summary>
         public GarageTests()
         {
+            Start(Account);
+        }
+
+        void Start(string account)
+        {
             EngineLoop.Reset();
             TableTests.LoadTables();
             NetworkTests.RegisterSchemas();
             int port;
-            server = NetworkTests.StartServer("Driver", out port, Account);
+            server = NetworkTests.StartServer("Driver", out port, account);
             BinaryProperty.gameServer = "127.0.0.1:" + port;
             MonoSingletonUndyingPassive<GPManager>.CREATE();
             MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
@@ -377,6 +382,9 @@ namespace Game.Tests
         [Fact]
         public void APaintBoughtLandsInTheCarsPaintSlot()
         {
+            // The account holds 8 cash.
+            Dispose();
+            Start(Account.Replace("\"diamond\":500", "\"diamond\":8"));
             OpenGarage();
             PickCar(601);
 
@@ -414,6 +422,18 @@ namespace Game.Tests
             Assert.True(NetworkTests.Run(() => "item_paint_Blue" == MyAccount.Inst.vehicle.GetParts(8).stock.ID, 200));
             Assert.Equal(1255000000, MyAccount.Inst.vehicle.GetParts(8).stock.optionVal);
             Assert.True(NetworkTests.Run(() => cash - 5 == MyAccount.Inst.stock.cash, 200));
+            // It took the red paint's place: the red is gone from the bag.
+            Assert.DoesNotContain(Bag.Item.Inst.ItemList, i => "item_paint_Red" == i.stock.ID);
+
+            // Blue paint again with 3 cash held: the server refuses it for want of cash, and the car keeps its paint.
+            long blue = MyAccount.Inst.vehicle.GetParts(8).stock.GID;
+            Assert.True(UICamera.Click(System.Array.Find(page.grid.GetComponentsInChildren<ItemWidget>(), w => "item_paint_Blue" == (w.IContent as RALNEZO.Content.Flyweight.Shop).ID).gameObject));
+            Assert.True(UICamera.Click(page.purchaseButton));
+            Yes();
+            string refused = RALNEZO.Content.Flyweight.PacketResult.POOL.Create(5, PacketResultConsts.NotEnoughCash).ToString();
+            Assert.True(NetworkTests.Run(() => System.Linq.Enumerable.Any(Object.FindObjectsOfType(typeof(MessageBox)), b => refused == ((MessageBox)b).lblContent.text), 200));
+            Assert.Equal(3, MyAccount.Inst.stock.cash);
+            Assert.Equal(blue, MyAccount.Inst.vehicle.GetParts(8).stock.GID);
             Assert.Empty(EngineLoop.Exceptions);
         }
     }
