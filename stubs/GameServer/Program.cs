@@ -6,7 +6,7 @@
 // errorcode 0 unless refused, context echoed). The answer's fields start at the defaults of the client's packet
 // schema resource (src/Resources/PacketSchema.json, copied beside this program) and are filled
 // from one small in-memory account, then from the request, then from what the request changed
-// (a registered nickname, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read
+// (a registered nickname and nation, a car bought, sold, upgraded or selected, a character, an item equipped, upgraded or sold, a message read
 // or taken, a main mission's reward, a friend's reward tier claimed, a stored data tag, a stage run started or ended,
 // a gacha draw of the season asked for, a coupon used, a crew's notice, intro or end); GM settings answer by tag.
 // The login's answer is followed by the day's attendance event.

@@ -217,6 +217,8 @@ namespace Game.Tests
                 Assert.True(Run(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy, 1000), "stopped at " + IFSM.current + ", lobby shows " + LobbyNickname());
                 Assert.Same(IdleState.Inst, IFSM.current);
                 Assert.NotNull(LobbyUIRoot.Inst.GetComponentInChildren<MainFrameUIManager>());
+                // The server kept the nation chosen (the account's was TW).
+                Assert.Equal(((FenveviaRegisterNicknameReq)sent.requests.Find(r => r is FenveviaRegisterNicknameReq)).nation, RALNEZO.Content.Instance.MyAccount.Inst.stock.country);
             });
         }
 
@@ -282,7 +284,9 @@ namespace Game.Tests
                 Assert.NotNull(Lobby.Inst);
                 // The login's attendance event: the streak's third day (yesterday's the second) shows, its 2000 mito came by mail.
                 Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.dailyCheckers[3].GetComponent<TweenScale>().enabled, 300));
-                Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value);
+                Assert.True(Run(() => "Daily login bonus" == AttendUIManager.Inst.title.text, 10));
+                Assert.Equal(new[] { "Each consecutive day, you will receive a better reward", "Check your message box" }, new[] { AttendUIManager.Inst.descLabel1.text, AttendUIManager.Inst.descLabel2.text });
+                Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value && "Attendance streak" == m.stock.msgText);
                 // The CDN's popup ad came up as the lobby was entered.
                 Assert.NotNull(Object.FindObjectOfType<ADPopupPanel>());
             }, HasPlayed);

@@ -17,11 +17,12 @@ namespace Game.Tests
     [Collection("Engine")]
     public class OptionsTests
     {
-        /// <summary>The tables, account, loaders and sound manager the start creates, the lobby's views, and the options view opened by the lobby's button.</summary>
-        static DCPanel OpenOptions()
+        /// <summary>The tables, account, loaders and sound manager the start creates, the lobby's views, and the options view opened by the lobby's button (the stored settings kept, or none).</summary>
+        static DCPanel OpenOptions(bool keepPrefs = false)
         {
             EngineLoop.Reset();
-            PlayerPrefs.DeleteAll();
+            if (!keepPrefs)
+                PlayerPrefs.DeleteAll();
             GameStartingInfo.quality = Define.Quality.High;
             TableTests.LoadTables();
             new RALNEZO.Content.Instance.MyAccount();
@@ -59,7 +60,27 @@ namespace Game.Tests
             Assert.Equal(0.4f, effect.volume, 3);
             Assert.Equal(0.5f, PlayerPrefs.GetFloat("GameSetting.SFX", 1));
             Assert.Empty(EngineLoop.Exceptions);
-            EngineLoop.Reset();
+
+            // The music at 0.3; at a new start the sound manager and the sliders start at the stored volumes, and a tap keeps them.
+            Child(panel, "BGMSlider").GetComponent<UISlider>().value = 0.3f;
+            Assert.True(UICamera.Click(Child(panel, "BGM")));
+            try
+            {
+                panel = OpenOptions(true);
+                Assert.Equal(0.5f, MonoSingletonUndyingPassive<SoundManager>.INST.FXVolume, 3);
+                Assert.Equal(0.5f, Child(panel, "SFXSlider").GetComponent<UISlider>().value, 3);
+                Assert.Equal(0.3f, Child(panel, "BGMSlider").GetComponent<UISlider>().value, 3);
+                Assert.True(UICamera.Click(Child(panel, "SFX")));
+                Assert.Equal(0.5f, PlayerPrefs.GetFloat("GameSetting.SFX", 1), 3);
+                Assert.Empty(EngineLoop.Exceptions);
+            }
+            finally
+            {
+                PlayerPrefs.DeleteKey("GameSetting.SFX");
+                PlayerPrefs.DeleteKey("GameSetting.BGM");
+                PlayerPrefs.Save();
+                EngineLoop.Reset();
+            }
         }
 
         [Fact]
@@ -344,12 +365,12 @@ namespace Game.Tests
 
         class DataAnswers : EventManager.IHandler
         {
-            public GetDataRes last;
+            public string last;     // the datavalue of the last answer (the answer itself goes back to its pool)
             public string sentValue;
             public void OnEvent(IEvent iEvent)
             {
                 if (iEvent is SendPacketEvent send && "gcm_deviceid" == (string)send.json["datatag"] && send.trigger is SetDataReq) sentValue = (string)send.json["datavalue"];
-                else if (iEvent is GetDataRes res && "gcm_deviceid" == res.datatag) last = res;
+                else if (iEvent is GetDataRes res && "gcm_deviceid" == res.datatag) last = res.datavalue;
             }
         }
 
@@ -519,7 +540,20 @@ namespace Game.Tests
                 get.datatag = "gcm_deviceid";
                 RALNEZO.Network.Proxy.Send(get);
                 Assert.True(NetworkTests.Run(() => null != answers.last, 2000));
-                Assert.Equal("", answers.last.datavalue);
+                Assert.Equal("", answers.last);
+
+                // Turned on again: the device, registered, has an id, which the server then holds.
+                answers.sentValue = null;
+                answers.last = null;
+                Assert.True(UICamera.Click(Child(panel, "PushNotify")));
+                Assert.True(Child(panel, "PushNotify/Check").activeSelf);
+                Assert.True(NetworkTests.Run(() => !string.IsNullOrEmpty(answers.sentValue), 2000));
+                Assert.Equal(GoogleCloudMessageService.instance.registrationId, answers.sentValue);
+                get = GetDataReq.Instance();
+                get.datatag = "gcm_deviceid";
+                RALNEZO.Network.Proxy.Send(get);
+                Assert.True(NetworkTests.Run(() => null != answers.last, 2000));
+                Assert.Equal(answers.sentValue, answers.last);
             }
             finally
             {

@@ -262,14 +262,22 @@ namespace Game.Tests
             {
                 try
                 {
-                    // The lobby frame's stamina gauge and its charge button.
+                    // The lobby frame's stamina gauge, full, and its charge button: the day's first purchase is at the discount (VIP 0: one a day).
+                    StaminaCon gauge = Frame().GetComponentInChildren<StaminaCon>();
+                    Assert.True(NetworkTests.Run(() => "5/5" == gauge.lbValue.text, 100));
                     Assert.True(UICamera.Click(Frame().Find("Stamina/Charge").gameObject));
                     MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("Daily_Ruby_Purchase_Limit").ToString(), box.lblContent.text);
                     Assert.True(UICamera.Click(box.yesButton));
 
-                    // I_stamina_5: 5 stamina for 5 cash; the stand-in's account starts at 30 stamina and 100 cash.
-                    Assert.True(NetworkTests.Run(() => 35 == MyAccount.Inst.stock.stamina, 2000));
+                    // I_stamina_5: 5 stamina for 5 cash; the stand-in's account starts at 5 stamina and 100 cash.
+                    Assert.True(NetworkTests.Run(() => 10 == MyAccount.Inst.stock.stamina, 2000));
                     Assert.Equal(95, MyAccount.Inst.stock.cash);
+                    // The purchase counts into the day's: the next one is asked at the full price.
+                    Assert.Equal(1, MyAccount.Inst.stock.dailyreset_buyStamina);
+                    Assert.True(NetworkTests.Run(() => null == Object.FindObjectOfType<MessageBox>(), 100));
+                    Assert.True(UICamera.Click(Frame().Find("Stamina/Charge").gameObject));
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("do_you_want_more_stamina").ToString(), Object.FindObjectOfType<MessageBox>().lblContent.text);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
@@ -509,22 +517,7 @@ namespace Game.Tests
             {
                 try
                 {
-                    SettingsTests.RunSettingsStep(cdn.port);
-                    // The launcher's ad manager: the CDN stand-in's list names one popup ad, 64x32.
-                    MonoSingletonUndyingPassive<ADManager>.CREATE();
-                    Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
-
-                    // The lobby main as the lobby's loading puts it up, at the loading's end (Finished1).
-                    TableTests.LoadTables();
-                    if (null == MyAccount.Inst)
-                        new MyAccount();
-                    MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
-                    MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
-                    MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
-                    LobbyUIRoot root = LoginTests.LobbyRootAlone();
-                    NGUITools.AddChild(root.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
-                    root.OnLoadComplete(RALNEZO.Loading.Step.Finished1);
-                    ADPopupPanel panel = Object.FindObjectOfType<ADPopupPanel>();
+                    ADPopupPanel panel = LobbyWithAd(cdn.port, saved);
                     Assert.True(EngineLoop.RunUntil(() => null != panel.adImage.mainTexture, 30));
                     Assert.Equal(64, panel.adImage.mainTexture.width);
                     Assert.True(UICamera.Click(panel.adImage.gameObject));
@@ -534,13 +527,43 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(panel.transform.Find("Close").gameObject));
                     Assert.False(panel.gameObject.activeSelf);
                     Assert.True(PlayerPrefs.HasKey("Popup/ad_sale.png"));
+
+                    // The program quits, and at the next start the tick is still there: the ad stays away.
+                    Application.Quit();
+                    EngineLoop.Step();
+                    EngineLoop.Reset();
+                    Assert.Null(LobbyWithAd(cdn.port, saved));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
                 {
                     EngineLoop.Reset();
+                    PlayerPrefs.DeleteKey("Popup/ad_sale.png");
+                    PlayerPrefs.Save();
                 }
             }
+        }
+
+        /// <summary>
+        /// The start's settings and the launcher's ad manager (the CDN stand-in's list names one popup ad,
+        /// 64x32), then the lobby main as the lobby's loading puts it up, at the loading's end (Finished1);
+        /// gives the ad panel that came up, if any.
+        /// </summary>
+        static ADPopupPanel LobbyWithAd(int port, string saved)
+        {
+            SettingsTests.RunSettingsStep(port);
+            MonoSingletonUndyingPassive<ADManager>.CREATE();
+            Assert.True(EngineLoop.RunUntil(() => System.IO.File.Exists(saved) && 0 < new System.IO.FileInfo(saved).Length, 30));
+            TableTests.LoadTables();
+            if (null == MyAccount.Inst)
+                new MyAccount();
+            MyAccount.Inst.AttendBook.IsAttendStreakRewarded = true;
+            MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();
+            MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
+            LobbyUIRoot root = LoginTests.LobbyRootAlone();
+            NGUITools.AddChild(root.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject);
+            root.OnLoadComplete(RALNEZO.Loading.Step.Finished1);
+            return Object.FindObjectOfType<ADPopupPanel>();
         }
 
         /// <summary>

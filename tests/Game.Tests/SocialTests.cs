@@ -154,6 +154,8 @@ namespace Game.Tests
                 OpenFriends();
                 Tab("SuggestUser");
                 Assert.True(Run(() => SubPanel.Current is AddPlayerPanel && null != Row<AddPlayerNode>("Erin")));
+                // The suggestions: the other players but the friends and the requests sent and received.
+                Assert.Equal(new[] { "Erin", "Frank" }, Rows<AddPlayerNode>(SubPanel.Current));
                 Search("Erin");
                 Assert.True(Run(() => null != Bag.Stranger.Inst.searched && "Erin" == Bag.Stranger.Inst.searched.stock.nickName));
                 Assert.True(Run(() => Rows<AddPlayerNode>(SubPanel.Current).SequenceEqual(new[] { "Erin" })));
