@@ -251,13 +251,13 @@ namespace RALNEZO
 			InitSelectedItem();
 
 			// In-use filter: parts fitted to the selected vehicle, of type Accel, Boost, Crash or
-			// Grip, sorted by ID.
+			// Speed, sorted by ID.
 			var items = from item in Bag.Item.Inst.ItemList
 				where( selectVehicleGID == item.stock.carGID&&
 				    ( item.stock.flyweight.type == Flyweight.Item.Type.Accel || 
 				      item.stock.flyweight.type == Flyweight.Item.Type.Boost ||
 				      item.stock.flyweight.type == Flyweight.Item.Type.Crash ||
-				      item.stock.flyweight.type == Flyweight.Item.Type.Grip ))
+				      item.stock.flyweight.type == Flyweight.Item.Type.Speed ))
 				orderby item.stock.ID
 				select item;
 

@@ -5,12 +5,13 @@ namespace RALNEZO
 {
     /// <summary>
     /// The shop's car page: the cars of the vehicle table in shop-level order, one ShopVehicleKey
-    /// each. A key's tap picks the car (its UpdateAbilityBar for the ShopVehicle page); the buy
-    /// button shows the car's price and, on yes, asks the server for it (BuyCarReq).
+    /// each. A key's tap picks the car (its UpdateAbilityBar for the ShopVehicle page), whose stats
+    /// the graph draws; the buy button shows the car's price and, on yes, asks the server for it (BuyCarReq).
     /// </summary>
     public class ShopVehiclePage : SubPanel, EventManager.IHandler
     {
         public GameObject buyButton;
+        public ShopVehicleGraph graph;
 
         private CircularScrollView circular;
         private List<Content.Flyweight.Vehicle> vehicles = new List<Content.Flyweight.Vehicle>();
@@ -53,6 +54,10 @@ namespace RALNEZO
             }
 
             selected = bar.iContent as Content.Flyweight.Vehicle;
+            if (null != selected)
+            {
+                graph.OnGraph(selected);
+            }
             foreach (GameObject go in circular)
             {
                 ShopVehicleKey key = go.GetComponent<ShopVehicleKey>();

@@ -30,7 +30,13 @@ namespace Player
                 new[] { "BundleDownloader", "RALNEZO.BundleDownloader" },
                 new[] { "AssetManager", "RALNEZO.AssetManager" },
             },
-            // Added on ABDestroyer (which holds nothing that the code reads) by LoadingCon.LoadLogin:
+            // LoadingCon's in-between scene (ReadyNewScene): its one root DestroyAB reloads the asset
+            // bundles, and LoadingCon waits for AssetManager.IsAllLoaded before it adds the next scene.
+            ["ABDestroyer"] = new[]
+            {
+                new[] { "DestroyAB", "RALNEZO.DestroyAB" },
+            },
+            // Added on ABDestroyer by LoadingCon.LoadLogin:
             // its UI root loads the login panel and raises SceneLoadCompleted, which OpenLoginUI waits for.
             ["Login"] = new[]
             {

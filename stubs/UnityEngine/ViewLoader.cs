@@ -10,7 +10,9 @@
 // by name, an array for a Vector2/3/4, Color, Rect or Quaternion ([x,y,z] for Quaternion means Euler angles)
 // or an object with their fields, a list or array of values, a plain [Serializable] class as an object,
 // {"ref": "Child/Grandchild"} for a GameObject or component of the view ("" is the root; the component is
-// the field's type, or "component": "Full.Type.Name"), or for an asset field a string: the Resources path.
+// the field's type, or "component": "Full.Type.Name"), or for an asset field a string: the Resources path
+// (a Shader: its name, as Shader.Find) or an object of its fields: a blank asset of its own (a material that
+// names its shader).
 // Loading gives a template whose scripts have not run; Object.Instantiate builds the live copy.
 using System;
 using System.Collections;
@@ -141,6 +143,13 @@ namespace UnityEngine
                 return c;
             }
             if (type.IsEnum) return v.Type == JTokenType.String ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (long)v);
+            if (type == typeof(Shader) && v.Type == JTokenType.String) return Shader.Find((string)v);
+            if (Resources.IsArt(type) && v is JObject art)
+            {
+                Object blank = Resources.Placeholder(type, "");
+                foreach (var p in art.Properties()) Set(blank, p.Name, p.Value, root);
+                return blank;
+            }
             if (typeof(Object).IsAssignableFrom(type) && v.Type == JTokenType.String) return Resources.Load((string)v, type);
             if (type == typeof(Quaternion) && v is JArray e && e.Count == 3) return Quaternion.Euler((float)e[0], (float)e[1], (float)e[2]);
             string[] names;

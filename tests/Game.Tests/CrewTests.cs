@@ -485,6 +485,8 @@ namespace Game.Tests
                 // Its two rivals and the player's car race on the leader board.
                 Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                // Each rival's body carries its car's model.
+                Assert.True(Run(() => 2 == Object.FindObjectsOfType(typeof(Rival)).Count(r => 1 == ((Rival)r).transform.Find("Geometry/Body").childCount), 100));
                 var dropped = new Dropped();
                 RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.

@@ -153,6 +153,8 @@ namespace Game.Tests
             AbilityPage page = Bar(Define.AbilityPage.LobbyMainVehicle);
             OpenGarage();
             PickCar(602);
+            // The garage shows the car picked.
+            Assert.True(EngineLoop.RunUntil(() => null != ViewCar.Inst.transform.Find("Falcon(Clone)"), 30));
 
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("EquipButton").gameObject));
             Yes();
@@ -206,6 +208,12 @@ namespace Game.Tests
             ShopVehicleKey key = System.Array.Find(SubPanel.Current.GetComponentsInChildren<ShopVehicleKey>(), k => null != k.Vehicle && "winner" == k.Vehicle.ID);
             Assert.NotNull(key);
             Assert.True(UICamera.Click(key.gameObject));
+            // The car shown, and its graph: four tiers of four stats, the first (speed) starting at its level-1 speed.
+            Assert.True(EngineLoop.RunUntil(() => null != ViewCar.Inst.transform.Find("Winner(Clone)"), 30));
+            ShopVehicleGraph graph = ((ShopVehiclePage)SubPanel.Current).graph;
+            MeshFilter[] lines = graph.graph.GetComponentsInChildren<MeshFilter>();
+            Assert.Equal(16, System.Array.FindAll(lines, l => null != l.sharedMesh && 4 == l.sharedMesh.vertices.Length).Length);
+            Assert.Equal(key.Vehicle.GetStatWithSkill(1).speedAbstract / 400f * 100 - 50, lines[0].sharedMesh.vertices[0].y, 3);
             MyAccount.Inst.stock.mito = 19900;
             TooLittle(SubPanel.Current.transform.Find("BuyButton").gameObject, "not_enough_mito");
             MyAccount.Inst.stock.mito = 50000;
@@ -246,6 +254,9 @@ namespace Game.Tests
             EngineLoop.Step(3);
             GaragePartsWidget part = System.Array.Find(SubPanel.Current.GetComponentsInChildren<GaragePartsWidget>(), w => null != w.draggableWidget.IContent && 9101 == (w.draggableWidget.IContent as RALNEZO.Content.Instance.Item).stock.GID);
             Assert.NotNull(part);
+            // Its icon names its stat: speed +10.
+            string speed = RALNEZO.Content.Flyweight.Localize.POOL.Create("item_speed_desc").ToString() + " +10";
+            Assert.Equal(speed, part.draggableWidget.GetComponent<IconMask>().decoAttribute.text);
             Assert.True(UICamera.Click(part.draggableWidget.gameObject));
             EngineLoop.Step();
             Assert.True(UICamera.Click(slot));
@@ -254,6 +265,14 @@ namespace Game.Tests
             EngineLoop.Step();
             Assert.Equal(9101, MyAccount.Inst.vehicle.GetParts(0).stock.GID);
             Assert.StartsWith(RALNEZO.Content.Flyweight.Localize.POOL.Create("SPEED").ToString() + " +", SubPanel.Current.transform.Find("PartsPage/Slot0/Desc").GetComponent<UILabel>().text);
+            Assert.Equal(speed, SubPanel.Current.transform.Find("PartsPage/Slot0/Widget/DecoAttribute").GetComponent<UILabel>().text);
+
+            // The parts tab's list of the parts in use on the car lists it.
+            Tab<PartsSynthesis>("PartsTab");
+            Assert.True(UICamera.Click(Key(601)));
+            Assert.True(UICamera.Click(SubPanel.Current.transform.Find("List/InUse").gameObject));
+            EngineLoop.Step();
+            Assert.Contains(SubPanel.Current.GetComponentsInChildren<PartsWidget>(), w => null != w.IContent && 9101 == (w.IContent as RALNEZO.Content.Instance.Item).stock.GID);
             Assert.Empty(EngineLoop.Exceptions);
         }
 

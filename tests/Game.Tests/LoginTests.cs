@@ -272,14 +272,20 @@ namespace Game.Tests
         {
             Login("Racer", server =>
             {
-                Assert.True(Run(() => IdleState.Inst == IFSM.current, 3000), "stopped at " + IFSM.current);
+                // On the way, LoadingCon passes through the ABDestroyer scene, whose DestroyAB reloads the bundles.
+                bool reloaded = false;
+                Func<Func<bool>, Func<bool>> watching = done => () => { reloaded |= !AssetManager.INST.IsAllLoaded; return done(); };
+                Assert.True(Run(watching(() => IdleState.Inst == IFSM.current), 3000), "stopped at " + IFSM.current);
                 Assert.Null(Screen());
                 Assert.Equal("Racer", GameStartingInfo.registeredNickname);
                 Assert.Equal("Racer", RALNEZO.Content.Instance.MyAccount.Inst.nickName);
                 // The first game scene: the Lobby scene's root objects, up once its loading has run.
-                Assert.True(Run(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy, 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
+                Assert.True(Run(watching(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy), 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
+                Assert.True(reloaded);
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.NotNull(Lobby.Inst);
+                // The lobby's car on show: the model of the account's car.
+                Assert.True(Run(() => null != ViewCar.Inst.transform.Find("Vivace(Clone)"), 100));
                 // The login's attendance event: the streak's third day (yesterday's the second) shows, its 2000 mito came by mail.
                 Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.dailyCheckers[3].GetComponent<TweenScale>().enabled, 300));
                 Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value);

@@ -362,6 +362,10 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(NPCDialog.Inst.closeButton));
                     Assert.True(Run(() => "tutorial_002" == Singleton<TutorialProcess>.Inst.ID && Singleton<TutorialProcess>.Inst.CanIStart));
                     Assert.Equal("tutorial_002", Stored(port, "TutorialID"));
+                    // While the tutorial runs, the lobby's car is dimmed and takes no tap.
+                    Transform car = lobby.Find("GarageView");
+                    Assert.False(UICamera.Click(car.gameObject));
+                    Assert.Equal(0.7f, car.GetComponent<UITexture>().alpha, 3);
 
                     // BuyFirstCar: the shop's first car, free, and getting into it; the step lifts the lobby's shop button, then the shop's car tab.
                     Transform tab = null;
@@ -474,6 +478,26 @@ namespace Game.Tests
                     LobbyMainUp();
                     Assert.True(Run(() => 1 == finished.count && Singleton<TutorialProcess>.Inst.IsLoaded));
                     Assert.True(Singleton<TutorialProcess>.Inst.IsFinish);
+                    // The lobby's car, not dimmed with the tutorial over.
+                    Transform car = LobbyUIRoot.Inst.transform.Find("LobbyMain.prefab/GarageView");
+                    Assert.Equal(1f, car.GetComponent<UITexture>().alpha, 3);
+                    // Its tap boosts for three seconds; a tap meanwhile does not boost again.
+                    var boosts = new Finished();
+                    var ends = new Finished();
+                    BoostStart.Register(boosts);
+                    BoostEnd.Register(ends);
+                    try
+                    {
+                        Assert.True(UICamera.Click(car.gameObject));
+                        Assert.True(UICamera.Click(car.gameObject));
+                        Assert.Equal(1, boosts.count);
+                        Assert.True(Run(() => 1 == ends.count));
+                    }
+                    finally
+                    {
+                        BoostStart.Unregister(boosts);
+                        BoostEnd.Unregister(ends);
+                    }
 
                     // No talk when the attendance window closes.
                     EngineLoop.Step();

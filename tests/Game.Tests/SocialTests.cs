@@ -134,7 +134,11 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                // The received request marks the friend button as new, until the button is tapped.
+                UISprite fresh = LobbyUIRoot.Inst.transform.Find("MainFrame.prefab/Friend/New").GetComponent<UISprite>();
+                Assert.True(fresh.enabled);
                 OpenFriends();
+                Assert.False(fresh.enabled);
                 var panel = (FriendListPanel)SubPanel.Current;
                 // Two friends and one sent request; the received one is not on this tab.
                 Assert.Equal("3 / 15", panel.friendCountLabel.text);
@@ -253,10 +257,13 @@ namespace Game.Tests
             WithLobby(() =>
             {
                 var sent = new Sent();
+                TweenRotation fresh = LobbyUIRoot.Inst.transform.Find("MainFrame.prefab/Chatting").GetComponent<TweenRotation>();
+                Assert.False(fresh.enabled);
                 LobbyChatting chat = Chat("Hello racers", sent);
                 // The to-whom popup starts at ALL: all-chat (0); its CREW entry sends crew chat (1).
                 Assert.Equal(0, sent.requests.OfType<ChatReq>().Single().chattype);
-                Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers")));
+                // The line shows, and the lobby's chat button turns to tell of it.
+                Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers") && fresh.enabled));
                 chat.messageToBtn.value = chat.messageToBtn.items[1];
                 Sending(() => { chat.input.value = "Crew only"; chat.input.Submit(); }).requests.OfType<ChatReq>().Single(r => 1 == r.chattype);
             });
@@ -344,6 +351,9 @@ namespace Game.Tests
         {
             WithLobby(() =>
             {
+                // The Lobby scene's car on show, which draws the players' cars, and its render textures.
+                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));
+                MonoSingletonUndyingPassive<RTPool>.CREATE();     // as the launcher
                 OpenFriends();
                 Sent sent = Sending(() =>
                 {
@@ -352,8 +362,11 @@ namespace Game.Tests
                     Assert.True(Run(() => null != UserInfoViewer.Inst && UserInfoViewer.Inst.gameObject.activeSelf
                         && "Bob" == UserInfoViewer.Inst.GetComponentInChildren<AbilityPage>().character.licence.accountName.text));
                 });
+                // Bob's car, once its model is up.
+                Assert.True(Run(() => UserInfoViewer.Inst.renderTex.gameObject.activeSelf && null != ViewCar.Inst.transform.Find("Vivace(Clone)")));
                 Assert.Equal(12, sent.requests.OfType<UserInfo2Req>().Single().infouserno);
                 Assert.Equal(100, UserInfoViewer.Inst.Panel.depth);
+                Assert.Empty(EngineLoop.Exceptions);
             });
         }
 
@@ -455,6 +468,8 @@ namespace Game.Tests
                 Assert.True(EngineLoop.RunUntil(() => PlayerStock.Inst.drive, 900));
                 Assert.True(UICamera.Click(UnityEngine.Object.FindObjectOfType<UICallFriend>().gameObject));
                 Assert.True(RALNEZO.Friend.Inst.gameObject.activeSelf);
+                // On its body, the model of Alice's car.
+                Assert.NotNull(RALNEZO.Friend.Inst.transform.Find("Geometry/Body/Vivace(Clone)/dm/items/HeadLight"));
                 Assert.NotNull(RALNEZO.Friend.Inst.stock.cell);
                 Assert.Same(PlayerStock.Inst.cell, RALNEZO.Friend.Inst.stock.cell);
             });
