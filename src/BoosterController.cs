@@ -36,6 +36,7 @@ namespace RALNEZO
         private void OnEnable()
         {
             PerfectDrift.Register(this);
+            DriftInput.Register(this);
             BoostWarmUp.Register(this);
             BoostStart.Register(this);
             PlayerAbilityExecuted.Register(this);
@@ -44,6 +45,7 @@ namespace RALNEZO
         private void OnDisable()
         {
             PerfectDrift.Unregister(this);
+            DriftInput.Unregister(this);
             BoostWarmUp.Unregister(this);
             BoostStart.Unregister(this);
             PlayerAbilityExecuted.Unregister(this);

@@ -66,10 +66,11 @@ namespace Player
             // The lobby's car on show (ViewCar, its GarageCamera drawing into the garage's textures).
             ["Lobby"] = new[] { "Scenes/Lobby/ViewCar" },
             // Added by LoadingCon.LoadIngame: the race's roots, with the tags, layers and children the
-            // code finds them by (the track builder, the drift path, the player's car, the in-game UI
+            // code finds them by (the track builder, the drift path, its buildings, the player's car, the race camera, the in-game UI
             // root, the deployer of the random and coin boxes, the race buddy's car, the PvP rivals' spawner), in the order their Awake needs.
             ["Ingame"] = new[] { "Scenes/Ingame/Layers", "Scenes/Ingame/DriftPath", "Scenes/Ingame/CellFactory",
-                "Scenes/Ingame/CellManager", "Scenes/Ingame/Player", "Scenes/Ingame/IngameUIRoot",
+                "Scenes/Ingame/CellManager", "Scenes/Ingame/BuildingAllocator", "Scenes/Ingame/Player",
+                "Scenes/Ingame/MainCamera", "Scenes/Ingame/IngameUIRoot",
                 "Scenes/Ingame/RandomBoxManager", "Scenes/Ingame/Friend",
                 "Scenes/Ingame/CarVisualSetting", "Scenes/Ingame/RivalSpawner",
                 "Scenes/Ingame/FXFactory",       // the particle effects (a HUV hit's)

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Text files (.txt .json .csv .bytes .xml) give TextAssets; a view (a .json whose root has "components",
-    /// see ViewLoader) gives a GameObject template. Art that is not there comes back as a blank object of the
+    /// see ViewLoader) gives a GameObject template; a .png gives a blank texture. Art that is not there comes back as a blank object of the
     /// asked type with the path's last name; anything else that is not there is null.
     /// </summary>
     public static partial class Resources
@@ -48,6 +48,8 @@ namespace UnityEngine
             Object o;
             if (cache.TryGetValue(key, out o) && o) return o;
             o = LoadFile(FileFor(path), type);
+            // An image file there is blank art that is found (untyped loads too): a placeholder texture.
+            if (o == null && type.IsAssignableFrom(typeof(Texture2D)) && File.Exists(Path.Combine(Folder, path) + ".png")) o = Placeholder(typeof(Texture2D), path);
             if (o == null && blank && IsArt(type)) o = Placeholder(type, path);
             if (o != null) cache[key] = o;
             return o;

@@ -10,7 +10,8 @@
 // by name, an array for a Vector2/3/4, Color, Rect or Quaternion ([x,y,z] for Quaternion means Euler angles)
 // or an object with their fields, a list or array of values, a plain [Serializable] class as an object,
 // {"ref": "Child/Grandchild"} for a GameObject or component of the view ("" is the root; the component is
-// the field's type, or "component": "Full.Type.Name"), or for an asset field a string: the Resources path.
+// the field's type, or "component": "Full.Type.Name"), or for an asset field a string: the Resources path, or an
+// object: a blank asset of the view's own with the fields given (a placeholder mesh with its bounds).
 // Loading gives a template whose scripts have not run; Object.Instantiate builds the live copy.
 using System;
 using System.Collections;
@@ -142,6 +143,12 @@ namespace UnityEngine
             }
             if (type.IsEnum) return v.Type == JTokenType.String ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (long)v);
             if (typeof(Object).IsAssignableFrom(type) && v.Type == JTokenType.String) return Resources.Load((string)v, type);
+            if (v is JObject ao && typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+            {
+                var asset = (Object)New(type);
+                foreach (var p in ao.Properties()) Set(asset, p.Name, p.Value, root);
+                return asset;
+            }
             if (type == typeof(Quaternion) && v is JArray e && e.Count == 3) return Quaternion.Euler((float)e[0], (float)e[1], (float)e[2]);
             string[] names;
             if (structFields.TryGetValue(type, out names))

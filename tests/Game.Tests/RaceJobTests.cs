@@ -335,6 +335,10 @@ namespace Game.Tests
                 EngineLoop.Step(2);
                 Assert.NotEqual(at, car.transform.position);
                 Assert.Equal("Clear", WeatherControl.Inst.currentWeather.name);
+                // The race camera behind the car, looking at it; buildings beside the road.
+                Vector3 view = Camera.main.transform.InverseTransformPoint(stock.transform.position);
+                Assert.True(0f < view.z && view.z < 20f, view.ToString());
+                Assert.NotEmpty(Object.FindObjectsOfType(typeof(BuildingPrefabID)));
 
                 // A touch held on the right half of the screen, on the drive input's widget.
                 float yaw = stock.transform.eulerAngles.y;
@@ -364,12 +368,16 @@ namespace Game.Tests
             float before = stock.curSpeed, top = 0f, added = 0f;
 
             var end = new Counter();
+            // The race screen's booster effect, lit while the boost lasts.
+            GameObject effect = Object.FindObjectOfType<IngameUIRoot>().GetComponentsInChildren<BoosterScreenEffect>(true).Single().gameObject;
+            bool lit = false;
             BoostEnd.Register(end);
             try
             {
                 Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
                 Assert.True(EngineLoop.RunUntil(() =>
                 {
+                    lit |= effect.activeSelf;
                     top = Mathf.Max(top, stock.curSpeed);
                     added = Mathf.Max(added, stock.AddBoostSpeed);
                     return 0 < end.count;
@@ -383,6 +391,8 @@ namespace Game.Tests
             Assert.True(before < top);
             Assert.Equal(0f, stock.AddBoostSpeed);
             Assert.False(stock.IsInBooster);
+            Assert.True(lit);
+            Assert.False(effect.activeSelf);
             // Back to the cruising speed it had before.
             EngineLoop.Step(150);
             Assert.Equal(before, stock.curSpeed);
@@ -483,6 +493,9 @@ namespace Game.Tests
             RaceOnScheduledRoad(new[] { Define.Track.Line, Define.Track.Line, Define.Track.Line, Define.Track.ShortRight }, stock =>
             {
                 var zones = new Zones();
+                IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
+                ShowDriftResult result = ui.GetComponentsInChildren<ShowDriftResult>(true).Single();
+                bool perfectShown = false;
                 PlayerCollision.Register(zones);
                 try
                 {
@@ -496,6 +509,7 @@ namespace Game.Tests
                         if (at < 4)
                             Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
                                 position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
+                        perfectShown |= result.perfectGo.activeInHierarchy;
                         return 0 < GameRecord.Inst.totalComboCount;
                     }, 1200), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 }
@@ -510,6 +524,13 @@ namespace Game.Tests
                 Assert.Equal(800, GameRecord.Inst.driftScore);
                 Assert.Equal(1, GameRecord.Inst.totalComboCount);
                 Assert.Equal(1, stock.CurComboCount);
+                // The race screen: the drift's result banner came up (perfect), the combo counter shows it, the
+                // drift charged the booster gauge, the checkpoint bar moved on with the car.
+                Assert.True(perfectShown);
+                Assert.False(result.badGo.activeSelf || result.goodGo.activeSelf);
+                Assert.Equal("1", ui.GetComponentsInChildren<ComboCounter>(true).Single().label.text);
+                Assert.Equal(0.2f, ui.GetComponentsInChildren<BoosterGuage>(true).Single().GetComponent<UISprite>().fillAmount, 3);
+                Assert.True(0f < ui.GetComponentsInChildren<CheckPointInfo>(true).Single().GetComponent<UISlider>().value);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
