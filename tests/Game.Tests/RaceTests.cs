@@ -50,6 +50,8 @@ namespace Game.Tests
                 RALNEZO.Content.Instance.Bag.Item.Inst = null;      // a fresh account, with its bags and ability container
                 new MyAccount();
             }
+            if (null == MyAccount.Inst.character)     // the driver, whose picture the race screen loads
+                MyAccount.Inst.character = new Character(new ListCharacterRes.Character { id = "Miki", level = 1 });
             var car = new Vehicle.Stock { ID = "vivace", GID = 1, level = 1, flyweight = RALNEZO.Content.Flyweight.Vehicle.POOL.Get("vivace") };
             PlayerAbilityWrapper.SetVehicle(new Vehicle(ref car));
 

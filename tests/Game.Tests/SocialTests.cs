@@ -457,6 +457,11 @@ namespace Game.Tests
                 Assert.True(RALNEZO.Friend.Inst.gameObject.activeSelf);
                 Assert.NotNull(RALNEZO.Friend.Inst.stock.cell);
                 Assert.Same(PlayerStock.Inst.cell, RALNEZO.Friend.Inst.stock.cell);
+                // Its marker on the race screen comes up with the buddy's character picture.
+                UIIngameFriendIcon icon = UnityEngine.Object.FindObjectOfType<IngameUIRoot>().GetComponentsInChildren<UIIngameFriendIcon>(true).Single();
+                Assert.True(EngineLoop.RunUntil(() => icon.gameObject.activeSelf, 10));
+                Assert.Equal(RALNEZO.Content.Flyweight.Character.Extract(RALNEZO.Friend.Inst.FriendAccount).Image, icon.charIcon.mainTexture.name);
+                Assert.Empty(EngineLoop.Exceptions);
             });
         }
     }
