@@ -485,6 +485,10 @@ namespace Game.Tests
                 // Its two rivals and the player's car race on the leader board.
                 Assert.True(Run(() => 3 == LeaderBoard.INST.Racers.Count, 100), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
+                // Over each rival's car its marker on the race screen, with its name.
+                Func<UIIngameRivalIcon[]> icons = () => Object.FindObjectsOfType(typeof(UIIngameRivalIcon)).Cast<UIIngameRivalIcon>().ToArray();
+                Assert.True(Run(() => 2 == icons().Length, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Ace", "Blaze" }, icons().Select(i => i.label.text).OrderBy(n => n));
                 var dropped = new Dropped();
                 RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.

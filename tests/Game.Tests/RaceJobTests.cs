@@ -450,6 +450,14 @@ namespace Game.Tests
                 }
                 HUVStock huv = spawned.huv.GetComponent<HUV>().stock;
                 Assert.Equal(1, GameRecord.Inst.huvSpawned);
+                // The race screen shows the chase: the HUV's full HP bar and the time left to catch it.
+                IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
+                EnemyInfo enemy = ui.GetComponentsInChildren<EnemyInfo>(true).Single();
+                AttackResult hit = ui.GetComponentsInChildren<AttackResult>(true).Single();
+                bool hitShown = false;
+                Assert.True(enemy.huvUI.activeSelf);
+                Assert.Equal(1f, enemy.huvHP.value);
+                Assert.Matches(@"^\d\d:\d\d:\d\d$", enemy.timeLabel.text);
                 Assert.True(0 < huv.curHitPoint);
                 long score = GameRecord.Inst.score;
 
@@ -461,12 +469,17 @@ namespace Game.Tests
                     float yaw = (stock.transform.eulerAngles.y + 540f) % 360f - 180f, aim = Mathf.Clamp(dx * 2f, -10f, 10f);
                     Input.touches = Mathf.Abs(yaw - aim) < 1f ? new Touch[0]
                         : new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * (yaw > aim ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Stationary } };
+                    hitShown |= hit.gameObject.activeSelf && hit.normalHitWidget.activeSelf;
                     return 0 < GameRecord.Inst.huvkillcnt;
                 }, 600), huv.curHitPoint + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 Input.touches = new Touch[0];
                 Assert.Equal(1, GameRecord.Inst.huvkillcnt);
                 Assert.Equal(0, huv.curHitPoint);
                 Assert.True(huv.dead);
+                // Each ram's hit popped up; the HP bar emptied and the chase's success banner is up.
+                Assert.True(hitShown);
+                Assert.Equal(0f, enemy.huvHP.value);
+                Assert.True(ui.GetComponentsInChildren<UIHUVEvent>(true).Single().chaseSuccess.activeSelf);
                 // The kill's points: ten a hit point of the HUV.
                 Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
                 // On the way, the random boxes the car ran through: the race screen shows what the last one gave.
