@@ -509,6 +509,7 @@ namespace Game.Tests
                 IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
                 ShowDriftResult result = ui.GetComponentsInChildren<ShowDriftResult>(true).Single();
                 bool perfectShown = false;
+                var flown = new HashSet<string>();
                 PlayerCollision.Register(zones);
                 try
                 {
@@ -523,6 +524,8 @@ namespace Game.Tests
                             Input.touches = 0 == at ? new Touch[0] : new[] { new Touch { fingerId = 0, phase = phase,
                                 position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), deltaPosition = new Vector2(0f, 2 == at ? Screen.height * 0.2f : 0f) } };
                         perfectShown |= result.perfectGo.activeInHierarchy;
+                        foreach (MovingWidgetManager moving in ui.GetComponentsInChildren<MovingWidgetManager>(true))
+                            flown.UnionWith(moving.GetComponentsInChildren<UILabel>(true).Select(l => moving.GetType().Name + " " + l.text));
                         return 0 < GameRecord.Inst.totalComboCount;
                     }, 1200), string.Join(",", zones.entered) + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 }
@@ -544,6 +547,9 @@ namespace Game.Tests
                 Assert.Equal("1", ui.GetComponentsInChildren<ComboCounter>(true).Single().label.text);
                 Assert.Equal(0.2f, ui.GetComponentsInChildren<BoosterGuage>(true).Single().GetComponent<UISprite>().fillAmount, 3);
                 Assert.True(0f < ui.GetComponentsInChildren<CheckPointInfo>(true).Single().GetComponent<UISlider>().value);
+                // Its points and mito flew up the screen.
+                Assert.Contains("MovingScore 800", flown);
+                Assert.Contains("MovingMito 10", flown);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
