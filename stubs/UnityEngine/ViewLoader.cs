@@ -12,7 +12,7 @@
 // {"ref": "Child/Grandchild"} for a GameObject or component of the view ("" is the root; the component is
 // the field's type, or "component": "Full.Type.Name"), or for an asset field a string: the Resources path
 // (a Shader: its name, as Shader.Find) or an object of its fields: a blank asset of its own (a material that
-// names its shader).
+// names its shader, a placeholder mesh with its bounds).
 // Loading gives a template whose scripts have not run; Object.Instantiate builds the live copy.
 using System;
 using System.Collections;

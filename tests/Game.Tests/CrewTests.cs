@@ -516,6 +516,10 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Ace", "Blaze", "Player" }, LeaderBoard.INST.Racers.Select(r => r.racerName).OrderBy(n => n));
                 // Each rival's body carries its car's model.
                 Assert.True(Run(() => 2 == Object.FindObjectsOfType(typeof(Rival)).Count(r => 1 == ((Rival)r).transform.Find("Geometry/Body").childCount), 100));
+                // Over each rival's car its marker on the race screen, with its name.
+                Func<UIIngameRivalIcon[]> icons = () => Object.FindObjectsOfType(typeof(UIIngameRivalIcon)).Cast<UIIngameRivalIcon>().ToArray();
+                Assert.True(Run(() => 2 == icons().Length, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Ace", "Blaze" }, icons().Select(i => i.label.text).OrderBy(n => n));
                 var dropped = new Dropped();
                 RivalDropped.Register(dropped);
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
