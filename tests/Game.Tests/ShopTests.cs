@@ -434,7 +434,7 @@ namespace Game.Tests
         {
             // The season on show listed second (the next one first, its car another), and cash for a ten draw.
             long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
-            string listed = "{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":61,\"gachagrade_id\":\"rare\",\"mitocash\":1}}],\"listmito\":[{{\"season_id\":{0},\"car_id\":\"winner\",\"level\":41,\"gachagrade_id\":\"normal\",\"mitocash\":0}}]}}";
+            string listed = "{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":81,\"gachagrade_id\":\"rare\",\"mitocash\":1}},{{\"season_id\":{0},\"car_id\":\"I_cs_turbo\",\"level\":0,\"gachagrade_id\":\"item\",\"mitocash\":1}}],\"listmito\":[{{\"season_id\":{0},\"car_id\":\"winner\",\"level\":41,\"gachagrade_id\":\"normal\",\"mitocash\":0}}]}}";
             using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + string.Format(listed, 2, now + day, now + 8 * day, "winner") + "," + string.Format(listed, 1, now - day, now + day, "falcon") + "]}"))
             {
                 try
@@ -446,6 +446,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
                     MonoSingletonUndyingPassive<AppConditionManager>.CREATE();
                     MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
+                    MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
                     new GameObject("FXManager").AddComponent<FXManager>();
                     var fsm = new GameObject("FSM");
                     fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
@@ -476,10 +477,22 @@ namespace Game.Tests
                     Assert.Contains(RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList, v => v.stock.flyweight.ID == "falcon");
                     Assert.True(NetworkTests.Run(() => 370 == MyAccount.Inst.stock.cash, 2000));
                     Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
+                    // A level-81 car can be bragged about: the Facebook stand-in's login refuses and the helper is free again.
+                    Assert.True(UICamera.Click(popup.facebookOne));
+                    Assert.False(FacebookHelper.INST.Brag());
+                    EngineLoop.Step(10);
+                    Assert.True(FacebookHelper.INST.Brag());
 
-                    // A tap on the falcon's slot shows its car info; the free mito draw gives the mito list's winner.
+                    // A tap on the falcon's slot shows its car info, named; its close hides it; the turbo's slot shows the item's.
                     Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(0).gameObject));
-                    Assert.True(season.gachaPopupInfo.activeSelf && season.carPopup.activeSelf);
+                    Assert.True(season.gachaPopupInfo.activeSelf && season.carPopup.activeSelf && !season.itemPopup.activeSelf);
+                    Assert.Equal(falcon.Name, season.carPopup.GetComponent<AbilityPage>().vehicle.vehicleName.text);
+                    Assert.True(UICamera.Click(season.gachaPopupInfo.transform.Find("Close").gameObject));
+                    Assert.False(season.gachaPopupInfo.activeSelf);
+                    Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(1).gameObject));
+                    Assert.True(season.gachaPopupInfo.activeSelf && season.itemPopup.activeSelf && !season.carPopup.activeSelf);
+                    Assert.Equal(RALNEZO.Content.Flyweight.Item.POOL.Get("I_cs_turbo").Name, season.itemPopup.GetComponent<GachaItemInfo>().itemName.text);
+                    Assert.Equal("I_cs_turbo", season.itemPopup.GetComponent<GachaItemInfo>().itemImg.spriteName);
                     Assert.True(UICamera.Click(SubPanel.Current.transform.Find("MitoButton").gameObject));
                     Assert.True(NetworkTests.Run(() => RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList.Any(v => v.stock.flyweight.ID == "winner"), 2000));
                     Assert.True(NetworkTests.Run(() => popup.oneName.text == RALNEZO.Content.Flyweight.Vehicle.POOL.Get("winner").Name, 200));
@@ -487,7 +500,7 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Cash10Button").gameObject));
                     Assert.True(NetworkTests.Run(() => 12 == RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList.Count(v => v.stock.flyweight.ID == "falcon"), 2000));
                     Assert.True(NetworkTests.Run(() => 11 == popup.tenGrid.Cast<Transform>().Count(t => t.gameObject.activeSelf) && popup.okButton.activeSelf, 2000), string.Join("\n", EngineLoop.Exceptions));
-                    Assert.True(popup.popupTenRoot.gameObject.activeSelf);
+                    Assert.True(popup.popupTenRoot.gameObject.activeSelf && popup.facebookTen.activeSelf);
                     Assert.True(NetworkTests.Run(() => 100 == MyAccount.Inst.stock.cash, 2000));
                     Assert.Empty(EngineLoop.Exceptions);
                 }
