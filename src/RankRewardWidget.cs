@@ -35,8 +35,8 @@ namespace RALNEZO
       UIEventListener.Get(rightButton).onClick = Right;
       UIEventListener.Get(leftButton).onClick = Left;
 
-      // Starts hidden. OnEnable refreshes the view every time it is opened.
-      gameObject.SetActive(false);
+      // RankUIManager hides it as the panel wakes (this Awake may then wait for its first opening, so it
+      // does not hide it again). OnEnable refreshes the view every time it is opened.
     }
 
     private void OnEnable()

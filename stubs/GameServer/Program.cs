@@ -111,6 +111,9 @@ static class Program
                 ["attendance_streak_3_reward"] = "mito:2000", ["attendance_streak_4_reward"] = "cash:10",
                 ["attendance_streak_5_reward"] = "mito:3000", ["attendance_streak_6_reward"] = "stamina:10",
                 ["attendance_streak_7_reward"] = "cash:50",
+                // the rank rewards: of the first place, the second and the top 5 per cent, and the first crew's
+                ["rank_reward_fix_1"] = "{\"id\":\"falcon\",\"stack\":1}", ["rank_reward_fix_2"] = "cash:100",
+                ["rank_reward_ratio_under_5"] = "{\"id\":\"I_cs_turbo\",\"stack\":3}", ["rank_reward_guildbattle_fix_1"] = "mito:30000",
                 // the store's licence key and product list; no first-purchase event
                 ["google_license_key"] = "stand-in-licence-key", ["google_product_list"] = "cash_01 cash_02",
                 ["event_charge_firsttime"] = "0" },

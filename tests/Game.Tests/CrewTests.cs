@@ -233,9 +233,17 @@ namespace Game.Tests
             PressInTheLobby(sent =>
             {
                 Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which a card draws too
+                // The rank rewards, as the login's SendUserInfoPacket asks for them.
+                MonoSingletonUndyingPassive<GMSettingListener>.CREATE().ReqRankReward();
+                GMSettingListener.INST.ReqCrewRankReward();
                 RankListControl list = null;
                 Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),
                     string.Join("\n", EngineLoop.Exceptions));
+                // Two players, two rows: no blank one; the overall tab and the score kind are on.
+                Assert.Equal(2, list.GetComponentsInChildren<AbilityRankNode>(false).Length);
+                Transform tabs = list.GetComponentInParent<RankUIManager>().transform.Find("Tabs");
+                RankToggleButton toggles = tabs.GetComponent<RankToggleButton>();
+                Assert.True(toggles.total.value && !toggles.friend.value && toggles.normalScore.value && toggles.subToggleRoot.activeSelf);
                 RankingReq req = sent.requests.Find(r => r is RankingReq) as RankingReq;
                 Assert.Equal(1, req.total);
                 Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
@@ -260,6 +268,11 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/FriendRank").gameObject));
                 Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => 0 == r.total) && new[] { "Alice", "Bob" }.SequenceEqual(
                     list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t))), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(toggles.friend.value && !toggles.total.value);
+                // Its PvP kind: asked for (ranktype PVPScore), its toggle on.
+                Assert.True(UICamera.Click(tabs.Find("Score/PvpScore").gameObject));
+                Assert.Equal((long)Define.RankType.PVPScore, sent.requests.OfType<RankingReq>().Last().ranktype);
+                Assert.True(toggles.pvpScore.value && !toggles.normalScore.value);
 
                 // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
@@ -269,6 +282,23 @@ namespace Game.Tests
                 var cache = RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(2L, (long)Define.RANKINGTYPE.CREWLEVEL));
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
+                Assert.True(toggles.crew.value && !toggles.subToggleRoot.activeSelf);
+
+                // The reward button: the stand-in's rank rewards, a frame each (the third place has none); the crews' on the CREW page.
+                GMSettingListener.GMValues reward;
+                Assert.True(Run(() => GMSettingListener.INST.Get("rank_reward_guildbattle_fix_1", out reward)));
+                RankRewardWidget rewards = list.GetComponentInParent<RankUIManager>().rewardWidget.GetComponent<RankRewardWidget>();
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().rewardButton));
+                Assert.True(rewards.gameObject.activeSelf, string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Score", "CREW", "PVP" }, new[] { rewards.centerType.text, rewards.leftType.text, rewards.rightType.text });
+                Assert.Equal(new[] { RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon").Name + " X1", "Cash X100", RALNEZO.Content.Flyweight.Item.POOL.Get("I_cs_turbo").Name + " X3" },
+                    rewards.frames.Where(f => f.gameObject.activeSelf).Select(f => f.itemName.text + " " + f.value.text));
+                Assert.True(rewards.frames[0].vehicleImage.enabled && !rewards.frames[0].itemImage.enabled && rewards.frames[1].itemImage.enabled);
+                Assert.True(UICamera.Click(rewards.leftButton));
+                Assert.Equal("CREW", rewards.centerType.text);
+                Assert.Equal(new[] { "Mito X30000" }, rewards.frames.Where(f => f.gameObject.activeSelf).Select(f => f.itemName.text + " " + f.value.text));
+                Assert.True(UICamera.Click(rewards.closeButton));
+                Assert.False(rewards.gameObject.activeSelf);
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
