@@ -856,8 +856,9 @@ namespace RALNEZO
 
             Crew,
             Guide,
-            ToggleCrew,
-            ToggleCrewBattle,
+            // The crew tabs' toggles, keyed by the action of the page that each tab's page comes up under.
+            ToggleCrew = Crew,
+            ToggleCrewBattle = OpenCrewBattlePage,
         }
 
         public enum ShopColorCustomAction

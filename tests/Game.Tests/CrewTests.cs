@@ -133,6 +133,7 @@ namespace Game.Tests
                 Assert.Contains(sent.requests, r => r is FindGuildByNameReq);
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, Rows().Select(n => n.FindChild<UILabel>("LABEL.CrewName").text).OrderBy(s => s));
                 Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+                Assert.False(Object.FindObjectOfType<CrewUIManager>().transform.Find("WIDGET.Tabs").gameObject.activeSelf);     // no crew, no crew tabs
 
                 // A name searched for: only the crew that has it.
                 JoinPanel().GetComponentInChildren<CrewSearchWidget>().FindChild<UIInput>("INPUT.FindCrew").value = "drift";
@@ -445,6 +446,13 @@ namespace Game.Tests
                 Assert.Equal("Nightrun", rows[0].FindChild<UILabel>("LABEL.RivalName").text);
                 Assert.Equal(1, CrewBattleManager.INST.WeeklyScore.win);
                 Assert.Contains(sent.requests, r => r is GetGuildBattleHistoryReq);
+
+                // The crew tabs follow the page on show (the battle page, opened from the crew page); the crew tab brings back the crew page.
+                CrewToggleButton tabs = Object.FindObjectOfType<CrewToggleButton>();
+                Assert.True(tabs.FindChild<UIToggle>("TOGGLE.CrewBattle").value && !tabs.FindChild<UIToggle>("TOGGLE.Crew").value);
+                Assert.True(UICamera.Click(tabs.FindChild("TOGGLE.Crew")));
+                Assert.True(Run(() => null != Object.FindObjectOfType<CrewWidget>() && null == Object.FindObjectOfType<CrewBattleMonitor>(), 50), string.Join("\n", EngineLoop.Exceptions));
+                Assert.False(tabs.FindChild<UIToggle>("TOGGLE.CrewBattle").value);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
