@@ -186,6 +186,10 @@ namespace RALNEZO {
                     isVehicleDragging = true;
                 } else if (fse.action == Define.FullScreenAction.EndDrag) {
                     isVehicleDragging = false;
+                } else if (fse.action == Define.FullScreenAction.CharacterPanelOpen) {
+                    FullScreenViewer.Create(fse.characterFly);
+                } else if (fse.action == Define.FullScreenAction.CharacterPanelClose) {
+                    FullScreenViewer.ForceClose();
                 } else if (fse.action == Define.FullScreenAction.CarPanelClose ||
                    fse.action == Define.FullScreenAction.CarPanelOpen) {
                     if (null != curVehicleGo) {

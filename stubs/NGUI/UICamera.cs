@@ -1,5 +1,5 @@
 // Part of the NGUI stand-in (the user-interface kit): the event dispatcher. Nothing is drawn;
-// Click and Press are the stand-in's entries for a touch on a given object, and send the messages
+// Click, Press and Drag are the stand-in's entries for a touch on a given object, and send the messages
 // NGUI sends to it (which reach UIEventListener, UIButton and the scripts); Raycast finds the
 // widget collider under a screen point.
 using System.Collections.Generic;
@@ -120,6 +120,24 @@ public partial class UICamera : MonoBehaviour
 			selectedObject = go;
 		}
 		Notify(go, "OnPress", pressed);
+		return true;
+	}
+
+	/// <summary>
+	/// The pressed touch moved by delta (screen pixels) over the object: the touch's position moves
+	/// and the object gets the "OnDrag" message with the delta, as NGUI sends it.
+	/// </summary>
+	public static bool Drag(GameObject go, Vector2 delta)
+	{
+		if (!BeginTouch(go)) return false;
+		currentTouch.lastPos = currentTouch.pos;
+		currentTouch.pos += delta;
+		currentTouch.delta = delta;
+		currentTouch.totalDelta += delta;
+		currentTouch.dragged = go;
+		isDragging = true;
+		Notify(go, "OnDrag", delta);
+		isDragging = false;
 		return true;
 	}
 }

@@ -83,6 +83,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>What the full-screen viewer's touches tell the car on show (ViewCar): each action, a drag with its turn.</summary>
+        class Turned : EventManager.IHandler
+        {
+            public readonly System.Collections.Generic.List<string> events = new System.Collections.Generic.List<string>();
+
+            public void OnEvent(IEvent iEvent)
+            {
+                FullScreenEvent e = iEvent as FullScreenEvent;
+                events.Add(Define.FullScreenAction.Dragging == e.action ? "Dragging " + e.rotDeltaH : e.action.ToString());
+            }
+        }
+
         /// <summary>The garage's sub-panel that its tab opens.</summary>
         static void Tab<T>(string tab) where T : SubPanel
         {
@@ -369,6 +381,13 @@ namespace Game.Tests
 
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("RenTex").gameObject));
             Assert.True(EngineLoop.RunUntil(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.vehicleDisplay.gameObject.activeSelf, 30));
+            // A drag across half the screen's width, pressed and let go: the car on show is turned by -90 degrees.
+            var turned = new Turned();
+            FullScreenEvent.Register(turned);
+            GameObject display = FullScreenViewer.Inst.vehicleDisplay.gameObject;
+            Assert.True(UICamera.Press(display, true) && UICamera.Drag(display, new Vector2(Screen.width / 2, 0)) && UICamera.Press(display, false));
+            FullScreenEvent.Unregister(turned);
+            Assert.Equal(new[] { "StartDrag", "Dragging -90", "EndDrag" }, turned.events);
             Assert.True(UICamera.Click(FullScreenViewer.Inst.closeButton));
             Assert.True(EngineLoop.RunUntil(() => null == FullScreenViewer.Inst, 30));
             Assert.Empty(EngineLoop.Exceptions);

@@ -285,6 +285,18 @@ namespace Game.Tests
                 Assert.Contains(RALNEZO.Content.Instance.Bag.Message.Inst.MessageList, m => Define.Contents.Mito == m.stock.gift.content && 2000 == m.stock.gift.value);
                 // The CDN's popup ad came up as the lobby was entered.
                 Assert.NotNull(Object.FindObjectOfType<ADPopupPanel>());
+
+                // The lobby main's driver: its full screen shows the driver, two fingers spread by 100 pixels zoom it by 1.2, its close closes it.
+                Assert.True(UICamera.Click(LobbyUIRoot.Inst.GetComponentInChildren<CharacterFullScreenOpenButton>().gameObject));
+                Assert.True(Run(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.charPanel.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
+                GameObject display = FullScreenViewer.Inst.charDisplay.gameObject;
+                Input.touches = new[] { new Touch { position = new Vector2(0, 0) }, new Touch { position = new Vector2(100, 0) } };
+                Assert.True(UICamera.Press(display, true));
+                Input.touches[1].position = new Vector2(200, 0);
+                Assert.True(UICamera.Drag(display, new Vector2(100, 0)));
+                Assert.Equal(120, FullScreenViewer.Inst.charUITexture.width);
+                Assert.True(UICamera.Click(FullScreenViewer.Inst.charPanel.transform.Find("Close").gameObject));
+                Assert.True(Run(() => null == FullScreenViewer.Inst, 30));
             }, HasPlayed);
         }
     }
