@@ -270,10 +270,11 @@ namespace Game.Tests
                 Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => 0 == r.total) && new[] { "Alice", "Bob" }.SequenceEqual(
                     list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t))), string.Join("\n", EngineLoop.Exceptions));
                 Assert.True(toggles.friend.value && !toggles.total.value);
-                // Its PvP kind: asked for (ranktype PVPScore), its toggle on.
+                // Its PvP kind: asked for (ranktype PVPScore), its toggle on, its answer in.
                 Assert.True(UICamera.Click(tabs.Find("Score/PvpScore").gameObject));
                 Assert.Equal((long)Define.RankType.PVPScore, sent.requests.OfType<RankingReq>().Last().ranktype);
                 Assert.True(toggles.pvpScore.value && !toggles.normalScore.value);
+                Assert.True(Run(() => 0 < RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(0L, (long)Define.RankType.PVPScore)).updatableAt));
 
                 // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
