@@ -856,7 +856,7 @@ namespace RALNEZO
 
             Crew,
             Guide,
-            // The crew tabs' toggles, keyed by the action of the page that each tab's page comes up under.
+            // The crew tabs' toggles (CrewToggleButton), each keyed by the action that its page comes up under.
             ToggleCrew = Crew,
             ToggleCrewBattle = OpenCrewBattlePage,
         }
