@@ -856,8 +856,9 @@ namespace RALNEZO
 
             Crew,
             Guide,
-            ToggleCrew,
-            ToggleCrewBattle,
+            // The crew tabs' toggles (CrewToggleButton), each keyed by the action that its page comes up under.
+            ToggleCrew = Crew,
+            ToggleCrewBattle = OpenCrewBattlePage,
         }
 
         public enum ShopColorCustomAction

@@ -133,6 +133,7 @@ namespace Game.Tests
                 Assert.Contains(sent.requests, r => r is FindGuildByNameReq);
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, Rows().Select(n => n.FindChild<UILabel>("LABEL.CrewName").text).OrderBy(s => s));
                 Assert.Equal(0, MyAccount.Inst.crew.stock.ID);
+                Assert.False(Object.FindObjectOfType<CrewUIManager>().transform.Find("WIDGET.Tabs").gameObject.activeSelf);     // no crew, no crew tabs
 
                 // A name searched for: only the crew that has it.
                 JoinPanel().GetComponentInChildren<CrewSearchWidget>().FindChild<UIInput>("INPUT.FindCrew").value = "drift";
@@ -243,9 +244,17 @@ namespace Game.Tests
             PressInTheLobby(sent =>
             {
                 Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which a card draws too
+                // The rank rewards, as the login's SendUserInfoPacket asks for them.
+                MonoSingletonUndyingPassive<GMSettingListener>.CREATE().ReqRankReward();
+                GMSettingListener.INST.ReqCrewRankReward();
                 RankListControl list = null;
                 Assert.True(Run(() => null != (list = Object.FindObjectOfType<RankListControl>()) && list.GetComponentsInChildren<AbilityRankNode>(false).Count(n => n.lbNickName.text != "") == 2),
                     string.Join("\n", EngineLoop.Exceptions));
+                // Two players, two rows: no blank one; the overall tab and the score kind are on.
+                Assert.Equal(2, list.GetComponentsInChildren<AbilityRankNode>(false).Length);
+                Transform tabs = list.GetComponentInParent<RankUIManager>().transform.Find("Tabs");
+                RankToggleButton toggles = tabs.GetComponent<RankToggleButton>();
+                Assert.True(toggles.total.value && !toggles.friend.value && toggles.normalScore.value && toggles.subToggleRoot.activeSelf);
                 RankingReq req = sent.requests.Find(r => r is RankingReq) as RankingReq;
                 Assert.Equal(1, req.total);
                 Assert.Equal((long)Define.RankType.NormalScore, req.ranktype);
@@ -276,6 +285,12 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/FriendRank").gameObject));
                 Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => 0 == r.total) && new[] { "Alice", "Bob" }.SequenceEqual(
                     list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t))), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(toggles.friend.value && !toggles.total.value);
+                // Its PvP kind: asked for (ranktype PVPScore), its toggle on, its answer in.
+                Assert.True(UICamera.Click(tabs.Find("Score/PvpScore").gameObject));
+                Assert.Equal((long)Define.RankType.PVPScore, sent.requests.OfType<RankingReq>().Last().ranktype);
+                Assert.True(toggles.pvpScore.value && !toggles.normalScore.value);
+                Assert.True(Run(() => 0 < RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(0L, (long)Define.RankType.PVPScore)).updatableAt));
 
                 // The crew tab: the crews' ranking (ranktype 7, CREWLEVEL), its rows the answer's.
                 Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/CrewRank").gameObject));
@@ -285,6 +300,23 @@ namespace Game.Tests
                 var cache = RALNEZO.Content.Instance.Bag.Rank.Inst.GetServerRank(RALNEZO.Content.Instance.Bag.Rank.CacheKey(2L, (long)Define.RANKINGTYPE.CREWLEVEL));
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, cache.crews.Select(c => c.stock.name).OrderBy(t => t));
                 Assert.Equal(new[] { "Drifters", "Nightrun" }, list.GetComponentsInChildren<AbilityRankNode>(false).Select(n => n.lbNickName.text).Where(t => t != "").OrderBy(t => t));
+                Assert.True(toggles.crew.value && !toggles.subToggleRoot.activeSelf);
+
+                // The reward button: the stand-in's rank rewards, a frame each (the third place has none); the crews' on the CREW page.
+                GMSettingListener.GMValues reward;
+                Assert.True(Run(() => GMSettingListener.INST.Get("rank_reward_guildbattle_fix_1", out reward)));
+                RankRewardWidget rewards = list.GetComponentInParent<RankUIManager>().rewardWidget.GetComponent<RankRewardWidget>();
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().rewardButton));
+                Assert.True(rewards.gameObject.activeSelf, string.Join("\n", EngineLoop.Exceptions));
+                Assert.Equal(new[] { "Score", "CREW", "PVP" }, new[] { rewards.centerType.text, rewards.leftType.text, rewards.rightType.text });
+                Assert.Equal(new[] { RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon").Name + " X1", "Cash X100", RALNEZO.Content.Flyweight.Item.POOL.Get("I_cs_turbo").Name + " X3" },
+                    rewards.frames.Where(f => f.gameObject.activeSelf).Select(f => f.itemName.text + " " + f.value.text));
+                Assert.True(rewards.frames[0].vehicleImage.enabled && !rewards.frames[0].itemImage.enabled && rewards.frames[1].itemImage.enabled);
+                Assert.True(UICamera.Click(rewards.leftButton));
+                Assert.Equal("CREW", rewards.centerType.text);
+                Assert.Equal(new[] { "Mito X30000" }, rewards.frames.Where(f => f.gameObject.activeSelf).Select(f => f.itemName.text + " " + f.value.text));
+                Assert.True(UICamera.Click(rewards.closeButton));
+                Assert.False(rewards.gameObject.activeSelf);
                 Assert.Empty(EngineLoop.Exceptions);
             }, Define.LobbyAction.RankOpen);
         }
@@ -444,6 +476,13 @@ namespace Game.Tests
                 Assert.Equal("Nightrun", rows[0].FindChild<UILabel>("LABEL.RivalName").text);
                 Assert.Equal(1, CrewBattleManager.INST.WeeklyScore.win);
                 Assert.Contains(sent.requests, r => r is GetGuildBattleHistoryReq);
+
+                // The crew tabs follow the page on show (the battle page, opened from the crew page); the crew tab brings back the crew page.
+                CrewToggleButton tabs = Object.FindObjectOfType<CrewToggleButton>();
+                Assert.True(tabs.FindChild<UIToggle>("TOGGLE.CrewBattle").value && !tabs.FindChild<UIToggle>("TOGGLE.Crew").value);
+                Assert.True(UICamera.Click(tabs.FindChild("TOGGLE.Crew")));
+                Assert.True(Run(() => null != Object.FindObjectOfType<CrewWidget>() && null == Object.FindObjectOfType<CrewBattleMonitor>(), 50), string.Join("\n", EngineLoop.Exceptions));
+                Assert.False(tabs.FindChild<UIToggle>("TOGGLE.CrewBattle").value);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
