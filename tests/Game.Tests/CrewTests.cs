@@ -244,6 +244,7 @@ namespace Game.Tests
             PressInTheLobby(sent =>
             {
                 Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which a card draws too
+                MonoSingletonUndyingPassive<RTPool>.CREATE();     // as the launcher: the card's render texture
                 // The rank rewards, as the login's SendUserInfoPacket asks for them.
                 MonoSingletonUndyingPassive<GMSettingListener>.CREATE().ReqRankReward();
                 GMSettingListener.INST.ReqCrewRankReward();
@@ -276,7 +277,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UserInfoViewer.Inst.transform.Find("Close").gameObject));
 
                 // The PvP tab (ranktype 6): the ranked players by their PvP score, Blaze first.
-                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/PvpScore").gameObject));
+                Assert.True(UICamera.Click(list.GetComponentInParent<RankUIManager>().transform.Find("Tabs/Score/PvpScore").gameObject));
                 Assert.True(Run(() => sent.requests.OfType<RankingReq>().Any(r => (long)Define.RankType.PVPScore == r.ranktype && 1 == r.total)
                     && list.GetComponentsInChildren<AbilityRankNode>(false).Any(n => "Blaze" == n.lbNickName.text && "1" == n.lbRank.text)), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal("2", list.GetComponentsInChildren<AbilityRankNode>(false).Single(n => "Ace" == n.lbNickName.text).lbRank.text);
