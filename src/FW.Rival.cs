@@ -491,6 +491,7 @@ namespace RALNEZO
 			var geom = UnityEngine.Object.Instantiate(src) as GameObject;
 			// geom 을 마운트 한다.
 			SetGeomBody(geom);
+			InitBoostVFX(geom);
 			transform.Recursive(SetLight);
 		
 			// 운전석

@@ -81,7 +81,7 @@ namespace UnityEngine
                         if (!res.IsSuccessStatusCode) err = (int)res.StatusCode + " " + res.ReasonPhrase;
                     }
                 }
-                if (wantBundle && err == null) bundle = new AssetBundle { name = url };
+                if (wantBundle && err == null) bundle = new AssetBundle { name = url, folders = Encoding.UTF8.GetString(data).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries) };
             }
             catch (Exception e) { err = e is TaskCanceledException ? "Request timeout" : e.Message; }
             done = true;
@@ -106,13 +106,20 @@ namespace UnityEngine
         public void AddBinaryData(string name, byte[] contents, string fileName) { AddField(name, Convert.ToBase64String(contents)); }
     }
 
-    /// <summary>A bundle holds no assets here; art asked of it by type comes back blank, as from Resources.</summary>
+    /// <summary>
+    /// A bundle's file names the folders of src/Resources that it packs, one a line, and it holds the
+    /// assets under them (by file name); other art asked of it by type comes back blank, as from Resources.
+    /// </summary>
     public partial class AssetBundle : Object
     {
+        internal string[] folders = new string[0];
         public Object Load(string name) { return null; }
-        public Object Load(string name, Type type) { return Resources.IsArt(type) ? Resources.Placeholder(type, name) : null; }
-        public Object[] LoadAll() { return new Object[0]; }
-        public Object[] LoadAll(Type type) { return new Object[0]; }
+        public Object Load(string name, Type type)
+        {
+            return LoadAll(type).FirstOrDefault(o => o.name == name) ?? (Resources.IsArt(type) ? Resources.Placeholder(type, name) : null);
+        }
+        public Object[] LoadAll() { return LoadAll(typeof(Object)); }
+        public Object[] LoadAll(Type type) { return folders.SelectMany(f => Resources.LoadAll(f, type)).ToArray(); }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 }

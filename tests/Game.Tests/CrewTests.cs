@@ -429,6 +429,7 @@ namespace Game.Tests
                 MessageBox box = null;
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
                 global::Player.Scenes.PutUp("ABDestroyer");   // from here on each scene the code loads comes up with its roots
+                float start = Time.realtimeSinceStartup;
                 Assert.True(UICamera.Click(box.yesButton));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
@@ -438,7 +439,11 @@ namespace Game.Tests
 
                 EndGuildBattleSlotReq end = null;
                 long mito = MyAccount.Inst.stock.mito;
-                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 2400), string.Join("\n", EngineLoop.Exceptions));
+                // Half a tank driven; the run's checkpoints may lie within the car's reach, so the rest is not
+                // driven: the tank is let down to its last unit (as the mission test does), and the run ends on fuel.
+                EngineLoop.Step(900);
+                car.CurMainFuel = 1f;
+                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 900), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(0, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
@@ -451,6 +456,7 @@ namespace Game.Tests
                 Assert.Contains(sent.requests, r => r is UserInfoReq);
                 Assert.Equal(mito + 500, MyAccount.Inst.stock.mito);
                 Assert.Empty(EngineLoop.Exceptions);
+                Assert.Empty(RaceJobTests.LoggedExceptions(start));
             });
         }
 
@@ -471,6 +477,7 @@ namespace Game.Tests
                 DCPanel stages = null;
                 Assert.True(Run(() => null != (stages = DCPanel.Current) && null != stages.transform.Find("World/PVP"), 100), string.Join("\n", EngineLoop.Exceptions));
                 global::Player.Scenes.PutUp("ABDestroyer");
+                float start = Time.realtimeSinceStartup;
                 Assert.True(UICamera.Click(stages.transform.Find("World/PVP").gameObject));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
@@ -502,6 +509,7 @@ namespace Game.Tests
                 Assert.Equal("Player", LeaderBoard.INST.Winner.racerName);
                 Assert.Equal(new[] { "[ffff00]Racer[-]", dropped.names[1], dropped.names[0] },
                     new[] { "Rank1", "Rank2", "Rank3" }.Select(n => PvpResultPanel.Inst.transform.Find(n).GetComponent<UILabel>().text));
+                Assert.Empty(RaceJobTests.LoggedExceptions(start));
                 // Its button back to the lobby.
                 Assert.True(UICamera.Click(PvpResultPanel.Inst.transform.Find("Main").gameObject));
                 Assert.True(Run(() => "Lobby" == Application.loadedLevelName && !PvpResultPanel.Inst, 600), string.Join("\n", EngineLoop.Exceptions));

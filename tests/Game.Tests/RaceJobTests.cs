@@ -178,30 +178,43 @@ namespace Game.Tests
                 StartRace();
                 Assert.NotNull(GameObject.FindWithTag("SYS_Player"));
                 Assert.NotNull(Object.FindObjectOfType<IngameUIRoot>());
+                // The decal camera's view at the root, which draws the buddy's and the rivals' decals.
+                Assert.NotNull(Object.FindObjectOfType<DecalRenderTex>().decalCam);
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
 
         /// <summary>
-        /// The equipment screen of stage_001, with the turbo taken along (the account has none, so it
-        /// is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
+        /// The errors that the game's log collector (InGameLog) took since the given time that tell of
+        /// an exception thrown and caught (logged, the game going on).
         /// </summary>
-        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null, DCPanel panel = null)
+        internal static string[] LoggedExceptions(float since)
+        {
+            return MonoSingletonUndyingPassive<InGameLog>.INST.entries.Where(e => since <= e.time && System.Text.RegularExpressions.Regex.IsMatch(e.message, @"\wException: "))
+                .Select(e => e.message).ToArray();
+        }
+
+        /// <summary>
+        /// The equipment screen of stage_001, with a usable item taken along (the turbo unless named; the
+        /// account has none, so it is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
+        /// </summary>
+        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null, DCPanel panel = null, string item = "I_cs_turbo")
         {
             UIEquipment screen = OpenEquipment(stage, panel);
             Assert.True(screen.gameObject.activeSelf);
             Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get(stage).Name, screen.stageTitle.text);
             shown?.Invoke(screen);
-            Assert.Equal(new[] { "I_cs_turbo", "I_cs_startfuel", "I_cs_boostercharge", "I_cs_endfuel" }.Select(id => RALNEZO.Content.Flyweight.Shop.POOL.Get(id).PriceMito.Thousand()),
-                new[] { screen.usableItem1, screen.usableItem2, screen.usableItem3, screen.usableItem4 }.Select(item => item.lbMito.text));
-            Assert.True(UICamera.Click(screen.usableItem1.gameObject));
+            string[] items = { "I_cs_turbo", "I_cs_startfuel", "I_cs_boostercharge", "I_cs_endfuel" };
+            UIUsableItem[] slots = { screen.usableItem1, screen.usableItem2, screen.usableItem3, screen.usableItem4 };
+            Assert.Equal(items.Select(id => RALNEZO.Content.Flyweight.Shop.POOL.Get(id).PriceMito.Thousand()), slots.Select(slot => slot.lbMito.text));
+            Assert.True(UICamera.Click(slots[Array.IndexOf(items, item)].gameObject));
 
             long stamina = MyAccount.Inst.stock.stamina, mito = MyAccount.Inst.stock.mito;
             Assert.True(UICamera.Click(screen.startButton));
             // StartStageRes, through Receiver.Stage and GameModeManager to LoadingCon.LoadIngame.
             Assert.True(NetworkTests.Run(() => stamina != MyAccount.Inst.stock.stamina, 400));
             Assert.Equal(stamina - 5, MyAccount.Inst.stock.stamina);
-            Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get("I_cs_turbo").PriceMito, MyAccount.Inst.stock.mito);
+            Assert.Equal(mito - RALNEZO.Content.Flyweight.Shop.POOL.Get(item).PriceMito, MyAccount.Inst.stock.mito);
 
             Assert.True(EngineLoop.RunUntil(() => null != Object.FindObjectOfType<PlayerStock>() && Utility.IsIngameReadyFast(), 600),
                 string.Join("\n", EngineLoop.Exceptions));
@@ -213,22 +226,40 @@ namespace Game.Tests
         {
             InTheLobby(server =>
             {
-                PlayerStock stock = StartRace();
+                float start = Time.realtimeSinceStartup;
+                // The booster charge taken along: its slot on the race screen plays as the charge is given at the start.
+                PlayerStock stock = StartRace(item: "I_cs_boostercharge");
                 int levelBefore = MyAccount.Inst.character.stock.level;
                 var sent = new Sent();
                 SendPacketEvent.Register(sent);
                 EndStageReq req = null;
+                float dry = 0f;
                 try
                 {
-                    // A full tank at the car's speed, whose points (one exp each at the stand-in) make a level;
-                    // GameOver, then the game-over banner's 4 s on real time, then EndGame.
-                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 2400),
+                    // A full tank at the car's speed takes it past the first checkpoint (1000 m), nearly dry,
+                    // which fills the main tank again: to its capacity less one (PlayerPref.fuel), less a frame's burn.
+                    Assert.True(EngineLoop.RunUntil(() =>
+                    {
+                        if (0 == stock.nextCheckPontIndex) dry = stock.CurMainFuel;
+                        return 0 < stock.nextCheckPontIndex;
+                    }, 2400), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.True(dry < 5f, dry.ToString());
+                    Assert.InRange(stock.CurMainFuel, 48.9f, 49f);
+                    Assert.Equal(49f, stock.MaxMainFuel);
+                    Assert.Equal(1f, Object.FindObjectOfType<FuelInfo>().GetComponent<UISlider>().value, 2);
+
+                    // The next checkpoints are not driven to: the tank let down to its last unit (as the
+                    // mission test does), the run ends on fuel; its points (one exp each at the stand-in) make
+                    // a level; GameOver, then the game-over banner's 4 s on real time, then EndGame.
+                    stock.CurMainFuel = 1f;
+                    Assert.True(EngineLoop.RunUntil(() => null != (req = sent.requests.Find(r => r is EndStageReq) as EndStageReq), 600),
                         string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
                 {
                     SendPacketEvent.Unregister(sent);
                 }
+                Assert.True(1000 <= GameRecord.Inst.distance);
                 Assert.Equal("stage_001", req.id);
                 Assert.True(0 < req.result.point);
                 Assert.Equal(GameRecord.Inst.score, req.result.point);
@@ -250,6 +281,7 @@ namespace Game.Tests
                 // Retry: the stage move is saved; back in the lobby (its loading run), StageMoveState opens the stage
                 // panel, the stage's world and nation, and that stage's equipment screen.
                 Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.tryButton.activeSelf, 1200), string.Join("\n", EngineLoop.Exceptions));
+                Assert.Empty(LoggedExceptions(start));
                 Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
                 Assert.Equal("stage_001", MonoSingletonUndyingPassive<StageMoveState>.INST.StageID);
                 UIEquipment screen = null;
@@ -309,15 +341,22 @@ namespace Game.Tests
                 PlayerStock stock = StartRace();
                 var engine = new Counter();
                 EngineStart.Register(engine);
+                var heard = new HashSet<Effect>();
                 try
                 {
-                    // The intro camera, then the countdown, whose last number starts the engine.
-                    Assert.True(EngineLoop.RunUntil(() => 0 < engine.count, 900), string.Join("\n", EngineLoop.Exceptions));
+                    // The intro camera, then the countdown, whose last number starts the engine; each number
+                    // coming up plays the countdown's sound (one of FXManager's effects).
+                    Assert.True(EngineLoop.RunUntil(() =>
+                    {
+                        heard.UnionWith(FXManager.Inst.GetComponentsInChildren<Effect>().Where(e => "COUNTDOWN" == e.name));
+                        return 0 < engine.count;
+                    }, 900), string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
                 {
                     EngineStart.Unregister(engine);
                 }
+                Assert.Equal(3, heard.Count);
                 float speed = stock.curSpeed;
                 double moved = stock.TotalMoved;
                 EngineLoop.Step(60);
