@@ -497,6 +497,8 @@ namespace Game.Tests
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
                 // The player boosts at the start and leaves the others behind.
                 Assert.True(EngineLoop.RunUntil(() => LeaderBoard.INST.NextDropAt < float.MaxValue, 900), string.Join("\n", EngineLoop.Exceptions));
+                // Each rival's car carries its booster effect (FXFactory's PlayerBooster) on its booster dummy.
+                Assert.Equal(new[] { 1, 1 }, Object.FindObjectsOfType(typeof(Rival)).Select(r => (r as Rival).Boosters.Count));
                 Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
                 Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
                 RivalDropped.Unregister(dropped);
