@@ -439,8 +439,8 @@ namespace Game.Tests
 
                 EndGuildBattleSlotReq end = null;
                 long mito = MyAccount.Inst.stock.mito;
-                // Half a tank driven; the run's checkpoints may lie within the car's reach, so the rest is not
-                // driven: the tank is let down to its last unit (as the mission test does), and the run ends on fuel.
+                // The countdown and some 20 s driven; the stage's checkpoints may lie within the car's reach, so the
+                // rest is not driven: the tank is let down to its last unit (as the mission test does), the run ends on fuel.
                 EngineLoop.Step(900);
                 car.CurMainFuel = 1f;
                 Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 900), string.Join("\n", EngineLoop.Exceptions));
