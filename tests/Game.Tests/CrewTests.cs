@@ -498,6 +498,7 @@ namespace Game.Tests
                 MessageBox box = null;
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
                 global::Player.Scenes.PutUp("ABDestroyer");   // from here on each scene the code loads comes up with its roots
+                float start = Time.realtimeSinceStartup;
                 Assert.True(UICamera.Click(box.yesButton));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
@@ -507,7 +508,11 @@ namespace Game.Tests
 
                 EndGuildBattleSlotReq end = null;
                 long mito = MyAccount.Inst.stock.mito;
-                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 2400), string.Join("\n", EngineLoop.Exceptions));
+                // The countdown and some 20 s driven; the stage's checkpoints may lie within the car's reach, so the
+                // rest is not driven: the tank is let down to its last unit (as the mission test does), the run ends on fuel.
+                EngineLoop.Step(900);
+                car.CurMainFuel = 1f;
+                Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 900), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal(0, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
@@ -520,6 +525,7 @@ namespace Game.Tests
                 Assert.Contains(sent.requests, r => r is UserInfoReq);
                 Assert.Equal(mito + 500, MyAccount.Inst.stock.mito);
                 Assert.Empty(EngineLoop.Exceptions);
+                Assert.Empty(RaceJobTests.LoggedExceptions(start));
             });
         }
 
@@ -540,6 +546,7 @@ namespace Game.Tests
                 DCPanel stages = null;
                 Assert.True(Run(() => null != (stages = DCPanel.Current) && null != stages.transform.Find("World/PVP"), 100), string.Join("\n", EngineLoop.Exceptions));
                 global::Player.Scenes.PutUp("ABDestroyer");
+                float start = Time.realtimeSinceStartup;
                 Assert.True(UICamera.Click(stages.transform.Find("World/PVP").gameObject));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
@@ -565,6 +572,8 @@ namespace Game.Tests
                 // The countdown after the opening shot starts the engines; the last racer drops every 3 s.
                 // The player boosts at the start and leaves the others behind.
                 Assert.True(EngineLoop.RunUntil(() => LeaderBoard.INST.NextDropAt < float.MaxValue, 900), string.Join("\n", EngineLoop.Exceptions));
+                // Each rival's car carries its booster effect (FXFactory's PlayerBooster) on its booster dummy.
+                Assert.Equal(new[] { 1, 1 }, Object.FindObjectsOfType(typeof(Rival)).Select(r => (r as Rival).Boosters.Count));
                 Assert.True(UICamera.Click(Object.FindObjectOfType<BoosterButton>().gameObject));
                 Assert.True(EngineLoop.RunUntil(() => sent.requests.Any(r => r is PvpEndReq), 1500), LeaderBoard.INST.NumCheckPoint + string.Join("\n", EngineLoop.Exceptions));
                 RivalDropped.Unregister(dropped);
@@ -577,6 +586,7 @@ namespace Game.Tests
                 Assert.Equal("Player", LeaderBoard.INST.Winner.racerName);
                 Assert.Equal(new[] { "[ffff00]Racer[-]", dropped.names[1], dropped.names[0] },
                     new[] { "Rank1", "Rank2", "Rank3" }.Select(n => PvpResultPanel.Inst.transform.Find(n).GetComponent<UILabel>().text));
+                Assert.Empty(RaceJobTests.LoggedExceptions(start));
                 // Its button back to the lobby.
                 Assert.True(UICamera.Click(PvpResultPanel.Inst.transform.Find("Main").gameObject));
                 Assert.True(Run(() => "Lobby" == Application.loadedLevelName && !PvpResultPanel.Inst, 600), string.Join("\n", EngineLoop.Exceptions));
