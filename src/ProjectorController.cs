@@ -111,9 +111,8 @@ namespace RALNEZO
 			projector.orthographicSize = Mathf.Abs(result.y);
 			#endregion
 
-			// frustum is only set by the timed check, so this test depends on that check having
-			// already run.
-			if (GeometryUtility.TestPlanesAABB(frustum, objBounds))
+			// frustum is only set by the timed check; a body that comes before it waits for that check.
+			if (null != frustum && GeometryUtility.TestPlanesAABB(frustum, objBounds))
 			{
 				projector.enabled = true;
 			}
