@@ -133,6 +133,7 @@ namespace UnityEngine
             QuitRequested = quitSent = false;
             Application.loadedLevelName = "";
             Time.Reset();
+            Random.InitState(0);     // as the sequence starts at the program's start, so a run repeats whatever ran before
             Input.touches = new Touch[0];
             Input.held.Clear();
             Input.EndFrame();

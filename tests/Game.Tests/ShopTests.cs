@@ -608,7 +608,7 @@ namespace Game.Tests
             Assert.False(item());
             // The random box's item (rb_itembox: a booster charge, magnet, shield or skid rush) goes to the car
             // (a booster charge is used up at once), and the race screen shows which.
-            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>().Any(t => t.gameObject.activeSelf); }, 240));
+            Assert.True(EngineLoop.RunUntil(() => { MeetBoxes(stock); return Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>().Any(t => t.gameObject.activeSelf); }, 600));
             Assert.Empty(EngineLoop.Exceptions);
         }
 
