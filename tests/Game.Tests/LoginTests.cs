@@ -298,7 +298,8 @@ namespace Game.Tests
 
                 // The lobby main's driver: its full screen shows the driver, two fingers spread by 100 pixels zoom it by 1.2, its close closes it.
                 Assert.True(UICamera.Click(LobbyUIRoot.Inst.GetComponentInChildren<CharacterFullScreenOpenButton>().gameObject));
-                Assert.True(Run(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.charPanel.gameObject.activeSelf, 100), string.Join("\n", EngineLoop.Exceptions));
+                Assert.True(Run(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.charPanel.gameObject.activeSelf
+                    && null != FullScreenViewer.Inst.charUITexture.mainTexture && "Miki" == FullScreenViewer.Inst.charUITexture.mainTexture.name, 100), string.Join("\n", EngineLoop.Exceptions));
                 GameObject display = FullScreenViewer.Inst.charDisplay.gameObject;
                 Input.touches = new[] { new Touch { position = new Vector2(0, 0) }, new Touch { position = new Vector2(100, 0) } };
                 Assert.True(UICamera.Press(display, true));
