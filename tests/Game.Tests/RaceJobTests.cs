@@ -59,6 +59,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<IngameAttb>.CREATE();
                     MonoSingletonUndyingPassive<GameModeManager>.CREATE();
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+                    MonoSingletonUndyingPassive<ADManager>.CREATE();
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     NetworkTests.Connect();
@@ -289,6 +290,8 @@ namespace Game.Tests
                     string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
+                // Nothing logged on the way back (the lobby's popup ads, its mailbox's gifts).
+                Assert.Empty(LoggedExceptions(start));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
