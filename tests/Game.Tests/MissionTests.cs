@@ -530,7 +530,7 @@ namespace Game.Tests
                 MessageBox confirm = Boxes().Last();
                 Assert.Equal(boxes + 1, MessageBox.Count);
                 Assert.True(UICamera.Click(confirm.yesButton));
-                Assert.True(Run(() => mito + 1000 == MyAccount.Inst.stock.mito));
+                Assert.True(Run(() => mito + 1000 == MyAccount.Inst.stock.mito), "mito " + mito + " then " + MyAccount.Inst.stock.mito + ", rewarded " + RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward + ", boxes " + boxes + " then " + MessageBox.Count + "\n" + string.Join("\n", EngineLoop.Exceptions));
 
                 Assert.True(RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_getcar").stock.isGetReward);
                 Assert.DoesNotContain(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar" && w.rewardButton.gameObject.activeSelf);
