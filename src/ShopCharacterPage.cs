@@ -5,8 +5,8 @@ namespace RALNEZO
 {
     /// <summary>
     /// The shop's driver page: one character of the character table at a time, stepped through
-    /// with the Prev/Next buttons (ShopCharEvent); the buy button shows its price and, on yes,
-    /// asks the server for it (BuyCharacterReq).
+    /// with the Prev/Next buttons (ShopCharEvent); the buy button opens the confirm box, which
+    /// shows its price, and on yes asks the server for it (BuyCharacterReq).
     /// </summary>
     public class ShopCharacterPage : SubPanel, EventManager.IHandler
     {

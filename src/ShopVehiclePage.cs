@@ -6,7 +6,7 @@ namespace RALNEZO
     /// <summary>
     /// The shop's car page: the cars of the vehicle table in shop-level order, one ShopVehicleKey
     /// each. A key's tap picks the car (its UpdateAbilityBar for the ShopVehicle page), whose stats
-    /// the graph draws; the buy button shows the car's price and, on yes, asks the server for it (BuyCarReq).
+    /// the graph draws; the buy button opens the confirm box, which shows the car's price, and on yes asks the server for it (BuyCarReq).
     /// </summary>
     public class ShopVehiclePage : SubPanel, EventManager.IHandler
     {

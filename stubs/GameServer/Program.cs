@@ -133,6 +133,8 @@ static class Program
         account["seasons"] = new JArray(Season(1, now - day, now + day), Season(2, now + day, now + 8 * day));
         // The attendance streak: the second day of it was yesterday.
         account["attendance"] = new JObject { ["streak"] = 2L, ["day"] = Day(-1) };
+        // The account's first messages were sent as the server started.
+        foreach (JObject msg in account["msg"]) msg["cdate"] = now;
         // Other players, and the friend list: two friends (state 1), a sent request (2), a received one (3).
         players = new JArray(
             Player(11, "Alice", 12), Player(12, "Bob", 7), Player(13, "Carol", 5), Player(14, "Dave", 9), Player(15, "Erin", 3), Player(16, "Frank", 6));
@@ -684,6 +686,7 @@ static class Program
 
     static JObject Add(string list, JObject entry)
     {
+        if ("msg" == list) entry["cdate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();     // sent now (MessageRes.cdate, milliseconds since 1970)
         ((JArray)account[list]).Add(entry);
         return entry;
     }

@@ -284,6 +284,8 @@ namespace Game.Tests
                 // The first game scene: the Lobby scene's root objects, up once its loading has run.
                 Assert.True(Run(watching(() => "Racer" == LobbyNickname() && !LoadingCon.isBusy), 1000), "lobby loading " + LoadingCon.isBusy + " " + Application.loadedLevelName);
                 Assert.True(reloaded);
+                // The licence shows the account's nation (registered as TW) by its flag.
+                Assert.Equal("Flag_TW", LobbyUIRoot.Inst.GetComponentInChildren<AbilityPage>().character.licence.nationFlag.spriteName);
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.NotNull(Lobby.Inst);
                 // The lobby's car on show: the model of the account's car.

@@ -54,15 +54,15 @@ namespace Game.Tests
             AudioSource effect = sound.GetComponent<AudioSource>();
             Assert.Equal(0.8f, effect.volume, 3);
 
-            Child(panel, "SFXSlider").GetComponent<UISlider>().value = 0.5f;
+            Assert.True(UICamera.DragTo(Child(panel, "SFXSlider"), new Vector2(0.5f, 0.5f)));
             Assert.True(UICamera.Click(Child(panel, "SFX")));
 
             Assert.Equal(0.4f, effect.volume, 3);
             Assert.Equal(0.5f, PlayerPrefs.GetFloat("GameSetting.SFX", 1));
             Assert.Empty(EngineLoop.Exceptions);
 
-            // The music at 0.3; at a new start the sound manager and the sliders start at the stored volumes, and a tap keeps them.
-            Child(panel, "BGMSlider").GetComponent<UISlider>().value = 0.3f;
+            // The music dragged to 0.3; at a new start the sound manager and the sliders start at the stored volumes, and a tap keeps them.
+            Assert.True(UICamera.DragTo(Child(panel, "BGMSlider"), new Vector2(0.3f, 0.5f)));
             Assert.True(UICamera.Click(Child(panel, "BGM")));
             try
             {

@@ -266,6 +266,7 @@ namespace Game.Tests
                 Assert.Equal(0, sent.requests.OfType<ChatReq>().Single().chattype);
                 // The line shows, and the lobby's chat button turns to tell of it.
                 Assert.True(Run(() => chat.textList.textLabel.text.Contains("Tester : Hello racers") && fresh.enabled));
+                Assert.True(Run(() => 0 != fresh.transform.localEulerAngles.z, 10));
                 Assert.True(UICamera.Click(chat.messageToBtn.gameObject));
                 Assert.True(UICamera.Click(chat.messageToBtn.transform.parent.Find("Drop-down List/" + chat.messageToBtn.items[1]).gameObject));
                 Assert.False(chat.messageToBtn.isOpen);
@@ -298,6 +299,12 @@ namespace Game.Tests
                 MessageNode alice = null;
                 Assert.True(Run(() => null != (alice = UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>()
                     .FirstOrDefault(n => n.gameObject.activeInHierarchy && "Alice" == n.senderName.text))));
+                // Each mail's text has no placeholder left, and is dated today.
+                foreach (MessageNode node in UnityEngine.Object.FindObjectsOfType(typeof(MessageNode)).Cast<MessageNode>().Where(n => n.gameObject.activeInHierarchy))
+                {
+                    Assert.DoesNotContain("<Etc>", node.messageLabel.text);
+                    Assert.Equal(DateTime.Today.ToShortDateString(), node.dateLabel.text);
+                }
                 long cash = MyAccount.Inst.stock.cash;
                 Assert.True(UICamera.Click(alice.takeItButton));
                 Assert.True(Run(() => cash + 30 == MyAccount.Inst.stock.cash));
