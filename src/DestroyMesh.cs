@@ -4,25 +4,26 @@ namespace RALNEZO
 {
     /// <summary>
     /// Put on an object whose MeshFilter holds a mesh made at run time: when the object is
-    /// destroyed, the mesh is released through Allocator.
+    /// destroyed, the mesh it was put on for is released through Allocator. A copy of the object
+    /// (Instantiate) shares that mesh and releases nothing: the field is not serialized.
     /// </summary>
     public class DestroyMesh : MonoBehaviour
     {
+        Mesh mesh;
+
         public static void Add(MeshFilter filter)
         {
-            if (null == filter.GetComponent<DestroyMesh>())
+            DestroyMesh destroyer = filter.GetComponent<DestroyMesh>();
+            if (null == destroyer)
             {
-                filter.gameObject.AddComponent<DestroyMesh>();
+                destroyer = filter.gameObject.AddComponent<DestroyMesh>();
             }
+            destroyer.mesh = filter.sharedMesh;
         }
 
         private void OnDestroy()
         {
-            MeshFilter filter = GetComponent<MeshFilter>();
-            if (null != filter)
-            {
-                Allocator.Release(filter.sharedMesh);
-            }
+            Allocator.Release(mesh);
         }
     }
 }

@@ -52,7 +52,9 @@ namespace Game.Tests
                 try
                 {
                     BinaryProperty.gameServer = "127.0.0.1:" + port;
-                    // As Launcher.CreateSingletones and the network proxy's Awake.
+                    // As the launcher's start, its CreateSingletones and the network proxy's Awake.
+                    MonoSingletonUndyingPassive<RTPool>.CREATE();
+                    MonoSingletonUndyingPassive<Allocator>.CREATE();
                     LoadingCon.CREATE();
                     MonoSingletonUndyingPassive<PopupPrefabLoader>.CREATE();
                     MonoSingletonUndyingPassive<UIPrefabLoader>.CREATE();
@@ -244,7 +246,6 @@ namespace Game.Tests
             PressInTheLobby(sent =>
             {
                 Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which a card draws too
-                MonoSingletonUndyingPassive<RTPool>.CREATE();     // as the launcher: the card's render texture
                 // The rank rewards, as the login's SendUserInfoPacket asks for them.
                 MonoSingletonUndyingPassive<GMSettingListener>.CREATE().ReqRankReward();
                 GMSettingListener.INST.ReqCrewRankReward();
@@ -493,7 +494,7 @@ namespace Game.Tests
         {
             PressInTheLobby(sent =>
             {
-                CrewBattleNode row = BattlePage().GetComponentsInChildren<CrewBattleNode>(false).First(n => "1" == n.FindChild<UILabel>("LABEL.Round").text);
+                CrewBattleNode row = BattlePage().GetComponentsInChildren<CrewBattleNode>(false).First(n => "2" == n.FindChild<UILabel>("LABEL.Round").text);
                 Assert.True(UICamera.Click(row.FindChild("BT.Play")));
                 MessageBox box = null;
                 Assert.True(Run(() => null != (box = Object.FindObjectOfType<MessageBox>())));
@@ -502,7 +503,8 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.yesButton));
                 PlayerStock car = null;
                 Assert.True(Run(() => null != (car = Object.FindObjectOfType<PlayerStock>()) && Utility.IsIngameReadyFast(), 600), string.Join("\n", EngineLoop.Exceptions));
-                Assert.Equal(0, (sent.requests.Find(r => r is EnterGuildBattleSlotReq) as EnterGuildBattleSlotReq).slot);
+                Assert.Equal(1, (sent.requests.Find(r => r is EnterGuildBattleSlotReq) as EnterGuildBattleSlotReq).slot);
+                Assert.Equal("stage_003", RALNEZO.Content.Helper.StageHelper.ID(IngameAttb.INST.IStageInst));
                 var mode = Assert.IsType<RALNEZO.GameMode.CrewBattleMode>(IngameAttb.INST.CurrentMode);
                 Assert.Equal(Define.Quest.Distance, mode.MissionMode);
 
@@ -513,7 +515,7 @@ namespace Game.Tests
                 EngineLoop.Step(900);
                 car.CurMainFuel = 1f;
                 Assert.True(EngineLoop.RunUntil(() => null != (end = sent.requests.Find(r => r is EndGuildBattleSlotReq) as EndGuildBattleSlotReq), 900), string.Join("\n", EngineLoop.Exceptions));
-                Assert.Equal(0, end.slot);
+                Assert.Equal(1, end.slot);
                 Assert.Equal(GameRecord.Inst.GetResultScore(Define.Quest.Distance), end.resultpoint);
                 // The stand-in's answer: the slot won, 10 points, and 500 mito in the box.
                 Assert.True(Run(() => 10 == MyAccount.Inst.crewMyInfo.battleSlot.battlePoint, 100), string.Join("\n", EngineLoop.Exceptions));
