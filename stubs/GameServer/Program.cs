@@ -452,6 +452,7 @@ static class Program
                 if ((long)mission["curvalue"] < (long)mission["endvalue"]) return new JObject { ["errorcode"] = 44L };
                 if ((long)mission["rewarded"] != 0) return new JObject { ["errorcode"] = 45L };
                 mission["rewarded"] = 1L;
+                Charge(-(long)mission["rewardmito"], -(long)mission["rewardcash"]);   // on the account, as later UserInfoRes answers tell
                 return mission;
             case "GetGMSettingReq":
                 return new JObject { ["value"] = (string)account["gmsetting"][(string)req["tag"]] ?? "", ["valuelist"] = new JArray(((string)req["tag"]).Split(',').Where(t => account["gmsetting"][t] != null)

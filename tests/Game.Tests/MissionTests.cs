@@ -50,6 +50,10 @@ namespace Game.Tests
             EngineLoop.Step();
             NetworkTests.Connect();
 
+            // The account first, as the login asks for it, then the list (answered in that order); the bag
+            // of an earlier test is dropped, so the wait is for this answer.
+            new RALNEZO.Content.Instance.Bag.Mission();
+            RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
             RALNEZO.Network.Proxy.Send(ListMainMissionReq.Instance());
             Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_combo")));
         }
