@@ -20,7 +20,7 @@ namespace RALNEZO
 		{
 			if (null != tex)
 			{
-				Allocator.Release(this.tex.mainTexture);
+				Utility.ReleaseInnerTexture(this.tex, name);
 				this.tex.mainTexture = null;
 			}
 		}

@@ -167,6 +167,10 @@ namespace RALNEZO {
                 } else {
                     garageCam.cullingMask = layers.playerMask;
                 }
+                // The camera draws into a pooled texture shown in the sender's widget; the
+                // widget's previous one goes back to the pool first.
+                Utility.ReleaseInnerTexture(update.uiTexture, update.user);
+                RTCamera.Inst.Draw(update.uiTexture, update.user);
 
             } else if (typeof(FullScreenEvent) == type) {
                 FullScreenEvent fse = iEvent as FullScreenEvent;

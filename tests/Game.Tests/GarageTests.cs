@@ -402,9 +402,13 @@ namespace Game.Tests
         {
             OpenGarage();
             PickCar(601);
+            // The car's picture in the garage, then in the full screen, then in the garage again.
+            UITexture garage = SubPanel.Current.GetComponent<GarageCar>().garageRenTex;
+            Assert.True(LoginTests.Drawn(garage));
 
             Assert.True(UICamera.Click(SubPanel.Current.transform.Find("RenTex").gameObject));
             Assert.True(EngineLoop.RunUntil(() => null != FullScreenViewer.Inst && 100 == FullScreenViewer.Inst.Panel.depth && FullScreenViewer.Inst.vehicleDisplay.gameObject.activeSelf, 30));
+            Assert.True(LoginTests.Drawn(FullScreenViewer.Inst.vehicleDisplay));
             // A drag across half the screen's width, pressed and let go: the car on show is turned by -90 degrees.
             var turned = new Turned();
             FullScreenEvent.Register(turned);
@@ -414,6 +418,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "StartDrag", "Dragging -90", "EndDrag" }, turned.events);
             Assert.True(UICamera.Click(FullScreenViewer.Inst.closeButton));
             Assert.True(EngineLoop.RunUntil(() => null == FullScreenViewer.Inst, 30));
+            Assert.True(LoginTests.Drawn(garage));
             Assert.Empty(EngineLoop.Exceptions);
         }
     

@@ -80,6 +80,7 @@ namespace Game.Tests
                     launcherGo.SetActive(false);
                     Launcher launcher = launcherGo.AddComponent<Launcher>();
                     typeof(Launcher).GetMethod("CreateSingletones", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, null);
+                    MonoSingletonUndyingPassive<RTPool>.CREATE();     // as Launcher.Start: the 3D view's textures
 
                     before?.Invoke(port);
                     // The state that Launcher opens after a licensed answer (asset-bundle mode).
@@ -147,6 +148,12 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<ETCUIRoot>.CREATE();     // as the launcher: the lobby main's tutorial comes up there
             NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/LobbyMainPanel") as GameObject).name = "LobbyMain.prefab";
             NGUITools.AddChild(LobbyUIRoot.Inst.gameObject, Resources.Load("UI/UILobby/00Lobby/MainFramePanel") as GameObject).name = "MainFrame.prefab";
+        }
+
+        /// <summary>The widget shows, and the car on show's camera (ViewCar's GarageCamera) draws into, a render texture.</summary>
+        internal static bool Drawn(UITexture widget)
+        {
+            return widget.mainTexture is RenderTexture && widget.mainTexture == ViewCar.Inst.transform.Find("GarageCamera").camera.targetTexture;
         }
 
         /// <summary>Taps the lobby's button for the action (and extra data) among the lobby's views (StageOpen: Play).</summary>
@@ -288,6 +295,7 @@ namespace Game.Tests
                 Assert.NotNull(Lobby.Inst);
                 // The lobby's car on show: the model of the account's car.
                 Assert.True(Run(() => null != ViewCar.Inst.transform.Find("Vivace(Clone)"), 100));
+                Assert.True(Drawn(LobbyUIRoot.Inst.GetComponentInChildren<LobbyMain>().garageRenTex));
                 // The login's attendance event: the streak's third day (yesterday's the second) shows, its 2000 mito came by mail.
                 Assert.True(Run(() => null != AttendUIManager.Inst && AttendUIManager.Inst.dailyCheckers[3].GetComponent<TweenScale>().enabled, 300));
                 Assert.True(Run(() => "Daily login bonus" == AttendUIManager.Inst.title.text, 10));

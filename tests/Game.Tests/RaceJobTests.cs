@@ -60,6 +60,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<GameModeManager>.CREATE();
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
                     MonoSingletonUndyingPassive<ADManager>.CREATE();
+                    MonoSingletonUndyingPassive<RTPool>.CREATE();     // as Launcher.Start: the lobby's 3D view draws into its textures
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     NetworkTests.Connect();

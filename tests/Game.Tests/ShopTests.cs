@@ -456,6 +456,8 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
                     MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
                     new GameObject("FXManager").AddComponent<FXManager>();
+                    Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which the car info draws
+                    MonoSingletonUndyingPassive<RTPool>.CREATE();                   // as the launcher
                     var fsm = new GameObject("FSM");
                     fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
                     fsm.AddComponent<RALNEZO.FSM.IdleState>();
@@ -495,8 +497,12 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(0).gameObject));
                     Assert.True(season.gachaPopupInfo.activeSelf && season.carPopup.activeSelf && !season.itemPopup.activeSelf);
                     Assert.Equal(falcon.Name, season.carPopup.GetComponent<AbilityPage>().vehicle.vehicleName.text);
+                    UITexture picture = season.carPopup.GetComponent<GachaCarInfo>().tex;
+                    Assert.True(LoginTests.Drawn(picture));
                     Assert.True(UICamera.Click(season.gachaPopupInfo.transform.Find("Close").gameObject));
                     Assert.False(season.gachaPopupInfo.activeSelf);
+                    // Its texture went back to the pool, which took it from the camera.
+                    Assert.True(null == picture.mainTexture && null == RTCamera.Inst.camera.targetTexture);
                     Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(1).gameObject));
                     Assert.True(season.gachaPopupInfo.activeSelf && season.itemPopup.activeSelf && !season.carPopup.activeSelf);
                     Assert.Equal(RALNEZO.Content.Flyweight.Item.POOL.Get("I_cs_turbo").Name, season.itemPopup.GetComponent<GachaItemInfo>().itemName.text);
