@@ -49,6 +49,7 @@ namespace Player
                 new[] { "LobbyUIRoot", "RALNEZO.LobbyUIRoot" },
                 new[] { "Lobby", "RALNEZO.Lobby" },
                 new[] { "FXManager", "RALNEZO.FXManager" },     // the garage's synthesis and the gacha popup's sounds
+                new[] { "UserInterface", "RALNEZO.UserInterface" },     // the back key (read in its OnGUI), which closes the lobby's overlays and panels
             },
             // Added by LoadingCon.LoadIngame: the effects and sounds every race call asks for.
             ["Ingame"] = new[]

@@ -92,6 +92,13 @@ namespace Game.Tests
             return RALNEZO.Content.Instance.Bag.Item.Inst.ItemList.Where(i => i.stock.ID == id).Sum(i => (long)i.stock.stack);
         }
 
+        /// <summary>A press of the back key (Escape on Android), released within one frame.</summary>
+        static void BackKey()
+        {
+            Input.released.Add(KeyCode.Escape);
+            EngineLoop.Step();
+        }
+
         /// <summary>The lobby's main frame that the lobby's views put up.</summary>
         static Transform Frame()
         {
@@ -475,7 +482,9 @@ namespace Game.Tests
                     // With 20 cash the draw shows not_enough_cash and asks nothing.
                     MyAccount.Inst.stock.cash = 20;
                     Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
-                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_cash").ToString(), Object.FindObjectOfType<MessageBox>().lblContent.text);
+                    MessageBox box = Object.FindObjectOfType<MessageBox>();
+                    Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("not_enough_cash").ToString(), box.lblContent.text);
+                    Assert.True(UICamera.Click(box.noButton));     // its one button
                     Assert.False(SubPanel.Current.transform.Find("Guard").gameObject.activeSelf);
                     MyAccount.Inst.stock.cash = 100;
                     Assert.True(UICamera.Click(SubPanel.Current.transform.Find("CashButton").gameObject));
@@ -510,6 +519,19 @@ namespace Game.Tests
                     Assert.True(NetworkTests.Run(() => 11 == popup.tenGrid.Cast<Transform>().Count(t => t.gameObject.activeSelf) && popup.okButton.activeSelf, 2000), string.Join("\n", EngineLoop.Exceptions));
                     Assert.True(popup.popupTenRoot.gameObject.activeSelf && popup.facebookTen.activeSelf);
                     Assert.True(NetworkTests.Run(() => 100 == MyAccount.Inst.stock.cash, 2000));
+
+                    // The back key (read by the lobby scene's UserInterface) closes the topmost overlay a press: a slot's
+                    // car info, then the draw's popup, then the shop, back to the lobby.
+                    new GameObject("UserInterface").AddComponent<UserInterface>();
+                    Assert.True(UICamera.Click(season.cashGrid.transform.GetChild(0).gameObject));
+                    Assert.True(season.gachaPopupInfo.activeSelf && season.carPopup.activeSelf);
+                    BackKey();
+                    Assert.True(!season.gachaPopupInfo.activeSelf && popup.gameObject.activeSelf);
+                    BackKey();
+                    Assert.True(!popup.gameObject.activeSelf && null != DCPanel.Current);
+                    BackKey();
+                    Assert.True(EngineLoop.RunUntil(() => null == DCPanel.Current, 30));
+                    Assert.Equal("00Title_Lobby", LobbyUIRoot.Inst.GetComponentInChildren<MainFrameUIManager>().panelNameImage.spriteName);
                     Assert.Empty(EngineLoop.Exceptions);
                 }
                 finally
