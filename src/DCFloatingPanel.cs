@@ -171,6 +171,7 @@ namespace RALNEZO
         private void OnDestroy()
         {
             LobbyButtonEvent.Unregister(this);
+            list.Remove(this);      // one the lobby's unload destroys without Close leaves the list too
             _OnDestroy();
             panel = null;
         }
