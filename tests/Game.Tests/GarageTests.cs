@@ -40,6 +40,7 @@ namespace Game.Tests
             int port;
             server = NetworkTests.StartServer("Driver", out port, account);
             BinaryProperty.gameServer = "127.0.0.1:" + port;
+            MonoSingletonUndyingPassive<InGameLog>.CREATE();   // as the launcher, first: it takes the errors logged
             MonoSingletonUndyingPassive<GPManager>.CREATE();
             MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
             new MyAccount();
@@ -303,6 +304,10 @@ namespace Game.Tests
             for (int i = 0; i < 5 && "Jina" != page.Shown.ID; i++)
                 Assert.True(UICamera.Click(page.transform.Find("Next").gameObject));
             Assert.Equal("Jina", page.Shown.ID);
+            // Her middle picture on the page.
+            UITexture picture = page.widget.GetComponent<UITexture>();
+            Assert.True(EngineLoop.RunUntil(() => picture.enabled && null != picture.mainTexture, 30));
+            Assert.DoesNotContain(MonoSingletonUndyingPassive<InGameLog>.INST.entries, e => e.message.Contains("Texture/CharacterM"));
             MyAccount.Inst.stock.cash = 99;
             TooLittle(page.transform.Find("BuyButton").gameObject, "not_enough_cash");
             MyAccount.Inst.stock.cash = 500;

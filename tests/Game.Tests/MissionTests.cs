@@ -196,13 +196,13 @@ namespace Game.Tests
             MyAccount.Inst = null;
             RaceJobTests.InTheLobby(server =>
             {
-                // The account has cleared stage_001 (a run of it told the stand-in on a client of its
+                // The account has cleared mi_kr_seoul_01 (a run of it told the stand-in on a client of its
                 // own: EndStageReq, 215), which opens stage_002: quest_score_5000, then quest_coin_20.
                 int port = int.Parse(BinaryProperty.gameServer.Split(':')[1]);
                 // An earlier test's login left its OpenLoginUI listening, and this login's answers opened it:
                 // it would go on to WaitNickname at the next scene load. It stops listening.
                 SceneLoadCompleted.Unregister(RALNEZO.FSM.UCB.OpenLoginUI.Inst);
-                Ask(port, "{\"type\":215,\"context\":1,\"id\":\"stage_001\",\"result\":{\"questsuccess\":1,\"point\":0,\"distance\":0}}");
+                Ask(port, "{\"type\":215,\"context\":1,\"id\":\"mi_kr_seoul_01\",\"result\":{\"questsuccess\":1,\"point\":0,\"distance\":0}}");
                 RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
                 Assert.True(NetworkTests.Run(() => !RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_002").IsLocked(), 100));
 
@@ -431,7 +431,7 @@ namespace Game.Tests
                     global::Player.Scenes.PutUp("");
                     RALNEZO.Network.Proxy.Send(ListStageReq.Instance(), false);
                     RALNEZO.Network.Proxy.Send(UserInfoReq.Instance(), false);
-                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("stage_001") && 0 < RALNEZO.Content.Instance.MyAccount.Inst.stock.stamina));
+                    Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.NormalStage.Inst.Get("mi_kr_seoul_01") && 0 < RALNEZO.Content.Instance.MyAccount.Inst.stock.stamina));
                     PlayerStock stock = RaceJobTests.StartRace(panel: DCPanel.Current);
                     BoosterButton booster = null;
                     Assert.True(Run(() => null != (booster = UnityEngine.Object.FindObjectOfType<BoosterButton>()) && booster.transform.parent == TutorialManager.Inst.Holder, 600));

@@ -477,13 +477,13 @@ namespace Game.Tests
                 Assert.True(NetworkTests.Run(() => 1 == data.seen.Count, 2000));
                 Assert.Equal("get:", data.seen[0]);
 
-                // The race on stage_001, as the equipment screen's Start sets it; its end, as GameResultPanel sends it.
+                // The race on mi_kr_seoul_01, as the equipment screen's Start sets it; its end, as GameResultPanel sends it.
                 var race = RALNEZO.GameMode.StoryMode.Create();
-                race.StageInst = new RALNEZO.Content.Instance.NormalStage("stage_001");
+                race.StageInst = new RALNEZO.Content.Instance.NormalStage("mi_kr_seoul_01");
                 MonoSingletonUndyingPassive<IngameAttb>.CREATE();
                 MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = race;
                 EndStageReq end = EndStageReq.Instance();
-                end.id = "stage_001";
+                end.id = "mi_kr_seoul_01";
                 RALNEZO.Network.Proxy.Send(end);
                 Assert.True(NetworkTests.Run(() => 2 == data.seen.Count, 2000));
                 Assert.Equal("set:Satisfied", data.seen[1]);

@@ -68,6 +68,11 @@ namespace Game.Tests
                     global::Player.Scenes.PutUp("");
                     LoginTests.LobbyRootAlone();
                     LoginTests.LobbyViews();
+                    // The lobby's first loading step, as the lobby root's DoLoad sends it: the ETC root puts up its speech box.
+                    Loading loading = Loading.Instance();
+                    loading.cat = Loading.Cat.Lobby;
+                    loading.step = Loading.Step.DoStart;
+                    MonoSingletonUndyingPassive<ETCUIRoot>.INST.OnEvent(loading);
 
                     Proxy.Send(ListCharacterReq.Instance(), false);
                     Proxy.Send(ListCarReq.Instance(), false);
@@ -121,8 +126,8 @@ namespace Game.Tests
                     SendPacketEvent.Unregister(sent);
                 }
                 Assert.False(panel.transform.Find("World").gameObject.activeSelf);
-                Assert.Equal(new[] { "stage_001", "stage_002", "stage_003" }, (sent.requests.Single(r => r is StageRankingReq) as StageRankingReq).stageid);
-                Assert.Equal(new[] { "stage_001", "stage_002", "stage_003" }.Select(id => RALNEZO.Content.Flyweight.NormalStage.POOL.Get(id).Name).OrderBy(n => n),
+                Assert.Equal(new[] { "mi_kr_seoul_01", "stage_002", "stage_003" }, (sent.requests.Single(r => r is StageRankingReq) as StageRankingReq).stageid);
+                Assert.Equal(new[] { "mi_kr_seoul_01", "stage_002", "stage_003" }.Select(id => RALNEZO.Content.Flyweight.NormalStage.POOL.Get(id).Name).OrderBy(n => n),
                     Listed(panel).Select(w => w.uiName.text).OrderBy(n => n));
                 Assert.All(Listed(panel), w => Assert.Equal("1", w.uiRank.text));
 
@@ -160,8 +165,8 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>In the lobby, the stage panel (Play's, unless open) on the stage's equipment screen (stage_001's by default), through its nation's list.</summary>
-        internal static UIEquipment OpenEquipment(string stage = "stage_001", DCPanel panel = null)
+        /// <summary>In the lobby, the stage panel (Play's, unless open) on the stage's equipment screen (mi_kr_seoul_01's by default), through its nation's list.</summary>
+        internal static UIEquipment OpenEquipment(string stage = "mi_kr_seoul_01", DCPanel panel = null)
         {
             panel = panel ?? PressPlay();
             Assert.True(UICamera.Click(panel.transform.Find("World/Normal/nation_01").gameObject));
@@ -196,10 +201,10 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The equipment screen of stage_001, with a usable item taken along (the turbo unless named; the
+        /// The equipment screen of mi_kr_seoul_01, with a usable item taken along (the turbo unless named; the
         /// account has none, so it is paid for); Start pressed, the stand-in's answer taken, and the Ingame scene up.
         /// </summary>
-        internal static PlayerStock StartRace(string stage = "stage_001", Action<UIEquipment> shown = null, DCPanel panel = null, string item = "I_cs_turbo")
+        internal static PlayerStock StartRace(string stage = "mi_kr_seoul_01", Action<UIEquipment> shown = null, DCPanel panel = null, string item = "I_cs_turbo")
         {
             UIEquipment screen = OpenEquipment(stage, panel);
             Assert.True(screen.gameObject.activeSelf);
@@ -261,7 +266,7 @@ namespace Game.Tests
                     SendPacketEvent.Unregister(sent);
                 }
                 Assert.True(1000 <= GameRecord.Inst.distance);
-                Assert.Equal("stage_001", req.id);
+                Assert.Equal("mi_kr_seoul_01", req.id);
                 Assert.True(0 < req.result.point);
                 Assert.Equal(GameRecord.Inst.score, req.result.point);
                 Assert.Equal(GameRecord.Inst.distance, req.result.distance);
@@ -274,22 +279,26 @@ namespace Game.Tests
                 Assert.True(0 < GameRecord.Inst.changedLevel);
                 Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.levelup.gameObject.activeSelf, 1200),
                     string.Join("\n", EngineLoop.Exceptions));
-                Assert.Equal("Lv." + (levelBefore + GameRecord.Inst.changedLevel), (GameResultPanel.Inst.levelup as LevelupBoard).level.text);
+                LevelupBoard board = GameResultPanel.Inst.levelup as LevelupBoard;
+                Assert.Equal("Lv." + (levelBefore + GameRecord.Inst.changedLevel), board.level.text);
+                // The driver's middle picture on it.
+                Assert.True(EngineLoop.RunUntil(() => board.potrait.gameObject.activeSelf && null != board.potrait.mainTexture, 60));
+                Assert.DoesNotContain(MonoSingletonUndyingPassive<InGameLog>.INST.entries, e => e.message.Contains("failed to character full texture"));
                 // The stage's new best comes back in the ranking asked for after the result.
-                Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001")
-                    && req.result.point == RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("stage_001").myscore, 200));
+                Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("mi_kr_seoul_01")
+                    && req.result.point == RALNEZO.Content.Instance.Bag.Rank.Inst.GetStageRank("mi_kr_seoul_01").myscore, 200));
 
                 // Retry: the stage move is saved; back in the lobby (its loading run), StageMoveState opens the stage
                 // panel, the stage's world and nation, and that stage's equipment screen.
                 Assert.True(EngineLoop.RunUntil(() => GameResultPanel.Inst.tryButton.activeSelf, 1200), string.Join("\n", EngineLoop.Exceptions));
                 Assert.Empty(LoggedExceptions(start));
                 Assert.True(UICamera.Click(GameResultPanel.Inst.tryButton));
-                Assert.Equal("stage_001", MonoSingletonUndyingPassive<StageMoveState>.INST.StageID);
+                Assert.Equal("mi_kr_seoul_01", MonoSingletonUndyingPassive<StageMoveState>.INST.StageID);
                 UIEquipment screen = null;
                 Assert.True(NetworkTests.Run(() => null != (screen = Object.FindObjectOfType<UIEquipment>()) && screen.gameObject.activeInHierarchy, 600),
                     string.Join("\n", EngineLoop.Exceptions));
                 Assert.Equal("Lobby", Application.loadedLevelName);
-                Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("stage_001").Name, screen.stageTitle.text);
+                Assert.Equal(RALNEZO.Content.Flyweight.NormalStage.POOL.Get("mi_kr_seoul_01").Name, screen.stageTitle.text);
                 // Nothing logged on the way back (the lobby's popup ads, its mailbox's gifts).
                 Assert.Empty(LoggedExceptions(start));
                 Assert.Empty(EngineLoop.Exceptions);
@@ -442,7 +451,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// In the lobby, the race of stage_001 started with its road laid from the given cells over and
+        /// In the lobby, the race of mi_kr_seoul_01 started with its road laid from the given cells over and
         /// over (the debug schedule the tutorial lays its road with), the accelerator held; runs body.
         /// </summary>
         static void RaceOnScheduledRoad(Define.Track[] cells, Action<PlayerStock> body)
@@ -491,6 +500,8 @@ namespace Game.Tests
                     NPCVehicleSpawned.Unregister(spawned);
                 }
                 HUVStock huv = spawned.huv.GetComponent<HUV>().stock;
+                // A new player's first stage: the HUV's warning brought up the beginner's tip.
+                Talks("tutorial_huv_talk");
                 Assert.Equal(1, GameRecord.Inst.huvSpawned);
                 // The race screen shows the chase: the HUV's full HP bar and the time left to catch it.
                 IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
@@ -526,8 +537,18 @@ namespace Game.Tests
                 Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
                 // On the way, the random boxes the car ran through: the race screen shows what the last one gave.
                 Assert.Single(Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>(), t => t.gameObject.activeSelf);
+                Assert.Empty(LoggedExceptions(0f));
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+
+        /// <summary>The speech box up with the talk of the given key, in its language.</summary>
+        static void Talks(string key)
+        {
+            Assert.True(NPCDialog.Inst.gameObject.activeInHierarchy);
+            Assert.Equal("Miki", NPCDialog.Inst.npcImage.spriteName);
+            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create(key).ToString(), NPCDialog.Inst.contentLabel.text);
+            Assert.NotEqual(key, NPCDialog.Inst.contentLabel.text);
         }
 
         /// <summary>Records the drift notice zones ("0".."3", on their layer) the player's car enters.</summary>
@@ -592,6 +613,9 @@ namespace Game.Tests
                 // Its points and mito flew up the screen.
                 Assert.Contains("MovingScore 800", flown);
                 Assert.Contains("MovingMito 10", flown);
+                // A new player's first stage: the drift sign brought up the beginner's tip.
+                Talks("tutorial_drift_talk");
+                Assert.Empty(LoggedExceptions(0f));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }

@@ -39,7 +39,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => !LoadingCon.isBusy, 100));
 
             var mode = StoryMode.Create();
-            mode.StageInst = new NormalStage("stage_001");
+            mode.StageInst = new NormalStage("mi_kr_seoul_01");
             GameRecord.Inst.Init(mode.StageInst);
             MonoSingletonUndyingPassive<IngameAttb>.CREATE();
             MonoSingletonUndyingPassive<IngameAttb>.INST.CurrentMode = mode;
