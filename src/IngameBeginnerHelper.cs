@@ -24,6 +24,12 @@ namespace RALNEZO
             }
         }
 
+        private void OnDestroy()
+        {
+            YouCanDrift.Unregister(this);
+            HUVApproaching.Unregister(this);
+        }
+
         private void Load()
         {
             bool flag = "mi_kr_seoul_01" == StageHelper.ID(MonoSingletonUndyingPassive<IngameAttb>.INST.IStageInst);
