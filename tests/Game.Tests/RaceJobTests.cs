@@ -61,6 +61,7 @@ namespace Game.Tests
                     MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
                     MonoSingletonUndyingPassive<ADManager>.CREATE();
                     MonoSingletonUndyingPassive<RTPool>.CREATE();     // as Launcher.Start: the lobby's 3D view draws into its textures
+                    MonoSingletonUndyingPassive<Allocator>.CREATE();  // as Launcher.Start: the track cells' meshes are counted
                     MonoSingletonUndyingPassive<Proxy>.CREATE();
                     EngineLoop.Step();
                     NetworkTests.Connect();
