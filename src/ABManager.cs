@@ -66,8 +66,8 @@ namespace RALNEZO{
 		}
 		
 		public static bool Init(string type, string ver, string platform, out AssetBundleInfo[] assetBundles){
-			// The array is empty here, so the loop never runs and callers get no entries.
-			assetBundles = new AssetBundleInfo[0];
+			// The array has one slot per ABType, filled by the loop below.
+			assetBundles = new AssetBundleInfo[Enum.GetNames(typeof(ABType)).Length];
 			
 			string serverPath = Utility.EnsureFullpath(BinaryProperty.assetServerUrl + type + "/" + ver + "/" + platform);
 			
@@ -421,6 +421,9 @@ namespace RALNEZO{
 				ab.isDownloading = false;
 			}
 			
+			if(null == ab.assetBundle)
+				yield break;
+			
 			ab.isLoading = true;
 			
 			string path = request.Path;
@@ -491,13 +494,16 @@ namespace RALNEZO{
 				ab.isDownloading = false;
 			}
 			
+			if(null == ab.assetBundle)
+				yield break;
+			
 			TraceFontTexture();
 			ab.isLoading = true;
 			
 			ab.loadingList.Remove(request.Type.ToString() + " All");
 			
 			Log.Normal("assetBundle.Load .. " + request.Type);
-			// If the download failed, assetBundle is still null here and this throws.
+			// If the download failed, the coroutine has already ended above.
 			UnityEngine.Object[] assets = ab.assetBundle.LoadAll();
 			request.OnLoadAllFinished(assets);
 			
