@@ -496,8 +496,11 @@ namespace RALNEZO
             {
                 OtherAccount other = account as OtherAccount;
                 name = other.stock.nickName;
-                // Unlike the MyAccount branch, this does not null-check character.
-                level = other.character.stock.level;
+                // As in the MyAccount branch, level stays 0 when character is null.
+                if (other.character != null)
+                {
+                    level = other.character.stock.level;
+                }
                 rank = other.rank;
             }
 
