@@ -6,6 +6,7 @@ namespace RALNEZO {
 
         private Rival rival;
         private bool boostActive = false;
+        private bool boostRolled = false;
         /// <summary>
         /// Rival-to-player distance is clamped to this range, so the boost starts only at 30 or
         /// more behind and ends at 10 or more ahead.
@@ -46,9 +47,17 @@ namespace RALNEZO {
 
             // boostActive keeps a started boost from rolling again every physics step.
             if (distance <= startBoostLength && !boostActive) {
-                BoostWarmUp();
+                // boostRolled allows one roll per stretch of falling behind.
+                if (!boostRolled) {
+                    boostRolled = true;
+                    BoostWarmUp();
+                }
             } else if (distance >= maxLengthForward && boostActive) {
                 BoostEnd();
+            }
+
+            if (distance > startBoostLength) {
+                boostRolled = false;
             }
         }
 
