@@ -48,8 +48,8 @@ namespace RALNEZO
             var concaveOffsetEnd = arcEnd - vecCenterToEnd * offset;
 
             var insideStart = arcStart + vecCenterToStart * arc.radius;
-            // The end point is pushed along the start direction, not the end direction.
-            var insideEnd = arcEnd + vecCenterToStart * arc.radius;
+            // The end point is pushed along the end direction.
+            var insideEnd = arcEnd + vecCenterToEnd * arc.radius;
             
             Vector3 lastPos;
 
