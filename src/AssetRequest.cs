@@ -5,8 +5,8 @@ using Hashtable = System.Collections.Hashtable;
 namespace RALNEZO
 {
     /// <summary>
-    /// Wraps one asynchronous asset load. Each Open raises requestCount and each finish or Cancel
-    /// raises receiveCount, so only the latest of several overlapping requests delivers its result.
+    /// Wraps one asynchronous asset load. Each Open raises requestCount and each finish raises
+    /// receiveCount, so only the latest of several overlapping requests delivers its result.
     /// </summary>
     public class AssetRequest
     {
@@ -21,6 +21,7 @@ namespace RALNEZO
         private OnAssetLoaded callback;
         int requestCount = 0;
         int receiveCount = 0;
+        int cancelledCount = 0;
 
         AssetRequest()
         {
@@ -83,12 +84,12 @@ namespace RALNEZO
         }
 
         /// <summary>
-        /// Cancel only raises receiveCount; it does not unlock the bundle, and the pending load
-        /// still finishes and unlocks later.
+        /// Cancel only marks the requests opened so far as not to be delivered; it does not unlock
+        /// the bundle, and the pending load still finishes and unlocks later.
         /// </summary>
         public void Cancel()
         {
-            receiveCount++;
+            cancelledCount = requestCount;
         }
 
         /// <summary>
@@ -103,7 +104,7 @@ namespace RALNEZO
 
             // With two Opens and one finish, the counts are 2 and 1, so the first result is
             // dropped and only the second is delivered.
-            if(requestCount == receiveCount)
+            if(requestCount == receiveCount && receiveCount > cancelledCount)
             {
                 this.asset = _asset;
                 if(callback != null)
@@ -141,7 +142,7 @@ namespace RALNEZO
 
             Dev.Log.Error("Load All Finished ["+requestCount.ToString()+"] : "+ bundleName +", "+ path);
 
-            if (requestCount == receiveCount)
+            if (requestCount == receiveCount && receiveCount > cancelledCount)
             {
                 if (callback != null)
                 {
