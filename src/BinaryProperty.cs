@@ -257,7 +257,7 @@ namespace RALNEZO
 				return 0.0f;
 
 			float ret = 0.0f;
-            if (float.TryParse(val, out ret) == false)
+            if (float.TryParse(val, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out ret) == false)
 			{
 				RALNEZO.Dev.Log.Error( "GetFloat Exception" );
                 return ret;
@@ -457,12 +457,12 @@ namespace RALNEZO
 
 					else if( string.Compare( key, "ConnectionTimeout" ) == 0 )
 					{
-						connectionTimeout	= float.Parse( val );	
+						connectionTimeout	= float.Parse( val, System.Globalization.CultureInfo.InvariantCulture );	
 					}
 
 					else if( string.Compare( key, "ResponseTimeout" ) == 0 )
 					{
-						responseTimeout = float.Parse( val );	
+						responseTimeout = float.Parse( val, System.Globalization.CultureInfo.InvariantCulture );	
 					}
 					else if ( string.Compare( key, "AdDownloadServer" ) == 0 )
 					{
