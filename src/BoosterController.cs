@@ -240,6 +240,7 @@ namespace RALNEZO
             }
             boostSFX.Stop();
             MonoSingleton<FXManager>.Inst.Release(boostSFX);
+            boostSFX = null;
         }
 
         /// <summary>
