@@ -408,7 +408,7 @@ namespace RALNEZO
 
             Vector3 pos = new Vector3(0.0f, height, -dist);
             pos = playerTx.TransformDirection(pos);
-            originalPos = pos;
+            originalPos = playerTx.position + pos;
 
             curForward = playerTx.forward;
         }
