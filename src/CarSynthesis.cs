@@ -144,8 +144,9 @@ namespace RALNEZO
             }
 
             // When decorations exist, this confirmation runs Execute directly and returns early.
-            // The promotion same-level check below is skipped on this path.
-            if (materialVehicle.DecorationPartsCount() != 0)
+            // A material that fails the promotion same-level check below falls through to it instead.
+            if (materialVehicle.DecorationPartsCount() != 0
+                && !(baseVehicle.stock.level % 20 == 0 && baseVehicle.stock.level != materialVehicle.stock.level))
             {
                 Dev.Log.Warning("[todo] use LocalizeFly");
 
