@@ -62,7 +62,9 @@ namespace RALNEZO
 				return;
 			
 			ChangeCarBody cEvent = iEvent as ChangeCarBody;
-			GameObject target = cEvent.gameObjRef.Target as GameObject;
+			GameObject target = (null != cEvent.gameObjRef) ? cEvent.gameObjRef.Target as GameObject : null;
+			if (null == target)
+				return;
 			
 			Evaluation.ASSERT(base.gameObject);
 			Evaluation.ASSERT(target);
@@ -74,6 +76,7 @@ namespace RALNEZO
             CollectionShader(this.tx, ref this.shaderDic);
 			// Checks distance every 0.5 s, starting after 1 s, until the original shaders come
 			// back.
+			base.CancelInvoke("PlayerDistCheck");
 			base.InvokeRepeating("PlayerDistCheck", 1.0f, 0.5f);
 		}
 		#endregion EventManager.IHandler Methods
@@ -103,9 +106,10 @@ namespace RALNEZO
 
             foreach (Material mat in materials)
             {
-                // Dictionary.Add throws if a material is added twice, so a second body change on
-                // the same object without clearing would fail.
-                this.shaderDic.Add(mat, mat.shader);
+                // Each material is recorded once, so its original shader is kept across repeated
+                // body changes on the same object.
+                if (false == this.shaderDic.ContainsKey(mat))
+                    this.shaderDic.Add(mat, mat.shader);
                 mat.shader = this.simpleToon;
             }
 

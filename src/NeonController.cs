@@ -85,8 +85,8 @@ namespace RALNEZO
 			{
 				ChangeCarBody evt = (iEvent as ChangeCarBody);
 
-				GameObject target = evt.gameObjRef.Target as GameObject;
-				if (target.GetInstanceID() != this.gameObject.GetInstanceID())
+				GameObject target = (null != evt.gameObjRef) ? evt.gameObjRef.Target as GameObject : null;
+				if (null == target || target.GetInstanceID() != this.gameObject.GetInstanceID())
 				{
 					return;
 				}

@@ -86,8 +86,8 @@ namespace RALNEZO
 
 			ChangeCarBody evt = (iEvent as ChangeCarBody);
 
-			Transform target = evt.geomTxRef.Target as Transform;
-			if (geometry.GetInstanceID() != target.GetInstanceID())
+			Transform target = (null != evt.geomTxRef) ? evt.geomTxRef.Target as Transform : null;
+			if (null == target || geometry.GetInstanceID() != target.GetInstanceID())
 			{
 				return;
 			}
