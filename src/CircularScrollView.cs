@@ -441,7 +441,7 @@ namespace RALNEZO
 				target.LocalPosition = pos;
 
 				target.ColIndex = colIndex;
-				target.Index = colIndex + target.RowIndex * (lineCount);
+				target.Index = target.RowIndex + colIndex * (lineCount);
 				UpdateItem( target, target.Index );
 				ScrollBarUpdate(colIndex);
 			}else
