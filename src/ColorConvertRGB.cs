@@ -26,7 +26,7 @@ namespace RALNEZO
 			uiTexture.material = customMtrl;
 			uiTexture.material.SetColor("_TargetColor", target);
 			uiTexture.material.SetColor("_SourceColor", source);
-			uiTexture.material.SetFloat("_Range", range);
+			uiTexture.material.SetFloat("_Range", range/255.0f);
 
 			Evaluation.ASSERT(uiTexture.material.HasProperty("_TargetColor"));
 		}
