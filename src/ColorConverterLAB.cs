@@ -50,6 +50,7 @@ namespace RALNEZO
 			// The mask matches the source size, has no mipmaps, and keeps only alpha.
 			maskTexture = new Texture2D(sourceTex.width, sourceTex.height, TextureFormat.Alpha8, false);
 			UpdateMaskTexture();
+			StartCoroutine(Refresh());
 
 			uiTexture.shader = customShader;
 			uiTexture.material = customMtrl;
