@@ -107,7 +107,10 @@ namespace RALNEZO
             // Fires ComboFailed even when no combo was running.
             ComboFailed.EXECUTE();
             PlayerStock inst = PlayerStock.Inst;
-            inst.CurComboCount = 0;
+            if (null != inst)
+            {
+                inst.CurComboCount = 0;
+            }
             time = 0f;
             worker = Nothing;
         }

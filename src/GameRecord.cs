@@ -283,7 +283,8 @@ namespace RALNEZO
 			{
 				// The combo that just broke is compared with the best so far before the current
 				// count is lost.
-				bestComboCount = Mathf.Max( PlayerStock.Inst.CurComboCount, bestComboCount ); 
+				if (null != PlayerStock.Inst)
+					bestComboCount = Mathf.Max( PlayerStock.Inst.CurComboCount, bestComboCount ); 
 			}
 			else if (iEvent is PlayerTouchCoinBox)
 			{			
