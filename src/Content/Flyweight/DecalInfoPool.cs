@@ -132,7 +132,7 @@ namespace RALNEZO.Content.Flyweight
                     templist.Add(carID, entity);
                 }
                 else
-                    templist[carID].DecalList.Add(decalID, decalPos);
+                    templist[carID].DecalList[decalID] = decalPos;
             }
         }
 
@@ -158,6 +158,8 @@ namespace RALNEZO.Content.Flyweight
                 row.Get("stickerCount", out stickerCount);
                 if(!templist.ContainsKey(carID))
                     decalList = new Dictionary<string, DecalInfo.DecalPos[]>();
+                else
+                    decalList = templist[carID].DecalList;
                 // When the same car and decalID come up again, the existing array is reused, and
                 // its earlier slots are written over from index 0.
                 if (!decalList.TryGetValue(decalID, out decalPos))
