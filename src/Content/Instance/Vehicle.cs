@@ -148,7 +148,7 @@ namespace RALNEZO.Content.Instance
 		public int DecorationPartsCount()
 		{
 			int cnt = 0;
-			for (int i = 0; i < 12; ++i)
+			for (int i = 8; i < 12; ++i)
 			{
 				if (null != mStock.parts[i])
 					cnt ++;
