@@ -274,6 +274,8 @@ namespace RALNEZO
 	        {
                 return; 
             }
+            FindChild("WIDGET.Battle").SetActive(true);
+            FindChild("LABEL.BreakTime").SetActive(false);
             RALNEZO.Content.Instance.Crew.BattleScore myScore;
             int slotCount = 5;
             if (!MonoSingletonUndyingPassive<CrewBattleManager>.INST.MyCrew.GetScore(MonoSingletonUndyingPassive<CrewBattleManager>.INST.DayID,
