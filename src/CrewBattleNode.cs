@@ -51,12 +51,11 @@ namespace RALNEZO
             FindChild("LABEL.Waiting").SetActive(true);
             FindChild("LABEL.RivalWaiting").SetActive(true);
 
-            bool isEnableStartButton = MonoSingletonUndyingPassive<CrewBattleManager>.INST.PlayedBattle ? false : true;
-            FindChild("BT.Play").SetActive(isEnableStartButton);
+            FindChild("BT.Play").SetActive(false);
             // Assigned here rather than appended, so repeated clears keep a single click handler.
             UIEventListener.Get(FindChild("BT.Play")).onClick = StartBattle;
 
-            // After clearing, a press would request slot 0 until Set stores a real slot.
+            // After clearing, the play button stays hidden until Set stores a real slot.
             slotNumber = 0;
         }
 
@@ -102,7 +101,7 @@ namespace RALNEZO
 
                 if (battleInfo.usedCharacterID.Length <= 0)
                 {
-                    FindChild("LABEL.MemberResult").SetActive(false);
+                    FindChild("LABEL.MemberScore").SetActive(false);
                 }
                 else
                 {
@@ -177,7 +176,7 @@ namespace RALNEZO
 
                 FindChild<UISprite>("SPRITE.RivalIcon").spriteName = RALNEZO.Content.Flyweight.Character.POOL.Get(battleInfo.usedCharacterID).Image;
 
-                if (battleInfo.resultScore < 0) FindChild("LABEL.RivalResult").SetActive(false);
+                FindChild("LABEL.RivalResult").SetActive(battleInfo.resultScore >= 0);
 
                 // Until the rival's slot has a result, the score shows a localized unknown text
                 // instead of the number.
