@@ -18,6 +18,7 @@ namespace RALNEZO
 		protected Action noHandle;
 		
 		private UIPanel panel;
+		private bool hiding;
 		protected Define.PopupAction popupAction;
 
 		public UIPanel Panel{ get{ return panel;} }
@@ -99,7 +100,10 @@ namespace RALNEZO
 		{
 			// Disabling from outside still runs Hide, so the depth and the sub panel render
 			// texture are reset.
-			Hide();
+			if( !hiding )
+			{
+				Hide();
+			}
 			_OnDisable();
 		}
 		
@@ -163,10 +167,12 @@ namespace RALNEZO
 
 		public virtual void Hide()
 		{
+			hiding = true;
 			_Hide();
 			
 			panel.depth = -5;
 			gameObject.SetActive(false);
+			hiding = false;
 			
 			// The current sub panel's render texture is refreshed only in play mode.
 			if( null != SubPanel.Current && Application.isPlaying )
