@@ -49,7 +49,6 @@ namespace RALNEZO
 		protected override void OnClickYes(GameObject go )
 		{
 			popupAction = Define.PopupAction.YES;
-			_OnUserChoiced();
 			
 			isLock = false;
 		}
@@ -57,7 +56,6 @@ namespace RALNEZO
 		protected override void OnClickNo(GameObject go )
 		{
 			popupAction = Define.PopupAction.NO;
-			_OnUserChoiced();
 
 			isLock = false;
 		}
