@@ -183,6 +183,7 @@ namespace RALNEZO
         IEnumerator RenderDecal(string carID, string decalID)
         {
             RenderTexture rt;
+            List<GameObject> ownList = prefabList;
             // A new 512x512 target for every icon, matching the 0..511 pixel coordinates in
             // decalArea. Receivers of the event keep it.
             rt = new RenderTexture(512, 512, 24, RenderTextureFormat.ARGB32);
@@ -213,6 +214,10 @@ namespace RALNEZO
 
             // The root stays active until one frame after the DrawDecal event is sent.
             yield return null;
+
+            // A newer request owns the stickers and the root now; it clears them itself.
+            if (prefabList != ownList)
+                yield break;
 
             root.SetActive(false);
 
