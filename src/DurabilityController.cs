@@ -122,6 +122,11 @@ namespace RALNEZO
             if(iEvent is PlayerCollision)
             {
                 PlayerCollision event2 = iEvent as PlayerCollision;
+                // Player collision events reach every car, so only the player's own car handles them.
+                if(!(stock is PlayerStock))
+                {
+                    return;
+                }
                 // Damage is taken once per contact, on Enter only.
                 if(event2.colState != Define.ColState.Enter)
                 {
