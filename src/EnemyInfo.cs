@@ -156,7 +156,7 @@ namespace RALNEZO
 
         private void Update()
         {
-            if (this.huvRef.Target != null)
+            if ((this.huvRef.Target as GameObject) != null)
             {
                 GameObject target = this.huvRef.Target as GameObject;
                 HUVStock component = target.GetComponent<HUVStock>();
