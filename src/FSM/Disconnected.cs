@@ -89,8 +89,7 @@ namespace RALNEZO.FSM
 			}
 			else if (BinaryProperty.connectionTryCount < sequentialDisconnectedCount)
 			{
-				MonoSingletonUndyingPassive<Zenbeto.Network.Manager>.INST.Hold = false;
-				GoToNext();
+				ShowMessage(Content.Flyweight.Localize.POOL.Create("Disconnected_Try_again_later").ToString());
 			}
 		}
 		
