@@ -26,9 +26,13 @@ namespace RALNEZO.FSM.Legacy
 		{
 			base.Open();
 			
-			// Only a fresh start asks for a nickname; any other step skips ahead to beginner
-			// setup.
-			if (GameStartingInfo.beginnerSettingStep ==  GameStartingInfo.BeginnerStep.Start)
+			// Registered before a possible state change, so Close can unregister it.
+			NetworkStateEvent.Register(this);
+			
+			// A fresh start or a pending nickname step asks for a nickname; any other step skips
+			// ahead to beginner setup.
+			if (GameStartingInfo.beginnerSettingStep ==  GameStartingInfo.BeginnerStep.Start
+				|| GameStartingInfo.beginnerSettingStep ==  GameStartingInfo.BeginnerStep.SetNickName)
 			{
 				var net = NetworkStateEvent.Instance();
 				net.action = Define.NetworkStateAction.NickNameIsNotRegistered;
@@ -42,10 +46,6 @@ namespace RALNEZO.FSM.Legacy
 
 				IFSM.ChangeTo(Legacy.BeginnerSetting.Inst);
 			}
-			
-			// Registered after a possible state change, so it may register after Close has already
-			// run.
-			NetworkStateEvent.Register(this);
 		}
 		
 		protected override void Close()

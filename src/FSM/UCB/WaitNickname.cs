@@ -25,6 +25,9 @@ namespace RALNEZO.FSM.UCB
 		{	
 			base.Open();
 
+			// Registered before a possible state change, so Close can unregister it.
+			NetworkStateEvent.Register(this);
+
 			// Only the SetNickName step shows the nickname window; any other step skips straight
 			// to BeginnerSetting.
 			if (GameStartingInfo.BeginnerStep.SetNickName == GameStartingInfo.beginnerSettingStep)
@@ -41,10 +44,6 @@ namespace RALNEZO.FSM.UCB
 
 				IFSM.ChangeTo(BeginnerSetting.Inst);
 			}
-			
-			// Registered after the branch, so on the skip path this runs after ChangeTo has
-			// already been called.
-			NetworkStateEvent.Register(this);
 		}
 		
 		protected override void Close()
