@@ -123,6 +123,7 @@ namespace RALNEZO
 					racers.Clear();
 					nextDropAt = float.MaxValue;
 					isFirstDrop = false;
+					numCheckPoint = 0;
 				}
 				else if( sceneLoadCompleted.scene == Define.Scene.Ingame)
 				{
