@@ -17,6 +17,7 @@ namespace RALNEZO
     private Transform prefapHolder = null;
     private FX driftSound = null;
     private List<GameObject> rawPrefabs;
+    private List<FX> pausedInsts = new List<FX>();
 
     #region Public API
     /// <summary>
@@ -136,11 +137,25 @@ namespace RALNEZO
 
     private void OnGamePause(bool pause)
     {
-      foreach (var value in this.insts)
+      if (pause)
       {
-        if (pause && !value.IsPlaying())
-          value.Pause();
+        foreach (var value in this.insts)
+        {
+          if (value.IsPlaying() && !this.pausedInsts.Contains(value))
+          {
+            value.Pause();
+            this.pausedInsts.Add(value);
+          }
+        }
+        return;
       }
+
+      foreach (var value in this.pausedInsts)
+      {
+        if (this.insts.Contains(value))
+          value.Play();
+      }
+      this.pausedInsts.Clear();
     }
 
     /// <summary>
