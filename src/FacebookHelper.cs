@@ -89,7 +89,7 @@ namespace RALNEZO
 				return false;
 			}
 			state = State.Starting;
-			StartCoroutine(Login(callback));
+			StartCoroutine(logIn(callback));
 			return true;
 		}
 		public bool LogOut()
@@ -143,6 +143,11 @@ namespace RALNEZO
 		}
 		#endregion
 		#region METHOD COROUTINE
+		IEnumerator logIn(System.Action callback)
+		{
+			yield return StartCoroutine(Login(callback));
+			state = State.Idle;
+		}
 		IEnumerator inviteFriend()
 		{
 			yield return StartCoroutine(Login(null));
@@ -255,9 +260,9 @@ namespace RALNEZO
 			{
 				callback();
 			}
-			// This resets to Idle on its own, so a wrapping coroutine continues with its next step
-			// while the state is Idle.
-			state = State.Idle;
+			// This keeps the lock held, so a wrapping coroutine continues with its next step
+			// and frees the lock when it finishes.
+			state = State.Starting;
 		}
 		void OnLoggedIn(FBResult result)
 		{
