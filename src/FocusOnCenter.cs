@@ -39,6 +39,7 @@ namespace RALNEZO
 
 		bool refreshScale = false;
 		bool refreshAlpha = false;
+		bool dragFinishing = false;
 
 
 
@@ -117,10 +118,10 @@ namespace RALNEZO
 				}
 			}
 
-			// When the nearest child is still the current centre, a horizontal drag past the
-			// threshold moves focus one item. A positive delta.x moves to the previous item, a
-			// negative one to the next.
-			if (0 < nextPageThreshold)
+			// When a drag finishes and the nearest child is still the current centre, a horizontal
+			// drag past the threshold moves focus one item. A positive delta.x moves to the
+			// previous item, a negative one to the next.
+			if (dragFinishing && 0 < nextPageThreshold)
 			{
 				if (null != UICamera.currentTouch 
 					&& null != this.center 
@@ -231,6 +232,9 @@ namespace RALNEZO
 		{
 			// This throws if no centre has ever been chosen, for example when the grid has no
 			// active children.
+			dragFinishing = true;
+			Recenter();
+			dragFinishing = false;
 			HoldCenter(center.transform, true);
 		}
 
