@@ -88,7 +88,7 @@ namespace RALNEZO
 					return;
 			
 				RALNEZO.Content.Instance.OtherAccount other = (iContent as RALNEZO.Content.Instance.OtherAccount);
-				if(req.FriendUserNo == other.stock.GID)
+				if(null != other && req.FriendUserNo == other.stock.GID)
 				{
 					RALNEZO.Content.Instance.OtherAccount.Stock stock = other.stock;
 					// Stamping the send time locally dims the button without waiting for a
