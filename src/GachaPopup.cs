@@ -289,14 +289,15 @@ namespace RALNEZO
 		
 		/// <summary>
 		/// Reveals slots one by one every 0.3 s in shuffled order, using the two-digit names from
-		/// CreateTenPopup, then shows OK. A slot with no matching name gives a null child.
+		/// CreateTenPopup, then shows OK. Only the itemCount named slots are looked up, so the pool's
+		/// spare slots stay hidden.
 		/// </summary>
 		private IEnumerator SetTenPopupEffect()
 		{
 			var tenGrid = popupChild.tenGrid;
 			
 			var grid = tenGrid.GetComponent<UIGrid>();
-			for (Int32 i = 0; i < tenGrid.childCount; ++i)
+			for (Int32 i = 0; i < this.itemCount; ++i)
 			{	
 				yield return new WaitForSeconds(0.3f);
 				var child = tenGrid.FindChild(string.Format("{0:D2}", i));
