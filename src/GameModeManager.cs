@@ -22,12 +22,14 @@ namespace RALNEZO
         {
             StageSelected.Register(this);
             ContentChanged.Register(this);
+            SceneLoadCompleted.Register(this);
         }
 
         void OnDestroy()
         {
             StageSelected.Unregister(this);
             ContentChanged.Unregister(this);
+            SceneLoadCompleted.Unregister(this);
         }
         #endregion
 
@@ -37,7 +39,7 @@ namespace RALNEZO
             if (iEvent is SceneLoadCompleted)
             {
                 SceneLoadCompleted evt = iEvent as SceneLoadCompleted;
-                if(evt.scene == Define.Scene.Lobby)
+                if(evt.scene == Define.Scene.Lobby && null != mode)
                 {
                     mode.Clear();
                     mode = null;
