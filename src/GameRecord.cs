@@ -142,6 +142,8 @@ namespace RALNEZO
 			questsuccess = false;
 			alreadyCleared = false;	
 
+			perfectDriftChain = 0;
+
 			_rewards.Clear();
 		}
 	
@@ -288,11 +290,11 @@ namespace RALNEZO
 			}
 			else if (iEvent is PlayerTouchCoinBox)
 			{			
-				// Each coin box gives one mito and one coin. The notification passes the running
-				// mito total rather than 1.
+				// Each coin box gives one mito and one coin. The notification passes the amount
+				// added.
 				++mito;
 				++coin;
-				NotifyMitoChanged(iEvent, mito);
+				NotifyMitoChanged(iEvent, Mito.onOneCoinBox);
 			}
 			else if(iEvent is ComboOnDangerousDrive)
 			{
