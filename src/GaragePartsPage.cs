@@ -40,9 +40,8 @@ namespace RALNEZO
 
         private void OnEnable()
         {
-            // This only finds active child slots, so an inactive slot fails the count check and
-            // leaves its entry empty.
-            GaragePartsSlot[] item = base.GetComponentsInChildren<GaragePartsSlot>();
+            // This finds active and inactive child slots, so every slot's entry is filled.
+            GaragePartsSlot[] item = base.GetComponentsInChildren<GaragePartsSlot>(true);
             Evaluation.ASSERT(item.Length == this.equipSlot.Length);
             foreach (GaragePartsSlot slot in item)
             {
