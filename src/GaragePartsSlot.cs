@@ -239,6 +239,7 @@ namespace RALNEZO
 					draggableWidget.Open(item);
 					
 					// descripition part
+					SetUpgradeLabel(item);
 					SetDescLabel(item);
 					
 					// Refreshes the vehicle stat bars because the equipped part changed its
