@@ -145,7 +145,7 @@ namespace RALNEZO
                     if (BaseParts == null)
                         return;
 
-                    if (parts.stock.GID == BaseParts.stock.GID)
+                    if (parts != null && parts.stock.GID == BaseParts.stock.GID)
                         Init();
                 }
             }
@@ -153,8 +153,8 @@ namespace RALNEZO
             {
                 UpgradeItemRes refEvent = iEvent as UpgradeItemRes;
                 // On success, the labels are updated from the response's upgrade value rather than
-                // from the stored item. This assumes BaseParts is still set.
-                if (refEvent.success == 1)
+                // from the stored item. Nothing is updated when BaseParts is no longer set.
+                if (refEvent.success == 1 && BaseParts != null)
                 {
                     baseUpgrade.text = string.Format("+{0}", refEvent.upgrade);
                     price.text = RALNEZO.Content.Flyweight.PartsUpgradeStat.POOL.GetEnchantCost(refEvent.id, (int)refEvent.upgrade).ToString();

@@ -82,7 +82,7 @@ namespace RALNEZO
 				{
 					Item parts = evt.iContent as Item;
 					
-					if( parts.stock.GID == MatParts.stock.GID )
+					if( null != parts && parts.stock.GID == MatParts.stock.GID )
 					{
 						Init();
 					}
