@@ -188,6 +188,7 @@ namespace RALNEZO
             else
             {
                 var guardRail = huv.stock.guardRail;
+                huvObj.transform.SetParent(null);
                 Destroy(guardRail);
                 Destroy(huvObj);
             }
@@ -251,7 +252,7 @@ namespace RALNEZO
         public void OnPreCellWithdraw(Cell cell)
         {
             var tx = cell.huvHolder;
-            // WithDraw reparents the child under this manager, so the childCount drops on each
+            // WithDraw moves the child out of the holder, so the childCount drops on each
             // pass and the loop ends.
             while (tx.childCount != 0)
             {
@@ -299,6 +300,7 @@ namespace RALNEZO
         void Deploy()
         {
             PlayerStock playerStock = PlayerStock.Inst;
+            incommingCnt--;
 
             Cell cell = playerStock.cell;
             if (null == cell)
@@ -354,9 +356,7 @@ namespace RALNEZO
             huvObj.SetActiveRecursive(true);            
             huvObj.SetLayerRecursive(MonoSingletonUndying<Layers>.Inst.HUVLayer);
 
-            // Moves the car from the approaching count to the on-grid count only after it is
-            // active.
-            incommingCnt--;
+            // Counts the car on the grid only after it is active.
             cur++;
 
             {
