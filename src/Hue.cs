@@ -82,6 +82,10 @@ namespace RALNEZO
             if (max2 == ret.r)
             {
                 hsvData.h = (0 + 43 * (ret.g - ret.b) / (max2 - min));
+                if (hsvData.h < 0)
+                {
+                    hsvData.h += 256;
+                }
             }
             else if (max2 == ret.g)
             {
