@@ -159,7 +159,7 @@ namespace RALNEZO
 
             foreach (item itemInst in RALNEZO.Content.Instance.Bag.Item.Inst)
             {
-                if (gid != itemInst.stock.carGID)
+                if (0 == gid || gid != itemInst.stock.carGID)
                 {
                     continue;
                 }
