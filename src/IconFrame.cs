@@ -5,6 +5,7 @@ namespace RALNEZO {
 		public UITexture textureImage;
 		public UISprite spriteImage;
 		bool isInit = false;
+		bool isSet = false;
 		string facebookId = string.Empty;
         
 
@@ -14,6 +15,7 @@ namespace RALNEZO {
 		{
 			// A missing character leaves the icon sprite blank.
 			this.facebookId = account.FacebookID;
+			this.isSet = true;
 			this.spriteImage.spriteName = (null!=account.character) ? account.character.stock.flyweight.Image : string.Empty;	
 
 			// Before Awake, the picture load is left to Start; after it, loads now. The fallback
@@ -54,7 +56,9 @@ namespace RALNEZO {
 			Evaluation.ASSERT(spriteImage);
 			
 			ActiveFacebookImage(false);
-			spriteImage.spriteName = string.Empty;
+			if( false == isSet ) {
+				spriteImage.spriteName = string.Empty;
+			}
 			// Texture and sprite share one depth since only one is enabled at a time.
 			textureImage.depth = spriteImage.depth;
 			
