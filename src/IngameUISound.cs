@@ -53,8 +53,11 @@ namespace RALNEZO
 			
 			if( null != audioSource && trigger == Trigger.OnDisable )
 			{
-				audioSource.pitch = pitch;
-				audioSource.PlayOneShot(clip, volume*MonoSingletonUndyingPassive<SoundManager>.INST.UIVolume );
+				GameObject oneShot = new GameObject("IngameUISound");
+				AudioSource oneShotSource = oneShot.AddComponent<AudioSource>();
+				oneShotSource.pitch = pitch;
+				oneShotSource.PlayOneShot(clip, volume*MonoSingletonUndyingPassive<SoundManager>.INST.UIVolume );
+				Destroy(oneShot, pitch > 0f ? clip.length / pitch : 0f);
 			}
 		}
 
