@@ -70,9 +70,8 @@ namespace RALNEZO
         {
             if (reader.TokenType == JsonToken.Null)
             {
-                // Texture2D is a reference type, not Nullable<T>, so this check throws for a JSON
-                // null.
-                if (!Newtonsoft.Json.Utilities.ReflectionUtils.IsNullableType(objectType))
+                // Texture2D is a reference type, so a JSON null reads back as a null texture.
+                if (objectType.IsValueType && !Newtonsoft.Json.Utilities.ReflectionUtils.IsNullableType(objectType))
                     throw new System.Exception(Newtonsoft.Json.Utilities.StringUtils.FormatWith("Cannot convert null value to {0}.", System.Globalization.CultureInfo.InvariantCulture, objectType));
                 
                 return null;
@@ -178,7 +177,7 @@ namespace RALNEZO
         {
             if (reader.TokenType == JsonToken.Null)
             {
-                if (!Newtonsoft.Json.Utilities.ReflectionUtils.IsNullableType(objectType))
+                if (objectType.IsValueType && !Newtonsoft.Json.Utilities.ReflectionUtils.IsNullableType(objectType))
                     throw new System.Exception(Newtonsoft.Json.Utilities.StringUtils.FormatWith("Cannot convert null value to {0}.", System.Globalization.CultureInfo.InvariantCulture, objectType));
                 
                 return null;
