@@ -27,7 +27,7 @@ namespace RALNEZO
         {
             stock = newStock;
 
-			stock.landmarks.Clear();
+			if (null != stock.landmarks) stock.landmarks.Clear();
 
             // Destroy is deferred to the end of the frame, so old children still exist during this
             // call.
