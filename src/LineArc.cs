@@ -279,10 +279,10 @@ public class LineArc : ITrack {
 			}
 		}
 
-		// This overload falls back to the end line, while the central-free ParallelMoveInverse
-		// below falls back to the start line.
+		// This overload, like the central-free ParallelMoveInverse below, falls back to the
+		// start line.
 		if (localTrack == null) {
-			localTrack = _endLine;
+			localTrack = _startLine;
 		}
 
 		Vector3 result = localTrack.ParallelMoveInverse(localPoint, moveScalar, out rotation, ref posInfo);
