@@ -63,20 +63,25 @@ namespace RALNEZO {
         }
 
         /// <summary>
-        /// After a bundle load, Resources.Load still runs on the same path, and its result, which
-        /// may be null, is what reaches the request.
+        /// After a bundle load, the asset taken from the bundle reaches the request; otherwise the
+        /// Resources.Load result on the path, which may be null, is what reaches the request.
         /// </summary>
         IEnumerator AsyncLoadAsset(AssetRequest request)
         {
 			AssetManager manager = AssetManager.INST;
+			Object asset = null;
 
 			if (AssetManager.IsAssetBundle(request.BundleName)) 
 			{
 				yield return StartCoroutine( manager.LoadAsync (request) ) ;
+				asset = manager.Load (request.BundleName, Utility.GetAssetFileName (request.Path));
 			} 
+			else
+			{
+				asset = Resources.Load (Utility.TrimFileExt (request.Path));
+			}
 
 			// A one-frame yield follows so the callback never runs in the same frame as the load.
-			Object asset = Resources.Load (Utility.TrimFileExt (request.Path));
 			yield return null;
 
 			request.OnLoadFinished (asset);
@@ -88,17 +93,21 @@ namespace RALNEZO {
         }
 
         /// <summary>
-        /// As in AsyncLoadAsset, the Resources.LoadAll result is what is delivered, even after a
-        /// bundle load.
+        /// As in AsyncLoadAsset, the bundle contents are delivered after a bundle load; otherwise
+        /// the Resources.LoadAll result is what is delivered.
         /// </summary>
         IEnumerator AsyncLoadAllAsset(AssetRequest request)
         {
+            Object[] asset;
             if (AssetManager.IsAssetBundle(request.BundleName))
             {
                 yield return StartCoroutine(AssetManager.INST.LoadAllAsync(request));
+                asset = AssetManager.INST.LoadAll<Object>(request.BundleName);
             }
-
-            Object[] asset = Resources.LoadAll<Object>(Utility.TrimFileExt(request.Path));
+            else
+            {
+                asset = Resources.LoadAll<Object>(Utility.TrimFileExt(request.Path));
+            }
             yield return null;
 
             request.OnLoadAllFinished(asset);
