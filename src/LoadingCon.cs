@@ -628,7 +628,7 @@ public class LoadingCon : MonoBehaviour, EventManager.IHandler
         myCamara.SetActive(true);
         #endregion
 
-        Show(true, true);
+        Show(loadingScreen.activeSelf, true);
 
         // workers에 끝나는 타이밍이 다르다.
         // 일종의 page 로딩이라고 보고 가는 것이다...
