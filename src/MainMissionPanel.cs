@@ -158,10 +158,11 @@ namespace RALNEZO
             MissionWidget widget = go.GetComponent<MissionWidget>();
             Evaluation.ASSERT(widget);
 
-            // The bound check uses the bag's category count, not sortedList.Count; a slot past the
-            // category count is blanked with Init.
+            // The bound check uses the bag's category count and sortedList.Count; a slot past
+            // either is blanked with Init.
             if (Content.Instance.Bag.Mission.Inst.MainTypeCount == 0 ||
-                index >= Content.Instance.Bag.Mission.Inst.MainTypeCount)
+                index >= Content.Instance.Bag.Mission.Inst.MainTypeCount ||
+                index >= sortedList.Count)
             {
                 widget.Init();
                 return;
