@@ -33,7 +33,8 @@ namespace RALNEZO
 
 		/// <summary>
 		/// Returns the filter's own mesh instance. Reading filter.mesh clones the shared mesh when
-		/// the two differ, so the old shared mesh is passed to Allocator.
+		/// the two differ, so the clone is tracked by Allocator and a runtime old shared mesh is
+		/// released.
 		/// </summary>
 		public static Mesh Get( MeshFilter filter )
 		{
@@ -66,7 +67,7 @@ namespace RALNEZO
 						Allocator.Release( meshA );
 					}
 
-					Allocator.Add( meshA );
+					Allocator.Add( meshB );
 				}									
 			}
 
