@@ -186,9 +186,9 @@ namespace RALNEZO.Network
             Content.Instance.Localize extraMessage = Content.Flyweight.Localize.POOL.Create("App_will_be_quit");
             Content.Flyweight.PacketError packetError = null;
             // Get fills packetError through out; if the code is not in the table, packetError may
-            // be null and the next line would throw.
+            // be null and an empty description is used.
             Content.Flyweight.PacketError.POOL.Get(errorCode, out packetError);
-            Content.Instance.PacketResult packetResult = Content.Flyweight.PacketResult.POOL.Create(errorCode, packetError.Desc);
+            Content.Instance.PacketResult packetResult = Content.Flyweight.PacketResult.POOL.Create(errorCode, packetError != null ? packetError.Desc : string.Empty);
 
             switch (errorCode) {
                 // These codes show the server's localized error text and quit the app when the
