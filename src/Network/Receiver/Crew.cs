@@ -335,7 +335,7 @@ namespace RALNEZO.Network.Receiver
             MyAccount.Stock mine = MyAccount.Inst.stock;
             CrewMember crewMine = MyAccount.Inst.crewMyInfo;
 
-            // The assert only reports, so a missing slot still fails at slot.member further down.
+            // The assert only reports; a missing slot only skips the slot.member update further down.
             CrewBattleManager.BattleSlot slot = CrewBattleManager.INST.GetSlot((int)packet.slotstate.slot);
             Evaluation.ASSERT(slot);
 
@@ -352,7 +352,8 @@ namespace RALNEZO.Network.Receiver
             battleSlotInfo.usedCharacterLevel = packet.slotstate.charlevel;
             crewMine.battleSlot = battleSlotInfo;
             
-            slot.member = crewMine;
+            if (slot != null)
+                slot.member = crewMine;
 
             //적재
             foreach (EndGuildBattleSlotRes.Boxreward reward in packet.boxreward)
