@@ -331,7 +331,7 @@ namespace RALNEZO.Network.Receiver
             // The regeneration start is now, in server time, converted from milliseconds to
             // seconds and rounded to the nearest second: 1234567 ms becomes 1234.567 + 0.5, which
             // truncates to 1235.
-            myStock.staminagen = (long)(Singleton<DCTime>.Inst.Time2ServerMilisec(DateTime.Now) / 1000.0f + 0.5f);
+            myStock.staminagen = (long)(Singleton<DCTime>.Inst.Time2ServerMilisec(DateTime.Now) / 1000.0 + 0.5);
             myStock.mito -= packet.price_mito;
             myStock.cash -= packet.price_cash;
             // The friend point value is taken from the server as it is. Mito and cash are reduced
