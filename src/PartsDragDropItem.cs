@@ -16,6 +16,7 @@ namespace RALNEZO
 		protected override void OnDragDropStart()
 		{
 			// A drag that is flagged to stop neither captures a part nor raises events.
+			selectParts = null;
 			if( dragStop )
 				return;
 
