@@ -311,19 +311,21 @@ namespace RALNEZO
 		}
 		
 		/// <summary>
-		/// No null check on the track data here, so a stage without it throws.
+		/// Track values are replaced only when the stage has track data.
 		/// </summary>
 		public override void Extract (RALNEZO.Content.Instance.IStage instance) {
 			
 			RALNEZO.Content.Flyweight.Track fw = RALNEZO.Content.Helper.StageHelper.TrackFly (instance);
 			
-			// The stage gives the total for both directions, so 4 total lanes become 2 per side.
-			buildtime.laneCount 		= fw.TotalLaneCount / 2;
-			buildtime.laneWidth 		= fw.PerLaneWidth;
-			buildtime.lineArcDepth 	= fw.LineArcDepth;
-			buildtime.sideWidth 		= fw.OutsideWidth;
-			buildtime.trackTexture 	= fw.TrackTexture;
-			buildtime.outsideTexture 	= fw.OutsideTexture;
+			if (fw != null) {
+				// The stage gives the total for both directions, so 4 total lanes become 2 per side.
+				buildtime.laneCount 		= fw.TotalLaneCount / 2;
+				buildtime.laneWidth 		= fw.PerLaneWidth;
+				buildtime.lineArcDepth 	= fw.LineArcDepth;
+				buildtime.sideWidth 		= fw.OutsideWidth;
+				buildtime.trackTexture 	= fw.TrackTexture;
+				buildtime.outsideTexture 	= fw.OutsideTexture;
+			}
 			
 			// Init must follow so trackHalfWidth matches the new lane values.
 			Init ();
