@@ -230,7 +230,7 @@ namespace RALNEZO
 				info.price = inAppProduct.price;
 
 				string[] nameTokens = inAppProduct.title.Split(' ');
-				info.name = string.Format("{0} {1}", nameTokens[0], nameTokens[1]);
+				info.name = nameTokens.Length > 1 ? string.Format("{0} {1}", nameTokens[0], nameTokens[1]) : inAppProduct.title;
 
 				ShopCoinGoods goods = obj.GetComponent<ShopCoinGoods>();
 				goods.Info = info;
