@@ -147,7 +147,7 @@ namespace RALNEZO
         /// </summary>
         public void OnVehicleSelected(Vehicle vehicle)
         {
-            bool isSelect = (Vehicle.ID == vehicle.ID) ? true : false;
+            bool isSelect = (Vehicle != null && vehicle != null && Vehicle.ID == vehicle.ID) ? true : false;
 
             SelectVehicle = vehicle;
             select.SetActive(isSelect);
