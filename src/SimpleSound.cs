@@ -64,8 +64,12 @@ namespace RALNEZO
 
       if (null != this.audioSource && Trigger.OnDisable == this.trigger)
       {
-        this.audioSource.pitch = this.pitch;
-        this.audioSource.PlayOneShot(this.clip, this.volume * MonoSingletonUndyingPassive<SoundManager>.INST.FXVolume);
+        GameObject oneShot = new GameObject("SimpleSound");
+        oneShot.transform.position = this.transform.position;
+        AudioSource oneShotSource = oneShot.AddComponent<AudioSource>();
+        oneShotSource.pitch = this.pitch;
+        oneShotSource.PlayOneShot(this.clip, this.volume * MonoSingletonUndyingPassive<SoundManager>.INST.FXVolume);
+        Destroy(oneShot, this.pitch > 0f ? this.clip.length / this.pitch : 0f);
       }
     }
 
