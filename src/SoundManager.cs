@@ -25,6 +25,7 @@ namespace RALNEZO
 		{
 			public AudioSource audio;
 			public float volume;
+			public bool paused;
 		}
 		private	bool		gamePaused = false;
 		public float masterVolume = 1f;
@@ -114,8 +115,8 @@ namespace RALNEZO
 				}
 				else
 				{
-					// Resume always includes music, which also restarts music that was never
-					// paused.
+					// Resume always includes music; music that was never paused is not
+					// restarted.
 					ResumeAll(true);
 				}
 			}
@@ -165,8 +166,8 @@ namespace RALNEZO
 				return ;
 			}
 
-			// Removing first stops any earlier entry for the same source, so its base volume is
-			// not recorded twice and Add cannot throw on a duplicate key.
+			// Removing first stops any earlier entry for the same source and puts its base volume
+			// back, so the base is not read scaled and Add cannot throw on a duplicate key.
 			RemoveIfExist(audio, type);
 
 			AudioInfo info = new AudioInfo();
@@ -199,6 +200,7 @@ namespace RALNEZO
 			if(null != info.audio)
 			{
 				info.audio.Stop();
+				info.audio.volume = info.volume;
 			}
 
 			list.Remove(id);
@@ -246,6 +248,7 @@ namespace RALNEZO
 			if(null != info.audio)
 			{
 				info.audio.Stop();
+				info.audio.volume = info.volume;
 			}
 			list.Remove(id);
 		}
@@ -274,6 +277,7 @@ namespace RALNEZO
 		{
 			if(null != info && null != info.audio)
 			{
+				info.paused = info.audio.isPlaying;
 				info.audio.Pause();
 			}
 		}
@@ -281,10 +285,11 @@ namespace RALNEZO
 		{
 			if(null != info && null != info.audio)
 			{
-				// Only sources that are not playing are restarted, so currently playing sounds are
-				// left as they are.
-				if(!info.audio.isPlaying)
+				// Only sources that were paused while playing are restarted, so currently playing
+				// and finished sounds are left as they are.
+				if(info.paused && !info.audio.isPlaying)
 				{
+					info.paused = false;
 					info.audio.Play();
 				}
 			}
