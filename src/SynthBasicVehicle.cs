@@ -47,8 +47,7 @@ namespace RALNEZO
             {
                 target = null;
             }
-
-            if (isBase)
+            else if (isBase)
             {
                 target = vechicleInst;
                 PlayTween();
