@@ -270,7 +270,10 @@ namespace RALNEZO {
             Set(id);
 
             // A saved ID with no next step means the tutorial was already done. If Set returned
-            // early, curTutorial is still null here.
+            // early, curTutorial is still null here and nothing more is done.
+            if (curTutorial == null) {
+                return;
+            }
             if (curTutorial.next == null) {
                 isFinished = true;
                 curTutorial = null;
