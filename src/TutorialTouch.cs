@@ -42,6 +42,7 @@ namespace RALNEZO
         {
             if(state)
             {
+                delta = Vector2.zero;
             }
             else
             {
@@ -56,8 +57,8 @@ namespace RALNEZO
 
         private void Drag(GameObject go, Vector2 _delta)
         {
-            // Only the last drag delta is kept, and nothing resets it, so a later plain tap after
-            // any drag also counts as a swipe.
+            // Only the last drag delta is kept; it is cleared on each press, so a plain tap
+            // does not count as a swipe.
             delta = _delta;
         }
 
