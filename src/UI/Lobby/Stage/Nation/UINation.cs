@@ -246,7 +246,8 @@ namespace RALNEZO.UI.Lobby.Stage.Nation
 			// Only StageRanking changes triggered by a StageRankingRes rebuild the list. The
 			// normal template is used because only normal stages request rankings.
 			if (Define.Contents.StageRanking != evt.contents
-			 || !(evt.triggerPacket is StageRankingRes))
+			 || !(evt.triggerPacket is StageRankingRes)
+			 || World.UIWorld.CurrentWorldIsEvent)
 			{
 				return;
 			}
