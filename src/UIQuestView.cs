@@ -26,7 +26,7 @@ namespace RALNEZO
                     image.gameObject.SetActive(true);
                     image.spriteName = Utility.GetQuestImage(quest.Type);
                 }
-                else
+                else if (null != image)
                     image.gameObject.SetActive(false);
 
                 if (null != dec && null != quest)
@@ -34,7 +34,7 @@ namespace RALNEZO
                     dec.gameObject.SetActive(true);
                     dec.text = quest.Desc;
                 }
-                else
+                else if (null != dec)
                     dec.gameObject.SetActive(false);
             }
 
