@@ -96,6 +96,8 @@ namespace RALNEZO
         private Vector3 originPos = Vector3.zero;
         private State state = State.Idle;
         private bool isMoved = false;
+        private bool isListening = false;
+        private bool isPaused = false;
 
         /// <summary>
         /// Original child depths, captured in Awake before any shift, so ReturnToOrigin can restore
@@ -243,6 +245,7 @@ namespace RALNEZO
                 if(null != trigger)
                     UIEventListener.Get(trigger).onClick += OnClickCallBack;
             }
+            isListening = true;
 
             // The game is paused while waiting for the call; the matching unpause happens on
             // DisableTutorialMask.
@@ -253,6 +256,7 @@ namespace RALNEZO
                 command.manual = false; // 강제설정
                 command.pause = true;
                 command.Execute();
+                isPaused = true;
             }
 
             Dev.Log.Warning("Active tutorial : " + id);
@@ -298,6 +302,17 @@ namespace RALNEZO
             }
             else if(iEvent is FinishTutorial)
             {
+                if(isListening)
+                    RemoveClickListener();
+
+                if(isPaused)
+                {
+                    PauseGame command = PauseGame.Instance();
+                    command.pauseType = Define.PauseAction.None;
+                    command.pause = false;
+                    command.Execute();
+                    isPaused = false;
+                }
                 RemoveElement();
             }
         }
@@ -399,6 +414,16 @@ namespace RALNEZO
         /// </summary>
         public void OnClickCallBack(GameObject go)
         {
+            RemoveClickListener();
+
+            ExecutedTutorial executed = ExecutedTutorial.Instance();
+            executed.ID = tutorial.ID;
+            executed.Execute();
+        }
+
+        private void RemoveClickListener()
+        {
+            isListening = false;
             if(justTouch)
                 TutorialManager.Inst.touch.TouchOFF(OnClickCallBack, tutorial.ID);
             else
@@ -415,10 +440,6 @@ namespace RALNEZO
                 if(null != trigger)
                     UIEventListener.Get(trigger).onClick -= OnClickCallBack;
             }
-
-            ExecutedTutorial executed = ExecutedTutorial.Instance();
-            executed.ID = tutorial.ID;
-            executed.Execute();
         }
 
         public bool CompareData(string data)
@@ -439,7 +460,10 @@ namespace RALNEZO
             bool result = false;
 
             // State is set to Working so that the step is not activated while it is being checked;
-            // only a match returns it to Idle.
+            // only a match returns it to its earlier state.
+            State prevState = state;
+            if(State.Dead == prevState)
+                return false;
             state = State.Working;
             if(Singleton<TutorialProcess>.Inst.IsFinish)
             {
@@ -489,8 +513,13 @@ namespace RALNEZO
             // 모든 조건 통과
             if(result)
             {
-                state = State.Idle;
-                CheckToManager();
+                if(State.Active == prevState)
+                    state = State.Active;
+                else
+                {
+                    state = State.Idle;
+                    CheckToManager();
+                }
             }
             else
             {
