@@ -93,7 +93,7 @@ namespace RALNEZO {
         #region Backkie Key & Button Controll !
         /// <summary>
         /// Called every OnGUI pass, which can run several times per frame; GetKeyUp is true for the
-        /// whole frame, so EscapeState.EXECUTE may fire more than once per press.
+        /// whole frame, so the key is read only on the repaint pass.
         /// </summary>
         void ButtonControll()
         {
@@ -103,7 +103,7 @@ namespace RALNEZO {
             if (Application.platform == RuntimePlatform.Android ||
                 Application.platform == RuntimePlatform.WindowsEditor)
             {
-                if (Input.GetKeyUp(KeyCode.Escape))
+                if (Event.current.type == EventType.Repaint && Input.GetKeyUp(KeyCode.Escape))
                 {
                     EscapeState.EXECUTE();
                 }

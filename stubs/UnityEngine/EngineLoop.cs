@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Steps frames as the Unity player does: Start for new behaviours, FixedUpdate and the trigger and
-    /// collision messages, Update, Invokes and coroutines, LateUpdate, OnGUI (one pass), end-of-frame coroutines, the destroys
+    /// collision messages, Update, Invokes and coroutines, LateUpdate, OnGUI (a Layout and a Repaint pass, as Unity runs at least), end-of-frame coroutines, the destroys
     /// that came due, the WWW requests made in the frame, then a scene load that the code asked for.
     /// Each frame is Time.step (1/30 s) of game time. Folders come from the environment: UNITY_DATA_PATH
     /// (PlayerPrefs, persistentDataPath), UNITY_RESOURCES (default: src/Resources above the program);
@@ -71,7 +71,12 @@ namespace UnityEngine
             }
             Coroutines(false);
             Pass("LateUpdate");
-            Pass("OnGUI");
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = type };
+                Pass("OnGUI");
+            }
+            Event.current = null;
             Coroutines(true);
             foreach (var d in doomed.ToArray())
                 if (d.Value <= Time.time) { doomed.Remove(d); Object.DestroyImmediate(d.Key); }

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the immediate-mode GUI (draws nothing) and GeometryUtility.
+// Part of the stand-in for the Unity engine: the immediate-mode GUI (draws nothing, its Event) and GeometryUtility.
 namespace UnityEngine
 {
     public partial class GUIStyle
@@ -16,6 +16,14 @@ namespace UnityEngine
         public static GUISkin skin = new GUISkin();
         public static void Label(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
+    }
+
+    public enum EventType { Repaint = 7, Layout = 8 }
+    /// <summary>The event of the OnGUI pass that is running: the frame loop runs a Layout and a Repaint pass.</summary>
+    public partial class Event
+    {
+        public static Event current;
+        public EventType type;
     }
 
     public static partial class GeometryUtility
