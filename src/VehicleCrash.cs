@@ -107,6 +107,7 @@ namespace RALNEZO
 
         void OnDisable()
         {
+            Utility.SetLayerRecursive(gameObject, mylayer);
             rigidbody.constraints = rc;
             info.Clear();
 
@@ -239,6 +240,11 @@ namespace RALNEZO
         /// </summary>
         void NoExplosion()
         {
+            if (!info.exp)
+            {
+                return;
+            }
+
             if (info.crashedAt + info.duration < info.expAt)
             {
                 return;
