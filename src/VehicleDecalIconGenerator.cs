@@ -234,9 +234,10 @@ public class VehicleDecalIconGenerator: MonoBehaviour, EventManager.IHandler
 		File.WriteAllBytes(pathRoot, encodedBytes);
 		
 		garageCam.gameObject.SetActive(false);
-		// The instance is only deactivated, so each icon leaves another hidden child under
+		// The instance is deactivated and then destroyed, so no hidden child is left under
 		// vehicleRoot.
 		vehicle.SetActive (false);
+		Destroy(vehicle);
 	}
 	
 	private void DeleteReadOnly(string folerpath)
