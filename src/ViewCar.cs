@@ -331,6 +331,7 @@ namespace RALNEZO {
             dataEvent.decalID = equipDecalID;
             dataEvent.iContent = viewingFly;
             dataEvent.vehicleGID = 1;
+            isCreateDecal = true;
             dataEvent.Execute();
         }
 
@@ -713,10 +714,12 @@ namespace RALNEZO {
                 AppearBody.Add(bodyObj, gameObject, bodyObj.transform, viewingFly.ID, true);
             }
 
-            // Flyweight-only previews get no styling pass, so no notice is sent for them here.
+            // Flyweight-only previews get the reset styling pass, which also sends the notice.
             if (mViewingVehicle is RALNEZO.Content.Instance.Vehicle) {
                 RALNEZO.Content.Instance.Vehicle vehicleInst = mViewingVehicle as RALNEZO.Content.Instance.Vehicle;
                 SetDecoration(vehicleInst);
+            } else {
+                SetDecoration(null);
             }
         }
 
