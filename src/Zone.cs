@@ -188,7 +188,7 @@ public class Zone {
 					if (newCell.prev.track.Is(Define.Track.LineArc)) {
 						track23		= ITrack.Create(Define.Track.Line, track2.end, track3.start, Vector3.zero);
 					}
-					if (newCell.track.Is(Define.Track.LineArc)) {
+					else if (newCell.track.Is(Define.Track.LineArc)) {
 						track32		= ITrack.Create(Define.Track.Line, track2.end, track3.start, Vector3.zero);
 					}
 					
@@ -358,11 +358,13 @@ public class Zone {
 	{
 		Vector3 placedPos;
 		Vector3 placedNormal;
-		cell.SnapToCenter(pos, out placedPos, out placedNormal);
+		// A point off the cell has no snapped centre and keeps its own position.
+		if (!cell.SnapToCenter(pos, out placedPos, out placedNormal))
+			placedPos = pos;
 
 		float halfWidth = MonoSingletonUndying<Pref>.Inst.track.buildtime.trackHalfWidth;;
 		GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		go.transform.position = pos;
+		go.transform.position = placedPos;
 		go.transform.rotation = Quaternion.LookRotation(placedNormal);
 		go.transform.localScale = new Vector3(2 * halfWidth, 10, 1);
 		// A kinematic rigidbody is needed for this trigger to raise events against moving
