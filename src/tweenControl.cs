@@ -73,6 +73,7 @@ namespace RALNEZO
 		                 bool _hugeNumber, bool scaleAnimation)
 		{
 			current = value;
+			to = value;
 			prefix = _prefix;
 			suffix = _suffix;
 			hugeNumber = _hugeNumber;
@@ -122,6 +123,7 @@ namespace RALNEZO
 			
 			to = newValue;
 			current = to;
+			speed = double.MaxValue;
 			enabled = true;
 
 			if(null != scaleTween) {
@@ -165,10 +167,7 @@ namespace RALNEZO
 		
 		private void OnFinished()
 		{
-			// The callback runs here and again in Stop, so it fires twice on natural finish.
-			if(null != callback) {
-				callback();
-			}
+			// The callback runs once, inside Stop.
 			Stop();
 		}
 
