@@ -492,10 +492,17 @@ namespace Game.Tests
                 // A car fast enough to catch a HUV (never slower than 20 m/s): an upgraded car's speed stat, 216 km/h.
                 stock.maxSpeed = Utility.KMH2MSec(216f);
                 var spawned = new Spawned();
+                // The mito that flies up the race screen for what the car gets on the way.
+                IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
+                var mito = new HashSet<string>();
                 NPCVehicleSpawned.Register(spawned);
                 try
                 {
-                    Assert.True(EngineLoop.RunUntil(() => null != spawned.huv, 1100), string.Join("\n", EngineLoop.Exceptions));
+                    Assert.True(EngineLoop.RunUntil(() =>
+                    {
+                        mito.UnionWith(MitoFlown(ui));
+                        return null != spawned.huv;
+                    }, 1100), string.Join("\n", EngineLoop.Exceptions));
                 }
                 finally
                 {
@@ -506,7 +513,6 @@ namespace Game.Tests
                 Talks("tutorial_huv_talk");
                 Assert.Equal(1, GameRecord.Inst.huvSpawned);
                 // The race screen shows the chase: the HUV's full HP bar and the time left to catch it.
-                IngameUIRoot ui = Object.FindObjectOfType<IngameUIRoot>();
                 EnemyInfo enemy = ui.GetComponentsInChildren<EnemyInfo>(true).Single();
                 AttackResult hit = ui.GetComponentsInChildren<AttackResult>(true).Single();
                 bool hitShown = false;
@@ -525,6 +531,7 @@ namespace Game.Tests
                     Input.touches = Mathf.Abs(yaw - aim) < 1f ? new Touch[0]
                         : new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * (yaw > aim ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Stationary } };
                     hitShown |= hit.gameObject.activeSelf && hit.normalHitWidget.activeSelf;
+                    mito.UnionWith(MitoFlown(ui));
                     return 0 < GameRecord.Inst.huvkillcnt;
                 }, 600), huv.curHitPoint + "\n" + string.Join("\n", EngineLoop.Exceptions));
                 Input.touches = new Touch[0];
@@ -539,9 +546,17 @@ namespace Game.Tests
                 Assert.True(score + 10 * huv.maxHitPoint <= GameRecord.Inst.score);
                 // On the way, the random boxes the car ran through: the race screen shows what the last one gave.
                 Assert.Single(Object.FindObjectOfType<UIRandomBoxResult>().transform.Cast<Transform>(), t => t.gameObject.activeSelf);
+                // Each coin box it ran through flew up its one mito, the kill its 30.
+                Assert.Subset(new HashSet<string> { "", "1", "30" }, mito);
                 Assert.Empty(LoggedExceptions(0f));
                 Assert.Empty(EngineLoop.Exceptions);
             });
+        }
+
+        /// <summary>The texts of the race screen's flying mito widgets (its hidden template's among them).</summary>
+        static IEnumerable<string> MitoFlown(IngameUIRoot ui)
+        {
+            return ui.GetComponentsInChildren<MovingMito>(true).SelectMany(m => m.GetComponentsInChildren<UILabel>(true)).Select(l => l.text);
         }
 
         /// <summary>The speech box up with the talk of the given key, in its language.</summary>
