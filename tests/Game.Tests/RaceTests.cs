@@ -121,6 +121,9 @@ namespace Game.Tests
             Quaternion rotation;
             Vector3 moved = track.ParallelMove(new Vector3(1f, 0f, -53f), 0.5f, out rotation, ref info);
             Assert.True(Vector3.Distance(new Vector3(1f, 0f, -52.5f), moved) < 0.01f, moved.ToString());
+            // An oncoming car's move back past the start of the road's first cell goes on along its start line too.
+            moved = track.ParallelMoveInverse(new Vector3(1f, 0f, -49f), 2f, out rotation, ref info);
+            Assert.True(Vector3.Distance(new Vector3(1f, 0f, -51f), moved) < 0.01f, moved.ToString());
         }
 
         [Fact]
