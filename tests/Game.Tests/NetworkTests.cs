@@ -302,6 +302,13 @@ namespace Game.Tests
                 Assert.True(LoadingCon.Inst.net.activeSelf);
                 string text = RALNEZO.Content.Flyweight.Localize.POOL.Create("Cannot_connect_to_server").ToString();
                 Assert.True(Run(() => System.Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)), b => text == ((MessageBox)b).lblContent.text), 200));
+
+                // Past the settings' ConnectionTryCount losses in a row it stops reconnecting and asks: retry or quit.
+                string lost = RALNEZO.Content.Flyweight.Localize.POOL.Create("Disconnected_Try_again_later").ToString();
+                Assert.True(Run(() => System.Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(MessageBox)), b => lost == ((MessageBox)b).lblContent.text), 300), "stayed at " + IFSM.current);
+                EngineLoop.Step(10);
+                Assert.Same(RALNEZO.FSM.Disconnected.Inst, IFSM.current);
+                Assert.True(manager.Hold);
             }
             finally
             {
