@@ -58,6 +58,12 @@ namespace Game.Tests
             Assert.True(UICamera.Click(Child(panel, "SFX")));
 
             Assert.Equal(0.4f, effect.volume, 3);
+            // Played again, and again after a stop, it stays at half its 0.8, not half of that.
+            sound.Play();
+            Assert.Equal(0.4f, effect.volume, 3);
+            sound.Stop();
+            sound.Play();
+            Assert.Equal(0.4f, effect.volume, 3);
             Assert.Equal(0.5f, PlayerPrefs.GetFloat("GameSetting.SFX", 1));
             Assert.Empty(EngineLoop.Exceptions);
 
@@ -247,6 +253,9 @@ namespace Game.Tests
             MonoSingletonUndyingPassive<SoundManager>.CREATE();
             var music = new GameObject("Music").AddComponent<AudioSource>();
             SoundManager.Play(music, SoundManager.Type.BGM);
+            var played = new GameObject("Played").AddComponent<AudioSource>();     // an effect that has played to its end
+            SoundManager.Play(played, SoundManager.Type.FX);
+            played.Stop();
             Assert.True(UICamera.Click(GameObject.Find("PauseButton")));
             Assert.Equal(0f, Time.timeScale);
 
@@ -254,6 +263,7 @@ namespace Game.Tests
 
             Assert.Equal(1f, Time.timeScale);
             Assert.True(music.isPlaying);
+            Assert.False(played.isPlaying);
             Assert.False(Pause.Inst.IsPause);
             Assert.Empty(EngineLoop.Exceptions);
             EngineLoop.Reset();
