@@ -248,6 +248,17 @@ namespace Game.Tests
         {
             OpenGarage();
             PickCar(602);
+            // B carries the +0 speed part, a performance part: it comes back to the inventory, so
+            // no warning that decoration parts will be destroyed holds the sale.
+            GameObject slot = SubPanel.Current.transform.Find("PartsPage/Slot0/Widget").gameObject;
+            Assert.True(UICamera.Click(slot));
+            EngineLoop.Step(3);
+            GaragePartsWidget part = System.Array.Find(SubPanel.Current.GetComponentsInChildren<GaragePartsWidget>(), w => null != w.draggableWidget.IContent && 9102 == (w.draggableWidget.IContent as RALNEZO.Content.Instance.Item).stock.GID);
+            Assert.True(UICamera.Click(part.draggableWidget.gameObject));
+            EngineLoop.Step();
+            Assert.True(UICamera.Click(slot));
+            Assert.True(NetworkTests.Run(() => null != Bag.Vehicle.Inst.Get(602).GetParts(0), 200));
+            EngineLoop.Step();
 
             Confirm(SubPanel.Current.transform.Find("SellButton").gameObject);
 
@@ -255,6 +266,7 @@ namespace Game.Tests
             Assert.True(NetworkTests.Run(() => null == Bag.Vehicle.Inst.Get(602), 200));
             EngineLoop.Step();
             Assert.Equal(50000 + 1000, MyAccount.Inst.stock.mito);
+            Assert.Equal(0, Bag.Item.Inst.Get(9102).stock.carGID);
             Assert.Equal("(1 / 20)", GarageVehicleList.Inst.countLabel.text);
             Assert.Empty(EngineLoop.Exceptions);
         }
