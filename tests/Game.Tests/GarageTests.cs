@@ -413,6 +413,38 @@ namespace Game.Tests
             Assert.NotNull(SubPanel.Current.transform.Find("LevelUp").GetComponent<TweenPlayAll>());
             Assert.Empty(EngineLoop.Exceptions);
         }
+
+        [Fact]
+        public void PromotionNeedsAMaterialOfTheSameLevelAlsoWhenItCarriesDecorations()
+        {
+            // A (vivace) at level 20, a promotion level; B (falcon, level 41) painted red.
+            Dispose();
+            Start(Account.Replace("\"level\":3}", "\"level\":20}").Replace("\"id\":\"I_cs_turbo\",\"stack\":2,\"upgrade\":0}",
+                "\"id\":\"item_paint_Red\",\"stack\":1,\"upgrade\":0,\"cargid\":602,\"carslot\":8,\"optionval\":1255000000}"));
+            OpenGarage();
+            Tab<CarSynthesis>("SynthesisTab");
+            Assert.True(UICamera.Click(Key(601)));
+            Assert.True(UICamera.Click(Key(602)));
+
+            Sent sent = new Sent();
+            SendPacketEvent.Register(sent);
+            try
+            {
+                Assert.True(UICamera.Click(SubPanel.Current.transform.Find("Button").gameObject));
+                EngineLoop.Step(3);
+            }
+            finally
+            {
+                SendPacketEvent.Unregister(sent);
+            }
+
+            MessageBox box = Object.FindObjectOfType<MessageBox>();
+            Assert.NotNull(box);
+            Assert.Equal(RALNEZO.Content.Flyweight.Localize.POOL.Create("you_need_a_material_same_level_to_promote").ToString(), box.lblContent.text);
+            Assert.Empty(sent.requests);
+            Assert.Equal(2, Bag.Vehicle.Inst.Count);
+            Assert.Empty(EngineLoop.Exceptions);
+        }
     
         [Fact]
         public void TheFullScreenViewerOpensOnTheCarAndCloses()
