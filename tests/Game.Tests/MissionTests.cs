@@ -112,11 +112,16 @@ namespace Game.Tests
                 Assert.True(Run(() => toggles.dailyMission.value));
                 Assert.Equal(new[] { "1/3", "1200/5000" }, Shown(SubPanel.Current).Select(w => w.progressLabel.text).OrderBy(t => t).ToArray());
 
+                // The server lists a main mission not yet begun (its kind has no progress): that kind is left out.
+                server.StandardInput.WriteLine("push ListMainMissionRes {\"missions\":[{\"missionid\":\"mis_tryhuv\",\"curvalue\":0,\"endvalue\":3,\"rewarded\":0}]}");
+                Assert.True(Run(() => null != RALNEZO.Content.Instance.Bag.Mission.Inst.Get("mis_tryhuv")));
+
                 // The main-mission button of the panel.
                 GameObject main = DCPanel.Current.transform.Find("Main").gameObject;
                 Assert.True(UICamera.Click(main));
                 Assert.True(Run(() => SubPanel.Current is MainMissionPanel && toggles.mainMission.value && !toggles.dailyMission.value));
                 Assert.Contains(Shown(SubPanel.Current), w => w.CurMission.stock.ID == "mis_getcar");
+                Assert.Equal(new[] { "mis_combo", "mis_getcar" }, Shown(SubPanel.Current).Select(w => w.CurMission.stock.ID).OrderBy(id => id));
                 Assert.Empty(EngineLoop.Exceptions);
             });
         }
