@@ -1,4 +1,4 @@
-// Namespaces of the content layer that files import (the network receivers, RateUs, Consts.2,
+// Namespaces of the content layer that files import (the network receivers, RateUs, UIConsts,
 // Pref, UIUsableItem, FW.PVPManager) but from which they use no type; they hold no types.
 namespace RALNEZO.Content.Event { }
 namespace RALNEZO.Content.Quest { }
