@@ -230,12 +230,12 @@ public class Zone {
 					if (lastCP.track.ArcIntersect(track, out intersect))
 					{
 						ITrack track1 = lastCP.track;
-						ITrack hogan = ITrack.Create(track1.type, track1.start, intersect, track1.center);
+						ITrack track1Cut = ITrack.Create(track1.type, track1.start, intersect, track1.center);
 						ITrack track2 = ITrack.Create(track.type, intersect, track.end, track.center);
 
 						RemoveLastControlPoint();
 
-						var go1 = CreatePoint(newCell, hogan);
+						var go1 = CreatePoint(newCell, track1Cut);
 						go1.name += "_inter1";
 
 						go1 = CreatePoint(newCell, track2);
