@@ -465,10 +465,10 @@ namespace RALNEZO {
         }
 
         void Notify(IContent iContent) {
-            CarModelCompleted ctce = CarModelCompleted.Instance();
-            ctce.vehicle = iContent;
-            ctce.go = curVehicleGo;
-            ctce.Execute();
+            CarModelCompleted evt = CarModelCompleted.Instance();
+            evt.vehicle = iContent;
+            evt.go = curVehicleGo;
+            evt.Execute();
         }
 
         /// <summary>
@@ -477,26 +477,26 @@ namespace RALNEZO {
         /// </summary>
         void SetDecoration(RALNEZO.Content.Instance.Vehicle vehicleInst) {
             if (vehicleInst == null) {
-                SetDecorationEvent sdwe = SetDecorationEvent.Instance();
-                sdwe.action = Define.SetDecorationAction.CarPaint;
-                sdwe.attribPaint = null;
-                sdwe.iContent = viewingFly;
-                sdwe.Execute();
+                SetDecorationEvent evt = SetDecorationEvent.Instance();
+                evt.action = Define.SetDecorationAction.CarPaint;
+                evt.attribPaint = null;
+                evt.iContent = viewingFly;
+                evt.Execute();
 
-                sdwe.action = Define.SetDecorationAction.CarDecal;
-                sdwe.attribDecal = null;
-                sdwe.iContent = viewingFly;
-                sdwe.Execute();
+                evt.action = Define.SetDecorationAction.CarDecal;
+                evt.attribDecal = null;
+                evt.iContent = viewingFly;
+                evt.Execute();
 
-                sdwe.action = Define.SetDecorationAction.CarLight;
-                sdwe.attribLight = null;
-                sdwe.iContent = viewingFly;
-                sdwe.Execute();
+                evt.action = Define.SetDecorationAction.CarLight;
+                evt.attribLight = null;
+                evt.iContent = viewingFly;
+                evt.Execute();
 
-                sdwe.action = Define.SetDecorationAction.CarMuffler;
-                sdwe.attribBoost = null;
-                sdwe.iContent = viewingFly;
-                sdwe.Execute();
+                evt.action = Define.SetDecorationAction.CarMuffler;
+                evt.attribBoost = null;
+                evt.iContent = viewingFly;
+                evt.Execute();
                 return;
             }
 
@@ -509,36 +509,36 @@ namespace RALNEZO {
                 waiting.light = (null != vehicleInst.GetParts(RALNEZO.Content.Instance.Bag.Item.Paint.Type.Light));
                 waiting.muffler = (null != vehicleInst.GetParts(RALNEZO.Content.Instance.Bag.Item.Paint.Type.Muffler));
 
-                SetDecorationEvent sdwe = SetDecorationEvent.Instance();
+                SetDecorationEvent evt = SetDecorationEvent.Instance();
                 if (!waiting.paint) {
                     // The flag is set before Execute because the handler clears it synchronously.
                     // Setting it after would leave the slot pending forever.
                     waiting.paint = true;
-                    sdwe.action = Define.SetDecorationAction.CarPaint;
-                    sdwe.attribPaint = null;
-                    sdwe.iContent = viewingFly;
-                    sdwe.Execute();
+                    evt.action = Define.SetDecorationAction.CarPaint;
+                    evt.attribPaint = null;
+                    evt.iContent = viewingFly;
+                    evt.Execute();
                 }
                 if (!waiting.decal) {
                     waiting.decal = true;
-                    sdwe.action = Define.SetDecorationAction.CarDecal;
-                    sdwe.attribDecal = null;
-                    sdwe.iContent = viewingFly;
-                    sdwe.Execute();
+                    evt.action = Define.SetDecorationAction.CarDecal;
+                    evt.attribDecal = null;
+                    evt.iContent = viewingFly;
+                    evt.Execute();
                 }
                 if (!waiting.light) {
                     waiting.light = true;
-                    sdwe.action = Define.SetDecorationAction.CarLight;
-                    sdwe.attribLight = null;
-                    sdwe.iContent = viewingFly;
-                    sdwe.Execute();
+                    evt.action = Define.SetDecorationAction.CarLight;
+                    evt.attribLight = null;
+                    evt.iContent = viewingFly;
+                    evt.Execute();
                 }
                 if (!waiting.muffler) {
                     waiting.muffler = true;
-                    sdwe.action = Define.SetDecorationAction.CarMuffler;
-                    sdwe.attribBoost = null;
-                    sdwe.iContent = viewingFly;
-                    sdwe.Execute();
+                    evt.action = Define.SetDecorationAction.CarMuffler;
+                    evt.attribBoost = null;
+                    evt.iContent = viewingFly;
+                    evt.Execute();
                 }
                 long viewingGID = vehicleInst.stock.GID;
                 bool matched = false;
