@@ -90,7 +90,7 @@ namespace RALNEZO {
         {
         }
 
-        #region Backkie Key & Button Controll !
+        #region Back Key & Button Control
         /// <summary>
         /// Called every OnGUI pass, which can run several times per frame; GetKeyUp is true for the
         /// whole frame, so the key is read only on the repaint pass.
@@ -109,6 +109,6 @@ namespace RALNEZO {
                 }
             }
         }
-        #endregion Backkie Key & Button Controll !
+        #endregion Back Key & Button Control
     }
 }
