@@ -59,7 +59,7 @@ namespace RALNEZO
 		private void Evaluation(int packetType, string packet)
 		{
 			// Type 999 is never logged.
-			if( packetType == 999 ) return;
+			if( packetType == Consts.PacketID.DisConnect ) return;
 			
 			Type packetTypeObj = Pool.Inst.GetType(packetType);
 			if( null == packetTypeObj ) return;

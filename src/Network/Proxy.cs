@@ -65,12 +65,12 @@ namespace RALNEZO.Network
                 RecvPacketEvent temp = iEvent as RecvPacketEvent;
                 // Packet type 999 ends receiving here and switches to the Disconnected state
                 // without deserializing or running the error check.
-                if (temp.type == 999)
+                if (temp.type == Consts.PacketID.DisConnect)
                 {
                     // The type here is already 999, so this condition is always true and the state
                     // change always happens.
-                    if(temp.type != 116
-                        && temp.type != 102)
+                    if(temp.type != Consts.PacketID.FenveviaRegisterNicknameRes
+                        && temp.type != Consts.PacketID.RegisterRes)
                         IFSM.ChangeTo(FSM.Disconnected.Inst);
                     return;
                 }

@@ -21,7 +21,7 @@ namespace Zenbeto.Network
     /// </summary>
     public class Manager : MonoSingletonUndyingPassive<Manager>, EventManager.IHandler
     {
-        public const int DISCONNECTED_PACKET_TYPE = 999;
+        public const int DISCONNECTED_PACKET_TYPE = Consts.PacketID.DisConnect;
 
         /// <summary>Connects, and connects again after a failure, while set.</summary>
         public bool KeepConnection = false;
