@@ -145,7 +145,7 @@ namespace RALNEZO.Network
             if (iEvent is FenveviaLoginReq == false) {
                 // -1 means no session yet and is left out; an id of 0 is sent and then caught by
                 // the assert below.
-                if (netMgr.sessionID != -1)
+                if (netMgr.sessionID != Consts.invalidSessionID)
                     json["sessionid"] = netMgr.sessionID;
                 if (netMgr.userID != string.Empty)
                     json["userid"] = netMgr.userID;

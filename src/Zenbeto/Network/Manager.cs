@@ -31,7 +31,7 @@ namespace Zenbeto.Network
         /// <summary>The context that the next packet sent carries; its answer echoes it.</summary>
         public long Context = 1;
         /// <summary>Set by the login answer; -1 before login.</summary>
-        public long sessionID = -1;
+        public long sessionID = Consts.invalidSessionID;
         public string userID = string.Empty;
         public long userNo = 0;
 
@@ -200,7 +200,7 @@ namespace Zenbeto.Network
         /// </summary>
         public void SessionExpired()
         {
-            sessionID = -1;
+            sessionID = Consts.invalidSessionID;
             Disconnect(ConnectionError.Type.SessionExpired);
         }
 
