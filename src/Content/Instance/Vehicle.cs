@@ -175,53 +175,53 @@ namespace RALNEZO.Content.Instance
 			switch (itemType)
 			{
 			case Flyweight.Item.Type.Paint:
-				if (mStock.parts[8] == null) return 8;
+				if (mStock.parts[Consts.EquipSlot.Paint] == null) return Consts.EquipSlot.Paint;
 				break;
 				
 			case Flyweight.Item.Type.Decal:
-				if (mStock.parts[9] == null) return 9;
+				if (mStock.parts[Consts.EquipSlot.Decal] == null) return Consts.EquipSlot.Decal;
 				break;
 
 			case Flyweight.Item.Type.Booster:
-				if (mStock.parts[11] == null) return 11;
+				if (mStock.parts[Consts.EquipSlot.Muffler] == null) return Consts.EquipSlot.Muffler;
 				break;
 
 			case Flyweight.Item.Type.Light:
-				if (mStock.parts[10] == null) return 10;
+				if (mStock.parts[Consts.EquipSlot.Light] == null) return Consts.EquipSlot.Light;
 				break;
 
 			case Flyweight.Item.Type.Speed:
-				if (mStock.parts[0] == null) return 0;
-				if (mStock.parts[4] == null) return 4;
+				if (mStock.parts[Consts.EquipSlot.Speed1] == null) return Consts.EquipSlot.Speed1;
+				if (mStock.parts[Consts.EquipSlot.Speed2] == null) return Consts.EquipSlot.Speed2;
 				break;
 			
 			case Flyweight.Item.Type.Accel:
-				if (mStock.parts[1] == null) return 1;
-				if (mStock.parts[5] == null) return 5;
+				if (mStock.parts[Consts.EquipSlot.Accel1] == null) return Consts.EquipSlot.Accel1;
+				if (mStock.parts[Consts.EquipSlot.Accel2] == null) return Consts.EquipSlot.Accel2;
 				break;
 
 			case Flyweight.Item.Type.Crash:
-				if (mStock.parts[2] == null) return 2;
-				if (mStock.parts[6] == null) return 6;
+				if (mStock.parts[Consts.EquipSlot.Crash1] == null) return Consts.EquipSlot.Crash1;
+				if (mStock.parts[Consts.EquipSlot.Crash2] == null) return Consts.EquipSlot.Crash2;
 				break;
 
 			case Flyweight.Item.Type.Boost:
-				if (mStock.parts[3] == null) return 3;
-				if (mStock.parts[7] == null) return 7;
+				if (mStock.parts[Consts.EquipSlot.Boost1] == null) return Consts.EquipSlot.Boost1;
+				if (mStock.parts[Consts.EquipSlot.Boost2] == null) return Consts.EquipSlot.Boost2;
 				break;
 			}
 			
-			return 12;
+			return Consts.EquipSlot.Count;
 		}
 		
 		// 꾸미기 부품 착용여부를 체크
 		// 본인과 상대가 꾸미기 착용 여부 검사
 		public void HasDecoration(out bool paint, out bool decal, out bool light, out bool booster)
 		{
-			paint 	= null != mStock.parts[8];
-			decal 	= null != mStock.parts[9];
-			light 	= null != mStock.parts[10];
-			booster = null != mStock.parts[11];
+			paint 	= null != mStock.parts[Consts.EquipSlot.Paint];
+			decal 	= null != mStock.parts[Consts.EquipSlot.Decal];
+			light 	= null != mStock.parts[Consts.EquipSlot.Light];
+			booster = null != mStock.parts[Consts.EquipSlot.Muffler];
 		}
 
 		public void OnPartsEquip(Item itemInst)
