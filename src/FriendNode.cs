@@ -51,7 +51,7 @@ namespace RALNEZO
 			RALNEZO.Content.Instance.OtherAccount other = (_iContent as RALNEZO.Content.Instance.OtherAccount);
 			// Only state 1 allows gifting; any other state shows the requesting marker and the
 			// second background colour instead.
-			bool canModify = (other.stock.state == 1);
+			bool canModify = (other.stock.state == Consts.FriendState.Both);
 
 			requesting.SetActive(!canModify);
 			SetSpriteColor(background, (canModify)? Color.white : bg2ndColor);

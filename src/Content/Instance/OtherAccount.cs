@@ -169,7 +169,7 @@ namespace RALNEZO.Content.Instance
             public string crewName;
             public string country;
 
-            public bool isFriend { get { return 1 == state; } }
+            public bool isFriend { get { return Consts.FriendState.Both == state; } }
         }
     }
 }

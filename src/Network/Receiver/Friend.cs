@@ -60,12 +60,12 @@ namespace RALNEZO.Network.Receiver
             foreach (ListFriendRes.Friend item in packet.friend)
             {
                 // 1: 활성친구, 3: 대기, 2: 요청
-                if (item.state != 1 && item.state != 3 && item.state != 2)
+                if (item.state != Consts.FriendState.Both && item.state != Consts.FriendState.RecvReq && item.state != Consts.FriendState.SendReq)
                     continue;
 
                 friendList.Add(new OtherAccount(item));
                 // The new-badge bubble is shown once if at least one entry is in state 3.
-                if (item.state == 3 && false == showSubIcon)
+                if (item.state == Consts.FriendState.RecvReq && false == showSubIcon)
                 {
                     showSubIcon = true;
                 }
@@ -98,7 +98,7 @@ namespace RALNEZO.Network.Receiver
             Proxy.NotifyContentChanged(Contents.Friend, friend, packet);
 
             // State 3 marks a request waiting for an answer, which turns on the new-badge bubble.
-            if (packet.friend.state == 3)
+            if (packet.friend.state == Consts.FriendState.RecvReq)
             {
                 BubblePopupAction action = BubblePopupAction.Instance();
                 action.action = LobbyAction.FriendUpdate;

@@ -67,7 +67,7 @@ namespace RALNEZO.Content.Instance.Bag
                 return;
 
             OtherAccount.Stock stock = account.stock;
-            stock.state = 1;
+            stock.state = Consts.FriendState.Both;
             account.stock = stock;
             Dirty();
         }
