@@ -137,11 +137,11 @@ namespace RALNEZO
                         {
                             // Type 0 is all-chat and type 1 is crew; all-chat is hidden while
                             // crew-only is on, crew chat always shows.
-                            if(!isCrewOnly && castEvent.chatType == 0)
+                            if(!isCrewOnly && castEvent.chatType == Consts.chatTypeChannel)
                             {
                                 textList.Add(castEvent.chatText);
                             }
-                            else if( castEvent.chatType == 1)
+                            else if( castEvent.chatType == Consts.chatTypeCrew)
                             {
                                 crewTextList.AddLast(castEvent.chatText);
 
@@ -271,7 +271,7 @@ namespace RALNEZO
                         {
                             ChatRes endEvent = new ChatRes();
                             endEvent.errorcode = 0;
-                            endEvent.chattype = 1;
+                            endEvent.chattype = Consts.chatTypeCrew;
                             endEvent.nickname = "Cheat";
                             endEvent.chattext = text;
                             endEvent.Execute();
