@@ -127,7 +127,7 @@ namespace RALNEZO
                 {
                     var req = ModifyMessageboxReq.Instance();
                     req.gid = message.stock.GID;
-                    req.msgstate = 0;
+                    req.msgstate = Consts.MessageState.TookItemAndDelete;
                     Network.Proxy.Send(req, false);
                 }
             }

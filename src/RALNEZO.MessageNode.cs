@@ -190,7 +190,7 @@ namespace RALNEZO
 
             ModifyMessageboxReq req		= ModifyMessageboxReq.Instance();
             req.gid			= message.stock.GID;
-            req.msgstate	= 0;
+            req.msgstate	= Consts.MessageState.TookItemAndDelete;
             // Sends only the GID with state 0; this node's display is not changed here.
             RALNEZO.Network.Proxy.Send(req, false);
         }
