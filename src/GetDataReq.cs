@@ -20,10 +20,10 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetDataReq>>.Inst.limit = 0;
 
-      type = (Int64)423;
+      type = 423;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
+      sessionid = 0;
+      context = 0;
       datatag = String.Empty;
     }
 

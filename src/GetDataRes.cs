@@ -20,9 +20,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetDataRes>>.Inst.limit = 0;
 
-      type = (Int64)424;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 424;
+      errorcode = 0;
+      context = 0;
       datatag = String.Empty;
       datavalue = String.Empty;
     }

@@ -19,9 +19,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetFacebookInviteRewardRes>>.Inst.limit = 0;
 
-      type = (Int64)280;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 280;
+      errorcode = 0;
+      context = 0;
       reward = String.Empty;
     }
 

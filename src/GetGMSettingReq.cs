@@ -20,10 +20,10 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGMSettingReq>>.Inst.limit = 0;
 
-      type = (Int64)511;
+      type = 511;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
+      sessionid = 0;
+      context = 0;
       tag = String.Empty;
     }
 

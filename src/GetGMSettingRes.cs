@@ -41,9 +41,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGMSettingRes>>.Inst.limit = 0;
 
-      type = (Int64)512;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 512;
+      errorcode = 0;
+      context = 0;
       tag = String.Empty;
       value = String.Empty;
       // Clear keeps the same list instance and drops the entries, so an empty list means no pairs

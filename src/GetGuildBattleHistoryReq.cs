@@ -19,10 +19,10 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGuildBattleHistoryReq>>.Inst.limit = 0;
 
-      type = (Int64)361;
+      type = 361;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
+      sessionid = 0;
+      context = 0;
     }
 
     public override void Dispose() 

@@ -36,23 +36,23 @@ namespace RALNEZO
 
       public void Init()
       {
-        dayid = (Int64)0;
-        cdate = (Int64)0;
-        startdate = (Int64)0;
-        enddate = (Int64)0;
-        matched = (Int64)0;
-        battletype = (Int64)0;
-        guildid1 = (Int64)0;
-        guildid2 = (Int64)0;
-        winner = (Int64)0;
-        wincount1 = (Int64)0;
-        wincount2 = (Int64)0;
-        getpoint1 = (Int64)0;
-        getpoint2 = (Int64)0;
+        dayid = 0;
+        cdate = 0;
+        startdate = 0;
+        enddate = 0;
+        matched = 0;
+        battletype = 0;
+        guildid1 = 0;
+        guildid2 = 0;
+        winner = 0;
+        wincount1 = 0;
+        wincount2 = 0;
+        getpoint1 = 0;
+        getpoint2 = 0;
         guildname1 = String.Empty;
         guildname2 = String.Empty;
-        level1 = (Int64)0;
-        level2 = (Int64)0;
+        level1 = 0;
+        level2 = 0;
         nation1 = String.Empty;
         nation2 = String.Empty;
       }
@@ -79,18 +79,18 @@ namespace RALNEZO
 
       public void Init()
       {
-        dayid = (Int64)0;
-        guildid = (Int64)0;
-        slot = (Int64)0;
-        mode = (Int64)0;
-        UserNo = (Int64)0;
-        startdate = (Int64)0;
-        resultpoint = (Int64)0;
-        winner = (Int64)0;
-        getpoint = (Int64)0;
+        dayid = 0;
+        guildid = 0;
+        slot = 0;
+        mode = 0;
+        UserNo = 0;
+        startdate = 0;
+        resultpoint = 0;
+        winner = 0;
+        getpoint = 0;
         nickname = String.Empty;
         charid = String.Empty;
-        charlevel = (Int64)0;
+        charlevel = 0;
       }
     }
 
@@ -114,18 +114,18 @@ namespace RALNEZO
 
       public void Init()
       {
-        dayid = (Int64)0;
-        guildid = (Int64)0;
-        slot = (Int64)0;
-        mode = (Int64)0;
-        UserNo = (Int64)0;
-        startdate = (Int64)0;
-        resultpoint = (Int64)0;
-        winner = (Int64)0;
-        getpoint = (Int64)0;
+        dayid = 0;
+        guildid = 0;
+        slot = 0;
+        mode = 0;
+        UserNo = 0;
+        startdate = 0;
+        resultpoint = 0;
+        winner = 0;
+        getpoint = 0;
         nickname = String.Empty;
         charid = String.Empty;
-        charlevel = (Int64)0;
+        charlevel = 0;
       }
     }
 
@@ -146,9 +146,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGuildBattleSlotStateRes>>.Inst.limit = 0;
 
-      type = (Int64)354;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 354;
+      errorcode = 0;
+      context = 0;
       // The null check covers the case where state was set to null. In that case Init skips it,
       // and it stays null across reuses.
       if (state != null) state.Init();

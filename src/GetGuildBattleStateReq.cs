@@ -20,11 +20,11 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGuildBattleStateReq>>.Inst.limit = 0;
 
-      type = (Int64)351;
+      type = 351;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
-      dayid = (Int64)0;
+      sessionid = 0;
+      context = 0;
+      dayid = 0;
     }
 
     public override void Dispose() 

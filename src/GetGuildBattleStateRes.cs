@@ -35,23 +35,23 @@ namespace RALNEZO
 
       public void Init()
       {
-        dayid = (Int64)0;
-        cdate = (Int64)0;
-        startdate = (Int64)0;
-        enddate = (Int64)0;
-        matched = (Int64)0;
-        battletype = (Int64)0;
-        guildid1 = (Int64)0;
-        guildid2 = (Int64)0;
-        winner = (Int64)0;
-        wincount1 = (Int64)0;
-        wincount2 = (Int64)0;
-        getpoint1 = (Int64)0;
-        getpoint2 = (Int64)0;
+        dayid = 0;
+        cdate = 0;
+        startdate = 0;
+        enddate = 0;
+        matched = 0;
+        battletype = 0;
+        guildid1 = 0;
+        guildid2 = 0;
+        winner = 0;
+        wincount1 = 0;
+        wincount2 = 0;
+        getpoint1 = 0;
+        getpoint2 = 0;
         guildname1 = String.Empty;
         guildname2 = String.Empty;
-        level1 = (Int64)0;
-        level2 = (Int64)0;
+        level1 = 0;
+        level2 = 0;
         nation1 = String.Empty;
         nation2 = String.Empty;
       }
@@ -72,9 +72,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetGuildBattleStateRes>>.Inst.limit = 0;
 
-      type = (Int64)352;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 352;
+      errorcode = 0;
+      context = 0;
       // If state is set to null, Init skips it and the null persists across pool reuse.
       if (state != null) state.Init();
     }

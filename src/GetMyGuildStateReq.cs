@@ -18,10 +18,10 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetMyGuildStateReq>>.Inst.limit = 0;
 
-      type = (Int64)331;
+      type = 331;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
+      sessionid = 0;
+      context = 0;
     }
 
     public override void Dispose() 

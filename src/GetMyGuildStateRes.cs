@@ -26,17 +26,17 @@ namespace RALNEZO
 
       public void Init()
       {
-        guildid = (Int64)0;
-        cdate = (Int64)0;
+        guildid = 0;
+        cdate = 0;
         guildname = String.Empty;
         introduce = String.Empty;
         notice = String.Empty;
-        level = (Int64)0;
-        exp = (Int64)0;
-        membercount = (Int64)0;
-        avglevel = (Int64)0;
+        level = 0;
+        exp = 0;
+        membercount = 0;
+        avglevel = 0;
         nation = String.Empty;
-        battletype = (Int64)0;
+        battletype = 0;
       }
     }
 
@@ -56,14 +56,14 @@ namespace RALNEZO
 
       public void Init()
       {
-        UserNo = (Int64)0;
-        guildid = (Int64)0;
-        state = (Int64)0;
-        cdate = (Int64)0;
-        lastdate = (Int64)0;
+        UserNo = 0;
+        guildid = 0;
+        state = 0;
+        cdate = 0;
+        lastdate = 0;
         nickname = String.Empty;
         charid = String.Empty;
-        charlevel = (Int64)0;
+        charlevel = 0;
       }
     }
 
@@ -79,9 +79,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetMyGuildStateRes>>.Inst.limit = 0;
 
-      type = (Int64)332;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 332;
+      errorcode = 0;
+      context = 0;
       // Both nested objects are reset in place, and a null one is skipped and stays null.
       if (guild != null) guild.Init();
       if (guildmember != null) guildmember.Init();

@@ -20,11 +20,11 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetRecommendedRewardReq>>.Inst.limit = 0;
 
-      type = (Int64)293;
+      type = 293;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
-      id_cnt = (Int64)0;
+      sessionid = 0;
+      context = 0;
+      id_cnt = 0;
     }
 
     public override void Dispose() 

@@ -18,9 +18,9 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GetRecommendedRewardRes>>.Inst.limit = 0;
 
-      type = (Int64)294;
-      errorcode = (Int64)0;
-      context = (Int64)0;
+      type = 294;
+      errorcode = 0;
+      context = 0;
       reward = String.Empty;
     }
 

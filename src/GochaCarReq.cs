@@ -21,12 +21,12 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GochaCarReq>>.Inst.limit = 0;
 
-      type = (Int32)177;
+      type = 177;
       userid = String.Empty;
-      sessionid = (Int32)0;
-      context = (Int32)0;
+      sessionid = 0;
+      context = 0;
       id = String.Empty;
-      gochatype = (Int32)0;
+      gochatype = 0;
     }
 
     public override void Dispose() 

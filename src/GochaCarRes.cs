@@ -21,12 +21,12 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GochaCarRes>>.Inst.limit = 0;
 
-      type = (Int32)178;
-      errorcode = (Int32)0;
-      context = (Int32)0;
-      gid = (Int32)0;
+      type = 178;
+      errorcode = 0;
+      context = 0;
+      gid = 0;
       id = String.Empty;
-      level = (Int32)0;
+      level = 0;
     }
 
     public override void Dispose() 

@@ -21,12 +21,12 @@ namespace RALNEZO
     {
       Singleton<SimplePool<GrantGuildMemberPositionReq>>.Inst.limit = 0;
 
-      type = (Int64)341;
+      type = 341;
       userid = String.Empty;
-      sessionid = (Int64)0;
-      context = (Int64)0;
-      memberuserno = (Int64)0;
-      position = (Int64)0;
+      sessionid = 0;
+      context = 0;
+      memberuserno = 0;
+      position = 0;
     }
 
     public override void Dispose() 
