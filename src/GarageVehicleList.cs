@@ -313,8 +313,8 @@ namespace RALNEZO
 
 		private void Sort( string sort )
 		{
-			// The first call keeps the bag's own list, so a later Clear also empties the bag's
-			// list before AddRange refills it from that same list.
+			// VehicleList is a fresh copy of the bag's cars, so a later Clear leaves the bag as it is
+			// before AddRange refills the sorted list from it.
 			if ( null == sortedList )
 			{
 				sortedList = RALNEZO.Content.Instance.Bag.Vehicle.Inst.VehicleList;

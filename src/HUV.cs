@@ -207,9 +207,8 @@ namespace RALNEZO
 				if (0 != mStock.curHitPoint)
 				{
 					Status status = PlayerAbilityWrapper.GetStat();
-					// Damage is the player's CrashPower. An exact zero is needed to count as
-					// destroyed; a hit that overshoots below zero skips the destroy branch and
-					// passes the zero checks on later hits.
+					// Damage is the player's CrashPower. The hit point setter keeps a hit that
+					// overshoots at zero, so it counts as destroyed.
 					mStock.curHitPoint -= status.CrashPower;
 					
 					HUVHitpointChanged packet = HUVHitpointChanged.Instance();

@@ -38,8 +38,8 @@ namespace RALNEZO
             scale.to = this.target;
             scale.duration = this.duration;
             scale.animationCurve = this.curve;
-            // A new TweenPlayAll is added on every play, so reused widgets build up more of these
-            // components.
+            // A new TweenPlayAll is added on every play; it destroys itself when it finishes,
+            // before the widget goes back to its pool.
             TweenPlayAll all = base.gameObject.AddComponent<TweenPlayAll>();
             all.onFinished = new Action(this.OnAllTweenFinished);
             all.resetToBegin = true;
