@@ -6,7 +6,6 @@ using RALNEZO.Content.Flyweight;
 using RALNEZO.Content.Helper;
 using Vehicle = RALNEZO.Content.Instance.Vehicle;
 using Bag = RALNEZO.Content.Instance.Bag;
-using RALNEZO.Content.Helper;
 
 namespace RALNEZO
 {
