@@ -430,9 +430,8 @@ namespace RALNEZO
 			
 			this.refreshTimeUI.text = string.Format("{0:D2}:{1:D2}", min, sec);
 			
-			// At zero the next season replaces the current one; if it is still null,
-			// CreateGachaList dereferences it.
-			if (refreshSec == 0)
+			// At zero the next season, once received, replaces the current one.
+			if (refreshSec == 0 && this.nextSeason != null)
 			{
 				this.CreateGachaList(this.nextSeason);
 			}

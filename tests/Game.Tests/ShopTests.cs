@@ -444,35 +444,47 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A season of the stand-in's gacha list: a car and a turbo item for cash, the winner for mito.</summary>
+        static string Season(long id, long start, long end, string car)
+        {
+            return string.Format("{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":81,\"gachagrade_id\":\"rare\",\"mitocash\":1}},{{\"season_id\":{0},\"car_id\":\"I_cs_turbo\",\"level\":0,\"gachagrade_id\":\"item\",\"mitocash\":1}}],\"listmito\":[{{\"season_id\":{0},\"car_id\":\"winner\",\"level\":41,\"gachagrade_id\":\"normal\",\"mitocash\":0}}]}}", id, start, end, car);
+        }
+
+        /// <summary>
+        /// The login's request burst (SendUserInfoPacket, with the launcher's singletons it calls) asks for
+        /// the season list, which Receiver.Item keeps; the lobby scene's effects; then the shop's gacha tab.
+        /// </summary>
+        static GachaSeasonListRenewal OpenGacha()
+        {
+            MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
+            MonoSingletonUndyingPassive<InAppHelper>.CREATE();
+            MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
+            MonoSingletonUndyingPassive<AppConditionManager>.CREATE();
+            MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
+            MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
+            new GameObject("FXManager").AddComponent<FXManager>();
+            Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which the car info draws
+            MonoSingletonUndyingPassive<RTPool>.CREATE();                   // as the launcher
+            var fsm = new GameObject("FSM");
+            fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
+            fsm.AddComponent<RALNEZO.FSM.IdleState>();
+            RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Clear();
+            IFSM.ChangeTo(RALNEZO.FSM.SendUserInfoPacket.Inst);
+            Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0) && RALNEZO.FSM.IdleState.Inst == IFSM.current, 2000));
+            Tab("Gacha");
+            return SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
+        }
+
         [Fact]
         public void GachaTabListsTheSeasonAndADrawAddsTheCarAndThePopupNamesIt()
         {
             // The season on show listed second (the next one first, its car another), and cash for a ten draw.
             long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), day = 86400000L;
-            string listed = "{{\"seasoninfo\":{{\"season_id\":{0},\"starttime\":{1},\"endtime\":{2}}},\"listcash\":[{{\"season_id\":{0},\"car_id\":\"{3}\",\"level\":81,\"gachagrade_id\":\"rare\",\"mitocash\":1}},{{\"season_id\":{0},\"car_id\":\"I_cs_turbo\",\"level\":0,\"gachagrade_id\":\"item\",\"mitocash\":1}}],\"listmito\":[{{\"season_id\":{0},\"car_id\":\"winner\",\"level\":41,\"gachagrade_id\":\"normal\",\"mitocash\":0}}]}}";
-            using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + string.Format(listed, 2, now + day, now + 8 * day, "winner") + "," + string.Format(listed, 1, now - day, now + day, "falcon") + "]}"))
+            using (Process server = EnterShop("{\"info\":{\"diamond\":400},\"seasons\":[" + Season(2, now + day, now + 8 * day, "winner") + "," + Season(1, now - day, now + day, "falcon") + "]}"))
             {
                 try
                 {
-                    // The login's request burst (SendUserInfoPacket, with the launcher's singletons it calls)
-                    // asks for the season list, which Receiver.Item keeps; the lobby scene's effects.
-                    MonoSingletonUndyingPassive<GMSettingListener>.CREATE();
-                    MonoSingletonUndyingPassive<InAppHelper>.CREATE();
-                    MonoSingletonUndyingPassive<PushNotifyManager>.CREATE();
-                    MonoSingletonUndyingPassive<AppConditionManager>.CREATE();
-                    MonoSingletonUndyingPassive<CrewBattleManager>.CREATE();
-                    MonoSingletonUndyingPassive<FacebookHelper>.CREATE();
-                    new GameObject("FXManager").AddComponent<FXManager>();
-                    Object.Instantiate(Resources.Load("Scenes/Lobby/ViewCar"));     // the Lobby scene's car on show, which the car info draws
-                    MonoSingletonUndyingPassive<RTPool>.CREATE();                   // as the launcher
-                    var fsm = new GameObject("FSM");
-                    fsm.AddComponent<RALNEZO.FSM.SendUserInfoPacket>();
-                    fsm.AddComponent<RALNEZO.FSM.IdleState>();
-                    RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Clear();
-                    IFSM.ChangeTo(RALNEZO.FSM.SendUserInfoPacket.Inst);
-                    Assert.True(NetworkTests.Run(() => null != RALNEZO.Content.Instance.Bag.GachaSeason.Inst.Get(0) && RALNEZO.FSM.IdleState.Inst == IFSM.current, 2000));
-                    Tab("Gacha");
-                    var season = SubPanel.Current.GetComponent<GachaSeasonListRenewal>();
+                    var season = OpenGacha();
                     RALNEZO.Content.Flyweight.Vehicle falcon;
                     Assert.True(RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon", out falcon));
                     // The stand-in's season: falcon and a turbo item for cash, at 30 cash a draw.
@@ -543,6 +555,29 @@ namespace Game.Tests
                 finally
                 {
                     IFSM.current = null;     // the login's run ends at IdleState, which holds no handlers
+                    Leave(server);
+                }
+            }
+        }
+
+        [Fact]
+        public void ASeasonEndingBeforeItsNextIsKnownKeepsItsListAtZero()
+        {
+            // The season on show ends in four seconds, and no next season is known (id 0).
+            long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), end = now + 4000;
+            using (Process server = EnterShop("{\"seasons\":[" + Season(1, now - 86400000L, end, "falcon") + "," + Season(0, 0, 0, "winner") + "]}"))
+            {
+                try
+                {
+                    var season = OpenGacha();
+                    Assert.True(NetworkTests.Run(() => System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() > end + 1500, 200));
+                    Assert.Equal("00:00", season.refreshTimeUI.text);
+                    Assert.Equal(RALNEZO.Content.Flyweight.Vehicle.POOL.Get("falcon").Name, season.cashGrid.transform.GetChild(0).GetComponent<GachaChild>().uiName.text);
+                    Assert.Empty(EngineLoop.Exceptions);
+                }
+                finally
+                {
+                    IFSM.current = null;
                     Leave(server);
                 }
             }
