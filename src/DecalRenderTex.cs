@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RALNEZO
 {
@@ -42,7 +43,8 @@ namespace RALNEZO
 		private List<GameObject> prefabList;
 		private LinkedList<DecalStruct> decalList;
 		/// <summary>
-		/// Keyed by vehicle GID; each texture is released once, on ReleaseDecal or in OnDestroy.
+		/// Keyed by vehicle GID; each texture is released once, on ReleaseDecal (unless a queued
+		/// request holds it) or in OnDestroy.
 		/// </summary>
 		private Dictionary<long, RenderTexture> decalInfoList;
 
@@ -170,9 +172,12 @@ namespace RALNEZO
 			return rt;
 		}
 
+		/// <summary>
+		/// A texture that a queued request still holds stays mapped; OnDestroy releases it.
+		/// </summary>
 		private void Release(long vehicleGID)
 		{
-			if (decalInfoList.ContainsKey(vehicleGID))
+			if (decalInfoList.ContainsKey(vehicleGID) && !decalList.Any(d => d.rt == decalInfoList[vehicleGID]))
 			{
 				Allocator.Release(decalInfoList[vehicleGID]);
 				decalInfoList.Remove(vehicleGID);
@@ -226,14 +231,15 @@ namespace RALNEZO
 		}
 
 		/// <summary>
-		/// If the asset fails to load, isCreateDecal is never reset and the queue head is never
-		/// removed, so later requests wait behind it.
+		/// If the asset fails to load, the queue head is dropped and the next request may start.
 		/// </summary>
 		private void RenderDecal(ref AssetRequest request)
 		{
 			if (null == request.Asset)
 			{
 				Dev.Log.Error ("[DC] failed to find decal texture");
+				isCreateDecal = false;
+				decalList.RemoveFirst();
 				return;
 			}
 
