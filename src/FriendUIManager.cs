@@ -33,9 +33,7 @@ namespace RALNEZO
 				evt.action = Define.FriendAction.FriendList;
 				break;
 			}
-			evt.action = Define.FriendAction.FriendList;
-			// Broadcasting the event tells the sub panels which view to open; with the assignment
-			// above it is always FriendList.
+			// Broadcasting the event tells the sub panels which view to open.
 			evt.Execute();
 		}
 		protected override void _OnDestroy ()
