@@ -250,14 +250,15 @@ namespace RALNEZO
 			// List 초기화
 			InitSelectedItem();
 
-			// In-use filter: parts fitted to the selected vehicle, of type Accel, Boost, Crash or
-			// Speed, sorted by ID.
+			// In-use filter: parts fitted to the selected vehicle, of type Accel, Boost, Crash,
+			// Speed or Handling, sorted by ID.
 			var items = from item in Bag.Item.Inst.ItemList
 				where( selectVehicleGID == item.stock.carGID&&
 				    ( item.stock.flyweight.type == Flyweight.Item.Type.Accel || 
 				      item.stock.flyweight.type == Flyweight.Item.Type.Boost ||
 				      item.stock.flyweight.type == Flyweight.Item.Type.Crash ||
-				      item.stock.flyweight.type == Flyweight.Item.Type.Speed ))
+				      item.stock.flyweight.type == Flyweight.Item.Type.Speed ||
+				      item.stock.flyweight.type == Flyweight.Item.Type.Handling ))
 				orderby item.stock.ID
 				select item;
 
