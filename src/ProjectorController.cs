@@ -93,6 +93,7 @@ namespace RALNEZO
 			}
 
 			#region Projector Aspect Ratio Calculation
+			renders = null;
 			UpdateBound();
 			MeshFilter[] filters = geometry.GetComponentsInChildren<MeshFilter>();
 			Vector3 result = Vector3.zero;
@@ -120,7 +121,7 @@ namespace RALNEZO
 
 		void UpdateBound()
 		{
-			// Renderers are collected once; bodies swapped in later are not added to the list.
+			// Renderers are collected once, and again for each body swapped in.
 			if (null == renders)
 			{
 				renders = new LinkedList<Renderer>();
