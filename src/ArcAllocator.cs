@@ -133,8 +133,8 @@ namespace RALNEZO
 
                 var currVec = Utility.CalcChordEnd(arc, beforeVec, beforeChord);
 
-                // The arc's end is found by comparing the absolute value of x only.
-                if( Mathf.Abs(arc.end.x) < Mathf.Abs(currVec.x) )
+                // The chord ends past the arc's end when no distance along the arc remains.
+                if( arc.Remained(currVec) < 0f )
                 {
                     // lastPos 값이 overflow를 감안해서 갱신하여야 한다.
                     var overflow = (int)(Mathf.Abs(arc.end.x) - Mathf.Abs(beforeVec.x));
@@ -212,7 +212,7 @@ namespace RALNEZO
                     // on the large layer.
                     BuildingAllocator.Inst.Reserve(overflowMemo);
 
-                    if (Mathf.Abs(lastPos.x) < Mathf.Abs(arc.end.x))
+                    if (0f < arc.Remained(lastPos))
                     {
                         return false;
                     }
@@ -265,7 +265,7 @@ namespace RALNEZO
                     BuildingAllocator.Inst.Reserve(memo);
 
 
-                    if (Mathf.Abs(lastPos.x) < Mathf.Abs(arc.end.x))
+                    if (0f < arc.Remained(lastPos))
                     {
                         return false;
                     }
