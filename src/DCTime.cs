@@ -27,7 +27,7 @@ namespace RALNEZO {
 
 		public TimeSpan	DeltaLocalTimeSpan( DateTime endTime )
 		{
-			return endTime - ( DateTime.Now + deltaSpan );
+			return endTime - DateTime.Now;
 		}
 
 		public DateTime	ServerSec2Local( long serverSec )
