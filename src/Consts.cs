@@ -54,11 +54,7 @@ namespace RALNEZO
 		public const string skill = "skill";
 		public const string paint_id = "paint_id";
 		public const string decal_id = "decal_id";
-		/// <summary>
-		/// This holds the same text as booster_id, so a light lookup and a booster lookup read the
-		/// same key.
-		/// </summary>
-		public const string light_id = "booster_id";
+		public const string light_id = "light_id";
 		public const string booster_id = "booster_id";
 		public const string up_speed = "up_speed";
 		public const string up_accel = "up_accel";
