@@ -146,7 +146,8 @@ namespace RALNEZO {
             }
 
             int laneNum = mStock.laneNum;
-            // Lane numbers rise to the left; the lane one lower is the right lane.
+            // Lane numbers rise to the right, as shiftDist does: toLeft (one higher) is the lane on
+            // the right and toRight the lane on the left, and the dodges below go by that.
             int toRight = laneNum - 1;
             int toLeft = laneNum + 1;
             bool currentBlocked = false;
